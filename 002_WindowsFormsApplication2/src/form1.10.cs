@@ -1,0 +1,1136 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data.OleDb;
+using SnmpSharpNet;
+using System.Data.SqlClient;
+using System.Net.Mail;
+using System.Management;
+using MySql.Data.MySqlClient;
+
+namespace WindowsFormsApplication2
+{
+    public partial class form1 : Form
+    {
+        /// <summary>
+        /// Polls one unit, updates its stored states and updates the display. The argument is a
+        /// comma string "devid,a,b,c". The values a and b locate the unit's node as
+        /// treeView1.Nodes[a].Nodes[b], and c locates its second node under treeView1.Nodes[0].
+        /// Each of those nodes must already have one child per branch. Every state dictionary
+        /// indexed below must already contain devid, because the indexer throws on a missing key.
+        /// </summary>
+        private void sendemail(Object o)
+        {
+            // Runs are serialised so that polls of different units do not interleave their writes
+            // to the shared state dictionaries and controls.
+            lock (_sendemailLock)
+            {
+                _runmailThread = true;
+                Control.CheckForIllegalCrossThreadCalls = false;
+                string email = "", emailp = "", smtpsender = "", emailsender = "", emailto1 = "", emailto2 = "", emailto3 = "", devid;
+                string tmpdevid = o.ToString();
+                string[] secmail = tmpdevid.Split(',');
+                devid = secmail[0];
+                try
+                {
+                    OleDbConnection oleDbConnection = new OleDbConnection();
+                    oleDbConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                    oleDbConnection.Open();
+                    try
+                    {
+                        OleDbCommand oleDbCommand = new OleDbCommand();
+                        oleDbCommand.CommandType = CommandType.Text;
+                        oleDbCommand.Connection = oleDbConnection;
+                        oleDbCommand.CommandText = "SELECT server,userid,psw,sender,email1,email2,email3 FROM stmp";
+                        OleDbDataReader oleDbDataReader = oleDbCommand.ExecuteReader();
+                        DataTable dt = new DataTable();
+                        int fields = oleDbDataReader.FieldCount;
+                        for (int i = 0; i < fields; i++)
+                        {
+                            string col = oleDbDataReader.GetName(i);
+                            dt.Columns.Add(col);
+                        }
+                        // The last row with both a server and a sender wins. If the file or table
+                        // cannot be read, the mail fields stay empty strings.
+                        while (oleDbDataReader.Read())
+                        {
+                            if (oleDbDataReader[0].ToString() != "" && oleDbDataReader[3].ToString() != "")
+                            {
+                                smtpsender = oleDbDataReader[0].ToString();
+                                email = oleDbDataReader[1].ToString();
+                                emailp = oleDbDataReader[2].ToString();
+                                emailsender = oleDbDataReader[3].ToString();
+                                emailto1 = oleDbDataReader[4].ToString();
+                                emailto2 = oleDbDataReader[5].ToString();
+                                emailto3 = oleDbDataReader[6].ToString();
+                            }
+
+                        }
+                    }
+                    catch (Exception)
+                    {
+
+                    }
+                    oleDbConnection.Close();
+                }
+                catch
+                {
+                }
+
+                // This first read also serves as a reachability test. On "iperror" the run skips
+                // every limit check and goes to the unreachable branch at the end. Every later
+                // value from pduadd is compared with "N/A" and "iperror" before it is parsed.
+                string activepdu = pduadd(".1.3.6.1.2.1.1.5.0", devid);
+                if (activepdu != "iperror")
+                {
+                    string temp1min = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", devid);
+                    string temp1max = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", devid);
+                    string Humidity1min = pduadd(".1.3.6.1.4.1.17420.1.4.44.0", devid);
+                    string Humidity1max = pduadd(".1.3.6.1.4.1.17420.1.4.45.0", devid);
+                    string Temp2min = pduadd(".1.3.6.1.4.1.17420.1.4.46.0", devid);
+                    string Temp2max = pduadd(".1.3.6.1.4.1.17420.1.4.47.0", devid);
+                    string Humidity2min = pduadd(".1.3.6.1.4.1.17420.1.4.48.0", devid);
+                    string Humidity2max = pduadd(".1.3.6.1.4.1.17420.1.4.49.0", devid);
+                    string trunkcurrentmin = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.15.0", devid);
+                    string trunkcurrentmax = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.16.0", devid);
+                    string deviced = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", devid);
+                    // Slot layout as used below. Pairs 0/1, 2/3 and 4/5 hold the warning and
+                    // overload limits for the phase readings in slots 8, 9 and 10. Slots 6/7 and
+                    // 11/12 hold the temperature and humidity readings for sensor pairs 2 and 1.
+                    string[] getsensor = new string[13];
+                    // Unit type "3" takes slots 6, 7, 11 and 12 from different objects than other
+                    // types.
+                    if (deviced == "3")
+                    {
+                        getsensor[0] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", devid);
+                        getsensor[1] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", devid);
+                        getsensor[2] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", devid);
+                        getsensor[3] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", devid);
+                        getsensor[4] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", devid);
+                        getsensor[5] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", devid);
+                        getsensor[6] = pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", devid);
+                        getsensor[7] = pduadd(".1.3.6.1.4.1.17420.1.2.8.3.0", devid);
+                        getsensor[8] = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", devid);
+                        getsensor[9] = pduadd(".1.3.6.1.4.1.17420.1.3.17.0", devid);
+                        getsensor[10] = pduadd(".1.3.6.1.4.1.17420.1.3.27.0", devid);
+                        getsensor[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.2.0", devid);
+                        getsensor[12] = pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", devid);
+                    }
+                    else
+                    {
+                        getsensor[0] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", devid);
+                        getsensor[1] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", devid);
+                        getsensor[2] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", devid);
+                        getsensor[3] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", devid);
+                        getsensor[4] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", devid);
+                        getsensor[5] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", devid);
+                        getsensor[6] = pduadd(".1.3.6.1.4.1.17420.1.2.7.1.0", devid);
+                        getsensor[7] = pduadd(".1.3.6.1.4.1.17420.1.2.8.1.0", devid);
+                        getsensor[8] = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", devid);
+                        getsensor[9] = pduadd(".1.3.6.1.4.1.17420.1.3.17.0", devid);
+                        getsensor[10] = pduadd(".1.3.6.1.4.1.17420.1.3.27.0", devid);
+                        getsensor[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.0", devid);
+                        getsensor[12] = pduadd(".1.3.6.1.4.1.17420.1.2.8.0", devid);
+                    }
+                    string maintemp = pduadd(".1.3.6.1.4.1.17420.1.2.7.1", devid);
+                    string maintempext = pduadd(".1.3.6.1.4.1.17420.1.2.8.1", devid);
+                    // For type "3", slots 11 and 12 are assigned again here. These later values
+                    // are the ones checked below.
+                    if (deviced == "3")
+                    {
+                        getsensor[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.2.0", devid);
+                        getsensor[12] = pduadd(".1.3.6.1.4.1.17420.1.2.8.2.0", devid);
+                    }
+
+                    // Sensor pair 1 is checked only when both readings and all four limits were
+                    // read. A humidity reading of "0" counts as no sensor fitted and skips the
+                    // whole pair.
+                    if (getsensor[11].ToString() != "N/A" && getsensor[11].ToString() != "iperror" && getsensor[12].ToString() != "0" && getsensor[12].ToString() != "N/A" && getsensor[12].ToString() != "iperror" && temp1min != "iperror" && temp1min != "N/A" && temp1max != "iperror" && temp1max != "N/A" && Humidity1min != "iperror" && Humidity1min != "N/A" && Humidity1max != "N/A" && Humidity1max != "iperror")//temp1
+                    {
+                        // Readings are parsed as float but limits as int, so a limit must be a
+                        // whole number or int.Parse throws.
+                        if (float.Parse(getsensor[11].ToString()) < int.Parse(temp1min) || float.Parse(getsensor[11].ToString()) > int.Parse(temp1max))
+                        {
+                            if (float.Parse(getsensor[11].ToString()) < int.Parse(temp1min))
+                            {
+                                // The stored state, gauge and colour change only on a transition.
+                                // A reading that moves within the same state leaves the gauge
+                                // height as it was.
+                                if (eventtemp[devid] != "lower")
+                                {
+                                    // Gauges belong to the unit currently on screen (deviceid).
+                                    // Other units only have their stored state updated.
+                                    if (devid == deviceid)
+                                    {
+                                        // The bar height counts down from 90 as the reading
+                                        // approaches the upper limit, using integer division. For
+                                        // example, a reading of 30 against a limit of 60 gives 90
+                                        // - 2700/60 = 45.
+                                        temp1.Height = 90 - ((90 * int.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
+                                        temp1pic.BackColor = Color.Yellow;
+                                    }
+                                    // Remove then Add replaces the stored state, whereas Add alone
+                                    // would throw on the existing key.
+                                    eventtemp.Remove(devid);
+                                    eventtemp.Add(devid, "lower");
+                                }
+                            }
+                            if (float.Parse(getsensor[11].ToString()) > int.Parse(temp1max))
+                            {
+                                if (eventtemp[devid] != "upper")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        temp1.Height = 90 - ((90 * int.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
+                                        temp1pic.BackColor = Color.Yellow;
+                                    }
+                                    eventtemp.Remove(devid);
+                                    eventtemp.Add(devid, "upper");
+                                }
+                            }
+                        }
+                        else
+                        {
+                            if (eventtemp[devid] != "normal")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    temp1.Height = 90 - ((90 * int.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
+                                    temp1pic.BackColor = Color.Green;
+                                }
+                                eventtemp.Remove(devid);
+                                eventtemp.Add(devid, "normal");
+                            }
+
+                        }
+                        if (float.Parse(getsensor[12].ToString()) < int.Parse(Humidity1min) || float.Parse(getsensor[12].ToString()) > int.Parse(Humidity1max))
+                        {
+
+                            if (float.Parse(getsensor[12].ToString()) < int.Parse(Humidity1min))
+                            {
+                                if (eventhumidity[devid] != "lower")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        Humidity1.Height = 90 - ((90 * int.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
+                                        humiditi1pic.BackColor = Color.Yellow;
+                                    }
+                                    eventhumidity.Remove(devid);
+                                    eventhumidity.Add(devid, "lower");
+                                }
+                            }
+                            if (float.Parse(getsensor[12].ToString()) > int.Parse(Humidity1max))
+                            {
+                                if (eventhumidity[devid] != "upper")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        Humidity1.Height = 90 - ((90 * int.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
+                                        humiditi1pic.BackColor = Color.Yellow;
+                                    }
+                                    eventhumidity.Remove(devid);
+                                    eventhumidity.Add(devid, "upper");
+                                }
+                            }
+                        }
+                        else
+                        {
+                            if (eventhumidity[devid] != "normal")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    Humidity1.Height = 90 - ((90 * int.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
+                                    humiditi1pic.BackColor = Color.Green;
+                                }
+                                eventhumidity.Remove(devid);
+                                eventhumidity.Add(devid, "normal");
+                            }
+                        }
+                    }
+                    // Sensor pair 2 from the main readings, checked against the pair-2 limits. A
+                    // humidity reading of "0" skips it.
+                    if (maintempext != "N/A" && maintempext != "0" && maintempext != "iperror" && maintemp != "N/A" && maintemp != "iperror" && Temp2min != "N/A" && Temp2min != "iperror" && Temp2max != "N/A" && Temp2max != "iperror" && Humidity2min != "N/A" && Humidity2min != "iperror" && Humidity2max != "N/A" && Humidity2max != "iperror")
+                    {
+                        if (float.Parse(maintemp) < int.Parse(Temp2min) || float.Parse(maintemp) > int.Parse(Temp2max))
+                        {
+                            if (float.Parse(maintemp) < int.Parse(Temp2min))
+                            {
+
+                                if (eventtemp2[devid] != "lower")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        temp2.Height = 90 - ((90 * int.Parse(maintemp)) / int.Parse(Temp2max));
+                                        temp2pic.BackColor = Color.Yellow;
+                                    }
+                                    eventtemp2.Remove(devid);
+                                    eventtemp2.Add(devid, "lower");
+                                }
+                            }
+                            if (float.Parse(maintemp) > int.Parse(Temp2max))
+                            {
+                                if (eventtemp2[devid] != "upper")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        temp2.Height = 90 - ((90 * int.Parse(maintemp)) / int.Parse(Temp2max));
+                                        temp2pic.BackColor = Color.Yellow;
+                                    }
+                                    eventtemp2.Remove(devid);  
+                                    eventtemp2.Add(devid, "upper");    
+                                }
+                            }
+                        }
+                        else
+                        {
+                            if (eventtemp2[devid] != "normal")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    temp2.Height = 90 - ((90 * int.Parse(maintemp)) / int.Parse(Temp2max));
+                                    temp2pic.BackColor = Color.Green;
+                                }
+                                eventtemp2.Remove(devid);
+                                eventtemp2.Add(devid, "normal"); 
+                            }
+                         }
+                        if (float.Parse(maintempext) < int.Parse(Humidity2min) || float.Parse(maintempext) > int.Parse(Humidity2max))
+                        {
+                            if (float.Parse(maintempext) < int.Parse(Humidity2min))
+                            {
+                                if (eventhumidity2[devid] != "lower")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        Humidity2.Height = 90 - ((90 * int.Parse(maintempext)) / int.Parse(Humidity2max));
+                                        humiditi2pic.BackColor = Color.Yellow;
+                                    }
+                                    eventhumidity2.Remove(devid);
+                                    eventhumidity2.Add(devid, "lower");
+                                }
+                            }
+                            if (float.Parse(maintempext) > int.Parse(Humidity2max))
+                            {
+                                if (eventhumidity2[devid] != "upper")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        Humidity2.Height = 90 - ((90 * int.Parse(maintempext)) / int.Parse(Humidity2max));
+                                        humiditi2pic.BackColor = Color.Yellow;
+                                    }
+                                    eventhumidity2.Remove(devid);
+                                    eventhumidity2.Add(devid, "upper");
+                                }
+                            }
+                        }
+                        else
+                        {
+                            if (eventhumidity2[devid] != "normal")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    Humidity2.Height = 90 - ((90 * int.Parse(maintempext)) / int.Parse(Humidity2max));
+                                    humiditi2pic.BackColor = Color.Green;
+                                }
+                                eventhumidity2.Remove(devid);
+                                eventhumidity2.Add(devid, "normal");
+                            }
+                        }
+                    }
+                    // The same pair-2 limits are applied to slots 6 and 7. This block runs after
+                    // the one above and writes the same eventtemp2 and eventhumidity2 entries, so
+                    // when both pass, these readings decide the stored state.
+                    if (getsensor[7].ToString() != "0" && getsensor[7].ToString() != "N/A" && getsensor[7].ToString() != "iperror" && Temp2min != "N/A" && Temp2min != "iperror" && Temp2max != "N/A" && Temp2max != "iperror" && Humidity2min != "N/A" && Humidity2min != "iperror" && Humidity2max != "N/A" && Humidity2max != "iperror")
+                    {
+                        if (float.Parse(getsensor[6].ToString()) < int.Parse(Temp2min) || float.Parse(getsensor[6].ToString()) > int.Parse(Temp2max))
+                        {
+                            if (float.Parse(getsensor[6].ToString()) < int.Parse(Temp2min))
+                            {
+                                if (eventtemp2[devid] != "lower")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        temp2.Height = 90 - ((90 * int.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
+                                        temp2pic.BackColor = Color.Yellow;
+                                    }
+                                    eventtemp2.Remove(devid);
+                                    eventtemp2.Add(devid, "lower");
+                                }
+                            }
+                            if (float.Parse(getsensor[6].ToString()) > int.Parse(Temp2max))
+                            {
+                                if (eventtemp2[devid] != "upper")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        temp2.Height = 90 - ((90 * int.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
+                                        temp2pic.BackColor = Color.Yellow;
+                                    }
+                                    eventtemp2.Remove(devid);
+                                    eventtemp2.Add(devid, "upper");
+                                }
+                            }
+                        }
+                        else
+                        {
+                            if (eventtemp2[devid] != "normal")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    temp2.Height = 90 - ((90 * int.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
+                                    temp2pic.BackColor = Color.Green;
+                                }
+                                eventtemp2.Remove(devid);
+                                eventtemp2.Add(devid, "normal");
+                            }
+                        }
+                        if (float.Parse(getsensor[7].ToString()) < int.Parse(Humidity2min) || float.Parse(getsensor[7].ToString()) > int.Parse(Humidity2max))
+                        {
+                            if (float.Parse(getsensor[7].ToString()) < int.Parse(Humidity2min))
+                            {
+                                if (eventhumidity2[devid] != "lower")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        Humidity2.Height = 90 - ((90 * int.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
+                                        humiditi2pic.BackColor = Color.Yellow;
+                                    }
+                                    eventhumidity2.Remove(devid);
+                                    eventhumidity2.Add(devid, "lower");
+                                }
+                            }
+                            if (float.Parse(getsensor[7].ToString()) > int.Parse(Humidity2max))
+                            {
+                                if (eventhumidity2[devid] != "upper")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        Humidity2.Height = 90 - ((90 * int.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
+                                        humiditi2pic.BackColor = Color.Yellow;
+                                    }
+                                    eventhumidity2.Remove(devid);
+                                    eventhumidity2.Add(devid, "upper");
+                                }
+                            }
+                        }
+                        else
+                        {
+                            if (eventhumidity2[devid] != "normal")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    Humidity2.Height = 90 - ((90 * int.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
+                                    humiditi2pic.BackColor = Color.Green;
+                                }
+                                eventhumidity2.Remove(devid);
+                                eventhumidity2.Add(devid, "normal");
+                            }
+                        }
+                    }
+
+                    // The first comma-separated field of this reply is the branch count.
+                    string NumberOfBranch = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", devid);
+                    float TotalCurrent = 0;
+                    int criticaldevice = 0;
+                    int overloaddevice = 0;
+                    int warningdevice = 0;
+                    int normaldevice = 0;
+                    if (NumberOfBranch != "N/A" && NumberOfBranch != "iperror")
+                    {
+                        // The branch currents come back as one comma list in branch order, and it
+                        // must have at least num entries.
+                        string[] snr = NumberOfBranch.Split(',');
+                        int num = int.Parse(snr[0]);
+                        // Entries that are never filled (read as "N/A" or "iperror") stay 0 and
+                        // therefore classify as normal below.
+                        int[] currentvalue = new int[num];
+                        string[] getcurrent = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", devid).Split(',');
+
+                        // Starting at 5 only shifts the index, so i - 5 walks entries 0 to num-1.
+                        // Currents are in tenths: readings 123 and 45 add 16.8 to TotalCurrent.
+                        // Negative values are kept in currentvalue but not added to the total.
+                        for (int i = 5; i <= (num + 4); i++)
+                        {
+                            if (getcurrent[i - 5].ToString() != "N/A" && getcurrent[i - 5].ToString() != "iperror")
+                            {
+                                currentvalue[i - 5] = int.Parse(getcurrent[i - 5].ToString());
+                                float TotalCurrent2 = float.Parse(getcurrent[i - 5].ToString());
+                                if (TotalCurrent2 > 0)
+                                {
+                                    TotalCurrent += TotalCurrent2 / 10;
+                                }
+                            }
+                        }
+                        criticaldevice = 0;
+                        overloaddevice = 0;
+                        warningdevice = 0;
+                        normaldevice = 0;
+                        for (int i = 0; i < num; i++)
+                        {
+                            // Each branch has its own limit objects, addressed by branch number i
+                            // + 1.
+                            string branchlowvalue = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1) + ".15.0", devid);
+                            string branchhighvalue = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1) + ".16.0", devid);
+                            if (currentvalue[i].ToString() != "N/A" && currentvalue[i].ToString() != "iperror" && branchlowvalue != "N/A" && branchhighvalue != "N/A" && branchlowvalue != "iperror" && branchhighvalue != "iperror")
+                            {
+                                // Branches are classified in this order: a negative current is
+                                // critical, above the high limit is overload, above the low limit
+                                // is warning, and anything else is normal. Child i of each of the
+                                // unit's two tree nodes and row i of dataGridView1 stand for
+                                // branch i.
+                                if (currentvalue[i] < 0)
+                                {
+                                    criticaldevice += 1;
+                                    // Tree image indices used throughout: 0 normal, 1 unreachable,
+                                    // 2 warning, 3 overload or critical.
+                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 3;
+                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 3;
+                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 3;
+                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 3;
+                                    if (devid == deviceid)
+                                    {
+                                        dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Red;
+                                        dataGridView1.Rows[i].Cells[2].Value = "Critical";
+                                        dataGridView1.Rows[i].Cells[3].Value = "N/A";
+                                    }
+
+                                }
+                                else if (currentvalue[i] > int.Parse(branchhighvalue))
+                                {
+                                    overloaddevice += 1;
+                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 3;
+                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 3;
+                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 3;
+                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 3;
+                                    if (devid == deviceid)
+                                    {
+                                        dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Red;
+                                        dataGridView1.Rows[i].Cells[2].Value = "Overload";
+                                    }
+                                }
+                                else if (currentvalue[i] > int.Parse(branchlowvalue))
+                                {
+                                    warningdevice += 1;
+                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 2;
+                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 2;
+                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 2;
+                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 2;
+                                    if (devid == deviceid)
+                                    {
+                                        dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Orange;
+                                        dataGridView1.Rows[i].Cells[2].Value = "Warning";
+                                    }
+                                }
+                                else if (currentvalue[i] <= int.Parse(branchlowvalue))
+                                {
+                                    // A normal branch is repainted, and counted in normaldevice,
+                                    // only while the unit's stored branch state is not yet
+                                    // "normal".
+                                    if (eventpercurrent[devid] != "normal")
+                                    {
+                                        normaldevice += 1;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 0;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 0;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 0;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 0;
+                                        if (devid == deviceid)
+                                        {
+                                            dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.White;
+                                            dataGridView1.Rows[i].Cells[2].Value = "Normal";
+                                        }
+                                    }
+
+
+                                }
+                            }
+                        }
+                        // The worst branch wins: critical, then overload, then warning. "normal"
+                        // is stored only when every branch was counted normal; otherwise the
+                        // previous state stays.
+                        if (criticaldevice != 0)
+                        {
+                            if (eventpercurrent[devid] != "critical")
+                            {
+                                eventpercurrent.Remove(devid);
+                                eventpercurrent.Add(devid, "critical");
+                            }
+                        }
+                        else if (overloaddevice != 0)
+                        {
+                            if (eventpercurrent[devid] != "overload")
+                            {
+                                eventpercurrent.Remove(devid);
+                                eventpercurrent.Add(devid, "overload");
+                            }
+                        }
+                        else if (warningdevice != 0)
+                        {
+                            if (eventpercurrent[devid] != "warning")
+                            {
+                                eventpercurrent.Remove(devid);
+                                eventpercurrent.Add(devid, "warning");
+                            }
+                        }
+                        else if (normaldevice == num)
+                        {
+                            if (eventpercurrent[devid] != "normal")
+                            {
+                                eventpercurrent.Remove(devid);
+                                eventpercurrent.Add(devid, "normal");
+                            }
+                        }
+                    }
+                    // Slots 0 to 7 are scaled down by ten with integer division, so "165" becomes
+                    // "16". Slots that were not read stay "N/A".
+                    string[] powerdetectvalue = new string[8];
+                    for (int i = 0; i <= 7; i++)
+                    {
+                        powerdetectvalue[i] = "N/A";
+                        if (getsensor[i].ToString() != "N/A" && getsensor[i].ToString() != "iperror")
+                        {
+                            powerdetectvalue[i] = (int.Parse(getsensor[i].ToString()) / 10).ToString();
+                        }
+                    }
+                    // Phase 1 uses its own limits when they were read. Otherwise it uses the
+                    // separate total-current limits, and failing those, the trunk limits against
+                    // the summed branch current.
+                    if (getsensor[8].ToString() != "N/A" && getsensor[8].ToString() != "iperror")
+                    {
+                        if (powerdetectvalue[0] != "N/A" && powerdetectvalue[0] != "iperror")
+                        {
+                            // Limits are scaled back up by 100 after the cut by ten. A limit slot
+                            // of 165 gives 16 and a threshold of 1600, so its last digit is
+                            // dropped.
+                            if (float.Parse(getsensor[8].ToString()) > ((int.Parse(powerdetectvalue[1]) * 100)))
+                            {
+                                if (eventcurrent[devid] != "overload")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        // For example, a reading of 800 against an overload slot
+                                        // of 16 gives 85 - (68000/16)/100 = 85 - 42 = 43.
+                                        TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(powerdetectvalue[1]) / 100);
+                                        pictureBox10.BackColor = Color.Red;
+                                    }
+                                    eventcurrent.Remove(devid);
+                                    eventcurrent.Add(devid, "overload");
+                                }
+
+                            }
+                            else if (float.Parse(getsensor[8].ToString()) > (int.Parse(powerdetectvalue[0]) * 100))
+                            {
+                                if (eventcurrent[devid] != "warning")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(powerdetectvalue[1]) / 100);
+                                        pictureBox10.BackColor = Color.Yellow;
+                                    }
+                                    eventcurrent.Remove(devid);
+                                    eventcurrent.Add(devid, "warning");
+                                }
+
+                            }
+                            else
+                            {
+                                if (eventcurrent[devid] != "normal")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(powerdetectvalue[1]) / 100);
+                                        pictureBox10.BackColor = Color.Green;
+                                    }
+                                    eventcurrent.Remove(devid);
+                                    eventcurrent.Add(devid, "normal");
+
+
+                                }
+                            }
+                        }
+                        else
+                        {
+                            string currentwarningvalue = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.10.0", devid);
+                            string currentoverloadvalue = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.10.0", devid);
+                            if (currentoverloadvalue != "N/A" && currentoverloadvalue != "iperror" && currentwarningvalue != "N/A" && currentwarningvalue != "iperror")
+                            {
+                                // These limits are in whole units and the reading is in tenths, so
+                                // a limit of 16 trips above 160.
+                                if (int.Parse(getsensor[8].ToString()) > int.Parse(currentoverloadvalue) * 10)
+                                {
+                                    if (eventcurrent[devid] != "overload")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue));
+                                            pictureBox10.BackColor = Color.Red;
+                                        }
+                                        eventcurrent.Remove(devid);
+                                        eventcurrent.Add(devid, "overload");
+                                    }
+                                }
+                                else if (int.Parse(getsensor[8].ToString()) > int.Parse(currentwarningvalue) * 10)
+                                {
+                                    if (eventcurrent[devid] != "warning")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue));
+                                            pictureBox10.BackColor = Color.Yellow;
+                                        }
+                                        eventcurrent.Remove(devid);
+                                        eventcurrent.Add(devid, "warning");
+                                    }
+                                }
+                                else
+                                {
+                                    if (eventcurrent[devid] != "normal")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue));
+                                            pictureBox10.BackColor = Color.Green;
+                                        }
+                                        eventcurrent.Remove(devid);
+                                        eventcurrent.Add(devid, "normal");
+                                    }
+                                }
+                            }
+                            else if (trunkcurrentmin != "N/A" && trunkcurrentmin != "iperror" && trunkcurrentmax != "N/A" && trunkcurrentmax != "iperror")
+                            {
+                                // The summed branch current is scaled back by ten before the
+                                // comparison. A total of 16.8 becomes 168 and is compared directly
+                                // with the trunk limits.
+                                if (TotalCurrent * 10 > int.Parse(trunkcurrentmax))
+                                {
+                                    if (eventcurrent[devid] != "overload")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse((TotalCurrent * 10).ToString())) / int.Parse(trunkcurrentmax));
+                                            pictureBox10.BackColor = Color.Red;
+                                        }
+                                        eventcurrent.Remove(devid);
+                                        eventcurrent.Add(devid, "overload");
+                                    }
+                                }
+                                else if (TotalCurrent * 10 > int.Parse(trunkcurrentmin))
+                                {
+                                    if (eventcurrent[devid] != "warning")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse((TotalCurrent * 10).ToString())) / int.Parse(trunkcurrentmax));
+                                            pictureBox10.BackColor = Color.Yellow;
+                                        }
+                                        eventcurrent.Remove(devid);
+                                        eventcurrent.Add(devid, "warning");
+                                    }
+                                }
+                                else
+                                {
+                                    if (eventcurrent[devid] != "normal")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse((TotalCurrent * 10).ToString())) / int.Parse(trunkcurrentmax));
+                                            pictureBox10.BackColor = Color.Green;
+                                        }
+                                        eventcurrent.Remove(devid);
+                                        eventcurrent.Add(devid, "normal");
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    else if (trunkcurrentmin != "N/A" && trunkcurrentmin != "iperror" && trunkcurrentmax != "N/A" && trunkcurrentmax != "iperror")
+                    {
+                        // When the phase 1 reading is missing, the unit's current state comes from
+                        // the summed branch current against the trunk limits.
+                        if (TotalCurrent * 10 > int.Parse(trunkcurrentmax))
+                        {
+                            if (eventcurrent[devid] != "overload")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    TotalCurrent1image.Height = 85 - ((85 * int.Parse((TotalCurrent * 10).ToString())) / int.Parse(trunkcurrentmax));
+                                    pictureBox10.BackColor = Color.Red;
+                                }
+                                eventcurrent.Remove(devid);
+                                eventcurrent.Add(devid, "overload");
+                            }
+                        }
+                        else if (TotalCurrent * 10 > int.Parse(trunkcurrentmin))
+                        {
+                            if (eventcurrent[devid] != "warning")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    TotalCurrent1image.Height = 85 - ((85 * int.Parse((TotalCurrent * 10).ToString())) / int.Parse(trunkcurrentmax));
+                                    pictureBox10.BackColor = Color.Yellow;
+                                }
+                                eventcurrent.Remove(devid);
+                                eventcurrent.Add(devid, "warning");
+                            }
+                        }
+                        else
+                        {
+                            if (eventcurrent[devid] != "normal")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    TotalCurrent1image.Height = 85 - ((85 * int.Parse((TotalCurrent * 10).ToString())) / int.Parse(trunkcurrentmax));
+                                    pictureBox10.BackColor = Color.Green;
+                                }
+                                eventcurrent.Remove(devid);
+                                eventcurrent.Add(devid, "normal");
+                            }
+                        }
+                    }
+
+                    // Phases 2 and 3 write the same eventcurrent entry as phase 1, in that order.
+                    // The last phase with a valid reading therefore decides the stored state, and
+                    // a normal later phase replaces an earlier overload.
+                    if (getsensor[9].ToString() != "N/A" && getsensor[9].ToString() != "iperror")
+                    {
+                        if (float.Parse(getsensor[9].ToString()) > ((int.Parse(powerdetectvalue[3]) * 100)))
+                        {
+                            if (eventcurrent[devid] != "overload")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    TotalCurrent2image.Height = 85 - ((85 * int.Parse(getsensor[9].ToString())) / int.Parse(powerdetectvalue[3]) / 100);
+                                    pictureBox11.BackColor = Color.Red;
+                                }
+                                eventcurrent.Remove(devid);
+                                eventcurrent.Add(devid, "overload");
+                            }
+                        }
+                        else if (float.Parse(getsensor[9].ToString()) > (int.Parse(powerdetectvalue[2]) * 100))
+                        {
+                            if (eventcurrent[devid] != "warning")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    TotalCurrent2image.Height = 85 - ((85 * int.Parse(getsensor[9].ToString())) / int.Parse(powerdetectvalue[3]) / 100);
+                                    pictureBox11.BackColor = Color.Yellow;
+                                }
+                                eventcurrent.Remove(devid);
+                                eventcurrent.Add(devid, "warning");
+                            }
+                        }
+                        else
+                        {
+                            if (eventcurrent[devid] != "normal")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    TotalCurrent2image.Height = 85 - ((85 * int.Parse(getsensor[9].ToString())) / int.Parse(powerdetectvalue[3]) / 100);
+                                    pictureBox11.BackColor = Color.Green;
+                                }
+                                eventcurrent.Remove(devid);
+                                eventcurrent.Add(devid, "normal");
+                            }
+                        }
+                    }
+                    if (getsensor[10].ToString() != "N/A" && getsensor[10].ToString() != "iperror")
+                    {
+                        if (float.Parse(getsensor[10].ToString()) > ((int.Parse(powerdetectvalue[5]) * 100)))
+                        {
+                            if (eventcurrent[devid] != "overload")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    TotalCurrent3image.Height = 85 - ((85 * int.Parse(getsensor[10].ToString())) / int.Parse(powerdetectvalue[5]) / 100);
+                                    pictureBox12.BackColor = Color.Red;
+                                }
+                                eventcurrent.Remove(devid);
+                                eventcurrent.Add(devid, "overload");
+                            }
+                        }
+                        else if (float.Parse(getsensor[10].ToString()) > (int.Parse(powerdetectvalue[4]) * 100))
+                        {
+                            if (eventcurrent[devid] != "warning")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    TotalCurrent3image.Height = 85 - ((85 * int.Parse(getsensor[10].ToString())) / int.Parse(powerdetectvalue[5]) / 100);
+                                    pictureBox12.BackColor = Color.Yellow;
+                                }
+                                eventcurrent.Remove(devid);
+                                eventcurrent.Add(devid, "warning");
+                            }
+                        }
+                        else
+                        {
+                            if (eventcurrent[devid] != "normal")
+                            {
+                                if (devid == deviceid)
+                                {
+                                    TotalCurrent3image.Height = 85 - ((85 * int.Parse(getsensor[10].ToString())) / int.Parse(powerdetectvalue[5]) / 100);
+                                    pictureBox12.BackColor = Color.Green;
+                                }
+                                eventcurrent.Remove(devid);
+                                eventcurrent.Add(devid, "normal");
+                            }
+                        }
+                    }
+                    int branchcounterror = 0;
+                    int branchcountwarning = 0;
+                    int normalbranchcount = 0;
+                    // Rack sensors are handled only if the count object answers. The loop then
+                    // always checks 12 slots. Slot i maps to tree child i-1 and grid row i-1, with
+                    // its status in column 8.
+                    string sensorfetch = pduadd(".1.3.6.1.4.1.17420.2.2.9.1", devid);// check count of rack sensor
+			        if(sensorfetch != "N/A" && sensorfetch != "iperror")
+                    {
+                        branchcounterror = 0;
+                        branchcountwarning = 0;
+                        branchcountwarning = 0;
+                        for (int i = 1; i <= 12; i++)
+                        {
+                            string curvalue = pduadd(".1.3.6.1.4.1.17420.2.3." + i + ".2", devid);
+                            string rackmincurrent = pduadd(".1.3.6.1.4.1.17420.2.2.10." + i, devid);
+                            string rackmaxcurrent = pduadd(".1.3.6.1.4.1.17420.2.2.11." + i, devid);
+                            if (curvalue != "N/A" && curvalue != "iperror" && rackmincurrent != "N/A" && rackmaxcurrent != "N/A" && rackmincurrent != "iperror" && rackmaxcurrent != "iperror")
+                            {
+                                // Readings are in tenths and limits in whole units, so 175 is 17.5
+                                // and exceeds a limit of 17.
+                                if ((float.Parse(curvalue) / 10) > int.Parse(rackmaxcurrent))
+                                {
+                                    branchcounterror += 1;
+                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i-1].ImageIndex = 3;
+                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i-1].SelectedImageIndex = 3;
+                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i-1].ImageIndex = 3;
+                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i-1].SelectedImageIndex = 3;
+                                    if (devid == deviceid)
+                                    {
+                                        dataGridView1.Rows[i-1].DefaultCellStyle.BackColor = Color.Red;
+                                        dataGridView1.Rows[i-1].Cells[8].Value = "Overload";
+                                    }
+                                }
+                                else if ((float.Parse(curvalue) / 10) > int.Parse(rackmincurrent))
+                                {
+                                    branchcountwarning += 1;
+                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].ImageIndex = 2;
+                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].SelectedImageIndex = 2;
+                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].ImageIndex = 2;
+                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].SelectedImageIndex = 2;
+                                    if (devid == deviceid)
+                                    {
+                                        dataGridView1.Rows[i - 1].DefaultCellStyle.BackColor = Color.Orange;
+                                        dataGridView1.Rows[i - 1].Cells[8].Value = "Warning";
+                                    }
+                                }
+                                else if (eventpercurrent[devid] != "normal")
+                                {
+                                    // As with branches, a normal slot is repainted and counted
+                                    // only while the stored branch state is not "normal".
+                                    normalbranchcount += 1;
+                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].ImageIndex = 0;
+                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].SelectedImageIndex = 0;
+                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].ImageIndex = 0;
+                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].SelectedImageIndex = 0;
+                                    if (devid == deviceid)
+                                    {
+                                        dataGridView1.Rows[i - 1].DefaultCellStyle.BackColor = Color.White;
+                                        dataGridView1.Rows[i - 1].Cells[8].Value = "Normal";
+                                    }
+                                }
+
+                            }
+                        }
+                        // The same worst-wins rule as for branches applies here, without a
+                        // critical level. "normal" needs all 12 slots counted normal. This runs
+                        // after the branch pass, so whenever one of its cases applies, it replaces
+                        // the branch result in eventpercurrent.
+                        if (branchcounterror != 0)
+                        {
+                            if (eventpercurrent[devid] != "overload")
+                            {
+                                eventpercurrent.Remove(devid);
+                                eventpercurrent.Add(devid, "overload");
+                            }
+                        }
+                        else if (branchcountwarning != 0)
+                        {
+                            if (eventpercurrent[devid] != "warning")
+                            {
+                                eventpercurrent.Remove(devid);
+                                eventpercurrent.Add(devid, "warning");
+                            }
+                        }
+                        else if (normalbranchcount == 12)
+                        {
+                            if (eventpercurrent[devid] != "normal")
+                            {
+                                eventpercurrent.Remove(devid);
+                                eventpercurrent.Add(devid, "normal");
+                            }
+                        }
+                    }
+                    //===========================================get event for treeview==================
+
+                    if (eventcurrent[devid] == "critical" || eventpercurrent[devid] == "critical")
+                    {
+                        // Overall status for the unit, in order: critical, then overload, then
+                        // warning from any current or climate entry, then normal. The unit's row
+                        // in dataGridView3 is matched by the id in column 2. The status text in
+                        // column 3 keeps its leading space.
+                        foreach (DataGridViewRow item in this.dataGridView3.Rows)
+                        {
+                            if (devid == item.Cells[2].Value.ToString())
+                            {
+                                item.Cells[3].Value = " Critical";
+                                item.Cells[0].Value = Properties.Resources.verload;
+                                item.DefaultCellStyle.BackColor = Color.Red;
+                            }
+                        }
+                        // Critical and overload paint the root, the group and both unit nodes with
+                        // image 3, regardless of what other units set.
+                        treeView1.Nodes[0].ImageIndex = 3;
+                        treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 3;
+                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 3;
+                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 3;
+                        treeView1.Nodes[0].SelectedImageIndex = 3;
+                        treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 3;
+                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 3;
+                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 3;
+                    }
+                    else
+                    {
+                        if (eventcurrent[devid] == "overload" || eventpercurrent[devid] == "overload")
+                        {
+                            foreach (DataGridViewRow item in this.dataGridView3.Rows)
+                            {
+                                if (devid == item.Cells[2].Value.ToString())
+                                {
+
+                                    item.Cells[3].Value = " Overload";
+                                    item.Cells[0].Value = Properties.Resources.verload;
+                                    item.DefaultCellStyle.BackColor = Color.Red;
+                                }
+                            }
+                            treeView1.Nodes[0].ImageIndex = 3;
+                            treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 3;
+                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 3;
+                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 3;
+                            treeView1.Nodes[0].SelectedImageIndex = 3;
+                            treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 3;
+                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 3;
+                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 3;
+                        }
+                        else if (eventpercurrent[devid] == "warning" || eventcurrent[devid] == "warning" || eventtemp[devid] == "upper" || eventtemp2[devid] == "upper" || eventtemp[devid] == "lower" || eventtemp2[devid] == "lower" || eventhumidity[devid] == "upper" || eventhumidity2[devid] == "upper" || eventhumidity[devid] == "lower" || eventhumidity2[devid] == "lower")
+                        {
+                            foreach (DataGridViewRow item in this.dataGridView3.Rows)
+                            {
+                                if (devid == item.Cells[2].Value.ToString())
+                                {
+
+                                    item.Cells[3].Value = " Warning";
+                                    item.Cells[0].Value = Properties.Resources.warning;
+                                    item.DefaultCellStyle.BackColor = Color.Orange;
+                                }
+                            }
+                            // If the root already shows 3, a warning leaves every node unchanged,
+                            // including this unit's own. One unit's warning therefore never
+                            // downgrades another unit's overload on the root.
+                            if (!(treeView1.Nodes[0].ImageIndex == 3) && !(treeView1.Nodes[0].SelectedImageIndex == 3))
+                            {
+                                treeView1.Nodes[0].ImageIndex = 2;
+                                treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 2;
+                                treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 2;
+                                treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 2;
+                                treeView1.Nodes[0].SelectedImageIndex = 2;
+                                treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 2;
+                                treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 2;
+                                treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 2;
+                            }
+
+                        }
+                        else if (eventpercurrent[devid] == "normal" || eventcurrent[devid] == "normal" || eventtemp[devid] == "normal" || eventtemp2[devid] == "normal" || eventhumidity[devid] == "normal" || eventhumidity2[devid] == "normal")
+                        {
+                            foreach (DataGridViewRow item in this.dataGridView3.Rows)
+                            {
+                                if (devid == item.Cells[2].Value.ToString())
+                                {
+
+                                    item.Cells[3].Value = " Normal";
+                                    item.Cells[0].Value = Properties.Resources.normal;
+                                    item.DefaultCellStyle.BackColor = Color.White;
+                                }
+                            }
+                            // Normal repaints only when the root shows neither 2 nor 3. A unit
+                            // returning to normal therefore does not clear a warning or overload
+                            // icon left on the root or group.
+                            if (!(treeView1.Nodes[0].ImageIndex == 3) && !(treeView1.Nodes[0].ImageIndex == 2) && !(treeView1.Nodes[0].SelectedImageIndex == 3) && !(treeView1.Nodes[0].SelectedImageIndex == 2))
+                            {
+                                // Keeps the index taken from the argument within the children of
+                                // Nodes[0].
+                                if (treeView1.Nodes[0].Nodes.Count > int.Parse(secmail[3]))
+                                {
+                                    if (eventpercurrent[devid] == "warning" || eventcurrent[devid] == "warning" || eventtemp[devid] == "upper" || eventtemp2[devid] == "upper" || eventtemp[devid] == "lower" || eventtemp2[devid] == "lower" || eventhumidity[devid] == "upper" || eventhumidity2[devid] == "upper" || eventhumidity[devid] == "lower" || eventhumidity2[devid] == "lower")
+                                    {
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 2;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 2;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 2;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 2;
+                                    }
+                                    else
+                                    {
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 0;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 0;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 0;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 0;
+                                    }
+                                }
+                            }
+
+                        }
+                    }
+                }
+                else
+                {
+                    // Errors while marking the unit unreachable are swallowed, so this path ends
+                    // without throwing.
+                    try
+                    {
+                        foreach (DataGridViewRow item in this.dataGridView3.Rows)
+                        {
+                            if (devid == item.Cells[2].Value.ToString())
+                            {
+
+                                item.Cells[0].Value = Properties.Resources.unreachable;
+                            }
+                        }
+
+
+
+                        // An unreachable unit gets image 1 on both of its nodes.
+                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 1;
+                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 1;
+                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 1;
+                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 1;
+                        // The root and group take image 1 only when the root is not already
+                        // showing a warning or overload.
+                        if (!(treeView1.Nodes[0].ImageIndex == 3) && !(treeView1.Nodes[0].ImageIndex == 2) && !(treeView1.Nodes[0].SelectedImageIndex == 3) && !(treeView1.Nodes[0].SelectedImageIndex == 2))
+                        {
+                            treeView1.Nodes[0].ImageIndex = 1;
+                            treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 1;
+                            treeView1.Nodes[0].SelectedImageIndex = 1;
+                            treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 1;
+                        }
+
+                    }
+                    catch (Exception)
+                    {
+                        
+                    }
+                    
+                    _runmailThread = false;
+                }
+            }
+        }
+    }
+}

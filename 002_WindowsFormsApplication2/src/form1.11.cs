@@ -1,0 +1,913 @@
+using System;
+using System.Data;
+using System.Data.OleDb;
+using System.Windows.Forms;
+using System.Data.SqlClient;
+using System.Security.AccessControl;
+using MySql.Data.MySqlClient;
+namespace WindowsFormsApplication2
+{
+    public partial class form1 : Form
+    {
+        /// <summary>
+        /// Steps dataGridView4 back one page. Level "0" pages group current from groupinfo for
+        /// groupname. Levels "1" and "2" page readings for deviceid. Which database to read comes
+        /// from the databaseinfo table in the local Access file. Column 0 names the engine, 1 the
+        /// server, 2 the database, 3 the user, 4 the password, and 5 marks an entry active with
+        /// "1".
+        /// </summary>
+        private void button9_Click(object sender, EventArgs e)
+        {
+            // Not reset at the end. Cursor.Current returns to the default once the form processes
+            // messages again.
+            Cursor.Current=Cursors.WaitCursor;
+            if (level == "0")
+            {
+            if (groupname != "")
+            {
+                label32.Text = "Hotname:         " + groupname;
+
+                OleDbConnection conn = new OleDbConnection();
+                // The Jet 4.0 OLE DB provider is only available to 32-bit processes, so opening
+                // pdu.mdb requires running as x86.
+                conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                conn.Open();
+                try
+                {
+                    OleDbCommand ocmd;
+                    ocmd = new OleDbCommand();
+                    ocmd.CommandType = CommandType.Text;
+                    ocmd.Connection = conn;
+                    ocmd.CommandText = "SELECT * FROM databaseinfo ";
+                    OleDbDataReader reader;
+                    reader = ocmd.ExecuteReader();
+
+                    DataTable table = new DataTable();
+                    int Columncounter = reader.FieldCount;
+
+                    for (int i = 0; i < Columncounter; i++)
+                    {
+                        string colname = reader.GetName(i);
+
+                        table.Columns.Add(colname);
+                    }
+                    // Every databaseinfo row is visited. Each active row runs its query and
+                    // rebinds the grid, so with several active rows the last one decides what is
+                    // shown. Each row not marked "1" runs the local Access query instead.
+                    while (reader.Read())
+                    {                    
+                        if (reader[5].ToString() == "1")
+                        {
+                            if (reader[0].ToString() == "mysql")
+                            {
+
+                                // Page 1 has nothing before it, so nothing happens there.
+                                if (int.Parse(page.Text) > 1)
+                                {
+                                    try
+                                    {
+                                        
+                                        string myConnString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
+
+                                        MySqlConnection myconn = new MySqlConnection(myConnString);
+                                        
+                                        MySqlCommand mymd = myconn.CreateCommand();
+                                        myconn.Open();
+                                        string SQLString="";
+                                       
+                                        // page.Text is decremented before the query runs. It
+                                        // already names the page being fetched, and it stays
+                                        // decremented if the query throws.
+                                        page.Text = (int.Parse(page.Text) - 1).ToString();
+                                        if (groupname == "All Device")
+                                        {
+                                            if (page.Text == "1")
+                                            {
+                                                SQLString = "Select  * from groupinfo  LIMIT " + comboBox2.SelectedItem.ToString();
+                                            }
+                                            else
+                                            {
+                                                // MySQL LIMIT offset,count. The offset is page size
+                                                // × (new page − 1). With 20 per page, going from
+                                                // page 3 to 2 gives "LIMIT 20,20", rows 21–40. Page
+                                                // 1 needs no offset.
+                                                SQLString = "Select  * from groupinfo  LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," +comboBox2.SelectedItem.ToString() ;
+                                            }
+                                        }
+                                        else
+                                        {
+                                            if (page.Text == "1")
+                                            {
+                                                SQLString = "Select  * from groupinfo " +
+                                                    " where " +
+                                 "groupname= @groupname LIMIT " + comboBox2.SelectedItem.ToString();
+                                            }
+                                            else
+                                            {
+                                                SQLString = "Select  * from groupinfo " +
+                                                    " where " +
+                                    "groupname= @groupname LIMIT " +
+                                   (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," +
+                                   comboBox2.SelectedItem.ToString();
+                                            }
+                                           
+                                        }
+                                        MySqlDataAdapter adapter = new MySqlDataAdapter(SQLString, myconn);
+                                        // Added for both query forms; only the filtered one
+                                        // references @groupname.
+                                        adapter.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
+                                        DataTable ptable = new DataTable("log");
+                                        adapter.Fill(ptable);
+                                        dataGridView4.DataSource = ptable;
+                                        // Headers and widths are addressed by index, so
+                                        // groupinfo's first three columns must be group name, time
+                                        // and current. The three widths add up to 880.
+                                        dataGridView4.Columns[0].HeaderText = "Group Name";
+                                        dataGridView4.Columns[1].HeaderText = "Time";
+                                        dataGridView4.Columns[2].HeaderText = "Current";
+
+
+
+                                        dataGridView4.Columns[0].Width = 293;
+                                        dataGridView4.Columns[1].Width = 293;
+                                        dataGridView4.Columns[2].Width = 294;
+                                    }
+                                    catch (Exception ex)
+                                    {
+
+                                        // Yes opens databassetting as a separate top-level window
+                                        // and keeps this form open. No closes this form.
+                                        DialogResult dlgResult = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?",
+                                                              "Open database failed",
+
+                                                              MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                        if (dlgResult == DialogResult.Yes)
+                                        {
+
+                                            databassetting childform = new databassetting();
+                                            childform.TopLevel = true;
+                                            childform.Show();
+
+                                        }
+                                        if (dlgResult == DialogResult.No)
+                                        {
+
+                                            MessageBox.Show("Good bye");
+                                            Close();
+
+                                        }
+
+                                    }
+                                }
+                            }
+                            else if (reader[0].ToString() == "mssql")
+                            {
+                                // This branch runs only while page is below countoage.
+                                if (int.Parse(page.Text) < int.Parse(countoage.Text))
+                                {
+                                    try
+                                    {
+
+
+                                        string myConnString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
+
+                                        SqlConnection myconn = new SqlConnection(myConnString);
+
+                                        SqlCommand mymd = myconn.CreateCommand();
+                                        myconn.Open();
+                                        string SQLString="";
+                                        if (groupname == "All Device")
+                                        {
+                                            
+                                            // SQL Server has no LIMIT, so a page is built as TOP
+                                            // size rows whose grouptime is not among the first
+                                            // size × page grouptime values. Here page is still the
+                                            // value before the decrement below. With 20 per page
+                                            // and page 3, the first 60 grouptime values are
+                                            // excluded.
+                                            SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" + 
+                                 "  [grouptime] NOT IN " + 
+                                 "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo " +
+                                 " ORDER BY [grouptime] )";
+                                        }
+                                        else
+                                        {                                          
+                                            SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
+                                 " groupname= @groupname" +
+                                 " AND" +
+                                 "  [grouptime] NOT IN " +
+                                 "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo " +
+                                 " ORDER BY [grouptime] )";
+                                        }
+                                      
+                                        // The query above was built from the page before this
+                                        // decrement, and on page 1 it is used as is.
+                                        page.Text = (int.Parse(page.Text) - 1).ToString();
+                                       if (page.Text == "1")
+                                        {
+                                               
+                                           
+                                        }
+                                        else
+                                        {
+                                            SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
+                                " groupname= @groupname" +
+                                " AND" +
+                                "  [grouptime] NOT IN " +
+                                "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)-1).ToString() + " [grouptime] from groupinfo " +
+                                " ORDER BY [grouptime] )";
+                                        }
+                                        
+                                       
+                                        SqlDataAdapter adapter = new SqlDataAdapter(SQLString, myconn);
+                                        adapter.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
+                                        DataTable ptable = new DataTable("log");
+                                        adapter.Fill(ptable);
+
+                                        dataGridView4.DataSource = ptable;
+                                        dataGridView4.Columns[0].HeaderText = "Group Name";
+                                        dataGridView4.Columns[1].HeaderText = "Time";
+                                        dataGridView4.Columns[2].HeaderText = "Current";
+
+                                        dataGridView4.Columns[0].Width = 293;
+                                        dataGridView4.Columns[1].Width = 293;
+                                        dataGridView4.Columns[2].Width = 294;
+                                    }
+                                    catch (Exception ex)
+                                    {
+
+                                        DialogResult dlgResult = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?",
+                                                                                 "Open database failed",
+
+                     MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                        if (dlgResult == DialogResult.Yes)
+                                        {
+
+                                            databassetting childform = new databassetting();
+                                            childform.TopLevel = true;
+                                            childform.Show();
+
+                                        }
+                                        if (dlgResult == DialogResult.No)
+                                        {
+
+                                            MessageBox.Show("Good bye");
+                                            Close();
+
+                                        }
+
+                                    }
+                                }
+                            }
+                        }
+                        else
+                        {
+
+                            // Jet SQL has TOP but no LIMIT, so the local file uses the same TOP /
+                            // NOT IN scheme as SQL Server.
+                            if (int.Parse(page.Text) > 1)
+                            {
+                                string SQLString = "";
+                                string connectionstring;
+                                connectionstring = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                                
+
+                                if (groupname == "All Device")
+                                {
+                                    SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
+                         "  [grouptime] NOT IN " +
+                         "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo " +
+                         " ORDER BY [grouptime] )";
+
+                                }
+                                else
+                                {
+                                    SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
+                                 " groupname= ?" +
+                                 " AND" +
+                                 "  [grouptime] NOT IN " +
+                                 "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo " +
+                                 " ORDER BY [grouptime] )";
+                                }
+
+
+
+                                page.Text = (int.Parse(page.Text) - 1).ToString();
+                                if (page.Text == "1")
+                                {
+
+
+                                }
+                                else
+                                {
+                                    SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
+                            " groupname= ?" +
+                            " AND" +
+                            "  [grouptime] NOT IN " +
+                            "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text) - 1).ToString() + " [grouptime] from groupinfo " +
+                            " ORDER BY [grouptime] )";
+                                }
+
+
+                                OleDbConnection aAcessConnection = new OleDbConnection(connectionstring);
+                                OleDbCommand aAccessCommand = new OleDbCommand(SQLString, aAcessConnection);
+                                aAcessConnection.Open();
+                                aAccessCommand.CommandType = CommandType.Text;
+                                // OleDb placeholders are positional. The "All Device" first-page
+                                // form has no "?", so a value is added only when the text contains
+                                // one.
+                                if (SQLString.Contains("?"))
+                                {
+                                    aAccessCommand.Parameters.AddWithValue("?", groupname);
+                                }
+                                OleDbDataAdapter adapter = new OleDbDataAdapter(aAccessCommand);
+                                DataTable ptable = new DataTable();
+                                adapter.Fill(ptable);
+
+                               dataGridView4.DataSource = ptable;
+                                dataGridView4.Columns[0].HeaderText = "Group Name";
+                                dataGridView4.Columns[1].HeaderText = "Time";
+                                dataGridView4.Columns[2].HeaderText = "Current";
+
+                                dataGridView4.Columns[0].Width = 293;
+                                dataGridView4.Columns[1].Width = 293;
+                                dataGridView4.Columns[2].Width = 294;
+                            }
+                            
+                        }
+
+                    }
+                }
+                catch (Exception ex)
+                {
+
+                    MessageBox.Show(ex.Message);
+
+                }
+            }
+            }
+            // Device view, the same engine selection as above but on pduinfo filtered by ip.
+            if (level == "1" |level=="2")
+            {
+                if (deviceid != "")
+                {
+                    label32.Text = "Hotname:         " + deviceid;
+
+                    OleDbConnection conn = new OleDbConnection();
+                    conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                    conn.Open();
+                    try
+                    {
+                        OleDbCommand ocmd;
+                        ocmd = new OleDbCommand();
+                        ocmd.CommandType = CommandType.Text;
+                        ocmd.Connection = conn;
+                        ocmd.CommandText = "SELECT * FROM databaseinfo ";
+                        OleDbDataReader reader;
+                        reader = ocmd.ExecuteReader();
+
+                        DataTable table = new DataTable();
+                        int Columncounter = reader.FieldCount;
+
+                        for (int i = 0; i < Columncounter; i++)
+                        {
+                            string colname = reader.GetName(i);
+
+                            table.Columns.Add(colname);
+                        }
+
+                        while (reader.Read())
+                        {
+
+                          
+
+
+                            if (reader[5].ToString() == "1")
+                            {
+                                if (reader[0].ToString() == "mysql")
+                                {
+                                    // As for groups, page 1 has nothing before it.
+                                    if (int.Parse(page.Text) > 1)
+                                    {
+                                        try
+                                        {
+
+
+                                            
+
+                                            string myConnString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
+
+                                            MySqlConnection myconn = new MySqlConnection(myConnString);
+
+                                            MySqlCommand mymd = myconn.CreateCommand();
+                                            myconn.Open();
+
+
+                                            string SQLString = "";
+                                           
+                                            // Decremented before the query, so the new value picks
+                                            // the LIMIT form below.
+                                            page.Text = (int.Parse(page.Text) - 1).ToString();
+                                            if (page.Text == "1")
+                                            {
+
+                            // Page 1 takes the first size rows. Later pages use offset size ×
+                            // (page − 1), e.g. page 2 at 20 per page gives "LIMIT 20,20".
+                            SQLString = "Select pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                            "ip= @deviceid LIMIT " + comboBox2.SelectedItem.ToString();
+
+
+
+                        }
+                                            else
+                                            {
+                                                SQLString = "Select pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                                 "ip= @deviceid LIMIT " +
+                                (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," +
+                                comboBox2.SelectedItem.ToString();
+                                            }
+
+
+
+
+
+
+
+                                            MySqlDataAdapter adapter = new MySqlDataAdapter(SQLString, myconn);
+                                            // The value bound to @deviceid is matched against the
+                                            // ip column.
+                                            adapter.SelectCommand.Parameters.AddWithValue("@deviceid", deviceid);
+                                            DataTable ptable = new DataTable("log");
+                                            adapter.Fill(ptable);
+
+                                            dataGridView4.DataSource = ptable;
+                                            dataGridView4.Columns[0].HeaderText = "Date";
+                                            dataGridView4.Columns[1].HeaderText = "Current";
+                                           dataGridView4.Columns[2].HeaderText = "Voltage";
+                                          dataGridView4.Columns[3].HeaderText = "Freq.";
+                                          dataGridView4.Columns[4].HeaderText = "PF";
+                                     dataGridView4.Columns[5].HeaderText = "Temp.";
+                                     dataGridView4.Columns[6].HeaderText = "Humidity";
+
+                                            dataGridView4.Columns[0].Width = 170;
+                                            dataGridView4.Columns[1].Width = 120;
+                                            dataGridView4.Columns[2].Width = 150;
+                                            dataGridView4.Columns[3].Width = 140;
+                                            dataGridView4.Columns[4].Width = 100;
+                                            dataGridView4.Columns[5].Width = 100;
+                                            dataGridView4.Columns[6].Width = 100;
+                                        }
+                                        catch (Exception ex)
+                                        {
+
+                                            DialogResult dlgResult = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?",
+                                                                                     "Open database failed",
+
+                                 MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                            if (dlgResult == DialogResult.Yes)
+                                            {
+
+                                                databassetting childform = new databassetting();
+                                                childform.TopLevel = true;
+                                                childform.Show();
+
+                                            }
+                                            if (dlgResult == DialogResult.No)
+                                            {
+
+                                                MessageBox.Show("Good bye");
+                                                Close();
+
+                                            }
+
+                                        }
+                                    }
+                                }
+                                else if (reader[0].ToString() == "mssql")
+                                {
+                                    // Only pages back when there is an earlier page.
+                                    if (int.Parse(page.Text) > 1)
+                                    {
+                                        try
+                                        {
+                                            string myConnString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
+
+                                            SqlConnection myconn = new SqlConnection(myConnString);
+
+                                            SqlCommand mymd = myconn.CreateCommand();
+                                            myconn.Open();
+                                            // Page 1 form: the first size rows for this ip, with
+                                            // no NOT IN filter.
+                                            string SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                                          "ip= @deviceid";
+
+                                            page.Text = (int.Parse(page.Text) - 1).ToString();
+                                            if (page.Text == "1")
+                                            {
+                                                
+                                               
+
+                                            }
+                                            else
+                                            {
+                                                // Later pages exclude the first size × (page − 1)
+                                                // pdutime values. At 20 per page, going to page 3
+                                                // excludes 40.
+                                                SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+         "ip= @deviceid AND " +
+         " [pdutime] NOT IN " +
+         "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdutime] from pduinfo " +
+         " ORDER BY [pdutime] )";
+                                            }
+
+
+
+
+                                            SqlDataAdapter adapter = new SqlDataAdapter(SQLString, myconn);
+                                            // SqlClient binds by name, so the single @deviceid
+                                            // serves either query form.
+                                            adapter.SelectCommand.Parameters.AddWithValue("@deviceid", deviceid);
+                                            DataTable ptable = new DataTable("log");
+                                            adapter.Fill(ptable);
+                                            dataGridView4.DataSource = ptable;
+                                            dataGridView4.Columns[0].HeaderText = "Date";
+                                            dataGridView4.Columns[1].HeaderText = "Current";
+                                            dataGridView4.Columns[2].HeaderText = "Voltage";
+                                            dataGridView4.Columns[3].HeaderText = "Freq.";
+                                            dataGridView4.Columns[4].HeaderText = "PF";
+                                            dataGridView4.Columns[5].HeaderText = "Temp.";
+                                            dataGridView4.Columns[6].HeaderText = "Humidity";
+
+                                            dataGridView4.Columns[0].Width = 170;
+                                            dataGridView4.Columns[1].Width = 120;
+                                            dataGridView4.Columns[2].Width = 150;
+                                            dataGridView4.Columns[3].Width = 140;
+                                            dataGridView4.Columns[4].Width = 100;
+                                            dataGridView4.Columns[5].Width = 100;
+                                            dataGridView4.Columns[6].Width = 100;
+                                        }
+                                        catch (Exception ex)
+                                        {
+
+                                            DialogResult dlgResult = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?",
+                                                                                     "Open database failed",
+
+                                 MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                            if (dlgResult == DialogResult.Yes)
+                                            {
+
+                                                databassetting childform = new databassetting();
+                                                childform.TopLevel = true;
+                                                childform.Show();
+
+                                            }
+                                            if (dlgResult == DialogResult.No)
+                                            {
+
+                                                MessageBox.Show("Good bye");
+                                                Close();
+
+                                            }
+
+                                        }
+                                    }
+
+                                }
+                            }
+                            else
+                            {
+
+                                if (int.Parse(page.Text) > 1)
+                                {
+                                    string connectionstring;
+                                    string SQLString = "";
+                                    connectionstring = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                                    // pduadd is called with an OID string and deviceid. When it
+                                    // returns "3", the page is read from pduinfo2 through
+                                    // UpdateC600Log instead of pduinfo.
+                                    string PDUdevicename = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", deviceid);
+                              
+                                   if (PDUdevicename == "3")
+                                    {
+                                   
+                                      
+                                         // Decremented first, so UpdateC600Log receives the page
+                                         // to show. lv3name selects the pduname rows.
+                                         page.Text = (int.Parse(page.Text) - 1).ToString();
+                                      UpdateC600Log(page.Text, comboBox2.SelectedItem.ToString(), deviceid, lv3name);
+                                    }
+                                    else
+                                    {
+                                        // Same paging rule as the SQL Server device branch, with
+                                        // "?" placeholders for OleDb.
+                                        SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                                      "ip= ?";
+
+
+
+
+                                        page.Text = (int.Parse(page.Text) - 1).ToString();
+                                       if (page.Text == "1")
+                                        {
+                                            
+                                          
+                                       }
+                                        else
+                                        {
+                                            SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+     "ip= ? AND " +
+     " [pdutime] NOT IN " +
+     "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdutime] from pduinfo " +
+     " ORDER BY [pdutime] )";
+                                        }
+
+
+
+
+
+
+                                        OleDbConnection conn3 = new OleDbConnection(connectionstring);
+                                        OleDbCommand mymd = new OleDbCommand(SQLString, conn3);
+                                        conn3.Open();
+
+                                        mymd.CommandType = CommandType.Text;
+                                        // Both query forms have exactly one "?", so one value
+                                        // always matches.
+                                        mymd.Parameters.AddWithValue("?", deviceid);
+                                        OleDbDataAdapter adapter = new OleDbDataAdapter(mymd);
+                                        DataTable ptable = new DataTable();
+                                        adapter.Fill(ptable);
+                                        // The grid is rebound on every call, and headers and
+                                        // widths are set again afterwards because the columns are
+                                        // regenerated from the new table.
+                                        dataGridView4.DataSource = ptable;
+                                        dataGridView4.Columns[0].HeaderText = "Date";
+                                        dataGridView4.Columns[1].HeaderText = "Current";
+                                        dataGridView4.Columns[2].HeaderText = "Voltage";
+                                        dataGridView4.Columns[3].HeaderText = "Freq.";
+                                        dataGridView4.Columns[4].HeaderText = "PF";
+                                        dataGridView4.Columns[5].HeaderText = "Temp.";
+                                        dataGridView4.Columns[6].HeaderText = "Humidity";
+
+                                        dataGridView4.Columns[0].Width = 170;
+                                        dataGridView4.Columns[1].Width = 120;
+                                        dataGridView4.Columns[2].Width = 150;
+                                        dataGridView4.Columns[3].Width = 140;
+                                        dataGridView4.Columns[4].Width = 100;
+                                        dataGridView4.Columns[5].Width = 100;
+                                        dataGridView4.Columns[6].Width = 100;
+                                    }
+                                }
+                            }
+
+
+
+
+
+
+
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+
+                        MessageBox.Show(ex.Message);
+
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Shows one page of pduinfo2 rows for one ip and pduname in dataGridView4, optionally
+        /// limited by the date pickers. It also refills comboBox1 with the unit choices. page and
+        /// count are numeric strings, and page "1" is the first page. The connection is closed
+        /// after the fill.
+        /// </summary>
+        private void UpdateC600Log(string page,string count,string ip, string name)
+        {
+            string connectionstring;
+            connectionstring = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+            // Cleared first so repeated calls don't stack duplicate entries.
+            comboBox1.Items.Clear();
+
+            comboBox1.Items.Add("VA");
+            comboBox1.Items.Add("Kw");
+            comboBox1.Items.Add("Kwh");
+            comboBox1.Items.Add("V");
+            comboBox1.Items.Add("A");
+            comboBox1.Items.Add("PF");
+
+            // First-page form: the first count rows for this ip and pduname, with the date
+            // conditions and ORDER BY appended below. count is pasted into the SQL text, so it
+            // must be a number Access accepts after TOP.
+            string SQLSring = "                  SELECT    TOP " + count +" pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf " +
+                          "     FROM     pduinfo2  data" +               
+                          "                   WHERE    ip= ? " +
+                          "                     AND      pduname=?   ";
+
+            if (page != "1")
+            {
+                // For later pages the derived table "data" holds this device's rows ordered by
+                // pdutime, and the outer WHERE drops every pdutime returned by the TOP subquery.
+                // The subquery is deliberately left open here: the date conditions appended next
+                // land inside it, and its closing parenthesis comes with the ORDER BY further
+                // down. With count "20" and page "2" the subquery returns 40 pdutime values to
+                // exclude.
+                SQLSring = "  SELECT TOP " + count + "          data.*" +
+                " FROM   (" +
+
+                    "                     SELECT   pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf " +
+                    "                     FROM     pduinfo2" +
+                   "                     WHERE    ip= ? " +
+"                     AND      pduname=?" +
+
+                    "                     ORDER BY [pdutime]) data" +
+
+
+
+                        "     WHERE  data.[pdutime] NOT IN " +
+                        "            (" +
+
+                        "                     SELECT TOP " + (int.Parse(count) * int.Parse(page)).ToString() + " [pdutime]" +
+                    "    FROM     pduinfo2" +
+                "     WHERE    ip= ? " +
+"     AND      pduname=?" +
+                    "   ";
+            }
+
+
+
+
+
+
+            // Picker text is cut by position: year from characters 0–3, month from 5–6, day from
+            // 8–9. The pickers' display text must keep that layout, or Substring throws or picks
+            // the wrong digits. Access Val() turns each piece into a number. Year, month and day
+            // are compared each on their own, so a row must pass every part separately. With
+            // radioButton4 checked, dateTimePicker5 gives the lower bounds and dateTimePicker6 the
+            // upper ones.
+            if (radioButton4.Checked)
+            {
+                SQLSring += " AND Val(YEAR(pdutime)) >= " +
+                        "                  Val('" + dateTimePicker5.Text.Substring(0, 4) + "') ";
+                SQLSring += " AND Val(MONTH(pdutime)) >= " +
+                             "                  Val('" + dateTimePicker5.Text.Substring(5, 2) + "') ";
+                SQLSring += " AND Val(DAY(pdutime)) >= " +
+                              "                  Val('" + dateTimePicker5.Text.Substring(8, 2) + "') ";
+                SQLSring += " AND Val(YEAR(pdutime)) <= " +
+                             "                  Val('" + dateTimePicker6.Text.Substring(0, 4) + "') ";
+                SQLSring += " AND Val(MONTH(pdutime)) <= " +
+                             "                  Val('" + dateTimePicker6.Text.Substring(5, 2) + "') ";
+                SQLSring += " AND Val(DAY(pdutime)) <= " +
+                               "                  Val('" + dateTimePicker6.Text.Substring(8, 2) + "') ";
+            }
+            else
+            {
+
+              // Without radioButton4 only a lower bound applies, taken from dateTimePicker7's year
+              // and month. The day is not checked.
+              SQLSring += " AND Val(YEAR(pdutime)) >= " +
+                       "                  Val('" + dateTimePicker7.Text.Substring(0, 4) + "') ";
+                SQLSring += " AND Val(MONTH(pdutime)) >= " +
+                            "                  Val('" + dateTimePicker7.Text.Substring(5, 2) + "') ";
+
+            }
+
+            // Page 1 only needs its ORDER BY. On later pages this ORDER BY ends the NOT IN
+            // subquery with ")", and everything appended after it filters the outer query through
+            // data.pdutime. That is why this step must come after the first date block and before
+            // the second.
+            if (page == "1")
+            { SQLSring =SQLSring+ "  ORDER BY [pdutime]  "; 
+            }
+            else
+            { SQLSring = SQLSring + "  ORDER BY [pdutime])  ";
+            // Same bounds as the block above, this time on the outer query through the data alias.
+            if (radioButton4.Checked)
+            {
+                SQLSring += " AND Val(YEAR(data.pdutime)) >= " +
+                        "                  Val('" + dateTimePicker5.Text.Substring(0, 4) + "') ";
+                SQLSring += " AND Val(MONTH(data.pdutime)) >= " +
+                             "                  Val('" + dateTimePicker5.Text.Substring(5, 2) + "') ";
+                SQLSring += " AND Val(DAY(data.pdutime)) >= " +
+                              "                  Val('" + dateTimePicker5.Text.Substring(8, 2) + "') ";
+                SQLSring += " AND Val(YEAR(data.pdutime)) <= " +
+                             "                  Val('" + dateTimePicker6.Text.Substring(0, 4) + "') ";
+                SQLSring += " AND Val(MONTH(data.pdutime)) <= " +
+                             "                  Val('" + dateTimePicker6.Text.Substring(5, 2) + "') ";
+                SQLSring += " AND Val(DAY(data.pdutime)) <= " +
+                               "                  Val('" + dateTimePicker6.Text.Substring(8, 2) + "') ";
+            }
+            else
+            {
+                SQLSring += " AND Val(YEAR(data.pdutime)) >= " +
+                        "                  Val('" + dateTimePicker7.Text.Substring(0, 4) + "') ";
+                SQLSring += " AND Val(MONTH(data.pdutime)) >= " +
+                             "                  Val('" + dateTimePicker7.Text.Substring(5, 2) + "') ";
+            }
+            }
+
+            OleDbConnection conn3 = new OleDbConnection(connectionstring);
+            OleDbCommand mymd = new OleDbCommand(SQLSring, conn3);
+            conn3.Open();
+
+            mymd.CommandType = CommandType.Text;
+            // OleDb binds parameters by position and ignores the "?" names, so values must be
+            // added in the order the placeholders appear: ip, then pduname.
+            mymd.Parameters.AddWithValue("?", ip);
+            mymd.Parameters.AddWithValue("?", name);
+            // Later pages carry a second ip/pduname pair inside the NOT IN subquery, four
+            // placeholders in all. Page 1 has only two.
+            if (page != "1")
+            {
+                mymd.Parameters.AddWithValue("?", ip);
+                mymd.Parameters.AddWithValue("?", name);
+            }
+            OleDbDataAdapter adapter = new OleDbDataAdapter(mymd);
+            DataTable ptable = new DataTable();
+            adapter.Fill(ptable);
+            conn3.Close();
+            dataGridView4.DataSource = ptable;
+
+            // Eight headers for the eight selected columns, in SELECT order. The English set is
+            // applied first, so any culture not matched below keeps it.
+            dataGridView4.Columns[0].HeaderText = "Name";
+            dataGridView4.Columns[1].HeaderText = "Time";
+            dataGridView4.Columns[2].HeaderText = "VA";
+            dataGridView4.Columns[3].HeaderText = "Kw";
+            dataGridView4.Columns[4].HeaderText = "Kwh";
+            dataGridView4.Columns[5].HeaderText = "V";
+            dataGridView4.Columns[6].HeaderText = "A";
+            dataGridView4.Columns[7].HeaderText = "PF";
+            dataGridView4.Columns[0].Width = 120;
+            dataGridView4.Columns[1].Width = 170;
+            dataGridView4.Columns[2].Width = 150;
+            dataGridView4.Columns[3].Width = 140;
+            dataGridView4.Columns[4].Width = 100;
+            dataGridView4.Columns[5].Width = 100;
+            dataGridView4.Columns[6].Width = 100;
+            dataGridView4.Columns[7].Width = 100;
+
+            // CultureInfo.Name must equal these strings exactly. A specific culture such as
+            // "ru-RU" keeps the English headers.
+            if (System.Globalization.CultureInfo.CurrentCulture.Name == "ru")
+            {
+                dataGridView4.Columns[0].HeaderText = "Имя";
+                dataGridView4.Columns[1].HeaderText = "Время лога";
+                dataGridView4.Columns[2].HeaderText = "ＶＡ";
+                dataGridView4.Columns[3].HeaderText = "кВт";
+                dataGridView4.Columns[4].HeaderText = "кВт*ч";
+                dataGridView4.Columns[5].HeaderText = "В";
+                dataGridView4.Columns[6].HeaderText = "А";
+                dataGridView4.Columns[7].HeaderText = "ＰＦ";
+
+            }
+
+            else if (System.Globalization.CultureInfo.CurrentCulture.Name == "zh-TW")
+            {
+                dataGridView4.Columns[0].HeaderText = "名稱";
+                dataGridView4.Columns[1].HeaderText = "時間";
+                dataGridView4.Columns[2].HeaderText = "VA";
+                dataGridView4.Columns[3].HeaderText = "Kw";
+                dataGridView4.Columns[4].HeaderText = "Kwh";
+                dataGridView4.Columns[5].HeaderText = "電壓";
+                dataGridView4.Columns[6].HeaderText = "電流";
+                dataGridView4.Columns[7].HeaderText = "PF";
+            }
+            else if (System.Globalization.CultureInfo.CurrentCulture.Name == "zh-Hans")
+            {
+                dataGridView4.Columns[0].HeaderText = "名称";
+                dataGridView4.Columns[1].HeaderText = "时间";
+                dataGridView4.Columns[2].HeaderText = "VA";
+                dataGridView4.Columns[3].HeaderText = "Kw";
+                dataGridView4.Columns[4].HeaderText = "Kwh";
+                dataGridView4.Columns[5].HeaderText = "电压";
+                dataGridView4.Columns[6].HeaderText = "电流";
+                dataGridView4.Columns[7].HeaderText = "PF";
+            }
+
+            else if (System.Globalization.CultureInfo.CurrentCulture.Name == "ja")
+            {
+                dataGridView4.Columns[0].HeaderText = "名前";
+                dataGridView4.Columns[1].HeaderText = "時間";
+                dataGridView4.Columns[2].HeaderText = "VA";
+                dataGridView4.Columns[3].HeaderText = "Kw";
+                dataGridView4.Columns[4].HeaderText = "kW*時";
+                dataGridView4.Columns[5].HeaderText = "電圧";
+                dataGridView4.Columns[6].HeaderText = "電流";
+                dataGridView4.Columns[7].HeaderText = "PF";
+            }
+
+
+
+
+
+
+
+
+
+        }
+
+
+    }
+}

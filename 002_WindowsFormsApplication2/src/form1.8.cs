@@ -1,0 +1,1325 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Runtime;
+using System.Resources;
+using System.Drawing.Printing;
+using System.Data.SqlClient;
+using System.Data.OleDb;
+using System.ServiceProcess;
+using MySqlX.XDevAPI.Relational;
+using MySqlX.XDevAPI;
+using MySqlX.XDevAPI.CRUD;
+using MySqlX.Data.MySqlClient;
+using System.Web;
+using System.Net.Sockets;
+using System.Net;
+using System.Management;
+using System.Windows.Forms.DataVisualization.Charting;
+using MySqlX.XDevAPI.Common;
+using SnmpSharpNet;
+
+namespace WindowsFormsApplication2
+{
+    public partial class form1 : Form
+    {
+
+
+
+        private void pduinfothread(object o)
+        {
+            try
+            {
+                // The whole poll runs under _lock, so calls for different devices run one after
+                // another rather than writing the same controls at once.
+                lock (_lock)
+                {
+                    // _runPduinfothread is cleared only at the end of this block. Any exception
+                    // caught by the outer handler leaves it set to true.
+                    _runPduinfothread = true;
+                    // This method runs on a worker thread and writes control properties directly.
+                    // Turning the check off stops Windows Forms from throwing
+                    // InvalidOperationException on those writes.
+                    CheckForIllegalCrossThreadCalls = false;
+
+                    string ipaddress, result;
+                    ipaddress = o.ToString();
+                    result = "";
+                    OleDbConnection objConn = new OleDbConnection();
+                    objConn.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
+
+                    //open the file
+                    objConn.Open();
+                    try
+                    {
+                        OleDbCommand objCmdSelect = new OleDbCommand();
+                        objCmdSelect.CommandType = System.Data.CommandType.Text;
+                        objCmdSelect.Connection = objConn;
+                        objCmdSelect.CommandText = "SELECT temperature FROM stmp";
+                        OleDbDataReader objRead = objCmdSelect.ExecuteReader();
+                        //把結果放進Datatable方便處理
+                        DataTable dt = new DataTable();
+                        int filedCount = objRead.FieldCount;
+                        //填入欄位名稱
+                        for (int i = 0; i < filedCount; i++)
+                        {
+                            var name = objRead.GetName(i);  //放每欄欄位名稱
+                            dt.Columns.Add(name);
+                        }
+
+                        // Only the last row survives, so with several rows in stmp the final one
+                        // sets the unit. With no rows, or any error in the query, result stays ""
+                        // and the temperature display uses its non-"f"/non-"c" branches.
+                        while (objRead.Read())
+                        {
+                            //放每欄的值，陣列大小為filedCount  
+                            string[] ary = new string[filedCount];
+                            result = objRead[0].ToString();
+                        }
+                        //讀取完畢先釋放掉
+                        objRead.Close();
+                        objCmdSelect.Dispose();
+                        objConn.Close();
+                    }
+                    catch (Exception ex)
+                    {
+                    }
+
+                    deviceid = ipaddress;
+
+
+                    float current = 0;
+
+
+                    // These labels are built with += further down, so they must be emptied first
+                    // or each poll would append to the previous one.
+                    label13.Text = "";
+                    label14.Text = "";
+                    label6.Text = "";
+                    label7.Text = "";
+                    label11.Text = "";
+                    label12.Text = "";
+                    label15.Text = "";
+                    label5.Text = "";
+                    powerinfo.Text = "";
+                    phase1.Text = "Phase 1    ";
+                    phase2.Text = "Phase 2    ";
+                    phase3.Text = "Phase 3    ";
+
+                    OctetString community = new OctetString("public");
+                    AgentParameters param = new AgentParameters(community);
+                    // Set SNMP version to 1
+                    param.Version = SnmpVersion.Ver1;
+                    // Construct the agent address object
+                    // IpAddress class is easy to use here because
+                    //  it will try to resolve constructor parameter if it doesn't
+                    //  parse to an IP address
+                    IpAddress agent = new IpAddress(deviceid);
+                    // Construct target
+                    UdpTarget target = new UdpTarget((System.Net.IPAddress)agent, 161, 1000, 0);
+
+                    // Pdu class used for all requests
+                    Pdu pdu = new Pdu(PduType.Get);
+                    pdu.VbList.Add(".1.3.6.1.4.1.17420.1.2.5.0");
+
+                    SnmpV1Packet result2;
+                    try
+                    {
+                        // sccess is set before the request, so only an exception marks the device
+                        // unreachable (2). In that case every other read and display update is
+                        // skipped.
+                        sccess = 1;
+                        result2 = (SnmpV1Packet)target.Request(pdu, param);
+                    }
+                    catch (Exception ex)
+                    {
+                        sccess = 2;
+                    }
+
+
+
+                    if (sccess == 1)
+                    {
+
+
+                        // version and typ choose the layout. typ "3" is the outlet-group layout, a
+                        // version other than "N/A" takes the second branch, and everything else is
+                        // read the old way.
+                        String version = pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceid);  // ipm oid
+                        string typ = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", deviceid);
+
+                        if (typ == "3")   // outlet group
+                        {
+                            pdu = new Pdu(PduType.Get);
+                            pdu.VbList.Add(".1.3.6.1.4.1.17420.1.2.5.0");
+                            result2 = (SnmpV1Packet)target.Request(pdu, param);
+
+                            // The first comma-separated field of this value is used as the outlet
+                            // count.
+                            string[] oldArray = (result2.Pdu.VbList[0].Value).ToString().Split(',');
+
+                            int a = (int.Parse(oldArray[0]));
+
+                            // Outlets are read in groups of eight, with integer division. 20
+                            // outlets give 2 groups, so rows 0–15 are filled and the last four are
+                            // not read.
+                            int b = a / 8;
+                            for (int i = 0; i < b; i++)
+                            {
+                                string groupcurrent = pduadd(".1.3.6.1.4.1.17420.1.3.31." + (i + 1).ToString() + ".7.0", deviceid);
+                                string[] current11 = groupcurrent.Split(',');
+                                for (int j = 0; j < 8; j++)
+                                {
+                                    // Row index within the grid: group 2 (i = 1), position 3 gives
+                                    // row 11.
+                                    int row1 = i * 8 + j;
+                                    double currentvalue = 0;
+
+
+                                    // A field that does not parse leaves the cell untouched. The
+                                    // group list must have at least eight fields, or the index
+                                    // goes out of range.
+                                    if (double.TryParse(current11[j], out currentvalue))
+                                    {
+                                        // Raw group readings are in hundredths: 1234 shows as
+                                        // 12.34.
+                                        dataGridView1.Rows[row1].Cells[3].Value = currentvalue / 100;
+                                    }
+                                }
+
+                            }
+                            phase1.Visible = false;
+                            phase2.Visible = false;
+                            phase3.Visible = false;
+
+                        }
+
+
+                        else if (version != "N/A")
+                        {
+                            string v1 = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", deviceid);
+                            string[] xx1 = v1.Split(',');
+                            int totalidd = int.Parse(xx1[0]);
+
+                            ArrayList arrList = new ArrayList();
+                            for (int j = 1; j <= totalidd; j++)
+                            {
+                                // Outlet j fills grid row j - 1, and the grid must already have
+                                // totalidd rows. The raw value is in hundredths.
+                                dataGridView1.Rows[j - 1].Cells[6].Value = (float.Parse(pduadd(".1.3.6.1.4.1.17420.2.3." + j + ".2", deviceid)) / 100).ToString();
+                            }
+                            phase1.Visible = false;
+                            phase2.Visible = false;
+                            phase3.Visible = false;
+                            totalCurrent1.Visible = false;
+                            totalCurrent2.Visible = false;
+                            totalCurrent3.Visible = false;
+                            TotalCurrent1image.Visible = false;
+                            TotalCurrent2image.Visible = false;
+                            TotalCurrent3image.Visible = false;
+                            pictureBox10.Visible = false;
+                            pictureBox11.Visible = false;
+                            pictureBox12.Visible = false;
+
+                        }
+                        else //OldGen
+                        {
+                            pdu = new Pdu(PduType.Get);
+                            pdu.VbList.Add(".1.3.6.1.4.1.17420.1.2.5.0");
+                            result2 = (SnmpV1Packet)target.Request(pdu, param);
+
+                            //get infor
+                            string[] oldArray = (result2.Pdu.VbList[0].Value).ToString().Split(',');
+
+                            int totaloutlet = int.Parse(oldArray[0]);
+                            ArrayList arrList = new ArrayList();
+                            // These are the MIB-II system group values at 0–4. Index 4, .1.5.0, is
+                            // read back as pduname.
+                            arrList.Add(pduadd("1.3.6.1.2.1.1.1.0", deviceid));
+                            arrList.Add(pduadd("1.3.6.1.2.1.1.2.0", deviceid));
+                            arrList.Add(pduadd("1.3.6.1.2.1.1.3.0", deviceid));
+                            arrList.Add(pduadd("1.3.6.1.2.1.1.4.0", deviceid));
+                            arrList.Add(pduadd("1.3.6.1.2.1.1.5.0", deviceid));
+
+                            string v2 = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", deviceid);
+                            string[] xx2 = v2.Split(',');
+
+                            for (int j = 1; j <= totaloutlet; j++)
+                            {
+                                arrList.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9." + j + ".20.0", deviceid));
+                            }
+
+         
+                            for (int j = 1; j <= totaloutlet; j++)
+                            {
+                                arrList.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9." + j + ".15.0", deviceid));
+                            }
+                            for (int j = 1; j <= totaloutlet; j++) //power
+                            {
+                                arrList.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9." + j + ".16.0", deviceid));
+                            }
+
+                            // arrList holds five system-group values at 0–4, then one block of
+                            // totaloutlet values for each OID suffix .20, .15 and .16. Starting i
+                            // at 5 makes arrList[i], arrList[i + totaloutlet] and arrList[i +
+                            // totaloutlet * 2] the three readings of outlet i - 4. With 8 outlets,
+                            // outlet 1 uses indices 5, 13 and 21. xx2[i - 5] is the same outlet's
+                            // field in the comma list read before these blocks.
+                            for (int i = 5; i <= totaloutlet + 4; i++)
+                            {
+                                string k1 = "N/A";  //current record
+                                string k2 = "N/A";   //max
+                                string k3 = "N/A";    //min
+                                string k4 = "N/A";
+                                if (xx2[i - 5].ToString() != "N/A")
+                                {
+                                    k1 = (float.Parse(xx2[i - 5].ToString()) / 10).ToString();
+                                    if (float.Parse(xx2[i - 5].ToString()) > 0)
+                                    {
+                                        // current adds up only positive outlet readings, already
+                                        // divided by 10. Raw fields 12 and 35 give 4.7. The
+                                        // single-device checks later compare current * 10 with pu
+                                        // and pu2, which puts it back in the raw units of the
+                                        // outlet fields.
+                                        current = current + (float.Parse(xx2[i - 5].ToString()) / 10);
+                                    }
+                                }
+                                else
+                                {
+                                    k1 = (xx2[i - 5].ToString());
+                                }
+
+                                if (arrList[i].ToString() != "Null")
+                                {
+                                    k4 = arrList[i].ToString();
+                                }
+
+                                if (arrList[i + totaloutlet].ToString() != "N/A" & arrList[i + totaloutlet].ToString() != "iperror")
+                                {
+                                    k2 = (float.Parse(arrList[i + totaloutlet].ToString()) / 10).ToString();
+  
+                                }
+                                else
+                                {
+                                    k2 = arrList[i + totaloutlet].ToString();
+
+                                }
+                                if (arrList[i + totaloutlet * 2].ToString() != "N/A" & arrList[i + totaloutlet * 2].ToString() != "iperror")
+                                {
+                                    k3 = (float.Parse(arrList[i + totaloutlet * 2].ToString()) / 10).ToString();
+                               
+                                }
+                                else
+                                {
+                                    k3 = arrList[i + totaloutlet * 2].ToString();
+                                }
+                               
+                                // A negative reading is shown as "N/A" instead of the number.
+                                if ((double.Parse(k1) * 10) < (0))
+                                {
+                                    dataGridView1.Rows[i - 5].Cells[3].Value = ("N/A");
+                                }
+                                else//nor
+                                {
+                                    dataGridView1.Rows[i - 5].Cells[3].Value = (k1);
+                                }
+
+                                pduname = arrList[4].ToString();
+
+                            }
+                        }
+
+                        ArrayList arrList3 = new ArrayList();
+                        arrList3.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9.1.20.0", deviceid));
+                        arrList3.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9.1.18.0", deviceid));
+                        arrList3.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9.1.19.0", deviceid));
+                        arrList3.Add(pduadd(".1.3.6.1.4.1.17420.1.2.4.0", deviceid));
+                        arrList3.Add(pduadd(".1.3.6.1.4.1.17420.1.2.3.0", deviceid));
+                        arrList3.Add(pduadd(".1.3.6.1.2.1.1.4.0", deviceid));
+                        arrList3.Add(pduadd(".1.3.6.1.2.1.1.5.0", deviceid));
+                        arrList3.Add(pduadd(".1.3.6.1.2.1.1.6.0", deviceid));
+
+                        if (level == "2")
+                        {
+                            try
+                            {
+                                // xx3 is indexed by the selected tree node. A missing selection or
+                                // a short list throws inside this try, and the previous deviceinfo
+                                // text stays.
+                                string v2 = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", deviceid);
+                                string[] xx3 = v2.Split(',');
+
+                                // arrList3 entries 5 and 6 are placed in swapped order, so .1.5.0
+                                // is shown before .1.4.0.
+                                this.deviceinfo.Text = string.Format("{0}\n\n{1}\n\n{2}\n\n\n\n{3}\n\n{4}\n\n{5}\n\n{6}\n\n{7}",
+                    arrList3[1].ToString(), arrList3[2].ToString(), arrList3[3].ToString(), arrList3[4].ToString(), arrList3[6].ToString(), arrList3[5].ToString(), arrList3[7].ToString(), (float.Parse(xx3[treeView1.SelectedNode.Index]) / 10).ToString());
+                            }
+                            catch
+                            {
+                            }
+
+                        }
+
+
+
+
+
+
+
+
+
+
+
+                        // Everything below reads arrList2 by position, so the order of these Add
+                        // calls is a contract. Entries 0–7 feed XX in the non-group branch, and
+                        // 6/7 are sensor 2 temperature/humidity. Entries 8–10 are the three phase
+                        // totals, 11/12 are sensor 1 temperature/humidity, and 13 becomes mac.
+                        // Inserting or moving an entry shifts every later index.
+                        ArrayList arrList2 = new ArrayList();
+                        if (typ == "3")
+                        {
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", deviceid));//temp1 current
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", deviceid));//temp2 current
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", deviceid));//1 high
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", deviceid));//2 high
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", deviceid));//1 low
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", deviceid));//2 low
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", deviceid));
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.8.3.0", deviceid));
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.3.7.0", deviceid));
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.3.17.0", deviceid));
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.3.27.0", deviceid));
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.2.0", deviceid));
+                            // For outlet-group units, index 12 is replaced by a fresh .8.2.0 read
+                            // (and index 11 by a fresh .7.2.0 read) before anything reads them.
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", deviceid));
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.3.0", deviceid));
+
+                        }
+                        else
+                        {
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", deviceid));//temp1 current
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", deviceid));//temp2 current
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", deviceid));//1 high
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", deviceid));//2 high
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", deviceid));//1 low
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", deviceid));//2 low
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.1.0", deviceid));
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.8.1.0", deviceid));
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.3.7.0", deviceid));
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.3.17.0", deviceid));
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.3.27.0", deviceid));
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.0", deviceid));
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.8.0", deviceid));
+                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.3.0", deviceid));
+
+                        }
+                        ArrayList arrList4 = new ArrayList();
+                        // Resized to seven rows by outlet count for outlet-group units. Rows 0–6
+                        // are voltage, current, low current, high current, state, low voltage and
+                        // high voltage, as named by the group reads.
+                        string[,] mylist = new string[7, 28];
+                        if (typ == "3")
+                        {
+                            pdu = new Pdu(PduType.Get);
+                            pdu.VbList.Add(".1.3.6.1.4.1.17420.1.2.5.0");
+                            result2 = (SnmpV1Packet)target.Request(pdu, param);
+
+                            //get infor
+                            string[] oldArray = (result2.Pdu.VbList[0].Value).ToString().Split(',');
+
+                            int b = int.Parse(oldArray[0]);
+                            int c = b / 8;
+                            mylist = new string[7, b];
+                            for (int i = 0; i < c; i++)
+                            {
+                                string groupvolt = pduadd(".1.3.6.1.4.1.17420.1.3.31." + (i + 1).ToString() + ".1.0", deviceid);
+                                string[] volt = groupvolt.Split(',');
+
+                                string groupcurrent = pduadd(".1.3.6.1.4.1.17420.1.3.31." + (i + 1).ToString() + ".2.0", deviceid);
+                                string[] current111 = groupcurrent.Split(',');
+
+                                string grouplowcurrent = pduadd(".1.3.6.1.4.1.17420.1.3.31." + (i + 1).ToString() + ".3.0", deviceid);
+                                string[] lowcurrent = grouplowcurrent.Split(',');
+
+                                string grouphighcurrent = pduadd(".1.3.6.1.4.1.17420.1.3.31." + (i + 1).ToString() + ".4.0", deviceid);
+                                string[] highcurrent = grouphighcurrent.Split(',');
+
+                                string groupstate = pduadd(".1.3.6.1.4.1.17420.1.3.31." + (i + 1).ToString() + ".5.0", deviceid);
+                                string[] state = groupstate.Split(',');
+
+                                string grouplowvolt = pduadd(".1.3.6.1.4.1.17420.1.3.31." + (i + 1).ToString() + ".6.0", deviceid);
+                                string[] lowvolt = grouplowvolt.Split(',');
+
+                                string grouphighvolt = pduadd(".1.3.6.1.4.1.17420.1.3.31." + (i + 1).ToString() + ".7.0", deviceid);
+                                string[] highvolt = grouphighvolt.Split(',');
+                                // Same group-of-eight layout as the current read above. Each group
+                                // list must have at least eight fields.
+                                int a = i * 8;
+                                for (int j = 0; j < 8; j++)
+                                {
+
+                                    int row1 = a + j;
+                                    mylist[0, row1] = volt[j];
+                                    mylist[1, row1] = current111[j];
+                                    mylist[2, row1] = lowcurrent[j];
+                                    mylist[3, row1] = highcurrent[j];
+                                    mylist[4, row1] = state[j];
+                                    mylist[5, row1] = lowvolt[j];
+                                    mylist[6, row1] = highvolt[j];
+
+                                }
+                            }
+
+                            // These 28 reads fill arrList4 for outlet-group units. The display
+                            // code below reads only mylist for them.
+                            for (int i = 1; i <= 28; i++)
+                            {
+                                arrList4.Add(pduadd(".1.3.6.1.4.1.17420.1.3.31.1." + i + ".0", deviceid));
+                            }
+                        }
+                        else
+                        {
+                            for (int i = 1; i <= 28; i++)
+                            {
+                                arrList4.Add(pduadd(".1.3.6.1.4.1.17420.1.3." + i + ".0", deviceid));//outlet
+                            }
+                        }
+
+
+
+                        // Units by position for the powerinfo lines. Slot 2 has no unit, and slots
+                        // 5 and 6 share one.
+                        string[] m2 = { " V", " Hz", "", " W", " VA", " kWz", " kWz" };
+                        string[] XX = new string[8];
+                        if (typ == "3")
+                        {
+                            // Outlet-group units show "N/A" for the first five power lines. XX
+                            // takes outlet 0's values from each mylist row.
+                            for (int i = 0; i < 5; i++)
+                            {
+                                powerinfo.Text = powerinfo.Text + "N/A\n\n";
+                                XX[i] = mylist[i, 0];   //	voltage
+
+                            }
+                            for (int i = 5; i < 7; i++)
+                            {
+                                // Needs a selected tree node whose index is below the outlet
+                                // count. Otherwise the outer catch ends the poll. Values are
+                                // divided by 1000.
+                                powerinfo.Text = powerinfo.Text + float.Parse(mylist[i, treeView1.SelectedNode.Index]) / 1000 + m2[i] + "\n\n";
+                                XX[i] = mylist[i, 0];   //	voltage
+
+                            }
+
+                        }
+
+                        else
+                        {
+                            // arrList4[k] holds the reading at .1.3.(k+1).0, so offsets 0, 10 and
+                            // 20 give three readings of one quantity. Quantity 1 uses .1.3.1,
+                            // .1.3.11 and .1.3.21. Each line shows them as a/b/c, in hundredths,
+                            // with the unit from m2.
+                            for (int i = 1; i <= 5; i++)
+                            {
+                                string k1 = "N/A";  //current record
+                                string k2 = "N/A";   //max
+                                string k3 = "N/A";    //min
+                                if ((arrList4[i - 1].ToString() != "N/A") & (arrList4[i - 1].ToString() != "iperror"))
+                                {
+                                    k1 = (float.Parse(arrList4[i - 1].ToString()) / 100).ToString();
+                                    powerinfo.Text = powerinfo.Text + k1;
+                                }
+                                else
+                                {
+                                    powerinfo.Text = powerinfo.Text + k1;
+                                }
+
+
+                                if ((arrList4[i + 9].ToString() != "N/A") & (arrList4[i + 9].ToString() != "iperror"))
+                                {
+                                    k2 = (float.Parse(arrList4[i + 9].ToString()) / 100).ToString();
+                                    powerinfo.Text = powerinfo.Text + "/" + k2;
+                                }
+                                if ((arrList4[i + 19].ToString() != "N/A") & (arrList4[i + 19].ToString() != "iperror"))
+                                {
+                                    k3 = (float.Parse(arrList4[i + 19].ToString()) / 100).ToString();
+                                    powerinfo.Text = powerinfo.Text + "/" + k3;
+
+                                }
+                                powerinfo.Text = powerinfo.Text + m2[i - 1] + "\n\n";
+                            }
+                            string k11 = "N/A";  //current record
+                          string k22 = "N/A";   //max
+                          string k33 = "N/A";    //min
+                            string k44 = "N/A";
+                            string k55 = "N/A";
+                            string k66 = "N/A";
+                            // Indices 5, 15 and 25 are divided by 1000, not 100, and share the
+                            // m2[5] unit.
+                            if (arrList4[5].ToString() != "N/A")
+                            {
+                                k11 = (float.Parse(arrList4[5].ToString()) / 1000).ToString();
+                                powerinfo.Text = powerinfo.Text + k11;
+                            }
+                            else
+                            {
+                                powerinfo.Text = powerinfo.Text + k11;
+                            }
+
+
+                            if (arrList4[15].ToString() != "N/A")
+                            {
+                                k22 = (float.Parse(arrList4[15].ToString()) / 1000).ToString();
+                                powerinfo.Text = powerinfo.Text + "/" + k22;
+                            }
+                            if (arrList4[25].ToString() != "N/A")
+                            {
+                                k33 = (float.Parse(arrList4[25].ToString()) / 1000).ToString();
+                                powerinfo.Text = powerinfo.Text + "/" + k33;
+
+                            }
+
+                            powerinfo.Text = powerinfo.Text + m2[5] + "\n\n";
+
+
+
+
+                            // Indices 7, 17 and 27 are also divided by 1000, but here they are
+                            // appended with no "/" between them.
+                            if (arrList4[7].ToString() != "N/A")
+                            {
+
+                                k44 = (float.Parse(arrList4[7].ToString()) / 1000).ToString();
+                                powerinfo.Text = powerinfo.Text + k44;
+                            }
+                            else
+                            {
+                                powerinfo.Text = powerinfo.Text + k44;
+                            }
+
+
+                            if (arrList4[17].ToString() != "N/A")
+                            {
+
+                                k55 = (float.Parse(arrList4[17].ToString()) / 1000).ToString();
+                                powerinfo.Text = powerinfo.Text + k55;
+                            }
+
+                            if (arrList4[27].ToString() != "N/A")
+                            {
+                                k66 = (float.Parse(arrList4[27].ToString()) / 1000).ToString();
+                                powerinfo.Text = powerinfo.Text + k66;
+
+                            }
+                            powerinfo.Text = powerinfo.Text + m2[6] + "\n\n";
+
+
+                            // Integer division by 10 drops the fraction: "253" becomes 25. Each
+                            // pair of XX values is later used as a phase's warning/alarm limits.
+                            for (int i = 0; i <= 7; i++)
+                            {
+                                XX[i] = "N/A";   //	voltage
+                                if ((arrList2[i].ToString() != "N/A") & (arrList2[i].ToString() != "iperror"))
+                                {
+                                    XX[i] = (int.Parse(arrList2[i].ToString()) / 10).ToString();
+                                }
+                            }
+                        }
+
+                        // Each phase label shows its two limits from XX: phase 1 uses 0/1, phase 2
+                        // uses 2/3, phase 3 uses 4/5.
+                        phase1.Text = phase1.Text + string.Format("{0}/{1} \r\n", XX[0], XX[1]);
+
+                        phase2.Text = phase2.Text + string.Format("{0}/{1} \r\n", XX[2], XX[3]);
+
+                        phase3.Text = phase3.Text + string.Format("{0}/{1} \r\n", XX[4], XX[5]);
+
+
+                        // Each v/x pair is the low/high limit for one sensor reading, in the order
+                        // temperature 1, humidity 1, temperature 2, humidity 2.
+                        string v3 = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", deviceid);
+                        string x3 = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", deviceid);
+                        string v4 = pduadd(".1.3.6.1.4.1.17420.1.4.44.0", deviceid);
+                        string x4 = pduadd(".1.3.6.1.4.1.17420.1.4.45.0", deviceid);
+                        string v5 = pduadd(".1.3.6.1.4.1.17420.1.4.46.0", deviceid);
+                        string x5 = pduadd(".1.3.6.1.4.1.17420.1.4.47.0", deviceid);
+                        string v6 = pduadd(".1.3.6.1.4.1.17420.1.4.48.0", deviceid);
+                        string x6 = pduadd(".1.3.6.1.4.1.17420.1.4.49.0", deviceid);
+                       
+                        string pu = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.15.0", deviceid);
+                        string pu2 = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.16.0", deviceid);
+
+
+                        // The default reads for non-group units have no ".0" suffix. Outlet-group
+                        // units replace them just below with the same OIDs used for arrList2[6]
+                        // and [7].
+                        string ats = pduadd(".1.3.6.1.4.1.17420.1.2.7.1", deviceid);
+                        string ats2 = pduadd(".1.3.6.1.4.1.17420.1.2.8.1", deviceid);
+                        string ats3 = pduadd(".1.3.6.1.4.1.17420.1.2.10.7.0", deviceid);
+                        if (typ == "3")
+                        {
+                            ats = pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", deviceid);
+                            ats2 = pduadd(".1.3.6.1.4.1.17420.1.2.8.3.0", deviceid);
+                        }
+                        else
+                        {
+                            // A readable .10.7.0 value turns on the power and transfer-switch
+                            // panels. It is read again further down before being used for text.
+                            if (ats3 != "N/A")
+                            {
+                                powerinfoname.Visible = true;  //PDU info
+                           powerinfo.Visible = true;  //info
+                           atsinfoname.Visible = true;//atsinfo
+                         atsinfo.Visible = true;//atsinfo
+
+
+
+                             }
+                         
+
+                           
+                        }
+
+
+
+
+                        label11.Text = label11.Text + string.Format("Temp.1   {0}/{1} \r\n", v3, x3);
+                        label12.Text = label12.Text + string.Format("Humidity.1   {0}/{1} \r\n", v4, x4);
+
+                        label15.Text = label15.Text + string.Format("Temp.2   {0}/{1} \r\n", v5, x5);
+                        label5.Text = label5.Text + string.Format("Humidity.2   {0}/{1} \r\n", v6, x6);
+
+
+
+                        if (typ == "3")
+                        {
+                            // A fresh read of sensor 1 for outlet-group units, so the shared
+                            // checks below can use indices 11 and 12.
+                            arrList2[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.2.0", deviceid);
+                            arrList2[12] = pduadd(".1.3.6.1.4.1.17420.1.2.8.2.0", deviceid);
+                        }
+
+                        // Sensor 1 counts as present when its humidity entry is neither "0" nor
+                        // "N/A". Only then is its temperature at index 11 used.
+                        if (arrList2[12].ToString() != "0" & arrList2[12].ToString() != "N/A")////temp1, humid1
+                        {
+                            temp1pic.BackColor = System.Drawing.Color.Green;
+                            humiditi1pic.BackColor = System.Drawing.Color.Green;
+                            // Bar height falls as the reading approaches the high limit x3.
+                            // Reading 25 with x3 = 50 gives 90 - 2250 / 50 = 45.
+                            temp1.Height = 90 - (90 * (int.Parse(arrList2[11].ToString())) / (int.Parse(x3))); //temp
+                            // A reading below the low limit v3 or above the high limit x3 is a
+                            // warning: the box turns yellow and num3 grows. num3 and num4 are only
+                            // ever incremented in this method, never reset.
+                            if ((float.Parse(arrList2[11].ToString()) < int.Parse(v3) || (float.Parse(arrList2[11].ToString()) > int.Parse(x3))))
+                            {
+                                temp1pic.BackColor = Color.Yellow;
+                                num3 = num3 + 1;
+                            }
+
+                            Humidity1.Height = 90 - (90 * (int.Parse(arrList2[12].ToString())) / (int.Parse(x4))); //humidity
+                            if ((float.Parse(arrList2[12].ToString()) < int.Parse(v4) || (float.Parse(arrList2[12].ToString()) > int.Parse(x4))))
+                            {
+                                humiditi1pic.BackColor = Color.Yellow;
+                                num3 = num3 + 1;
+                            }
+                            string pri = pduadd(".1.3.6.1.4.1.17420.1.4.30.0", deviceid);
+                            // pri is the device-side unit. "N/A" and "C" are treated as Celsius
+                            // and anything else as Fahrenheit. result is the unit read from the
+                            // local database. The conversions use integer arithmetic that
+                            // truncates: 23 °C becomes 207 / 5 + 32 = 73 °F.
+                            if (pri == "N/A")
+                            {
+                                // Unless the local unit is exactly "f", the Celsius value is shown
+                                // as is.
+                                if (result == "f")
+                                {
+                                    label13.Text = label13.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[11].ToString()) * 9 / 5 + 32).ToString());
+                                }
+                                else
+                                {
+                                    label13.Text = label13.Text + string.Format("{0}°C \r\n", arrList2[11]);
+                                }
+
+                            }
+                            else if (pri == "C")
+                                {
+
+
+                                if (result == "f")
+                                {
+                                    label13.Text = label13.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[11].ToString()) * 9 / 5 + 32).ToString());
+                                }
+                                else
+                                {
+                                    label13.Text = label13.Text + string.Format("{0}°C \r\n", arrList2[11]);
+                                }
+
+                              }
+                            else
+                                {
+                                // A Fahrenheit device value is shown unchanged unless the local
+                                // unit is "c". In that case 70 °F becomes 38 * 5 / 9 = 21 °C. Any
+                                // other stored unit, including the empty string left by a failed
+                                // query, shows °F.
+                                if (result == "f")
+                                {
+                                    label13.Text = label13.Text + string.Format("{0}°F \r\n", arrList2[11]);
+                                }
+                                else if (result == "c")
+                                    {
+                                    label13.Text = label13.Text + string.Format("{0}°C \r\n", ((int.Parse(arrList2[11].ToString()) - 32) * 5 / 9).ToString());
+                                    }
+                                else 
+                                {
+                                    label13.Text = label13.Text + string.Format("{0}°F \r\n", arrList2[11]);
+                                }
+
+                            }
+                           
+                            label14.Text = label14.Text + string.Format("{0}%\r\n", arrList2[12]);//humidity
+                        }
+                        else
+                        {
+                            temp1.BackColor = System.Drawing.Color.LightGray;
+                            Humidity1.BackColor = System.Drawing.Color.LightGray;
+                            label13.Text = "N/A";
+                            label14.Text = "N/A";
+                        }
+
+
+
+                        // For outlet-group units, humidity 1 is always replaced by a fresh read.
+                        // This overwrites both the appended value and the "N/A" from the branch
+                        // above.
+                        if (typ == "3")
+                        {
+                            label14.Text = (pduadd(".1.3.6.1.4.1.17420.1.2.8.2.0", deviceid)) + "%\r\n";//humidity
+                        }
+
+
+
+
+
+
+
+
+
+
+
+
+
+                        // The arrList2 sensor 2 values are used only when version is "N/A". Other
+                        // units take the ats/ats2 readings in the next branch.
+                        if (arrList2[7].ToString() != "0" & arrList2[7].ToString() != "N/A" & version == "N/A")////temp2, humid2
+                        {
+
+                            temp2pic.BackColor = System.Drawing.Color.Green;
+                            humiditi2pic.BackColor = Color.Green;
+                            // Same scaling as sensor 1, with an 85-pixel bar: 30 with x5 = 60
+                            // gives 85 - 2550 / 60 = 43.
+                            temp2.Height = 85 - (85 * (int.Parse(arrList2[6].ToString())) / (int.Parse(x5))); //temp current
+                            if ((float.Parse(arrList2[6].ToString()) < int.Parse(v5) || (float.Parse(arrList2[6].ToString()) > int.Parse(x5))))
+                            {
+                                temp2pic.BackColor = Color.Yellow;
+                                num3 = num3 + 1;
+                            }
+
+                            Humidity2.Height = 85 - (85 * (int.Parse(arrList2[7].ToString())) / (int.Parse(x6))); //humidity current
+                            if ((float.Parse(arrList2[7].ToString()) < int.Parse(v6) || (float.Parse(arrList2[7].ToString()) > int.Parse(x6))))
+                            {
+                                humiditi2pic.BackColor = Color.Yellow;
+                                num3 = num3 + 1;
+                            }
+                          
+                            string pri = pduadd(".1.3.6.1.4.1.17420.1.4.30.0", deviceid);
+                            if (pri == "N/A")
+                            {
+                                if (result == "f")
+                                {
+                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[6].ToString()) * 9 / 5 + 32).ToString());
+                                }
+                                else
+                                {
+                                    label6.Text = label6.Text + string.Format("{0}°C \r\n", arrList2[6]);
+                                }
+                            }
+                                else if (pri == "C")
+                            {
+
+                                if (result == "f")
+                                {
+                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[6].ToString()) * 9 / 5 + 32).ToString());
+                                }
+                                else
+                                {
+                                    label6.Text = label6.Text + string.Format("{0}°C \r\n", arrList2[6]);
+                                }
+                            }
+                            else
+                            {
+                                if (result == "f")
+                                {
+                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", arrList2[6]);
+                                }
+                                else if (result == "c")
+                                {
+                                    label6.Text = label6.Text + string.Format("{0}°C \r\n", ((int.Parse(arrList2[6].ToString()) - 32) * 5 / 9).ToString());
+                                }
+                                else
+                                {
+                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", arrList2[6]);
+                                }
+                            }
+                        
+                            label7.Text = label7.Text + string.Format("{0}%\r\n", arrList2[7]);
+                        }
+                        else if (version != "N/A")
+                        {
+                           
+                            temp2pic.BackColor = System.Drawing.Color.Green;
+                            humiditi2pic.BackColor = Color.Green;
+                            // ats is sensor 2 temperature and ats2 its humidity here, checked
+                            // against the same v5/x5 and v6/x6 limits.
+                            temp2.Height = 85 - (85 * (int.Parse(ats.ToString())) / (int.Parse(x5))); //temp current
+                            if ((float.Parse(ats.ToString()) < int.Parse(v5) || (float.Parse(ats.ToString()) > int.Parse(x5))))
+                            {
+                                temp2pic.BackColor = Color.Yellow;
+                                num3 = num3 + 1;
+                            }
+
+                            Humidity2.Height = 85 - (85 * (int.Parse(ats2.ToString())) / (int.Parse(x6))); //humidity current
+                            if ((float.Parse(ats2.ToString()) < int.Parse(v6) || (float.Parse(ats2) > int.Parse(x6))))
+                            {
+                                humiditi2pic.BackColor = Color.Yellow;
+                                num3 = num3 + 1;
+                            }
+                            string pri = pduadd(".1.3.6.1.4.1.17420.1.4.30.0", deviceid);
+                            if (pri == "N/A")
+                            {
+                                if (result == "f")
+                                {
+                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(ats.ToString()) * 9 / 5 + 32).ToString());
+                                }
+                                else
+                                {
+                                    label6.Text = label6.Text + string.Format("{0}°C \r\n", ats);
+                                }
+
+                            }
+                            else if (pri == "C")
+                            {
+                                if (result == "f")
+                                {
+                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(ats.ToString()) * 9 / 5 + 32).ToString());
+                                }
+                                else
+                                {
+                                    label6.Text = label6.Text + string.Format("{0}°C \r\n", ats);
+                                }
+
+                            }
+                            else
+                            {
+                                if (result == "f")
+                                {
+                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", ats);
+                                }
+                                else if (result == "c")
+                                {
+                                    label6.Text = label6.Text + string.Format("{0}°C \r\n", ((int.Parse(ats.ToString()) - 32) * 5 / 9).ToString());
+                                }
+                                else
+                                {
+                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", ats);
+                                }
+                            }
+                          
+                            label7.Text = label7.Text + string.Format("{0}%\r\n", ats2);
+                        }
+                        else
+                        {
+                            temp2.BackColor = System.Drawing.Color.LightGray;
+                            Humidity2.BackColor = System.Drawing.Color.LightGray;
+                            label6.Text = "N/A";
+                            label7.Text = "N/A";
+                        }
+
+
+
+
+
+
+                        if (typ == "3")
+                        {
+
+                        }
+                        else
+                        {
+                            // The phase 1 total is raw hundredths, shown in amps.
+                            if (arrList2[8].ToString() != "N/A")//PDU 
+                            {
+                                totalCurrent1.Text = (float.Parse(arrList2[8].ToString()) / 100).ToString() + " A";
+                                if (XX[0] != "N/A")
+                                {
+                                    // Bar height shrinks as the phase total nears the high limit
+                                    // XX[1], in whole amps, while arrList2[8] is in hundredths.
+                                    // Integer arithmetic runs left to right: raw 1000 (10 A) with
+                                    // XX[1] = 20 gives 85000 / 20 / 100 = 42, so the height is 43.
+                                    TotalCurrent1image.Height = 85 - (85 * (int.Parse(arrList2[8].ToString())) / (int.Parse(XX[1])) / 100);
+                                    // XX[0] is the warning limit and XX[1] the alarm limit, both
+                                    // in whole amps, so they are scaled by 100 to match the raw
+                                    // reading. With limits 16/20, raw 1700 turns yellow and raw
+                                    // 2100 turns red. Yellow always adds to num3. Red also adds to
+                                    // num4, so an alarm counts once in each.
+                                    if (float.Parse(arrList2[8].ToString()) > (int.Parse(XX[0])) * 100)
+                                    {
+                                        pictureBox10.BackColor = Color.Yellow;
+                                        num3 = num3 + 1;
+                                        if (float.Parse(arrList2[8].ToString()) > (int.Parse(XX[1])) * 100)
+                                        {
+                                            pictureBox10.BackColor = Color.Red;
+                                            num4 = num4 + 1;
+                                        }
+                                    }
+
+
+                                }
+                                else
+                                {
+                                    //pdu max current , pdu min current
+                                    string pdu3 = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.10.0", deviceid);
+                                    string pdu4 = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.10.0", deviceid);
+                                    if (pdu4 != "N/A")
+                                    {
+                                        phase2.Visible = false;
+                                        phase3.Visible = false;
+                                        totalCurrent2.Visible = false;
+                                        totalCurrent3.Visible = false;
+                                        TotalCurrent2image.Visible = false;
+                                        TotalCurrent3image.Visible = false;
+                                        pictureBox11.Visible = false;
+                                        pictureBox12.Visible = false;
+                                        phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(pdu3) / 10).ToString(), (int.Parse(pdu4) / 10).ToString());
+                                        // pdu3/pdu4 are in tenths of the raw current's hundredths
+                                        // scale, hence * 10. Limit 160 means a raw value of 1600.
+                                        TotalCurrent1image.Height = 85 - (85 * (int.Parse(arrList2[8].ToString())) / (int.Parse(pdu4)) / 10);
+                                        if ((int.Parse(arrList2[8].ToString()) > (int.Parse(pdu3)) * 10))
+                                        {
+                                            pictureBox10.BackColor = Color.Yellow;
+                                            num3 = num3 + 1;
+                                            if (int.Parse(arrList2[8].ToString()) > (int.Parse(pdu4)) * 10)
+                                            {
+                                                pictureBox10.BackColor = Color.Red;
+                                                num4 = num4 + 1;
+                                            }
+                                        }
+
+                                    }
+                                    else if (pu != "N/A")
+                                    {
+                                        phase2.Visible = false;
+                                        phase3.Visible = false;
+                                        totalCurrent2.Visible = false;
+                                        totalCurrent3.Visible = false;
+                                        TotalCurrent2image.Visible = false;
+                                        TotalCurrent3image.Visible = false;
+                                        pictureBox11.Visible = false;
+                                        pictureBox12.Visible = false;
+                                        phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(pu) / 10).ToString(), (int.Parse(pu2) / 10).ToString());
+
+                                        // With only pu/pu2 available, the total is the sum of
+                                        // positive outlet readings collected in the old-generation
+                                        // loop, and 0 if that loop did not run.
+                                        totalCurrent1.Text = current.ToString() + " A";
+                                        TotalCurrent1image.Height = 85 - (85 * (int.Parse((current * 10).ToString())) / (int.Parse(pu2)));
+                                        if (current * 10 > (int.Parse(pu)))
+                                        {
+                                            pictureBox10.BackColor = Color.Yellow;
+                                            num3 = num3 + 1;
+                                            if (current * 10 > (int.Parse(pu2)))
+                                            {
+                                                pictureBox10.BackColor = Color.Red;
+                                                num4 = num4 + 1;
+                                            }
+                                        }
+                                    }
+                                }
+
+
+                            }
+                            else
+                            {
+                                if (pu != "N/A")
+                                {
+                                    phase2.Visible = false;
+                                    phase3.Visible = false;
+                                    totalCurrent2.Visible = false;
+                                    totalCurrent3.Visible = false;
+                                    TotalCurrent2image.Visible = false;
+                                    TotalCurrent3image.Visible = false;
+                                    pictureBox11.Visible = false;
+                                    pictureBox12.Visible = false;
+                                    phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(pu) / 10).ToString(), (int.Parse(pu2) / 10).ToString());
+
+                                    totalCurrent1.Text = current.ToString() + " A";
+                                    TotalCurrent1image.Height = 85 - (85 * (int.Parse((current * 10).ToString())) / (int.Parse(pu2)));
+                                    if (current * 10 > (int.Parse(pu)))
+                                    {
+                                        pictureBox10.BackColor = Color.Yellow;
+                                        num3 = num3 + 1;
+
+                                        if (current * 10 > (int.Parse(pu2)))
+                                        {
+                                            num4 = num4 + 1;
+                                            pictureBox10.BackColor = Color.Red;
+                                        }
+                                    }
+
+                                }
+
+                                else
+                                {
+                                    totalCurrent1.Text = "N/A";
+                                }
+                            }
+                        }
+
+                        if (typ == "3")
+                        {
+
+                        }
+                        else
+                        {
+                            if (arrList2[9].ToString() != "N/A")
+                            {
+                                totalCurrent2.Text = (float.Parse(arrList2[9].ToString()) / 100).ToString() + " A";
+                                // The same limit scheme as phase 1, using XX[2]/XX[3] for phase 2.
+                                TotalCurrent2image.Height = 85 - (85 * (int.Parse(arrList2[9].ToString())) / (int.Parse(XX[3])) / 100);
+                                if (float.Parse(arrList2[9].ToString()) > (int.Parse(XX[2])) * 100)
+                                {
+                                    pictureBox11.BackColor = Color.Yellow;
+                                    num3 = num3 + 1;
+                                    if (float.Parse(arrList2[9].ToString()) > (int.Parse(XX[3])) * 100)
+                                    {
+                                        pictureBox11.BackColor = Color.Red;
+                                        num4 = num4 + 1;
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                totalCurrent2.Text = "N/A";
+                            }
+                        }
+
+                        if (typ == "3")
+                        {
+
+                        }
+                        else
+                        {
+                            if (arrList2[10].ToString() != "N/A")
+                            {
+                                totalCurrent3.Text = (float.Parse(arrList2[10].ToString()) / 100).ToString() + " A";
+                                // The same limit scheme as phase 1, using XX[4]/XX[5] for phase 3.
+                                TotalCurrent3image.Height = 85 - (85 * (int.Parse(arrList2[10].ToString())) / (int.Parse(XX[5])) / 100);
+                                if (float.Parse(arrList2[10].ToString()) > (int.Parse(XX[4])) * 100)
+                                {
+                                    pictureBox12.BackColor = Color.Yellow;
+                                    num3 = num3 + 1;
+                                    if (float.Parse(arrList2[10].ToString()) > (int.Parse(XX[5])) * 100)
+                                    {
+                                        pictureBox12.BackColor = Color.Red;
+                                        num4 = num4 + 1;
+                                    }
+
+                                }
+                            }
+                            else
+                            {
+                                totalCurrent3.Text = "N/A";
+                            }
+                        }
+
+                        ats3 = pduadd(".1.3.6.1.4.1.17420.1.2.10.7.0", deviceid);
+                        // Transfer-switch units show a single device: phases 2 and 3 are hidden
+                        // and the switch panels shown.
+                        if (ats3 != "N/A" && typ != "3")
+                        {
+                            string ats4 = pduadd(".1.3.6.1.4.1.17420.1.2.10.8.0", deviceid);
+                            phase2.Visible = false;
+                            phase3.Visible = false;
+                            totalCurrent2.Visible = false;
+                            totalCurrent3.Visible = false;
+                            TotalCurrent2image.Visible = false;
+                            TotalCurrent3image.Visible = false;
+                            pictureBox11.Visible = false;
+                            pictureBox12.Visible = false;
+                            label43.Visible = true;
+                            atsinfoname.Visible = true;//atsinfo
+                            atsinfo.Visible = true;//atsinfo
+
+                            pictureBox19.Visible = true;
+                            this.deviceinfo.Text = "";
+                            try
+                            {
+                                // Any failed read or parse here is caught, which leaves deviceinfo
+                                // empty and phase1 unchanged.
+                                this.deviceinfo.Text = string.Format("{0}\n\n{1}\n\n{2}\n\n\n\n{3}\n\n{4}\n\n{5}\n\n{6}",
+                    ats3, ats4.ToString(), arrList3[3].ToString(), arrList3[4].ToString(), arrList3[6], arrList3[5], arrList3[7]);
+                                phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(pduadd(".1.3.6.1.4.1.17420.1.2.10.5.0", deviceid)) / 10).ToString(), (int.Parse(pduadd(".1.3.6.1.4.1.17420.1.2.10.6.0", deviceid)) / 10).ToString());
+
+                            }
+                            catch
+                            {
+                            }
+
+                            //atsinfo
+                            string st1 = pduadd(".1.3.6.1.4.1.17420.1.2.10.1.0", deviceid);
+                            // The first three characters are status flags, so st1 must be at least
+                            // three characters long or the outer catch ends the poll. Flag 2 set
+                            // means side A is active. Flags 1 and 0 then decide whether the other
+                            // side is standby or unavailable. Other combinations leave atsinfo as
+                            // it was.
+                            char[] charArr = st1.ToCharArray();
+                            // Always true here, because the enclosing condition already requires
+                            // typ != "3".
+                            if (typ != "3") 
+                            {
+                                if (charArr[2] == '1')
+                                {
+                                    if (charArr[1] == '0' && charArr[0] == '1')
+                                    {
+                                        atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(Active)", "ATS-B(n/a)");
+                                    }
+                                    else if (charArr[1] == '1' && charArr[0] == '1')
+                                    {
+                                        atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(Active)", "ATS-B(Standby)");
+                                    }
+                                }
+                                else
+                                {
+                                    if (charArr[1] == '1' && charArr[0] == '1')
+                                    {
+                                        atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(Standby)", "ATS-B(Active)");
+                                    }
+                                    else if (charArr[1] == '1' && charArr[0] == '0')
+                                    {
+                                        atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(n/a)", "ATS-B(Active)");
+                                    }
+                                }
+                            }
+                        }
+
+                        if (typ != null && typ == "3")
+                        {
+                            string currentArry = pduadd(".1.3.6.1.4.1.17420.1.2.14.0", deviceid).ToString();  //每phase幾條線喔　　1 / 3
+                            string[] totalPhase = currentArry.Split(',');
+
+                            // Needs at least three comma fields. The first is the phase count, and
+                            // only 1 or 3 change the display.
+                            if (totalPhase.Length > 2)
+                            {
+                                int phaseValue = int.Parse(totalPhase[0].ToString());
+
+                                double phase1_curreunt = 0;
+                                double phase2_curreunt = 0;
+                                double phase3_curreunt = 0;
+
+                                if (phaseValue == 1)
+                                {
+                                    //圖的部分
+                                    TotalCurrent1image.Visible = true;
+                                    totalCurrent1.Visible = true;
+
+                                    //文字總和　current A
+                                    string currentBankCurrent = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", deviceid).ToString();  //當前電流
+                                    string[] currentBankCurrentArr = currentBankCurrent.Split(',');
+
+                                    for (int i = 0; i < currentBankCurrentArr.Length; i++)
+                                    {
+                                        // The phase 1 total adds every field and divides by 10:
+                                        // "12,30,8" gives 5 A.
+                                        phase1_curreunt = phase1_curreunt + Double.Parse(currentBankCurrentArr[i].ToString());
+                                    }
+                              
+                                    totalCurrent1.Text = (phase1_curreunt / 10).ToString() + " A";
+
+                                }
+                                else if (phaseValue == 3)
+                                {
+                                    TotalCurrent1image.Visible = true;
+                                    TotalCurrent2image.Visible = true;
+                                    TotalCurrent3image.Visible = true;
+
+                                    totalCurrent1.Visible = true;
+                                    totalCurrent2.Visible = true;
+                                    totalCurrent3.Visible = true;
+
+                                    string currentBankCurrent1 = pduadd(".1.3.6.1.4.1.17420.1.3.31.1.7.0", deviceid).ToString();  //當前電流
+                                    string[] currentBankCurrentArr1 = currentBankCurrent1.Split(',');
+                                    string currentBankCurrent2 = pduadd(".1.3.6.1.4.1.17420.1.3.31.2.7.0", deviceid).ToString();  //當前電流
+                                    string[] currentBankCurrentArr2 = currentBankCurrent2.Split(',');
+                                    string currentBankCurrent3 = pduadd(".1.3.6.1.4.1.17420.1.3.31.3.7.0", deviceid).ToString();  //當前電流
+                                    string[] currentBankCurrentArr3 = currentBankCurrent3.Split(',');
+
+
+                                    //總和
+                                    for (int i = 0; i < currentBankCurrentArr1.Length - 1; i++)
+                                    {
+                                        phase1_curreunt = phase1_curreunt + Double.Parse(currentBankCurrentArr1[i].ToString());
+                                        phase2_curreunt = phase2_curreunt + Double.Parse(currentBankCurrentArr2[i].ToString());
+                                        phase3_curreunt = phase3_curreunt + Double.Parse(currentBankCurrentArr3[i].ToString());
+                                    }
+
+                                    totalCurrent1.Text = (phase1_curreunt / 10).ToString() + " A";
+                                    totalCurrent2.Text = (phase2_curreunt / 10).ToString() + " A";
+                                    totalCurrent3.Text = (phase3_curreunt / 10).ToString() + " A";
+                                }
+
+                                if (XX[0] != "N/A")
+                                {
+
+                                    // The bar is updated only when the alarm limit is non-zero.
+                                    if (int.Parse(XX[1]) != 0)
+                                    {
+                                        TotalCurrent1image.Height = 85 - (85 * (int.Parse((phase1_curreunt * 10).ToString())) / (int.Parse(XX[1])) / 100);
+                                    }
+                                    // The summed raw total is multiplied by 10 before the * 100
+                                    // limit comparison. A sum of 170 becomes 1700, which is over a
+                                    // warning limit of 16.
+                                    if (float.Parse((phase1_curreunt * 10).ToString()) > (int.Parse(XX[0])) * 100)
+                                    {
+                                        pictureBox10.BackColor = Color.Yellow;
+                                        num3 = num3 + 1;
+                                        if (float.Parse((phase1_curreunt * 10).ToString()) > (int.Parse(XX[1])) * 100)
+                                        {
+                                            pictureBox10.BackColor = Color.Red;
+                                            num4 = num4 + 1;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+
+                        // mac takes the .1.2.3.0 value, the last arrList2 entry in both layouts.
+                        mac = arrList2[13].ToString();
+
+                        target.Dispose();
+                    }
+                    _runPduinfothread = false;
+                }
+            }
+            catch
+            {
+
+
+            }
+
+        }
+    }
+}
