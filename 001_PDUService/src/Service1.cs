@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
 using System.Diagnostics;
 using System.ServiceProcess;
 using System.Net;
@@ -92,7 +93,8 @@ namespace PDUService
         {
             try
             {
-                SetServiceConfig("newPDUservice"); // Set the service to restart after 1 minute on crash
+                try { SetServiceConfig("newPDUservice"); } // Set the service to restart after 1 minute on crash
+                catch (DllNotFoundException) { } // no advapi32 (Mono on Linux): no recovery settings
                 // This default applies only when no period can be read from stmp below.
                 int per = 15;
                 this.AutoLog = false;
@@ -346,6 +348,14 @@ namespace PDUService
         /// </summary>
         void insertData(object o)
         {
+            insertData(o, false);
+        }
+        /// <summary>
+        /// With routed set (loadapp), the rows go to the database that databaseinfo selects
+        /// instead of the local file.
+        /// </summary>
+        void insertData(object o, bool routed)
+        {
             try
             {
                  
@@ -420,7 +430,7 @@ namespace PDUService
                             myCMD.Parameters.AddWithValue("@pdutemp", pdu125);
                             myCMD.Parameters.AddWithValue("@pduhumidity", pdu135);
                             //執行指令
-                            myCMD.ExecuteNonQuery();
+                            if (routed) savedatabase(myCMD); else myCMD.ExecuteNonQuery();
 
                         }
                         catch (Exception k)
@@ -533,7 +543,7 @@ namespace PDUService
                                     myCMD.Parameters.AddWithValue("@pdua", (float.Parse(rawDataCircuitcurrent[j].ToString()) / 100).ToString());
                                     myCMD.Parameters.AddWithValue("@pdupf", (float.Parse(rawDataCircuitwattage[j].ToString()) / 100).ToString());
                                     //執行指令
-                                    myCMD.ExecuteNonQuery();
+                                    if (routed) savedatabase(myCMD); else myCMD.ExecuteNonQuery();
 
                                 }
                                 catch (Exception k)
@@ -1647,6 +1657,75 @@ namespace PDUService
             }
             catch
             {
+            }
+        }
+        /// <summary>
+        /// Stores the readings of one mode "3" PDU, as insertData reads them, for the group in the
+        /// groupname field, in the database that databaseinfo selects.
+        /// </summary>
+        public void loadapp(object o)
+        {
+            insertData(o + ",0,0,0," + groupname + "," + o, true);
+        }
+        /// <summary>
+        /// Runs an insert written for the local file in each database that databaseinfo selects,
+        /// routed as savegroupdatabase routes groupinfo: an enabled mysql or mssql row gets the
+        /// statement with the named parameters in place of the ?s, a row not enabled the file.
+        /// </summary>
+        void savedatabase(OleDbCommand myCMD)
+        {
+            OleDbConnection cn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
+            try
+            {
+                cn.Open();
+                OleDbCommand cmd = new OleDbCommand("SELECT * FROM databaseinfo ", cn);
+                OleDbDataReader dr = cmd.ExecuteReader();
+                while (dr.Read())
+                {
+                    if (dr[5].ToString() == "1")
+                    {
+                        string cnn = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
+                        DbConnection connection = null;
+                        if (dr[0].ToString() == "mysql") connection = new MySqlConnection(cnn);
+                        if (dr[0].ToString() == "mssql") connection = new SqlConnection(cnn);
+                        if (connection == null) continue;
+                        try
+                        {
+                            connection.Open();
+                            DbCommand cmd2 = connection.CreateCommand();
+                            string[] parts = myCMD.CommandText.Split('?');
+                            cmd2.CommandText = parts[0];
+                            for (int i = 1; i < parts.Length; i++)
+                            {
+                                DbParameter p = cmd2.CreateParameter();
+                                p.ParameterName = myCMD.Parameters[i - 1].ParameterName;
+                                p.Value = myCMD.Parameters[i - 1].Value;
+                                cmd2.Parameters.Add(p);
+                                cmd2.CommandText += p.ParameterName + parts[i];
+                            }
+                            cmd2.ExecuteNonQuery();
+                        }
+                        catch (Exception ex)
+                        {
+                        }
+                        finally
+                        {
+                            connection.Close();
+                        }
+                    }
+                    else
+                    {
+                        myCMD.ExecuteNonQuery();
+                    }
+                }
+                dr.Close();
+            }
+            catch (Exception k)
+            {
+            }
+            finally
+            {
+                cn.Close();
             }
         }
         /// <summary>

@@ -1,0 +1,13 @@
+using System;
+using System.Windows.Forms;
+
+namespace WindowsFormsApplication2
+{
+    public partial class removedlr : Form
+    {
+        public removedlr()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Windows.Forms;
+
+namespace WindowsFormsApplication2
+{
+    public partial class userlist : Form
+    {
+        public userlist()
+        {
+            InitializeComponent();
+        }
+    }
+}

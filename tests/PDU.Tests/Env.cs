@@ -1,0 +1,188 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Mono.Data.Sqlite;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PDU.Tests
+{
+    [CollectionDefinition("PDU")]
+    public class PduCollection : ICollectionFixture<RunningDevices>
+    {
+    }
+
+    /// <summary>The PDUs run while the tests do.</summary>
+    public class RunningDevices : IDisposable
+    {
+        public RunningDevices()
+        {
+            Env.StartDevices();
+        }
+
+        public void Dispose()
+        {
+            Env.Devices("stop");
+        }
+    }
+
+    /// <summary>
+    /// What the tests share: the data folder of C:\pdu.mdb, the PDUs (started from a copy of their
+    /// data files, so a test may edit them), and access to the programs' private members.
+    /// </summary>
+    static class Env
+    {
+        public static readonly string Root = FindRoot();
+        public static readonly string Work = Path.Combine(Path.GetTempPath(), "pdu-tests-" + Process.GetCurrentProcess().Id);
+        public static readonly string DataDir = Path.Combine(Work, "data");
+        public static readonly string DeviceData = Path.Combine(Work, "devices");
+        public static readonly string DeviceRun = Path.Combine(Work, "device-run");
+        public static string DbFile { get { return Path.Combine(DataDir, "pdu.mdb"); } }
+        public const string Device1 = "127.0.0.2";
+        public const string Device2 = "127.0.0.3";
+        public const string NoDevice = "127.0.0.9";
+        static bool devicesStarted;
+        public static readonly string MailDir = Environment.GetEnvironmentVariable("PDU_MAIL_DIR") ?? "/tmp/pdu-mail";
+
+        static Env()
+        {
+            Directory.CreateDirectory(DataDir);
+            Environment.SetEnvironmentVariable("PDU_DATA_DIR", DataDir);
+        }
+
+        static string FindRoot()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "PDU.sln")))
+            {
+                dir = Path.GetDirectoryName(dir);
+            }
+            return dir;
+        }
+
+        /// <summary>
+        /// Starts the PDUs once, from a fresh copy of stubs/pdu-device/devices, in place of those
+        /// that stubs/start.sh started.
+        /// </summary>
+        public static void StartDevices()
+        {
+            if (devicesStarted) return;
+            Run(Path.Combine(Root, "stubs/pdu-device/stop.sh"), "", null);
+            Directory.CreateDirectory(DeviceData);
+            foreach (string f in Directory.GetFiles(Path.Combine(Root, "stubs/pdu-device/devices"), "*.txt"))
+            {
+                File.Copy(f, Path.Combine(DeviceData, Path.GetFileName(f)), true);
+            }
+            Devices("start");
+            devicesStarted = true;
+        }
+
+        public static void Devices(string verb, string ip = "")
+        {
+            Run(Path.Combine(Root, "stubs/pdu-device/start.sh"), verb + " " + ip, new Dictionary<string, string> { { "PDU_DEVICE_DATA", DeviceData }, { "PDU_DEVICE_RUN", DeviceRun } });
+        }
+
+        public static string Run(string file, string args, IDictionary<string, string> env)
+        {
+            ProcessStartInfo psi = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            if (env != null) foreach (var kv in env) psi.EnvironmentVariables[kv.Key] = kv.Value;
+            using (Process p = Process.Start(psi))
+            {
+                string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                return output;
+            }
+        }
+
+        /// <summary>A value of a device's data file (the copy the running devices answer from).</summary>
+        public static string Value(string ip, string oid)
+        {
+            foreach (string line in File.ReadAllLines(Path.Combine(DeviceData, ip + ".txt")))
+            {
+                string[] parts = line.Split(new[] { ' ' }, 3);
+                if (parts.Length == 3 && parts[0] == oid) return parts[2];
+            }
+            return null;
+        }
+
+        /// <summary>Rewrites one value of a device's data file; the device answers it at once.</summary>
+        public static void SetValue(string ip, string oid, string value)
+        {
+            string file = Path.Combine(DeviceData, ip + ".txt");
+            string[] lines = File.ReadAllLines(file);
+            for (int i = 0; i < lines.Length; i++)
+            {
+                string[] parts = lines[i].Split(new[] { ' ' }, 3);
+                if (parts.Length == 3 && parts[0] == oid) lines[i] = parts[0] + " " + parts[1] + " " + value;
+            }
+            File.WriteAllLines(file, lines);
+        }
+
+        /// <summary>
+        /// A new C:\pdu.mdb with the tables and seed rows the app's first start gives it, and one
+        /// logged-in group row whose devicename lists the given devices.
+        /// </summary>
+        public static void NewDatabase(string devices)
+        {
+            foreach (string f in Directory.GetFiles(DataDir)) File.Delete(f);
+            SqliteConnection.CreateFile(DbFile);
+            Sql("CREATE TABLE pduinfo (ip TEXT, pduname TEXT, pdu TEXT, mac TEXT, description TEXT, groupname TEXT, allcurrent TEXT, pdudate TEXT, pducurrent TEXT, pdukwh TEXT, pduv TEXT, pduva TEXT, pdupf TEXT, pdufreq TEXT, pdutemp TEXT, pduhumidity TEXT)");
+            Sql("CREATE TABLE userinfo (id TEXT, userid TEXT, psw TEXT, groupname TEXT, devicename TEXT, statu TEXT, permission TEXT)");
+            Sql("CREATE TABLE databaseinfo (servername TEXT, server TEXT, databasename TEXT, userid TEXT, psw TEXT, statu TEXT)");
+            Sql("CREATE TABLE stmp (server TEXT, userid TEXT, psw TEXT, sender TEXT, email1 TEXT, email2 TEXT, email3 TEXT, period TEXT, temperature TEXT, languages TEXT, ssl TEXT)");
+            Sql("CREATE TABLE events (hostnanme TEXT, eventtime TEXT, ip TEXT, pdu TEXT, event TEXT, curent TEXT)");
+            Sql("CREATE TABLE groupinfo (groupname TEXT, grouptime TEXT, curent TEXT)");
+            Sql("CREATE TABLE pduinfo2 (ip TEXT, pduname TEXT, pdutime TEXT, curent TEXT, pdukw TEXT, pdukwh TEXT, pduv TEXT, pdua TEXT, pdupf TEXT)");
+            Sql("CREATE TABLE communitytype (ip TEXT, communityname TEXT)");
+            Sql("insert into userinfo values ('1','admin','1234','','','1','')");
+            Sql("insert into userinfo values ('1','admin','','group',?,'1','')", devices);
+            Sql("insert into stmp values ('','','','','','','','15','c','en','N')");
+            Sql("insert into databaseinfo values ('','','','','','0')");
+        }
+
+        public static DataTable Sql(string sql, params object[] args)
+        {
+            using (SqliteConnection cn = new SqliteConnection("Data Source=" + DbFile + ";Journal Mode=Wal;Default Timeout=30"))
+            {
+                cn.Open();
+                SqliteCommand cmd = new SqliteCommand(sql, cn);
+                foreach (object a in args) cmd.Parameters.Add(new SqliteParameter { Value = a });
+                DataTable t = new DataTable();
+                using (var r = cmd.ExecuteReader()) t.Load(r);
+                return t;
+            }
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            Type type = target as Type ?? target.GetType();
+            MethodInfo m = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .First(x => x.Name == method && x.GetParameters().Length == args.Length);
+            try
+            {
+                return m.Invoke(target is Type ? null : target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        /// <summary>Waits until the condition holds, or fails after the timeout.</summary>
+        public static void WaitFor(Func<bool> condition, int seconds, string what)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end) throw new Xunit.Sdk.XunitException("timed out waiting for " + what);
+                Thread.Sleep(500);
+            }
+        }
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using PDUService;
+using Xunit;
+
+namespace PDU.Tests
+{
+    /// <summary>The service's start and its SNMP polling and reading jobs.</summary>
+    [Collection("PDU")]
+    public class ServiceTests
+    {
+        const string E = ".1.3.6.1.4.1.17420";
+
+        public ServiceTests()
+        {
+            Env.NewDatabase(Env.Device1 + "," + Env.Device2);
+        }
+
+        [Fact]
+        public void pduadd_gives_the_value_NA_for_a_missing_OID_and_iperror_without_a_device()
+        {
+            Assert.Equal(Env.Value(Env.Device1, ".1.3.6.1.2.1.1.5.0"), Env.Call(typeof(Service1), "pduadd", ".1.3.6.1.2.1.1.5.0", Env.Device1));
+            Assert.Equal(Env.Value(Env.Device1, E + ".1.2.6.0"), Env.Call(typeof(Service1), "pduadd", E + ".1.2.6.0", Env.Device1));
+            Assert.Equal("N/A", Env.Call(typeof(Service1), "pduadd", E + ".2.2.9.1", Env.Device1));
+            Assert.Equal("iperror", Env.Call(typeof(Service1), "pduadd", ".1.3.6.1.2.1.1.5.0", Env.NoDevice));
+        }
+
+        [Fact]
+        public void insertData_stores_one_pduinfo_row_and_a_pduinfo2_row_per_outlet_from_the_device()
+        {
+            Env.Call(new Service1(), "insertData", (object)(Env.Device1 + ",1,0,1,group," + Env.Device1));
+            AssertReadings(Env.Sql("select * from pduinfo"), Env.Sql("select * from pduinfo2"), Env.Device1, "group");
+        }
+
+        [Fact]
+        public void loadapp_stores_the_readings_in_the_local_file_when_it_is_selected()
+        {
+            Service1 service = new Service1();
+            typeof(Service1).GetField("groupname", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(service, "group");
+            service.loadapp(Env.Device2);
+            AssertReadings(Env.Sql("select * from pduinfo"), Env.Sql("select * from pduinfo2"), Env.Device2, "group");
+        }
+
+        /// <summary>
+        /// Checks the rows insertData writes for one device against that device's data file.
+        /// </summary>
+        public static void AssertReadings(DataTable pduinfo, DataTable pduinfo2, string ip, string group)
+        {
+            Assert.Equal(1, pduinfo.Rows.Count);
+            DataRow r = pduinfo.Rows[0];
+            Assert.Equal(ip, r["ip"]);
+            Assert.Equal(Env.Value(ip, ".1.3.6.1.2.1.1.5.0"), r["pduname"]);
+            Assert.Equal(Env.Value(ip, E + ".1.2.3.0"), r["mac"]);
+            Assert.Equal(group, r["groupname"]);
+            double sum = Env.Value(ip, E + ".1.2.6.0").Split(',').Sum(v => double.Parse(v));
+            Assert.Equal((sum / 10).ToString(), r["pducurrent"]);
+            Assert.Equal(Env.Value(ip, E + ".1.2.7.2.0") + "/" + Env.Value(ip, E + ".1.2.7.3.0"), r["pdutemp"]);
+
+            Assert.Equal(24, pduinfo2.Rows.Count);
+            for (int n = 0; n < 24; n++)
+            {
+                DataRow o = pduinfo2.Rows[n];
+                Func<int, float, string> field = (y, scale) => (float.Parse(Env.Value(ip, E + ".1.3.31." + (n / 8 + 1) + "." + y + ".0").Split(',')[n % 8]) / scale).ToString();
+                Assert.Equal(ip, o["ip"]);
+                Assert.Equal(Env.Value(ip, E + ".1.2.9." + (n + 1) + ".20.0"), o["pduname"]);
+                Assert.Equal(r["pdudate"], o["pdutime"]);
+                Assert.Equal(field(5, 100), o["curent"]);
+                Assert.Equal(field(4, 100), o["pdukw"]);
+                Assert.Equal(field(6, 1000), o["pdukwh"]);
+                Assert.Equal(field(1, 100), o["pduv"]);
+                Assert.Equal(field(7, 100), o["pdua"]);
+                Assert.Equal(field(3, 100), o["pdupf"]);
+            }
+        }
+
+        [Fact]
+        public void the_service_starts_under_mono_service_and_runs_its_timers_at_the_stored_period()
+        {
+            Env.Sql("update stmp set period='1'");
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PDUService.exe");
+            string lockFile = Path.Combine(Env.Work, "service.lock");
+            ProcessStartInfo psi = new ProcessStartInfo("mono-service", "--no-daemon -l:" + lockFile + " " + exe) { UseShellExecute = false };
+            psi.EnvironmentVariables["PDU_DATA_DIR"] = Env.DataDir;
+            using (Process service = Process.Start(psi))
+            {
+                try
+                {
+                    // Every 30 s the alarm pass records the over-limit device's events.
+                    Env.WaitFor(() => Env.Sql("select * from events where ip=?", Env.Device2).Rows.Count > 0, 50, "the events of the 30 s timer");
+                    // A period of one minute: nothing of the group job before it has passed.
+                    Assert.Equal(0, Env.Sql("select * from groupinfo").Rows.Count);
+                    Env.WaitFor(() => Env.Sql("select * from groupinfo").Rows.Count > 0, 60, "the group totals of the period timer");
+                    Env.WaitFor(() => Env.Sql("select * from pduinfo2").Rows.Count >= 48, 30, "the readings of the 60 s timer");
+                    Assert.Equal(new[] { Env.Device1, Env.Device2 }, Env.Sql("select distinct ip from pduinfo order by ip").Rows.Cast<DataRow>().Select(x => x[0]));
+                }
+                finally
+                {
+                    service.Kill();
+                    service.WaitForExit();
+                }
+            }
+        }
+    }
+}
