@@ -263,6 +263,8 @@ namespace PDUService
                                         eventhumidity2.Add(pduipx, "normal");
                                         eventcurrent.Add(pduipx, "normal");
                                         eventpercurrent.Add(pduipx, "normal");
+                                        eventcurrent.Add(pduipx + "/2", "normal");
+                                        eventcurrent.Add(pduipx + "/3", "normal");
                                     }
                                     catch (ArgumentException)
                                     {
@@ -567,8 +569,8 @@ namespace PDUService
 
 
         /// <summary>
-        /// Same userinfo walk as pdustar3, but each device that reports mode "3" gets a sendemail
-        /// thread that evaluates its thresholds and alerts on state changes.
+        /// Same userinfo walk as pdustar3, but each device that reports mode "3" (or does not
+        /// answer) gets a sendemail thread that evaluates its thresholds and alerts on state changes.
         /// </summary>
         void pdustar2(object sender, System.Timers.ElapsedEventArgs e)//用來檢查PDU資料
         {
@@ -618,6 +620,8 @@ namespace PDUService
                                         eventhumidity2.Add(pduipx, "normal");
                                         eventcurrent.Add(pduipx, "normal");
                                         eventpercurrent.Add(pduipx, "normal");
+                                        eventcurrent.Add(pduipx + "/2", "normal");
+                                        eventcurrent.Add(pduipx + "/3", "normal");
                                     }
                                     catch (ArgumentException)
                                     {
@@ -659,7 +663,9 @@ namespace PDUService
                                     try
                                     {
                                         string v1 = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", pduipx);
-                                        if (v1 == "3")
+                                        // A device that does not answer goes to sendemail too,
+                                        // which reports the lost connection.
+                                        if (v1 == "3" || v1 == "iperror")
                                         {
                                             ParameterizedThreadStart pts = new ParameterizedThreadStart(sendemail);
                                             Thread thread = new Thread(pts);
@@ -1349,40 +1355,40 @@ namespace PDUService
                     }//------------
 
 
-                    // Sensors 2 and 3 share eventcurrent with the main current check, so a later
-                    // check in this method can overwrite or clear the state an earlier one set.
+                    // Sensors 2 and 3 keep their own states in eventcurrent (keys ip/2 and ip/3), so
+                    // they neither overwrite nor clear the state of the main current check.
                     if (pduinfo[9].ToString() != "N/A" & pduinfo[9].ToString() != "iperror")
                     {
                         if (float.Parse(pduinfo[9].ToString()) > (int.Parse(pduinfos[3]) * 100))
                         {
-                            if (eventcurrent[pduip] != "overload")
+                            if (eventcurrent[pduip + "/2"] != "overload")
                             {
                                 sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
                                 evendatabase(pduip, "The current value is higher than the overload threshold");
-                                eventcurrent.Remove(pduip);
-                                eventcurrent.Add(pduip, "overload");
+                                eventcurrent.Remove(pduip + "/2");
+                                eventcurrent.Add(pduip + "/2", "overload");
                             }
                         }
                         else
                         {
                             if (float.Parse(pduinfo[9].ToString()) > (int.Parse(pduinfos[2]) * 100))
                             {
-                                if (eventcurrent[pduip] != "warning")
+                                if (eventcurrent[pduip + "/2"] != "warning")
                                 {
                                     sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Warning", ssl);
                                     evendatabase(pduip, "The current value is higher than the warning threshold");
-                                    eventcurrent.Remove(pduip);
-                                    eventcurrent.Add(pduip, "warning");
+                                    eventcurrent.Remove(pduip + "/2");
+                                    eventcurrent.Add(pduip + "/2", "warning");
                                 }
                             }
                             else
                             {
-                                if (eventcurrent[pduip] != "normal")
+                                if (eventcurrent[pduip + "/2"] != "normal")
                                 {
                                     evendatabase(pduip, "The current is back to normal");
                                     sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]  The current is back to normal", ssl);
-                                    eventcurrent.Remove(pduip);
-                                    eventcurrent.Add(pduip, "normal");
+                                    eventcurrent.Remove(pduip + "/2");
+                                    eventcurrent.Add(pduip + "/2", "normal");
                                 }
                             }
                         }
@@ -1391,34 +1397,34 @@ namespace PDUService
                     {
                         if (float.Parse(pduinfo[10].ToString()) > (int.Parse(pduinfos[5]) * 100))
                         {
-                            if (eventcurrent[pduip] != "overload")
+                            if (eventcurrent[pduip + "/3"] != "overload")
                             {
                                 sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
                                 evendatabase(pduip, "The current value is higher than the overload threshold");
-                                eventcurrent.Remove(pduip);
-                                eventcurrent.Add(pduip, "overload");
+                                eventcurrent.Remove(pduip + "/3");
+                                eventcurrent.Add(pduip + "/3", "overload");
                             }
                         }
                         else
                         {
                             if (float.Parse(pduinfo[10].ToString()) > (int.Parse(pduinfos[4]) * 100))
                             {
-                                if (eventcurrent[pduip] != "warning")
+                                if (eventcurrent[pduip + "/3"] != "warning")
                                 {
                                     sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Warning", ssl);
                                     evendatabase(pduip, "The current value is higher than the warning threshold");
-                                    eventcurrent.Remove(pduip);
-                                    eventcurrent.Add(pduip, "warning");
+                                    eventcurrent.Remove(pduip + "/3");
+                                    eventcurrent.Add(pduip + "/3", "warning");
                                 }
                             }
                             else
                             {
-                                if (eventcurrent[pduip] != "normal")
+                                if (eventcurrent[pduip + "/3"] != "normal")
                                 {
                                     evendatabase(pduip, "The current is back to normal");
                                     sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]  The current is back to normal", ssl);
-                                    eventcurrent.Remove(pduip);
-                                    eventcurrent.Add(pduip, "normal");
+                                    eventcurrent.Remove(pduip + "/3");
+                                    eventcurrent.Add(pduip + "/3", "normal");
                                 }
                             }
                         }

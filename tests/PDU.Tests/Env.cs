@@ -44,9 +44,9 @@ namespace PDU.Tests
         public static readonly string DeviceData = Path.Combine(Work, "devices");
         public static readonly string DeviceRun = Path.Combine(Work, "device-run");
         public static string DbFile { get { return Path.Combine(DataDir, "pdu.mdb"); } }
-        public const string Device1 = "127.0.0.2";
-        public const string Device2 = "127.0.0.3";
-        public const string NoDevice = "127.0.0.9";
+        public const string Device1 = "127.0.0.102";
+        public const string Device2 = "127.0.0.103";
+        public const string NoDevice = "127.0.0.109";
         static bool devicesStarted;
         public static readonly string MailDir = Environment.GetEnvironmentVariable("PDU_MAIL_DIR") ?? "/tmp/pdu-mail";
 
@@ -67,17 +67,17 @@ namespace PDU.Tests
         }
 
         /// <summary>
-        /// Starts the PDUs once, from a fresh copy of stubs/pdu-device/devices, in place of those
-        /// that stubs/start.sh started.
+        /// Starts the PDUs once, from a fresh copy of stubs/pdu-device/devices, on addresses of
+        /// their own (127.0.0.2 answers as 127.0.0.102, …), beside the stand-ins stubs/start.sh runs.
         /// </summary>
         public static void StartDevices()
         {
             if (devicesStarted) return;
-            Run(Path.Combine(Root, "stubs/pdu-device/stop.sh"), "", null);
             Directory.CreateDirectory(DeviceData);
             foreach (string f in Directory.GetFiles(Path.Combine(Root, "stubs/pdu-device/devices"), "*.txt"))
             {
-                File.Copy(f, Path.Combine(DeviceData, Path.GetFileName(f)), true);
+                string ip = Path.GetFileNameWithoutExtension(f);
+                File.Copy(f, Path.Combine(DeviceData, ip.Substring(0, ip.LastIndexOf('.') + 1) + (100 + int.Parse(ip.Substring(ip.LastIndexOf('.') + 1))) + ".txt"), true);
             }
             Devices("start");
             devicesStarted = true;
@@ -157,6 +157,40 @@ namespace PDU.Tests
                 using (var r = cmd.ExecuteReader()) t.Load(r);
                 return t;
             }
+        }
+
+        public const string MySqlConnection = "server=127.0.0.1;uid=pdu;pwd=pdu;database=pdutest";
+
+        /// <summary>An empty external database pdutest on MariaDB, made from sql/mysql.sql.</summary>
+        public static void NewMySqlDatabase()
+        {
+            using (var cn = new MySql.Data.MySqlClient.MySqlConnection("server=127.0.0.1;uid=pdu;pwd=pdu"))
+            {
+                cn.Open();
+                new MySql.Data.MySqlClient.MySqlCommand("DROP DATABASE IF EXISTS pdutest; CREATE DATABASE pdutest; USE pdutest; "
+                    + File.ReadAllText(Path.Combine(Root, "002_WindowsFormsApplication2/sql/mysql.sql")), cn).ExecuteNonQuery();
+            }
+        }
+
+        public static DataTable MySql(string sql)
+        {
+            DataTable t = new DataTable();
+            using (var cn = new MySql.Data.MySqlClient.MySqlConnection(MySqlConnection))
+            {
+                new MySql.Data.MySqlClient.MySqlDataAdapter(sql, cn).Fill(t);
+            }
+            return t;
+        }
+
+        /// <summary>The messages the mail server received since the given list of files.</summary>
+        public static string[] NewMail(ICollection<string> before)
+        {
+            return Directory.GetFiles(Path.Combine(MailDir, "new")).Where(f => !before.Contains(f)).Select(File.ReadAllText).ToArray();
+        }
+
+        public static ICollection<string> Mail()
+        {
+            return new HashSet<string>(Directory.GetFiles(Path.Combine(MailDir, "new")));
         }
 
         public static object Call(object target, string method, params object[] args)

@@ -46,10 +46,55 @@ namespace PDU.Tests
             AssertReadings(Env.Sql("select * from pduinfo"), Env.Sql("select * from pduinfo2"), Env.Device2, "group");
         }
 
+        /// <summary>The group total the service computes: each device's outlet currents, in tenths.</summary>
+        static string GroupTotal(params string[] devices)
+        {
+            float total = 0;
+            foreach (string ip in devices)
+            {
+                float device = 0;
+                foreach (string v in Env.Value(ip, E + ".1.2.6.0").Split(',')) if (float.Parse(v) / 10 > 0) device = device + float.Parse(v) / 10;
+                total = total + device;
+            }
+            return total.ToString();
+        }
+
+        [Fact]
+        public void savegroupdata_stores_the_group_total_in_the_local_file()
+        {
+            Env.Call(new Service1(), "savegroupdata");
+            DataTable rows = Env.Sql("select * from groupinfo");
+            Assert.Equal(1, rows.Rows.Count);
+            Assert.Equal("group", rows.Rows[0]["groupname"]);
+            Assert.Equal(GroupTotal(Env.Device1, Env.Device2), rows.Rows[0]["curent"]);
+            Assert.Matches(@"^\d{4}/\d\d/\d\d \d\d:\d\d:\d\d$", rows.Rows[0]["grouptime"].ToString());
+        }
+
+        [Fact]
+        public void with_MySQL_selected_group_totals_events_and_readings_go_to_MySQL()
+        {
+            Env.NewMySqlDatabase();
+            Env.Sql("update databaseinfo set servername='mysql', server='127.0.0.1', databasename='pdutest', userid='pdu', psw='pdu', statu='1'");
+            Service1 service = new Service1();
+            Env.Call(service, "savegroupdata");
+            Env.Call(service, "evendatabase", Env.Device2, "Temperature is higher than the upper threshold");
+            service.loadapp(Env.Device1);
+
+            DataTable group = Env.MySql("select * from groupinfo");
+            Assert.Equal(1, group.Rows.Count);
+            Assert.Equal(GroupTotal(Env.Device1, Env.Device2), group.Rows[0]["curent"]);
+            DataTable events = Env.MySql("select * from events");
+            Assert.Equal(1, events.Rows.Count);
+            Assert.Equal(Env.Device2, events.Rows[0]["ip"]);
+            Assert.Equal("Temperature is higher than the upper threshold", events.Rows[0]["event"]);
+            AssertReadings(Env.MySql("select * from pduinfo"), Env.MySql("select * from pduinfo2"), Env.Device1, "");
+            Assert.Equal(0, Env.Sql("select * from groupinfo").Rows.Count + Env.Sql("select * from events").Rows.Count + Env.Sql("select * from pduinfo").Rows.Count);
+        }
+
         /// <summary>
         /// Checks the rows insertData writes for one device against that device's data file.
         /// </summary>
-        public static void AssertReadings(DataTable pduinfo, DataTable pduinfo2, string ip, string group)
+        internal static void AssertReadings(DataTable pduinfo, DataTable pduinfo2, string ip, string group)
         {
             Assert.Equal(1, pduinfo.Rows.Count);
             DataRow r = pduinfo.Rows[0];
