@@ -14,6 +14,8 @@
 //   a + b on text operands    -> a || b   (a column, bracketed name or string literal on each side)
 //   WHERE col (a bare column as the whole condition)
 //                             -> WHERE col <> ''
+//   NVARCHAR(MAX), VARCHAR(MAX), VARBINARY(MAX) (T-SQL column types)
+//                             -> NVARCHAR, VARCHAR, VARBINARY
 //
 // Not reproduced: Jet's TOP also returns rows tied with the last one on the ORDER BY key; LIMIT
 // returns exactly n rows. For the NOT IN (SELECT TOP m key ...) paging the set of keys is the same.
@@ -290,6 +292,13 @@ namespace Jet
                         continue;
                     }
 
+                    if (t.IsSymbol("(") && IsMaxLength(pos))
+                    {
+                        // NVARCHAR(MAX): SQLite reads only a number there, and ignores it anyway.
+                        pos = NextSignificant(NextSignificant(pos + 1) + 1) + 1;
+                        continue;
+                    }
+
                     if (t.IsSymbol("("))
                     {
                         sb.Append(t.Text);
@@ -391,6 +400,17 @@ namespace Jet
                     sb.Append(")");
                     pos++;
                 }
+            }
+
+            // "(MAX)" right after NVARCHAR, VARCHAR or VARBINARY; pos is on the "(".
+            private bool IsMaxLength(int at)
+            {
+                int type = PreviousSignificant(at - 1);
+                int max = NextSignificant(at + 1);
+                int close = NextSignificant(max + 1);
+                return type >= 0 && close < tokens.Count
+                    && (tokens[type].IsWord("NVARCHAR") || tokens[type].IsWord("VARCHAR") || tokens[type].IsWord("VARBINARY"))
+                    && tokens[max].IsWord("MAX") && tokens[close].IsSymbol(")");
             }
 
             private static bool IsDateFunction(string name)

@@ -1,0 +1,5 @@
+-- Tables of the external database (SQL Server), columns as the local file has them.
+IF OBJECT_ID(N'pduinfo', N'U') IS NULL CREATE TABLE pduinfo (ip NVARCHAR(50), pduname NVARCHAR(50), pdu NVARCHAR(50), mac NVARCHAR(50), description NVARCHAR(50), groupname NVARCHAR(50), allcurrent NVARCHAR(50), pdudate NVARCHAR(50), pducurrent NVARCHAR(50), pdukwh NVARCHAR(50), pduv NVARCHAR(50), pduva NVARCHAR(50), pdupf NVARCHAR(50), pdufreq NVARCHAR(50), pdutemp NVARCHAR(50), pduhumidity NVARCHAR(50));
+IF OBJECT_ID(N'pduinfo2', N'U') IS NULL CREATE TABLE pduinfo2 (ip NVARCHAR(50), pduname NVARCHAR(50), pdutime NVARCHAR(50), curent NVARCHAR(50), pdukw NVARCHAR(50), pdukwh NVARCHAR(50), pduv NVARCHAR(50), pdua NVARCHAR(50), pdupf NVARCHAR(50));
+IF OBJECT_ID(N'events', N'U') IS NULL CREATE TABLE events (hostnanme NVARCHAR(50), eventtime NVARCHAR(50), ip NVARCHAR(50), pdu NVARCHAR(50), event NVARCHAR(MAX), curent NVARCHAR(50));
+IF OBJECT_ID(N'groupinfo', N'U') IS NULL CREATE TABLE groupinfo (groupname NVARCHAR(50), grouptime NVARCHAR(50), curent NVARCHAR(50));
