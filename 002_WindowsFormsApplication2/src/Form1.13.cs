@@ -21,7 +21,7 @@ namespace WindowsFormsApplication2
 
             if (frist == true)
             {
-                DateTimePicker();
+                setDateTimePicker();
                
             }
 
@@ -282,6 +282,27 @@ namespace WindowsFormsApplication2
 
         }
 
+
+      /// <summary>
+      /// Runs on the first timer2 tick only. The log and event queries cut the pickers' Text by
+      /// position (yyyy, MM, dd), so their format is fixed here.
+      /// </summary>
+      private void setDateTimePicker()
+      {
+          frist = false;
+          dateTimePicker5.Format = DateTimePickerFormat.Custom;
+          dateTimePicker5.CustomFormat = "yyyy/MM/dd";
+          dateTimePicker6.Format = DateTimePickerFormat.Custom;
+          dateTimePicker6.CustomFormat = "yyyy/MM/dd";
+          dateTimePicker7.Format = DateTimePickerFormat.Custom;
+          dateTimePicker7.CustomFormat = "yyyy/MM";
+          dateTimePicker8.Format = DateTimePickerFormat.Custom;
+          dateTimePicker8.CustomFormat = "yyyy/MM/dd";
+          dateTimePicker9.Format = DateTimePickerFormat.Custom;
+          dateTimePicker9.CustomFormat = "yyyy/MM/dd";
+          dateTimePicker10.Format = DateTimePickerFormat.Custom;
+          dateTimePicker10.CustomFormat = "yyyy/MM";
+      }
 
      private void exitToolStripMenuItem1_Click(object sender, EventArgs e)
      {

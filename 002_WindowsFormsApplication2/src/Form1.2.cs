@@ -362,6 +362,15 @@ namespace WindowsFormsApplication2
             { }
         }
 
+        /// <summary>
+        /// Per-device worker started by loadallip: the service stores the device's readings in the
+        /// database that databaseinfo selects.
+        /// </summary>
+        private void loadapp(object o)
+        {
+            new PDUService.Service1().loadapp(o);
+        }
+
         private void savegroupdata()
         {
             OleDbConnection oleDbConnection1 = new OleDbConnection();

@@ -24,7 +24,7 @@ namespace WindowsFormsApplication2
         private void button9_Click(object sender, EventArgs e)
         {
             // The wait cursor is set first so it shows during the settings read and the fetch.
-            Cursor.Current = Cursors.WaitCursor;
+            System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
             OleDbConnection connection;
             // The level checks are independent ifs. Level "0" and levels "1"/"2" cannot both hold,
             // so at most one block runs.

@@ -30,7 +30,7 @@ namespace WindowsFormsApplication2
 
         private void button15_Click(object sender, EventArgs e)
         {
-            Cursor.Current = Cursors.WaitCursor;
+            System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
             // Nothing is loaded until devicename has been set by a timer tick.
             if (devicename != "")
             {

@@ -86,7 +86,7 @@ namespace WindowsFormsApplication2
             MessageBox.Show("Only admin can add group");
         }
         /*------------------------------------*/
-        private static String pduadd2(String addpdu,String pduip)
+        private String pduadd2(String addpdu,String pduip)
         {
             // Reads one OID over SNMPv1 with community "public" and returns one of three results.
             // A reply gives the value as text. "N/A" means the agent answered with an error
@@ -128,7 +128,7 @@ namespace WindowsFormsApplication2
 
 
         /*--------------判断是否存在-----------------------------*/
-        private static String pduadd(String addpdu, String pduip)
+        private String pduadd(String addpdu, String pduip)
         {
             // Same contract as pduadd2: the value text, "N/A" or "iperror".
             String result;

@@ -165,7 +165,7 @@ namespace WindowsFormsApplication2
                                     // limit, in integer arithmetic. Example: reading 27, upper
                                     // limit 36: 90 * 27 = 2430, and 2430 / 36 = 67, so the height
                                     // is 23.
-                                    temp1.Height = 90 - 90 * int.Parse(ES[11].ToString()) / int.Parse(supperowidl);
+                                    this.temp1.Height = 90 - 90 * int.Parse(ES[11].ToString()) / int.Parse(supperowidl);
                                     temp1pic.BackColor = Color.Yellow;
                                 }
                                 // Remove then Add replaces the stored state. The key is known to
@@ -180,7 +180,7 @@ namespace WindowsFormsApplication2
                             {
                                 if (deviceipaddress == deviceid)
                                 {
-                                    temp1.Height = 90 - 90 * int.Parse(ES[11].ToString()) / int.Parse(supperowidl);
+                                    this.temp1.Height = 90 - 90 * int.Parse(ES[11].ToString()) / int.Parse(supperowidl);
                                     temp1pic.BackColor = Color.Yellow;
                                 }
                                 eventtemp.Remove(deviceipaddress);
@@ -193,7 +193,7 @@ namespace WindowsFormsApplication2
                     {
                         if (deviceipaddress == deviceid)
                         {
-                            temp1.Height = 90 - 90 * int.Parse(ES[11].ToString()) / int.Parse(supperowidl);
+                            this.temp1.Height = 90 - 90 * int.Parse(ES[11].ToString()) / int.Parse(supperowidl);
                             temp1pic.BackColor = Color.Green;
                         }
                         eventtemp.Remove(deviceipaddress);

@@ -12,7 +12,6 @@ namespace WindowsFormsApplication2
 {
     public partial class Form3 : Form
     {
-        string ip;
         private void sendwaring(string pduip,string smtpserver, string smtpuser, string smtppassword, string smtpsender, string smtpmail1, string smtpmail2, string smtpmail3, string mailmessage)
         {
             // With no SMTP server set, no mail is attempted at all.

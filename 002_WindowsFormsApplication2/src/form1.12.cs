@@ -373,7 +373,7 @@ namespace WindowsFormsApplication2
         private void button14_Click(object sender, EventArgs e)//Next Page
         {
 		// The wait cursor lasts only until this handler returns and the message loop resets it.
-		Cursor.Current = Cursors.WaitCursor;
+		System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
             var OleDbConnection = new System.Data.OleDb.OleDbConnection();
             OleDbConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
                + "Data Source=C:\\pdu.mdb";
@@ -571,7 +571,7 @@ namespace WindowsFormsApplication2
         /// </summary>
         private void button15_Click(object sender, EventArgs e)//上一页
         {
-		Cursor.Current = Cursors.WaitCursor;
+		System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 		if(devicename != "")
 		{
 		label38.Text = "Hotname:         " + deviceid;

@@ -291,13 +291,13 @@ namespace WindowsFormsApplication2
         private void groupload(string ip)
         {
             string str5 = "0";
-            string strOid = this.pduadd2(".1.3.6.1.4.1.17420.1.2.5.0", ip);
+            string strOid = pduadd2(".1.3.6.1.4.1.17420.1.2.5.0", ip);
             if (strOid != "iperror")
             {
                 // Each pduadd2 call is a separate request, so the OID polled here and again in the
                 // else-if can give different answers between calls. The else branch runs when that
                 // OID is "iperror", or when it is "N/A" but the other OID is not.
-                if ((this.pduadd2(".1.3.6.1.4.1.17420.1.2.10.7.0", ip) == "N/A") & (this.pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) == "N/A"))
+                if ((pduadd2(".1.3.6.1.4.1.17420.1.2.10.7.0", ip) == "N/A") & (pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) == "N/A"))
                 {
                     int num;
                     char[] chArray = new char[] { ',' };
@@ -306,7 +306,7 @@ namespace WindowsFormsApplication2
                     // must have at least that many fields, or indexing throws.
                     int num3 = int.Parse(strArray[0]);
                     char[] chArray2 = new char[] { ',' };
-                    string[] strArray2 = this.pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(chArray2);
+                    string[] strArray2 = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(chArray2);
                     string[] strArray3 = new string[num3];
                     for (num = 0; num <= (num3 - 1); num++)
                     {
@@ -334,9 +334,9 @@ namespace WindowsFormsApplication2
                         }
                     }
                     // .1.3.6.1.2.1.1.1.0 is the standard sysDescr, shown as the unit name.
-                    rows.Add(new object[] { Resources.normal, this.pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", str5 });
+                    rows.Add(new object[] { Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", str5 });
                 }
-                else if ((this.pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "N/A") & (this.pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "iperror"))
+                else if ((pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "N/A") & (pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "iperror"))
                 {
                     int num4;
                     char[] chArray3 = new char[] { ',' };
@@ -349,7 +349,7 @@ namespace WindowsFormsApplication2
                         string str3 = "0";
                         // Per-outlet OIDs are built from a 1-based index: outlet 3 reads
                         // .1.3.6.1.4.1.17420.2.3.3.2. "N/A" counts as 0.
-                        if ((str = this.pduadd2(".1.3.6.1.4.1.17420.2.3." + num4 + ".2", ip)) != "N/A")
+                        if ((str = pduadd2(".1.3.6.1.4.1.17420.2.3." + num4 + ".2", ip)) != "N/A")
                         {
                             str3 = str;
                         }
@@ -366,7 +366,7 @@ namespace WindowsFormsApplication2
                             str5 = (float.Parse(str5) + (float.Parse(strArray5[num4 - 1].ToString()) / 100f)).ToString();
                         }
                     }
-                    rows2.Add(new object[] { Resources.normal, this.pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", str5 });
+                    rows2.Add(new object[] { Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", str5 });
                 }
                 else
                 {
@@ -374,12 +374,12 @@ namespace WindowsFormsApplication2
                     DataGridViewRowCollection rows3 = this.dataGridView3.Rows;
                     // This reply is a single total already in hundredths, so "N/A" becomes 0
                     // before parsing.
-                    str5 = this.pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
+                    str5 = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
                     if (str5 == "N/A")
                     {
                         str5 = "0";
                     }
-                    rows3.Add(new object[] { Resources.normal, this.pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", (float.Parse(str5) / 100f).ToString() });
+                    rows3.Add(new object[] { Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", (float.Parse(str5) / 100f).ToString() });
                     this.label19.Text = (float.Parse(this.label19.Text) + (float.Parse(str5) / 100f)).ToString();
                 }
             }

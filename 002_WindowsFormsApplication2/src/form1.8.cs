@@ -12,7 +12,6 @@ using System.ServiceProcess;
 using MySqlX.XDevAPI.Relational;
 using MySqlX.XDevAPI;
 using MySqlX.XDevAPI.CRUD;
-using MySqlX.Data.MySqlClient;
 using System.Web;
 using System.Net.Sockets;
 using System.Net;

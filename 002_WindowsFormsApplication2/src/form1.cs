@@ -18,6 +18,13 @@ namespace WindowsFormsApplication2
 {
     public partial class form1 : Form
     {
+        public form1()
+        {
+            InitializeComponent();
+        }
+
+        public string TextBoxMsg { get; set; }
+
         private void form1_Load(object sender, EventArgs e)
         {
             // While this flag is set, timer1_Tick returns at once, so a tick cannot start polling

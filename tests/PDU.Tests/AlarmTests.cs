@@ -64,7 +64,7 @@ namespace PDU.Tests
             Set(E + ".1.2.7.0", "45");
             Assert.Equal(new[] { "Temperature is higher than the upper threshold" }, Pass(1));
             Assert.Empty(Pass(0));
-            string[] sent = Env.NewMail(mail);
+            string[] sent = Env.NewMail(mail, Env.Device1);
             Assert.Single(sent);
             Assert.Contains("Subject: [PDU Server] Temperature is higher than the upper threshold", sent[0]);
             Assert.Contains("X-RcptTo: ops1@localhost, ops2@localhost, ops3@localhost", sent[0]);
@@ -74,7 +74,7 @@ namespace PDU.Tests
             Set(E + ".1.2.7.2.0", "24");
             Set(E + ".1.2.7.0", "24");
             Assert.Equal(new[] { "Temperature is is back to normal" }, Pass(1));
-            Assert.Single(Env.NewMail(mail));
+            Assert.Single(Env.NewMail(mail, Env.Device1));
         }
 
         [Fact]

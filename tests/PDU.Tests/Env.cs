@@ -44,9 +44,14 @@ namespace PDU.Tests
         public static readonly string DeviceData = Path.Combine(Work, "devices");
         public static readonly string DeviceRun = Path.Combine(Work, "device-run");
         public static string DbFile { get { return Path.Combine(DataDir, "pdu.mdb"); } }
-        public const string Device1 = "127.0.0.102";
-        public const string Device2 = "127.0.0.103";
-        public const string NoDevice = "127.0.0.109";
+        // The tests' devices answer on NET + "2", NET + "3" (127.0.0.102, 127.0.0.103 unless
+        // PDU_TEST_NET says otherwise), and the external test databases are named by PDU_TEST_DB,
+        // so that two test runs can share the machine.
+        static readonly string Net = Environment.GetEnvironmentVariable("PDU_TEST_NET") ?? "127.0.0.10";
+        public static readonly string Device1 = Net + "2";
+        public static readonly string Device2 = Net + "3";
+        public static readonly string NoDevice = Net + "9";
+        public static readonly string TestDb = Environment.GetEnvironmentVariable("PDU_TEST_DB") ?? "pdutest";
         static bool devicesStarted;
         public static readonly string MailDir = Environment.GetEnvironmentVariable("PDU_MAIL_DIR") ?? "/tmp/pdu-mail";
 
@@ -67,18 +72,16 @@ namespace PDU.Tests
         }
 
         /// <summary>
-        /// Starts the PDUs once, from a fresh copy of stubs/pdu-device/devices, on addresses of
-        /// their own (127.0.0.2 answers as 127.0.0.102, …), beside the stand-ins stubs/start.sh runs.
+        /// Starts the PDUs once, from fresh copies of stubs/pdu-device/devices on addresses of their
+        /// own (127.0.0.2 answers as Device1, 127.0.0.3 as Device2), beside the stand-ins that
+        /// stubs/start.sh runs.
         /// </summary>
         public static void StartDevices()
         {
             if (devicesStarted) return;
             Directory.CreateDirectory(DeviceData);
-            foreach (string f in Directory.GetFiles(Path.Combine(Root, "stubs/pdu-device/devices"), "*.txt"))
-            {
-                string ip = Path.GetFileNameWithoutExtension(f);
-                File.Copy(f, Path.Combine(DeviceData, ip.Substring(0, ip.LastIndexOf('.') + 1) + (100 + int.Parse(ip.Substring(ip.LastIndexOf('.') + 1))) + ".txt"), true);
-            }
+            File.Copy(Path.Combine(Root, "stubs/pdu-device/devices/127.0.0.2.txt"), Path.Combine(DeviceData, Device1 + ".txt"), true);
+            File.Copy(Path.Combine(Root, "stubs/pdu-device/devices/127.0.0.3.txt"), Path.Combine(DeviceData, Device2 + ".txt"), true);
             Devices("start");
             devicesStarted = true;
         }
@@ -159,15 +162,15 @@ namespace PDU.Tests
             }
         }
 
-        public const string MySqlConnection = "server=127.0.0.1;uid=pdu;pwd=pdu;database=pdutest";
+        public static readonly string MySqlConnection = "server=127.0.0.1;uid=pdu;pwd=pdu;database=" + TestDb;
 
-        /// <summary>An empty external database pdutest on MariaDB, made from sql/mysql.sql.</summary>
+        /// <summary>An empty external test database on MariaDB, made from sql/mysql.sql.</summary>
         public static void NewMySqlDatabase()
         {
             using (var cn = new MySql.Data.MySqlClient.MySqlConnection("server=127.0.0.1;uid=pdu;pwd=pdu"))
             {
                 cn.Open();
-                new MySql.Data.MySqlClient.MySqlCommand("DROP DATABASE IF EXISTS pdutest; CREATE DATABASE pdutest; USE pdutest; "
+                new MySql.Data.MySqlClient.MySqlCommand("DROP DATABASE IF EXISTS " + TestDb + "; CREATE DATABASE " + TestDb + "; USE " + TestDb + "; "
                     + File.ReadAllText(Path.Combine(Root, "002_WindowsFormsApplication2/sql/mysql.sql")), cn).ExecuteNonQuery();
             }
         }
@@ -182,10 +185,10 @@ namespace PDU.Tests
             return t;
         }
 
-        /// <summary>The messages the mail server received since the given list of files.</summary>
-        public static string[] NewMail(ICollection<string> before)
+        /// <summary>The alerts about a device the mail server received since the given list of files.</summary>
+        public static string[] NewMail(ICollection<string> before, string ip)
         {
-            return Directory.GetFiles(Path.Combine(MailDir, "new")).Where(f => !before.Contains(f)).Select(File.ReadAllText).ToArray();
+            return Directory.GetFiles(Path.Combine(MailDir, "new")).Where(f => !before.Contains(f)).Select(File.ReadAllText).Where(m => System.Text.RegularExpressions.Regex.IsMatch(m, "(?m)^PDU IP: " + ip.Replace(".", "\\.") + "\r?$")).ToArray();
         }
 
         public static ICollection<string> Mail()

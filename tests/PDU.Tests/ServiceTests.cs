@@ -74,7 +74,7 @@ namespace PDU.Tests
         public void with_MySQL_selected_group_totals_events_and_readings_go_to_MySQL()
         {
             Env.NewMySqlDatabase();
-            Env.Sql("update databaseinfo set servername='mysql', server='127.0.0.1', databasename='pdutest', userid='pdu', psw='pdu', statu='1'");
+            Env.Sql("update databaseinfo set servername='mysql', server='127.0.0.1', databasename=?, userid='pdu', psw='pdu', statu='1'", Env.TestDb);
             Service1 service = new Service1();
             Env.Call(service, "savegroupdata");
             Env.Call(service, "evendatabase", Env.Device2, "Temperature is higher than the upper threshold");

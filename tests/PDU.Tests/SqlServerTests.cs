@@ -11,17 +11,17 @@ namespace PDU.Tests
 {
     /// <summary>
     /// The SQL Server branch (databaseinfo servername 'mssql') against the SQL Server stand-in that
-    /// stubs/start.sh starts, in the test database pdutest made from sql/mssql.sql.
+    /// stubs/start.sh starts, in the test database (pdutest) made from sql/mssql.sql.
     /// </summary>
     [Collection("PDU")]
     public class SqlServerTests
     {
-        const string Connection = "server=127.0.0.1;uid=pdu;pwd=pdu;database=pdutest";
+        static readonly string Connection = "server=127.0.0.1;uid=pdu;pwd=pdu;database=" + Env.TestDb;
 
         public SqlServerTests()
         {
             Env.NewDatabase(Env.Device1 + "," + Env.Device2);
-            Env.Sql("update databaseinfo set servername='mssql', server='127.0.0.1', databasename='pdutest', userid='pdu', psw='pdu', statu='1'");
+            Env.Sql("update databaseinfo set servername='mssql', server='127.0.0.1', databasename=?, userid='pdu', psw='pdu', statu='1'", Env.TestDb);
             Run("DROP TABLE IF EXISTS groupinfo; DROP TABLE IF EXISTS events; DROP TABLE IF EXISTS pduinfo; DROP TABLE IF EXISTS pduinfo2; "
                 + File.ReadAllText(Path.Combine(Env.Root, "002_WindowsFormsApplication2/sql/mssql.sql")));
         }
