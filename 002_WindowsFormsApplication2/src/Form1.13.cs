@@ -90,7 +90,8 @@ namespace WindowsFormsApplication2
 
                         rowData = new string[fieldCount];
 
-                        groupname = dr[0].ToString();
+                        // A local, so a tick does not replace the group the user selected.
+                        string groupname = dr[0].ToString();
                         devicename = dr[1].ToString();
 
 

@@ -527,19 +527,10 @@ namespace WindowsFormsApplication2
         }
 
         /// <summary>
-        /// Runs once per group from savegroupdata, so the six fixed chart choices are cleared and
-        /// re-added on every call.
+        /// Runs once per group from savegroupdata and stores the group's current.
         /// </summary>
         private void savegroupdatabase(string groupname, string current)
         {
-            comboBox1.Items.Clear();
-            comboBox1.Items.Add("Current");
-            comboBox1.Items.Add("Voltage");
-            comboBox1.Items.Add("Freq");
-            comboBox1.Items.Add("PF");
-            comboBox1.Items.Add("Temperature");
-            comboBox1.Items.Add("Humidity");
-
             DateTime time = DateTime.Now;
             //insert to database
             OleDbConnection oleDbConnection2 = new OleDbConnection();

@@ -58,14 +58,14 @@ namespace WindowsFormsApplication2
                     {
                         // Column 0 holds the timestamp and column index+1 holds the reading. The
                         // reading is one "/"-separated string, so "10.2/10.5/9.8" splits into
-                        // three values plotted at the same time. Fewer than three parts makes
-                        // strArray4[2] throw.
+                        // three values plotted at the same time, one point per row in each series.
+                        // A single value ("4.2") gives only the first point, an empty one none.
                         string[] strArray4 = dataGridView4.Rows[i].Cells[int.Parse(comboBox1.SelectedIndex.ToString()) + 1].Value.ToString().Split('/');
-                        foreach (string str in strArray4)
+                        // The parts of this row, once.
                         {
-                            chart1.Series[strArray[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { strArray4[0] });
-                            chart1.Series[strArray2[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { strArray4[1] });
-                            chart1.Series[strArray3[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { strArray4[2] });
+                            if (strArray4[0] != "") chart1.Series[strArray[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { strArray4[0] });
+                            if (strArray4.Length > 1) chart1.Series[strArray2[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { strArray4[1] });
+                            if (strArray4.Length > 2) chart1.Series[strArray3[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { strArray4[2] });
                         }
                     }
                 }
@@ -89,9 +89,9 @@ namespace WindowsFormsApplication2
                     for (int i = 0; i < dataGridView4.Rows.Count; i++)
                     {
                         // Only two parts are read here, so "23.5/24.1" gives the Temp1 and Temp2
-                        // points. A cell without "/" makes strArray4[1] throw.
+                        // points, one of each per row. A cell without "/" makes strArray4[1] throw.
                         string[] strArray4 = dataGridView4.Rows[i].Cells[int.Parse(comboBox1.SelectedIndex.ToString()) + 1].Value.ToString().Split('/');
-                        foreach (string str in strArray4)
+                        // The two parts of this row, once.
                         {
                             chart1.Series[strArray[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { strArray4[0] });
                             chart1.Series[strArray2[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { strArray4[1] });

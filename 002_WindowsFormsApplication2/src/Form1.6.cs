@@ -124,28 +124,22 @@ namespace WindowsFormsApplication2
                                             else//daily
                                             {
                                                 DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                // The range is widened by a day on each side because
+                                                // The end of the range is widened by a day because
                                                 // the bounds are bare dates, which compare as
                                                 // midnight, and BETWEEN includes both ends. Picking
-                                                // the 10th to the 12th gives bounds on the 9th and
+                                                // the 10th to the 12th gives bounds on the 10th and
                                                 // the 13th, so a reading at 23:59 on the 12th still
-                                                // falls inside. The lower bound also takes in the
-                                                // whole of the 9th. The same padding is repeated in
-                                                // the other daily branches below.
-                                                DateTime datetime1b = datetime1.AddDays(-1d);//一天前
+                                                // falls inside. The same bounds are repeated in the
+                                                // other daily branches below.
+                                                DateTime datetime1b = datetime1;
                                                 // In a .NET custom format the '/' stands for the
                                                 // current culture's date separator. The date text
                                                 // placed in the SQL therefore follows the machine's
                                                 // regional settings and is not always written with a
                                                 // slash.
                                                 fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                                // With the padding, a start S and an end E give
-                                                // bounds S-1 to E+1, so rows come back while E is no
-                                                // more than two days before S. A start on the 12th
-                                                // and an end on the 11th still return the whole
-                                                // 11th. An end on the 10th makes both bounds the
-                                                // 11th, which matches only rows stamped exactly at
-                                                // midnight. Anything earlier returns nothing.
+                                                // A start S and an end E give bounds S to E+1, so an
+                                                // end before the start returns nothing.
                                                 DateTime datetime3 = dateTimePicker6.Value;// daily select
                                                 DateTime datetime3b = datetime3.AddDays(1d);//一天後
                                                 toupdatday = datetime3b.ToString("yyyy/MM/dd");
@@ -164,7 +158,7 @@ namespace WindowsFormsApplication2
                                             else//daily
                                             {
                                                 DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1.AddDays(-1d);//一天前
+                                                DateTime datetime1b = datetime1;
                                                 fromupdateday = datetime1b.ToString("yyyy/MM/dd");
                                                 DateTime datetime3 = dateTimePicker6.Value;// daily select
                                                 DateTime datetime3b = datetime3.AddDays(1d);//一天後
@@ -238,7 +232,7 @@ namespace WindowsFormsApplication2
                                             else//daily
                                             {
                                                 DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1.AddDays(-1d);//一天前
+                                                DateTime datetime1b = datetime1;
                                                 fromupdateday = datetime1b.ToString("yyyy/MM/dd");
                                                 DateTime datetime3 = dateTimePicker6.Value;// daily select
                                                 DateTime datetime3b = datetime3.AddDays(1d);//一天後
@@ -259,7 +253,7 @@ namespace WindowsFormsApplication2
                                             else//daily
                                             {
                                                 DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1.AddDays(-1d);//一天前
+                                                DateTime datetime1b = datetime1;
                                                 fromupdateday = datetime1b.ToString("yyyy/MM/dd");
                                                 DateTime datetime3 = dateTimePicker6.Value;// daily select
                                                 DateTime datetime3b = datetime3.AddDays(1d);//一天後
@@ -317,7 +311,7 @@ namespace WindowsFormsApplication2
                                     else//daily
                                     {
                                         DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                        DateTime datetime1b = datetime1.AddDays(-1d);//一天前
+                                        DateTime datetime1b = datetime1;
                                         fromupdateday = datetime1b.ToString("yyyy/MM/dd");
                                         DateTime datetime3 = dateTimePicker6.Value;// daily select
                                         DateTime datetime3b = datetime3.AddDays(1d);//一天後
@@ -338,7 +332,7 @@ namespace WindowsFormsApplication2
                                     else//daily
                                     {
                                         DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                        DateTime datetime1b = datetime1.AddDays(-1d);//一天前
+                                        DateTime datetime1b = datetime1;
                                         fromupdateday = datetime1b.ToString("yyyy/MM/dd");
                                         DateTime datetime3 = dateTimePicker6.Value;// daily select
                                         DateTime datetime3b = datetime3.AddDays(1d);//一天後
@@ -444,7 +438,7 @@ namespace WindowsFormsApplication2
                                         else//daily
                                         {
                                             DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                            DateTime datetime1b = datetime1.AddDays(-1d);//一天前
+                                            DateTime datetime1b = datetime1;
                                             fromupdateday = datetime1b.ToString("yyyy/MM/dd");
                                             DateTime datetime3 = dateTimePicker6.Value;// daily select
                                             DateTime datetime3b = datetime3.AddDays(1d);//一天後
@@ -503,7 +497,7 @@ namespace WindowsFormsApplication2
                                         else//daily
                                         {
                                             DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                            DateTime datetime1b = datetime1.AddDays(-1d);//一天前
+                                            DateTime datetime1b = datetime1;
                                             fromupdateday = datetime1b.ToString("yyyy/MM/dd");
                                             DateTime datetime3 = dateTimePicker6.Value;// daily select
                                             DateTime datetime3b = datetime3.AddDays(1d);//一天後
@@ -557,7 +551,7 @@ namespace WindowsFormsApplication2
                                 else//daily
                                 {
                                     DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                    DateTime datetime1b = datetime1.AddDays(-1d);//一天前
+                                    DateTime datetime1b = datetime1;
                                     fromupdateday = datetime1b.ToString("yyyy/MM/dd");
                                     DateTime datetime3 = dateTimePicker6.Value;// daily select
                                     DateTime datetime3b = datetime3.AddDays(1d);//一天後
@@ -664,7 +658,7 @@ namespace WindowsFormsApplication2
                                             else//daily
                                             {
                                                 DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1.AddDays(-1d);//一天前
+                                                DateTime datetime1b = datetime1;
                                                 fromupdateday = datetime1b.ToString("yyyy/MM/dd");
                                                 DateTime datetime3 = dateTimePicker6.Value;// daily select
                                                 DateTime datetime3b = datetime3.AddDays(1d);//一天後
@@ -729,7 +723,7 @@ namespace WindowsFormsApplication2
                                                 DateTime datetime1 = dateTimePicker5.Value;// daily select                                               
                                                 fromupdateday = datetime1.ToString("yyyy/MM/dd");
                                                 DateTime datetime3 = dateTimePicker6.Value;// daily select                                               
-                                                toupdatday = datetime3.ToString("yyyy/MM/dd");
+                                                toupdatday = datetime3.AddDays(1d).ToString("yyyy/MM/dd");
                                                 command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
                                                  " AND pduname=@pduname" +
                                                  " AND pdutime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdutime DESC";
@@ -805,7 +799,7 @@ namespace WindowsFormsApplication2
                                             else
                                             {
                                                 DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1.AddDays(-1d);//一天前
+                                                DateTime datetime1b = datetime1;
                                                 fromupdateday = datetime1b.ToString("yyyy/MM/dd");
                                                 DateTime datetime3 = dateTimePicker6.Value;// daily select
                                                 DateTime datetime3b = datetime3.AddDays(1d);//一天後
@@ -855,7 +849,7 @@ namespace WindowsFormsApplication2
                                             else//daily
                                             {
                                                 DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1.AddDays(-1d);//一天前
+                                                DateTime datetime1b = datetime1;
                                                 fromupdateday = datetime1b.ToString("yyyy/MM/dd");
                                                 DateTime datetime3 = dateTimePicker6.Value;// daily select
                                                 DateTime datetime3b = datetime3.AddDays(1d);//一天後
@@ -927,11 +921,10 @@ namespace WindowsFormsApplication2
                                     comboBox1.Items.Add("A");
                                     comboBox1.Items.Add("PF");
                                     string command3 = "";//query
-                                    // This query has no date condition, so the month and range
-                                    // pickers do not narrow it. It returns every logged row for
-                                    // this ip and name, newest first. Its curent column is the one
-                                    // headed VA below.
-                                    command3 = "Select pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" + " AND pduname=?" + " ORDER BY pdutime DESC";
+                                    // The rows of the picked month or range for this ip and name,
+                                    // newest first, with the same bounds as the other branches.
+                                    // Its curent column is the one headed VA below.
+                                    command3 = "Select pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" + " AND pduname=?" + (radioButton5.Checked ? " AND month(pdutime) = ?" : " AND pdutime BETWEEN ? AND ?") + " ORDER BY pdutime DESC";
                                    
 
 
@@ -943,6 +936,15 @@ namespace WindowsFormsApplication2
                                     // these two lines binds each value to the wrong column.
                                     cmd.Parameters.AddWithValue("?", deviceid ?? "");
                                     cmd.Parameters.AddWithValue("?", lv3name ?? "");
+                                    if (radioButton5.Checked)
+                                    {
+                                        cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Month);
+                                    }
+                                    else
+                                    {
+                                        cmd.Parameters.AddWithValue("?", dateTimePicker5.Value.ToString("yyyy/MM/dd"));
+                                        cmd.Parameters.AddWithValue("?", dateTimePicker6.Value.AddDays(1d).ToString("yyyy/MM/dd"));
+                                    }
                                     conn2.Open();
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
@@ -1046,7 +1048,7 @@ namespace WindowsFormsApplication2
                                     else//daily
                                     {
                                         DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                        DateTime datetime1b = datetime1.AddDays(-1d);//一天前
+                                        DateTime datetime1b = datetime1;
                                         fromupdateday = datetime1b.ToString("yyyy/MM/dd");
                                         DateTime datetime3 = dateTimePicker6.Value;// daily select
                                         DateTime datetime3b = datetime3.AddDays(1d);//一天後
@@ -1100,7 +1102,7 @@ namespace WindowsFormsApplication2
                                     else//daily
                                     {
                                         DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                        DateTime datetime1b = datetime1.AddDays(-1d);//一天前
+                                        DateTime datetime1b = datetime1;
                                         fromupdateday = datetime1b.ToString("yyyy/MM/dd");
                                         DateTime datetime3 = dateTimePicker6.Value;// daily select
                                         DateTime datetime3b = datetime3.AddDays(1d);//一天後

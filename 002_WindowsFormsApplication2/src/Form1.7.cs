@@ -245,11 +245,11 @@ namespace WindowsFormsApplication2
                                 else
                                 {
                                     DateTime time = dateTimePicker8.Value;
-                                    // Both ends are widened by a day because the strings carry no
+                                    // The end is widened by a day because the strings carry no
                                     // time and BETWEEN is inclusive. Picking the 10th to the 12th
-                                    // queries the 9th to the 13th, so events late on the 12th are
+                                    // queries the 10th to the 13th, so events late on the 12th are
                                     // included.
-                                    time = time.AddDays(-1);
+                                    time = time.Date;
                                     // The "/" in a custom format is replaced by the current
                                     // culture's date separator.
                                     date11 = (time.ToString("yyyy/MM/dd"));
@@ -261,7 +261,7 @@ namespace WindowsFormsApplication2
                                 MySqlDataAdapter dataAdapter = new MySqlDataAdapter(MyConString1, connection);
                                 DataTable dataTable = new DataTable("log");
                                 dataAdapter.Fill(dataTable);
-                                dataGridView4.DataSource = dataTable;  //绑定数据源显示数据
+                                dataGridView5.DataSource = dataTable;  //绑定数据源显示数据
                             }
                             catch (Exception ee)
                             {
@@ -300,7 +300,7 @@ namespace WindowsFormsApplication2
                                 else
                                 {
                                     DateTime time = dateTimePicker8.Value;
-                                    time = time.AddDays(-1);
+                                    time = time.Date;
                                     date11 = (time.ToString("yyyy/MM/dd"));
                                     time = dateTimePicker9.Value;
                                     time = time.AddDays(1);
@@ -310,7 +310,7 @@ namespace WindowsFormsApplication2
                                 SqlDataAdapter dataAdapter = new SqlDataAdapter(MyConString1, connection);
                                 DataTable dataTable = new DataTable("log");
                                 dataAdapter.Fill(dataTable);
-                                dataGridView4.DataSource = dataTable;  //绑定数据源显示数据
+                                dataGridView5.DataSource = dataTable;  //绑定数据源显示数据
                             }
                             catch (Exception ee)
                             {
@@ -333,8 +333,7 @@ namespace WindowsFormsApplication2
                     }
                     else
                     {
-                        // Local results go to dataGridView5, while the server queries above fill
-                        // dataGridView4.
+                        // Local results go to dataGridView5, like the server queries above.
                         string ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";
                         string MyConString1 = "";
                         if (radioButton7.Checked == true)
@@ -346,7 +345,7 @@ namespace WindowsFormsApplication2
                         else
                         {
                             DateTime time = dateTimePicker8.Value;
-                            time = time.AddDays(-1);
+                            time = time.Date;
                             date11 = (time.ToString("yyyy/MM/dd"));
                             time = dateTimePicker9.Value;
                             time = time.AddDays(1);

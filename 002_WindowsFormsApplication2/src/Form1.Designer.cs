@@ -111,24 +111,24 @@ namespace WindowsFormsApplication2
 
                                                 if (page.Text == "1")
                                                 {
-                                                    cmd3 = "Select  * from groupinfo  LIMIT " + comboBox2.SelectedItem.ToString();
+                                                    cmd3 = "Select  * from groupinfo  LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
 
                                                 else
                                                 {
-                                                    cmd3 = "Select  * from groupinfo    LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) + 1)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    cmd3 = "Select  * from groupinfo    LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
                                             }
                                             else
                                             {
                                                 if (page.Text == "1")
                                                 {
-                                                    cmd3 = "Select  * from groupinfo  where groupname= @groupname LIMIT " + comboBox2.SelectedItem.ToString();
+                                                    cmd3 = "Select  * from groupinfo  where groupname= @groupname LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
 
                                                 else
                                                 {
-                                                    cmd3 = "Select  * from groupinfo  where groupname= @groupname LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) + 1)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    cmd3 = "Select  * from groupinfo  where groupname= @groupname LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
 
                                             }
@@ -193,7 +193,7 @@ namespace WindowsFormsApplication2
                                             }
                                             else
                                             {
-                                                cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= @groupname AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] )";
+                                                cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= @groupname AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= @groupname ORDER BY [grouptime] )";
                                             }
 
                                             SqlDataAdapter adapter = new SqlDataAdapter(cmd3, myConn);
@@ -252,13 +252,14 @@ namespace WindowsFormsApplication2
                                     else
                                     {
 
-                                        cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= ? AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] )";
+                                        cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= ? AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= ? ORDER BY [grouptime] )";
                                     }
 
                                     OleDbConnection conn = new OleDbConnection(connect);
                                     OleDbCommand cmd = new OleDbCommand(cmd3, conn);
                                     if (groupname != "All Device")
                                     {
+                                        cmd.Parameters.AddWithValue("?", groupname);
                                         cmd.Parameters.AddWithValue("?", groupname);
                                     }
                                     conn.Open();
@@ -351,21 +352,26 @@ namespace WindowsFormsApplication2
                                             if (page.Text == "1")
                                             {
 
-                                                cmd3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid LIMIT " + comboBox2.SelectedItem.ToString();
+                                                cmd3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                             }
 
                                             else
                                             {
 
-                                                cmd3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) + 1)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                cmd3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
                                             }
+                                            if (level == "2")
+                                                cmd3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
 
                                             MySql.Data.MySqlClient.MySqlDataAdapter adapter = new MySqlDataAdapter(cmd3, myConn);
                                             adapter.SelectCommand.Parameters.AddWithValue("@deviceid", deviceid);
+                                            adapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
                                             DataTable table1 = new DataTable("log");
                                             adapter.Fill(table1);
                                             dataGridView4.DataSource = table1;
+                                            if (level == "1")
+                                            {
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
                                             dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -380,6 +386,7 @@ namespace WindowsFormsApplication2
                                             dataGridView4.Columns[4].Width = 100;
                                             dataGridView4.Columns[5].Width = 100;
                                             dataGridView4.Columns[6].Width = 100;
+                                            }
                                             page.Text = (int.Parse(page.Text) + 1).ToString();
 
                                         }
@@ -421,15 +428,20 @@ namespace WindowsFormsApplication2
                                             SqlConnection myConn = new SqlConnection(connStr);
                                             SqlCommand myCmd = myConn.CreateCommand();
                                             myConn.Open();
-                                            string cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo  ORDER BY [pdudate] )";
+                                            string cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= @deviceid ORDER BY [pdudate] )";
+                                            if (level == "2")
+                                                cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] )";
 
 
 
                                             SqlDataAdapter adapter = new SqlDataAdapter(cmd3, myConn);
                                             adapter.SelectCommand.Parameters.AddWithValue("@deviceid", deviceid);
+                                            adapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
                                             DataTable table1 = new DataTable("log");
                                             adapter.Fill(table1);
                                             dataGridView4.DataSource = table1;
+                                            if (level == "1")
+                                            {
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
                                             dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -445,6 +457,7 @@ namespace WindowsFormsApplication2
                                             dataGridView4.Columns[4].Width = 100;
                                             dataGridView4.Columns[5].Width = 100;
                                             dataGridView4.Columns[6].Width = 100;
+                                            }
                                             page.Text = (int.Parse(page.Text) + 1).ToString();
 
                                         }
@@ -481,16 +494,17 @@ namespace WindowsFormsApplication2
                                     string plugreturn;
                                     string connect = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + @"C:\pdu.mdb";
                                     plugreturn = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", deviceid);
-                                    if (plugreturn == "3")
+                                    if (level == "2" && plugreturn == "3")
                                     {
                                         page.Text = (int.Parse(page.Text) + 1).ToString();
                                         UpdateC600Log(page.Text, comboBox2.SelectedItem.ToString(), deviceid, lv3name);
                                     }
                                     else
                                     {
-                                        cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo  ORDER BY [pdudate] )";
+                                        cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= ? ORDER BY [pdudate] )";
                                         OleDbConnection conn = new OleDbConnection(connect);
                                         OleDbCommand cmd = new OleDbCommand(cmd3, conn);
+                                        cmd.Parameters.AddWithValue("?", deviceid);
                                         cmd.Parameters.AddWithValue("?", deviceid);
                                         conn.Open();
                                         cmd.CommandType = CommandType.Text;
@@ -1127,6 +1141,7 @@ namespace WindowsFormsApplication2
             this.treeView1.ShowNodeToolTips = true;
             this.treeView1.Size = new System.Drawing.Size(250, 736);
             this.treeView1.TabIndex = 1;
+            this.treeView1.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterSelect);
             // 
             // contextMenuStrip2
             // 
@@ -2142,6 +2157,13 @@ namespace WindowsFormsApplication2
             // 
             this.comboBox1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBox1.FormattingEnabled = true;
+            this.comboBox1.Items.AddRange(new object[] {
+            "Current",
+            "Voltage",
+            "Freq",
+            "PF",
+            "Temperature",
+            "Humidity"});
             this.comboBox1.Location = new System.Drawing.Point(62, 8);
             this.comboBox1.Name = "comboBox1";
             this.comboBox1.Size = new System.Drawing.Size(160, 21);

@@ -16,10 +16,10 @@ namespace WindowsFormsApplication2
         {
 
 
-            // button12_Click runs first, with this handler's sender and arguments. So the row
-            // count read below is whatever dataGridView4 holds once that handler returns, not the
-            // rows this handler loads further down.
-            button12_Click(sender, e);
+            // The data log tab's own load runs first and fills dataGridView4 with the whole log of
+            // the selection, which is what the pages below walk through. So the row count read
+            // below is the size of that log.
+            tabControl1_SelectedIndexChanged(sender, e);
 
             // The page number goes back to 1 because the page count below changes with the new
             // page size, and an old page number could exceed it.
@@ -343,8 +343,8 @@ namespace WindowsFormsApplication2
 
                 }
 
-                // In the capped branch, levels "1" and "2" share one block. Level "2" reaches
-                // pduinfo2 only on the local Access path, through the pduadd test below.
+                // In the capped branch, levels "1" and "2" share one block. Level "1" reads pduinfo
+                // by ip, level "2" reads pduinfo2 by ip and lv3name.
                 if (level == "1" || level == "2")
                 {
                     // An empty deviceid skips the load, and label32 keeps its previous text.
@@ -394,11 +394,14 @@ namespace WindowsFormsApplication2
                                             // indexes. Date, Current, Voltage, Freq., PF, Temp.
                                             // and Humidity below follow that order.
                                             String strCmd = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo " + "where ip= @ip LIMIT " + comboBox2.SelectedItem.ToString();
+                                            if (level == "2")
+                                                strCmd = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname LIMIT " + comboBox2.SelectedItem.ToString();
 
                                             MySqlDataAdapter sda = new MySqlDataAdapter(strCmd, conn);
                                             // MySqlClient binds parameters by name, so "@ip" here
                                             // must match the placeholder in the query text.
                                             sda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
+                                            sda.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
 
 
                                             DataTable dt = new DataTable("log");
@@ -408,6 +411,8 @@ namespace WindowsFormsApplication2
                                             dataGridView4.DataSource = dt;
 
 
+                                            if (level == "1")
+                                            {
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
                                             dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -424,6 +429,7 @@ namespace WindowsFormsApplication2
                                             dataGridView4.Columns[4].Width = 100;
                                             dataGridView4.Columns[5].Width = 100;
                                             dataGridView4.Columns[6].Width = 100;
+                                            }
 
                                         }
                                         catch (Exception ex)
@@ -461,6 +467,8 @@ namespace WindowsFormsApplication2
                                             // TOP n with pdudate ascending returns the n oldest
                                             // readings for this ip.
                                             String strCmd = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @ip ORDER BY pdudate ";
+                                            if (level == "2")
+                                                strCmd = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime ";
 
 
 
@@ -469,6 +477,7 @@ namespace WindowsFormsApplication2
                                             // SqlClient also binds by name, so the "@ip" here must
                                             // match the query text.
                                             sda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
+                                            sda.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
 
                                             DataTable dt = new DataTable("log");
 
@@ -476,6 +485,8 @@ namespace WindowsFormsApplication2
 
                                             dataGridView4.DataSource = dt;
 
+                                            if (level == "1")
+                                            {
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
                                             dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -492,6 +503,7 @@ namespace WindowsFormsApplication2
                                             dataGridView4.Columns[4].Width = 100;
                                             dataGridView4.Columns[5].Width = 100;
                                             dataGridView4.Columns[6].Width = 100;
+                                            }
                                         }
                                         catch (Exception ex)
                                         {
@@ -521,13 +533,11 @@ namespace WindowsFormsApplication2
 
                                     string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
 
-                                    // pduadd is called with this OID and deviceid. Only a return
-                                    // of exactly "3" selects the eight-column pduinfo2 view; every
-                                    // other value falls back to the seven pduinfo columns. This
-                                    // test exists only on the local Access path of the capped
-                                    // branch. The MySQL and SQL Server paths above always read
-                                    // pduinfo.
-                                    if (pduadd(".1.3.6.1.4.1.17420.1.2.1.0", deviceid) == "3")
+                                    // At level "2" pduadd is called with this OID and deviceid.
+                                    // Only a return of exactly "3" selects the eight-column
+                                    // pduinfo2 view; level "1" and every other value fall back to
+                                    // the seven pduinfo columns.
+                                    if (level == "2" && pduadd(".1.3.6.1.4.1.17420.1.2.1.0", deviceid) == "3")
                                     {
                                         // Cleared first so the unit list does not grow each time
                                         // the page size changes. Its order matches the headers of
@@ -541,10 +551,10 @@ namespace WindowsFormsApplication2
                                         comboBox1.Items.Add("PF");
                                         // The column order sets the grid's column indexes.
                                         // pduname, pdutime, curent, pdukw, pdukwh, pduv, pdua and
-                                        // pdupf map to Name, Time, VA, Kw, Kwh, V, A and PF. DESC
-                                        // puts the newest rows first, unlike the pduinfo queries
-                                        // in this branch, which sort pdudate ascending.
-                                        String strCmd = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2" + " where ip= ? AND pduname= ? ORDER BY pdutime DESC";
+                                        // pdupf map to Name, Time, VA, Kw, Kwh, V, A and PF. The
+                                        // oldest rows come first, as in the pduinfo queries of this
+                                        // branch and in the following pages (UpdateC600Log).
+                                        String strCmd = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2" + " where ip= ? AND pduname= ? ORDER BY pdutime";
 
                                         OleDbConnection conn = new OleDbConnection(connectionString);
                                         OleDbCommand ina = new OleDbCommand(strCmd, conn);

@@ -1033,19 +1033,19 @@ namespace WindowsFormsApplication2
                                     item.DefaultCellStyle.BackColor = Color.Orange;
                                 }
                             }
-                            // If the root already shows 3, a warning leaves every node unchanged,
-                            // including this unit's own. One unit's warning therefore never
-                            // downgrades another unit's overload on the root.
+                            // The unit's own nodes show the warning. The root and group take it
+                            // only when the root does not already show 3, so one unit's warning
+                            // never downgrades another unit's overload on the root.
+                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 2;
+                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 2;
+                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 2;
+                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 2;
                             if (!(treeView1.Nodes[0].ImageIndex == 3) && !(treeView1.Nodes[0].SelectedImageIndex == 3))
                             {
                                 treeView1.Nodes[0].ImageIndex = 2;
                                 treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 2;
-                                treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 2;
-                                treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 2;
                                 treeView1.Nodes[0].SelectedImageIndex = 2;
                                 treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 2;
-                                treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 2;
-                                treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 2;
                             }
 
                         }
@@ -1061,10 +1061,8 @@ namespace WindowsFormsApplication2
                                     item.DefaultCellStyle.BackColor = Color.White;
                                 }
                             }
-                            // Normal repaints only when the root shows neither 2 nor 3. A unit
-                            // returning to normal therefore does not clear a warning or overload
-                            // icon left on the root or group.
-                            if (!(treeView1.Nodes[0].ImageIndex == 3) && !(treeView1.Nodes[0].ImageIndex == 2) && !(treeView1.Nodes[0].SelectedImageIndex == 3) && !(treeView1.Nodes[0].SelectedImageIndex == 2))
+                            // Only the unit's own nodes are repainted here, whatever the root shows;
+                            // the root and group follow every unit's state in timer2_Tick.
                             {
                                 // Keeps the index taken from the argument within the children of
                                 // Nodes[0].
@@ -1128,8 +1126,8 @@ namespace WindowsFormsApplication2
                         
                     }
                     
-                    _runmailThread = false;
                 }
+                _runmailThread = false;
             }
         }
     }

@@ -162,8 +162,8 @@ namespace WindowsFormsApplication2
                             }
                             else if (reader[0].ToString() == "mssql")
                             {
-                                // This branch runs only while page is below countoage.
-                                if (int.Parse(page.Text) < int.Parse(countoage.Text))
+                                // As for MySQL, page 1 has nothing before it.
+                                if (int.Parse(page.Text) > 1)
                                 {
                                     try
                                     {
@@ -201,20 +201,21 @@ namespace WindowsFormsApplication2
                                         }
                                       
                                         // The query above was built from the page before this
-                                        // decrement, and on page 1 it is used as is.
+                                        // decrement. Page 1 is the first size rows, as the page
+                                        // size choice shows them.
                                         page.Text = (int.Parse(page.Text) - 1).ToString();
                                        if (page.Text == "1")
                                         {
-                                               
+                                            SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo " + (groupname == "All Device" ? "" : "where groupname= @groupname ") + "ORDER BY grouptime ";
                                            
                                         }
                                         else
                                         {
                                             SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
-                                " groupname= @groupname" +
-                                " AND" +
+                                (groupname == "All Device" ? "" : " groupname= @groupname") +
+                                (groupname == "All Device" ? "" : " AND") +
                                 "  [grouptime] NOT IN " +
-                                "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)-1).ToString() + " [grouptime] from groupinfo " +
+                                "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [grouptime] from groupinfo " + (groupname == "All Device" ? "" : "where groupname= @groupname ") +
                                 " ORDER BY [grouptime] )";
                                         }
                                         
@@ -295,16 +296,16 @@ namespace WindowsFormsApplication2
                                 page.Text = (int.Parse(page.Text) - 1).ToString();
                                 if (page.Text == "1")
                                 {
-
+                                    SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo " + (groupname == "All Device" ? "" : "where groupname= ? ") + "ORDER BY grouptime ";
 
                                 }
                                 else
                                 {
                                     SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
-                            " groupname= ?" +
-                            " AND" +
+                            (groupname == "All Device" ? "" : " groupname= ?") +
+                            (groupname == "All Device" ? "" : " AND") +
                             "  [grouptime] NOT IN " +
-                            "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text) - 1).ToString() + " [grouptime] from groupinfo " +
+                            "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [grouptime] from groupinfo " + (groupname == "All Device" ? "" : "where groupname= ? ") +
                             " ORDER BY [grouptime] )";
                                 }
 
@@ -313,10 +314,9 @@ namespace WindowsFormsApplication2
                                 OleDbCommand aAccessCommand = new OleDbCommand(SQLString, aAcessConnection);
                                 aAcessConnection.Open();
                                 aAccessCommand.CommandType = CommandType.Text;
-                                // OleDb placeholders are positional. The "All Device" first-page
-                                // form has no "?", so a value is added only when the text contains
-                                // one.
-                                if (SQLString.Contains("?"))
+                                // OleDb placeholders are positional, and the "All Device" forms
+                                // have none, so one value is added for each "?" in the text.
+                                for (int mark = SQLString.IndexOf('?'); mark >= 0; mark = SQLString.IndexOf('?', mark + 1))
                                 {
                                     aAccessCommand.Parameters.AddWithValue("?", groupname);
                                 }
@@ -413,7 +413,7 @@ namespace WindowsFormsApplication2
 
                             // Page 1 takes the first size rows. Later pages use offset size ×
                             // (page − 1), e.g. page 2 at 20 per page gives "LIMIT 20,20".
-                            SQLString = "Select pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                            SQLString = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
                             "ip= @deviceid LIMIT " + comboBox2.SelectedItem.ToString();
 
 
@@ -421,11 +421,13 @@ namespace WindowsFormsApplication2
                         }
                                             else
                                             {
-                                                SQLString = "Select pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                                                SQLString = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
                                  "ip= @deviceid LIMIT " +
                                 (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," +
                                 comboBox2.SelectedItem.ToString();
                                             }
+                                            if (level == "2")
+                                                SQLString = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
 
 
@@ -437,10 +439,13 @@ namespace WindowsFormsApplication2
                                             // The value bound to @deviceid is matched against the
                                             // ip column.
                                             adapter.SelectCommand.Parameters.AddWithValue("@deviceid", deviceid);
+                                            adapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
                                             DataTable ptable = new DataTable("log");
                                             adapter.Fill(ptable);
 
                                             dataGridView4.DataSource = ptable;
+                                            if (level == "1")
+                                            {
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
                                            dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -456,6 +461,7 @@ namespace WindowsFormsApplication2
                                             dataGridView4.Columns[4].Width = 100;
                                             dataGridView4.Columns[5].Width = 100;
                                             dataGridView4.Columns[6].Width = 100;
+                                            }
                                         }
                                         catch (Exception ex)
                                         {
@@ -498,7 +504,7 @@ namespace WindowsFormsApplication2
                                             myconn.Open();
                                             // Page 1 form: the first size rows for this ip, with
                                             // no NOT IN filter.
-                                            string SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                                            string SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
                                           "ip= @deviceid";
 
                                             page.Text = (int.Parse(page.Text) - 1).ToString();
@@ -511,14 +517,16 @@ namespace WindowsFormsApplication2
                                             else
                                             {
                                                 // Later pages exclude the first size × (page − 1)
-                                                // pdutime values. At 20 per page, going to page 3
-                                                // excludes 40.
-                                                SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                                                // pdudate values of this ip. At 20 per page, going
+                                                // to page 3 excludes 40.
+                                                SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
          "ip= @deviceid AND " +
-         " [pdutime] NOT IN " +
-         "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdutime] from pduinfo " +
-         " ORDER BY [pdutime] )";
+         " [pdudate] NOT IN " +
+         "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdudate] from pduinfo where ip= @deviceid " +
+         " ORDER BY [pdudate] )";
                                             }
+                                            if (level == "2")
+                                                SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] )";
 
 
 
@@ -527,9 +535,12 @@ namespace WindowsFormsApplication2
                                             // SqlClient binds by name, so the single @deviceid
                                             // serves either query form.
                                             adapter.SelectCommand.Parameters.AddWithValue("@deviceid", deviceid);
+                                            adapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
                                             DataTable ptable = new DataTable("log");
                                             adapter.Fill(ptable);
                                             dataGridView4.DataSource = ptable;
+                                            if (level == "1")
+                                            {
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
                                             dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -545,6 +556,7 @@ namespace WindowsFormsApplication2
                                             dataGridView4.Columns[4].Width = 100;
                                             dataGridView4.Columns[5].Width = 100;
                                             dataGridView4.Columns[6].Width = 100;
+                                            }
                                         }
                                         catch (Exception ex)
                                         {
@@ -583,11 +595,11 @@ namespace WindowsFormsApplication2
                                     string SQLString = "";
                                     connectionstring = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                     // pduadd is called with an OID string and deviceid. When it
-                                    // returns "3", the page is read from pduinfo2 through
-                                    // UpdateC600Log instead of pduinfo.
+                                    // returns "3" at level "2", the page is read from pduinfo2
+                                    // through UpdateC600Log instead of pduinfo.
                                     string PDUdevicename = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", deviceid);
                               
-                                   if (PDUdevicename == "3")
+                                   if (level == "2" && PDUdevicename == "3")
                                     {
                                    
                                       
@@ -600,7 +612,7 @@ namespace WindowsFormsApplication2
                                     {
                                         // Same paging rule as the SQL Server device branch, with
                                         // "?" placeholders for OleDb.
-                                        SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                                        SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
                                       "ip= ?";
 
 
@@ -614,11 +626,11 @@ namespace WindowsFormsApplication2
                                        }
                                         else
                                         {
-                                            SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                                            SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
      "ip= ? AND " +
-     " [pdutime] NOT IN " +
-     "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdutime] from pduinfo " +
-     " ORDER BY [pdutime] )";
+     " [pdudate] NOT IN " +
+     "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdudate] from pduinfo where ip= ? " +
+     " ORDER BY [pdudate] )";
                                         }
 
 
@@ -631,9 +643,11 @@ namespace WindowsFormsApplication2
                                         conn3.Open();
 
                                         mymd.CommandType = CommandType.Text;
-                                        // Both query forms have exactly one "?", so one value
-                                        // always matches.
+                                        // The later-page form has a second "?" in its NOT IN
+                                        // subquery.
                                         mymd.Parameters.AddWithValue("?", deviceid);
+                                        if (page.Text != "1")
+                                            mymd.Parameters.AddWithValue("?", deviceid);
                                         OleDbDataAdapter adapter = new OleDbDataAdapter(mymd);
                                         DataTable ptable = new DataTable();
                                         adapter.Fill(ptable);
@@ -678,8 +692,8 @@ namespace WindowsFormsApplication2
             }
         }
         /// <summary>
-        /// Shows one page of pduinfo2 rows for one ip and pduname in dataGridView4, optionally
-        /// limited by the date pickers. It also refills comboBox1 with the unit choices. page and
+        /// Shows one page of pduinfo2 rows for one ip and pduname in dataGridView4. It also
+        /// refills comboBox1 with the unit choices. page and
         /// count are numeric strings, and page "1" is the first page. The connection is closed
         /// after the fill.
         /// </summary>
@@ -697,8 +711,8 @@ namespace WindowsFormsApplication2
             comboBox1.Items.Add("A");
             comboBox1.Items.Add("PF");
 
-            // First-page form: the first count rows for this ip and pduname, with the date
-            // conditions and ORDER BY appended below. count is pasted into the SQL text, so it
+            // First-page form: the first count rows for this ip and pduname, with the ORDER BY
+            // appended below. count is pasted into the SQL text, so it
             // must be a number Access accepts after TOP.
             string SQLSring = "                  SELECT    TOP " + count +" pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf " +
                           "     FROM     pduinfo2  data" +               
@@ -709,10 +723,9 @@ namespace WindowsFormsApplication2
             {
                 // For later pages the derived table "data" holds this device's rows ordered by
                 // pdutime, and the outer WHERE drops every pdutime returned by the TOP subquery.
-                // The subquery is deliberately left open here: the date conditions appended next
-                // land inside it, and its closing parenthesis comes with the ORDER BY further
-                // down. With count "20" and page "2" the subquery returns 40 pdutime values to
-                // exclude.
+                // The subquery is deliberately left open here: its closing parenthesis comes with
+                // the ORDER BY further down. With count "20" and page "2" the subquery returns the first 20 pdutime
+                // values to exclude.
                 SQLSring = "  SELECT TOP " + count + "          data.*" +
                 " FROM   (" +
 
@@ -728,7 +741,7 @@ namespace WindowsFormsApplication2
                         "     WHERE  data.[pdutime] NOT IN " +
                         "            (" +
 
-                        "                     SELECT TOP " + (int.Parse(count) * int.Parse(page)).ToString() + " [pdutime]" +
+                        "                     SELECT TOP " + (int.Parse(count) * (int.Parse(page) - 1)).ToString() + " [pdutime]" +
                     "    FROM     pduinfo2" +
                 "     WHERE    ip= ? " +
 "     AND      pduname=?" +
@@ -740,12 +753,11 @@ namespace WindowsFormsApplication2
 
 
 
-            // Picker text is cut by position: year from characters 0–3, month from 5–6, day from
-            // 8–9. The pickers' display text must keep that layout, or Substring throws or picks
-            // the wrong digits. Access Val() turns each piece into a number. Year, month and day
-            // are compared each on their own, so a row must pass every part separately. With
-            // radioButton4 checked, dateTimePicker5 gives the lower bounds and dateTimePicker6 the
-            // upper ones.
+            // The pages walk the whole log of this ip and pduname, as the first page (the page size
+            // choice) and the page count do, so the Query inputs are not applied here. They
+            // limited each year, month and day on its own to the pickers' dates, which left the
+            // later pages empty unless the pickers spanned the whole log.
+            /*
             if (radioButton4.Checked)
             {
                 SQLSring += " AND Val(YEAR(pdutime)) >= " +
@@ -772,17 +784,16 @@ namespace WindowsFormsApplication2
                             "                  Val('" + dateTimePicker7.Text.Substring(5, 2) + "') ";
 
             }
+            */
 
             // Page 1 only needs its ORDER BY. On later pages this ORDER BY ends the NOT IN
-            // subquery with ")", and everything appended after it filters the outer query through
-            // data.pdutime. That is why this step must come after the first date block and before
-            // the second.
+            // subquery with ")".
             if (page == "1")
             { SQLSring =SQLSring+ "  ORDER BY [pdutime]  "; 
             }
             else
             { SQLSring = SQLSring + "  ORDER BY [pdutime])  ";
-            // Same bounds as the block above, this time on the outer query through the data alias.
+            /*
             if (radioButton4.Checked)
             {
                 SQLSring += " AND Val(YEAR(data.pdutime)) >= " +
@@ -805,6 +816,7 @@ namespace WindowsFormsApplication2
                 SQLSring += " AND Val(MONTH(data.pdutime)) >= " +
                              "                  Val('" + dateTimePicker7.Text.Substring(5, 2) + "') ";
             }
+            */
             }
 
             OleDbConnection conn3 = new OleDbConnection(connectionstring);

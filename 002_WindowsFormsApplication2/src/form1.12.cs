@@ -18,9 +18,10 @@ namespace WindowsFormsApplication2
     {
         private void comboBox3_SelectedIndexChanged(object sender, EventArgs e)
         {
-              // Order matters: button11_Click runs first, and the page count below reads
+              // Order matters: the events tab's own load runs first and fills dataGridView5 with
+              // every event, which is what the pages walk through, and the page count below reads
               // dataGridView5.RowCount after it returns, before this handler reloads the grid.
-              button11_Click(sender,e);
+              tabControl1_SelectedIndexChanged(sender, e);
               // Changing the page size always restarts at page 1, and every other handler reads
               // the page and total back from these labels.
               page2.Text = "1";
@@ -566,13 +567,12 @@ namespace WindowsFormsApplication2
 		
 
         /// <summary>
-        /// Shows the page before the current one. The whole handler runs only when devicename is
-        /// non-empty, and it first shows deviceid in label38.
+        /// Shows the page before the current one. It first shows deviceid in label38.
         /// </summary>
         private void button15_Click(object sender, EventArgs e)//上一页
         {
 		System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-		if(devicename != "")
+		if(comboBox3.SelectedItem != null)
 		{
 		label38.Text = "Hotname:         " + deviceid;
             var OleDbConnection = new System.Data.OleDb.OleDbConnection();
@@ -611,9 +611,9 @@ namespace WindowsFormsApplication2
 			// When the page drops back to 1, the plain first-page query built above is kept.
 			if(page2.Text == "1"){
 			}else{			
-            // The page is decremented before this offset is built, and * binds before -. Going
-            // back from page 3 with size 20, page2 becomes 2 and the offset is 20*2-1 = 39.
-            stringmssql = "Select  eventtime,ip,pdu,event from events LIMIT "+(int.Parse(comboBox3.SelectedItem.ToString())*int.Parse(page2.Text)-1).ToString()+","+comboBox3.SelectedItem.ToString();
+            // The page is decremented before this offset is built. Going back from page 3 with
+            // size 20, page2 becomes 2 and the offset is 20*(2-1) = 20.
+            stringmssql = "Select  eventtime,ip,pdu,event from events LIMIT "+(int.Parse(comboBox3.SelectedItem.ToString())*(int.Parse(page2.Text)-1)).ToString()+","+comboBox3.SelectedItem.ToString();
             }
 			try
             {	
@@ -662,9 +662,9 @@ namespace WindowsFormsApplication2
                if(page2.Text == "1"){
 			       }else
 			      {
-			         // Same skip-by-eventtime form as the next-page query, with size*page-1 as the
-			         // skip count. Back from page 3 with size 20, this gives TOP 39.
-			         stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events  where [eventtime]NOT IN (Select TOP "+(int.Parse(comboBox3.SelectedItem.ToString())*int.Parse(page2.Text)-1).ToString()+" [eventtime] from events  ORDER BY [eventtime] )";
+			         // Same skip-by-eventtime form as the next-page query, with size*(page-1) as the
+			         // skip count. Back from page 3 with size 20, this gives TOP 20.
+			         stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events  where [eventtime]NOT IN (Select TOP "+(int.Parse(comboBox3.SelectedItem.ToString())*(int.Parse(page2.Text)-1)).ToString()+" [eventtime] from events  ORDER BY [eventtime] )";
 			      }
 			try
 			{		

@@ -73,11 +73,13 @@ namespace WindowsFormsApplication2
                             if (reader[0].ToString() != "")
                             {
                                 // devicename holds a comma-joined list. Every entry equal to the
-                                // selected name is dropped: removing "b" from "a,b,c" gives "a,c".
+                                // selected name, or to the address pduload puts in its ToolTipText
+                                // (in name mode the name is the sysName), is dropped: removing "b"
+                                // from "a,b,c" gives "a,c".
                                 // If it was the only entry, an empty string is written.
                                 foreach (string str2 in reader[0].ToString().Split(new char[] { ',' }))
                                 {
-                                    if (str2 != this.treeView1.SelectedNode.Text.ToString())
+                                    if (str2 != this.treeView1.SelectedNode.Text.ToString() && str2 != this.treeView1.SelectedNode.ToolTipText)
                                     {
                                         if (str == "")
                                         {
@@ -137,7 +139,7 @@ namespace WindowsFormsApplication2
                 {
                     this.threadpduinfo.Abort();
                 }
-                this.timer2.Enabled = false;
+                this.timer1.Enabled = false;
                 this.timer2.Enabled = false;
                 // Node Index is 0-based. The dialog gets the 1-based position: the third unit is
                 // sent as "3".

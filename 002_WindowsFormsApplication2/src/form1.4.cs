@@ -929,24 +929,24 @@ namespace WindowsFormsApplication2
                                                 }
                                                 else if (System.Globalization.CultureInfo.CurrentCulture.Name == "zh-Hans")
                                                 {
-                                                    dataGridView4.Columns[0].HeaderText = "Date";
-                                                    dataGridView4.Columns[1].HeaderText = "电流";
-                                                    dataGridView4.Columns[2].HeaderText = "电压";
-                                                    dataGridView4.Columns[3].HeaderText = "频率.";
-                                                    dataGridView4.Columns[4].HeaderText = "功率因子";
-                                                    dataGridView4.Columns[5].HeaderText = "温度";
-                                                    dataGridView4.Columns[6].HeaderText = "湿度";
+                                                    dataGridView4.Columns[0].HeaderText = "名称";
+                                                    dataGridView4.Columns[1].HeaderText = "时间";
+                                                    dataGridView4.Columns[2].HeaderText = "Kw";
+                                                    dataGridView4.Columns[3].HeaderText = "Kwh";
+                                                    dataGridView4.Columns[4].HeaderText = "电压";
+                                                    dataGridView4.Columns[5].HeaderText = "电流";
+                                                    dataGridView4.Columns[6].HeaderText = "功率因子";
                                                 }
 
                                                 else if (System.Globalization.CultureInfo.CurrentCulture.Name == "ja")
                                                 {
-                                                    dataGridView4.Columns[0].HeaderText = "Date";
-                                                    dataGridView4.Columns[1].HeaderText = "電流";
-                                                    dataGridView4.Columns[2].HeaderText = "電圧";
-                                                    dataGridView4.Columns[3].HeaderText = "周波数.";
-                                                    dataGridView4.Columns[4].HeaderText = "力率";
-                                                    dataGridView4.Columns[5].HeaderText = "気温";
-                                                    dataGridView4.Columns[6].HeaderText = "湿度";
+                                                    dataGridView4.Columns[0].HeaderText = "名前";
+                                                    dataGridView4.Columns[1].HeaderText = "時間";
+                                                    dataGridView4.Columns[2].HeaderText = "Kw";
+                                                    dataGridView4.Columns[3].HeaderText = "kW*時";
+                                                    dataGridView4.Columns[4].HeaderText = "電圧";
+                                                    dataGridView4.Columns[5].HeaderText = "電流";
+                                                    dataGridView4.Columns[6].HeaderText = "PF";
                                                 }
                                             }
                                             else if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceid) != "N/A")
@@ -1001,24 +1001,24 @@ namespace WindowsFormsApplication2
                                                     }
                                                     else if (System.Globalization.CultureInfo.CurrentCulture.Name == "zh-Hans")
                                                     {
-                                                        dataGridView4.Columns[0].HeaderText = "Date";
-                                                        dataGridView4.Columns[1].HeaderText = "电流";
-                                                        dataGridView4.Columns[2].HeaderText = "电压";
-                                                        dataGridView4.Columns[3].HeaderText = "频率.";
-                                                        dataGridView4.Columns[4].HeaderText = "功率因子";
-                                                        dataGridView4.Columns[5].HeaderText = "温度";
-                                                        dataGridView4.Columns[6].HeaderText = "湿度";
+                                                        dataGridView4.Columns[0].HeaderText = "名称";
+                                                        dataGridView4.Columns[1].HeaderText = "时间";
+                                                        dataGridView4.Columns[2].HeaderText = "Kw";
+                                                        dataGridView4.Columns[3].HeaderText = "Kwh";
+                                                        dataGridView4.Columns[4].HeaderText = "电压";
+                                                        dataGridView4.Columns[5].HeaderText = "电流";
+                                                        dataGridView4.Columns[6].HeaderText = "功率因子";
                                                     }
 
                                                     else if (System.Globalization.CultureInfo.CurrentCulture.Name == "ja")
                                                     {
-                                                        dataGridView4.Columns[0].HeaderText = "Date";
-                                                        dataGridView4.Columns[1].HeaderText = "電流";
-                                                        dataGridView4.Columns[2].HeaderText = "電圧";
-                                                        dataGridView4.Columns[3].HeaderText = "周波数.";
-                                                        dataGridView4.Columns[4].HeaderText = "力率";
-                                                        dataGridView4.Columns[5].HeaderText = "気温";
-                                                        dataGridView4.Columns[6].HeaderText = "湿度";
+                                                        dataGridView4.Columns[0].HeaderText = "名前";
+                                                        dataGridView4.Columns[1].HeaderText = "時間";
+                                                        dataGridView4.Columns[2].HeaderText = "Kw";
+                                                        dataGridView4.Columns[3].HeaderText = "kW*時";
+                                                        dataGridView4.Columns[4].HeaderText = "電圧";
+                                                        dataGridView4.Columns[5].HeaderText = "電流";
+                                                        dataGridView4.Columns[6].HeaderText = "PF";
                                                     }
                                                 }
                                                 else
@@ -1371,11 +1371,12 @@ namespace WindowsFormsApplication2
                                                 {
                                                     dataGridView4.Columns[0].HeaderText = "名前";
                                                     dataGridView4.Columns[1].HeaderText = "時間";
-                                                    dataGridView4.Columns[2].HeaderText = "Kw";
-                                                    dataGridView4.Columns[3].HeaderText = "kW*時";
-                                                    dataGridView4.Columns[4].HeaderText = "電圧";
-                                                    dataGridView4.Columns[5].HeaderText = "電流";
-                                                    dataGridView4.Columns[6].HeaderText = "PF";
+                                                    dataGridView4.Columns[2].HeaderText = "VA";
+                                                    dataGridView4.Columns[3].HeaderText = "Kw";
+                                                    dataGridView4.Columns[4].HeaderText = "kW*時";
+                                                    dataGridView4.Columns[5].HeaderText = "電圧";
+                                                    dataGridView4.Columns[6].HeaderText = "電流";
+                                                    dataGridView4.Columns[7].HeaderText = "PF";
                                                 }
 
                                                 sqlCon2.Close();

@@ -35,8 +35,8 @@ namespace WindowsFormsApplication2
                 // another rather than writing the same controls at once.
                 lock (_lock)
                 {
-                    // _runPduinfothread is cleared only at the end of this block. Any exception
-                    // caught by the outer handler leaves it set to true.
+                    // _runPduinfothread is cleared at the end of this block, and by the outer
+                    // handler when the poll ends with an exception or is aborted.
                     _runPduinfothread = true;
                     // This method runs on a worker thread and writes control properties directly.
                     // Turning the check off stops Windows Forms from throwing
@@ -818,16 +818,16 @@ namespace WindowsFormsApplication2
 
                             temp2pic.BackColor = System.Drawing.Color.Green;
                             humiditi2pic.BackColor = Color.Green;
-                            // Same scaling as sensor 1, with an 85-pixel bar: 30 with x5 = 60
-                            // gives 85 - 2550 / 60 = 43.
-                            temp2.Height = 85 - (85 * (int.Parse(arrList2[6].ToString())) / (int.Parse(x5))); //temp current
+                            // Same scaling as sensor 1, with a 90-pixel bar: 30 with x5 = 60
+                            // gives 90 - 2700 / 60 = 45.
+                            temp2.Height = 90 - (90 * (int.Parse(arrList2[6].ToString())) / (int.Parse(x5))); //temp current
                             if ((float.Parse(arrList2[6].ToString()) < int.Parse(v5) || (float.Parse(arrList2[6].ToString()) > int.Parse(x5))))
                             {
                                 temp2pic.BackColor = Color.Yellow;
                                 num3 = num3 + 1;
                             }
 
-                            Humidity2.Height = 85 - (85 * (int.Parse(arrList2[7].ToString())) / (int.Parse(x6))); //humidity current
+                            Humidity2.Height = 90 - (90 * (int.Parse(arrList2[7].ToString())) / (int.Parse(x6))); //humidity current
                             if ((float.Parse(arrList2[7].ToString()) < int.Parse(v6) || (float.Parse(arrList2[7].ToString()) > int.Parse(x6))))
                             {
                                 humiditi2pic.BackColor = Color.Yellow;
@@ -883,14 +883,14 @@ namespace WindowsFormsApplication2
                             humiditi2pic.BackColor = Color.Green;
                             // ats is sensor 2 temperature and ats2 its humidity here, checked
                             // against the same v5/x5 and v6/x6 limits.
-                            temp2.Height = 85 - (85 * (int.Parse(ats.ToString())) / (int.Parse(x5))); //temp current
+                            temp2.Height = 90 - (90 * (int.Parse(ats.ToString())) / (int.Parse(x5))); //temp current
                             if ((float.Parse(ats.ToString()) < int.Parse(v5) || (float.Parse(ats.ToString()) > int.Parse(x5))))
                             {
                                 temp2pic.BackColor = Color.Yellow;
                                 num3 = num3 + 1;
                             }
 
-                            Humidity2.Height = 85 - (85 * (int.Parse(ats2.ToString())) / (int.Parse(x6))); //humidity current
+                            Humidity2.Height = 90 - (90 * (int.Parse(ats2.ToString())) / (int.Parse(x6))); //humidity current
                             if ((float.Parse(ats2.ToString()) < int.Parse(v6) || (float.Parse(ats2) > int.Parse(x6))))
                             {
                                 humiditi2pic.BackColor = Color.Yellow;
@@ -1268,16 +1268,18 @@ namespace WindowsFormsApplication2
 
 
                                     //總和
-                                    for (int i = 0; i < currentBankCurrentArr1.Length - 1; i++)
+                                    for (int i = 0; i < currentBankCurrentArr1.Length; i++)
                                     {
                                         phase1_curreunt = phase1_curreunt + Double.Parse(currentBankCurrentArr1[i].ToString());
                                         phase2_curreunt = phase2_curreunt + Double.Parse(currentBankCurrentArr2[i].ToString());
                                         phase3_curreunt = phase3_curreunt + Double.Parse(currentBankCurrentArr3[i].ToString());
                                     }
 
-                                    totalCurrent1.Text = (phase1_curreunt / 10).ToString() + " A";
-                                    totalCurrent2.Text = (phase2_curreunt / 10).ToString() + " A";
-                                    totalCurrent3.Text = (phase3_curreunt / 10).ToString() + " A";
+                                    // The bank readings are in hundredths, as in the outlet rows
+                                    // above: "120,80" gives 2 A.
+                                    totalCurrent1.Text = (phase1_curreunt / 100).ToString() + " A";
+                                    totalCurrent2.Text = (phase2_curreunt / 100).ToString() + " A";
+                                    totalCurrent3.Text = (phase3_curreunt / 100).ToString() + " A";
                                 }
 
                                 if (XX[0] != "N/A")
@@ -1315,7 +1317,7 @@ namespace WindowsFormsApplication2
             }
             catch
             {
-
+                _runPduinfothread = false;
 
             }
 

@@ -456,7 +456,7 @@ namespace WindowsFormsApplication2
                     string[] values = new string[count];
                     if (textBox1.Text == r[0].ToString() & textBox1.Text == "admin")
                     {
-                        if (textBox2.Text == r[1].ToString())
+                        if (textBox2.Text == r[1].ToString() & r[1].ToString() != "") // group rows hold no password
                         {
                             form1 form11 = new form1();
                             form11.TextBoxMsg = textBox1.Text;
@@ -487,7 +487,7 @@ namespace WindowsFormsApplication2
                     }
                     else
                     {
-                        if (textBox2.Text == r[1].ToString())
+                        if (textBox2.Text == r[1].ToString() & r[1].ToString() != "") // group rows hold no password
                         {
                             Form3 form31 = new Form3();
                             string hellow = r[2].ToString();

@@ -17,20 +17,192 @@ namespace WindowsFormsApplication2
 
         private void InitializeComponent()
         {
+            this.devicelabel = new System.Windows.Forms.Label();
+            this.devicecomboBox = new System.Windows.Forms.ComboBox();
+            this.outletlabel = new System.Windows.Forms.Label();
+            this.outletcomboBox = new System.Windows.Forms.ComboBox();
+            this.periodgroupBox = new System.Windows.Forms.GroupBox();
+            this.dailyradioButton = new System.Windows.Forms.RadioButton();
+            this.fromdateTimePicker = new System.Windows.Forms.DateTimePicker();
+            this.tolabel = new System.Windows.Forms.Label();
+            this.todateTimePicker = new System.Windows.Forms.DateTimePicker();
+            this.monthlyradioButton = new System.Windows.Forms.RadioButton();
+            this.monthdateTimePicker = new System.Windows.Forms.DateTimePicker();
+            this.removebutton = new System.Windows.Forms.Button();
+            this.closebutton = new System.Windows.Forms.Button();
+            this.periodgroupBox.SuspendLayout();
             this.SuspendLayout();
+            // 
+            // devicelabel
+            // 
+            this.devicelabel.AutoSize = true;
+            this.devicelabel.Location = new System.Drawing.Point(12, 15);
+            this.devicelabel.Name = "devicelabel";
+            this.devicelabel.Size = new System.Drawing.Size(44, 13);
+            this.devicelabel.TabIndex = 0;
+            this.devicelabel.Text = "Device:";
+            // 
+            // devicecomboBox
+            // 
+            this.devicecomboBox.FormattingEnabled = true;
+            this.devicecomboBox.Location = new System.Drawing.Point(80, 12);
+            this.devicecomboBox.Name = "devicecomboBox";
+            this.devicecomboBox.Size = new System.Drawing.Size(200, 21);
+            this.devicecomboBox.TabIndex = 1;
+            this.devicecomboBox.SelectedIndexChanged += new System.EventHandler(this.devicecomboBox_SelectedIndexChanged);
+            // 
+            // outletlabel
+            // 
+            this.outletlabel.AutoSize = true;
+            this.outletlabel.Location = new System.Drawing.Point(12, 48);
+            this.outletlabel.Name = "outletlabel";
+            this.outletlabel.Size = new System.Drawing.Size(41, 13);
+            this.outletlabel.TabIndex = 2;
+            this.outletlabel.Text = "Outlet:";
+            // 
+            // outletcomboBox
+            // 
+            this.outletcomboBox.FormattingEnabled = true;
+            this.outletcomboBox.Location = new System.Drawing.Point(80, 45);
+            this.outletcomboBox.Name = "outletcomboBox";
+            this.outletcomboBox.Size = new System.Drawing.Size(200, 21);
+            this.outletcomboBox.TabIndex = 3;
+            // 
+            // periodgroupBox
+            // 
+            this.periodgroupBox.Controls.Add(this.dailyradioButton);
+            this.periodgroupBox.Controls.Add(this.fromdateTimePicker);
+            this.periodgroupBox.Controls.Add(this.tolabel);
+            this.periodgroupBox.Controls.Add(this.todateTimePicker);
+            this.periodgroupBox.Controls.Add(this.monthlyradioButton);
+            this.periodgroupBox.Controls.Add(this.monthdateTimePicker);
+            this.periodgroupBox.Location = new System.Drawing.Point(12, 78);
+            this.periodgroupBox.Name = "periodgroupBox";
+            this.periodgroupBox.Size = new System.Drawing.Size(356, 88);
+            this.periodgroupBox.TabIndex = 4;
+            this.periodgroupBox.TabStop = false;
+            this.periodgroupBox.Text = "Period";
+            // 
+            // dailyradioButton
+            // 
+            this.dailyradioButton.AutoSize = true;
+            this.dailyradioButton.Checked = true;
+            this.dailyradioButton.Location = new System.Drawing.Point(12, 25);
+            this.dailyradioButton.Name = "dailyradioButton";
+            this.dailyradioButton.Size = new System.Drawing.Size(48, 17);
+            this.dailyradioButton.TabIndex = 0;
+            this.dailyradioButton.TabStop = true;
+            this.dailyradioButton.Text = "Daily";
+            this.dailyradioButton.UseVisualStyleBackColor = true;
+            this.dailyradioButton.CheckedChanged += new System.EventHandler(this.dailyradioButton_CheckedChanged);
+            // 
+            // fromdateTimePicker
+            // 
+            this.fromdateTimePicker.CustomFormat = "yyyy/MM/dd";
+            this.fromdateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.fromdateTimePicker.Location = new System.Drawing.Point(80, 22);
+            this.fromdateTimePicker.Name = "fromdateTimePicker";
+            this.fromdateTimePicker.Size = new System.Drawing.Size(110, 20);
+            this.fromdateTimePicker.TabIndex = 1;
+            // 
+            // tolabel
+            // 
+            this.tolabel.AutoSize = true;
+            this.tolabel.Location = new System.Drawing.Point(198, 26);
+            this.tolabel.Name = "tolabel";
+            this.tolabel.Size = new System.Drawing.Size(16, 13);
+            this.tolabel.TabIndex = 2;
+            this.tolabel.Text = "to";
+            // 
+            // todateTimePicker
+            // 
+            this.todateTimePicker.CustomFormat = "yyyy/MM/dd";
+            this.todateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.todateTimePicker.Location = new System.Drawing.Point(222, 22);
+            this.todateTimePicker.Name = "todateTimePicker";
+            this.todateTimePicker.Size = new System.Drawing.Size(110, 20);
+            this.todateTimePicker.TabIndex = 3;
+            // 
+            // monthlyradioButton
+            // 
+            this.monthlyradioButton.AutoSize = true;
+            this.monthlyradioButton.Location = new System.Drawing.Point(12, 57);
+            this.monthlyradioButton.Name = "monthlyradioButton";
+            this.monthlyradioButton.Size = new System.Drawing.Size(62, 17);
+            this.monthlyradioButton.TabIndex = 4;
+            this.monthlyradioButton.Text = "Monthly";
+            this.monthlyradioButton.UseVisualStyleBackColor = true;
+            // 
+            // monthdateTimePicker
+            // 
+            this.monthdateTimePicker.CustomFormat = "yyyy/MM";
+            this.monthdateTimePicker.Enabled = false;
+            this.monthdateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.monthdateTimePicker.Location = new System.Drawing.Point(80, 54);
+            this.monthdateTimePicker.Name = "monthdateTimePicker";
+            this.monthdateTimePicker.Size = new System.Drawing.Size(90, 20);
+            this.monthdateTimePicker.TabIndex = 5;
+            // 
+            // removebutton
+            // 
+            this.removebutton.Location = new System.Drawing.Point(192, 176);
+            this.removebutton.Name = "removebutton";
+            this.removebutton.Size = new System.Drawing.Size(85, 27);
+            this.removebutton.TabIndex = 5;
+            this.removebutton.Text = "Remove";
+            this.removebutton.UseVisualStyleBackColor = true;
+            this.removebutton.Click += new System.EventHandler(this.removebutton_Click);
+            // 
+            // closebutton
+            // 
+            this.closebutton.Location = new System.Drawing.Point(283, 176);
+            this.closebutton.Name = "closebutton";
+            this.closebutton.Size = new System.Drawing.Size(85, 27);
+            this.closebutton.TabIndex = 6;
+            this.closebutton.Text = "Close";
+            this.closebutton.UseVisualStyleBackColor = true;
+            this.closebutton.Click += new System.EventHandler(this.closebutton_Click);
             // 
             // removiepo
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(400, 300);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.CancelButton = this.closebutton;
+            this.ClientSize = new System.Drawing.Size(380, 215);
+            this.Controls.Add(this.closebutton);
+            this.Controls.Add(this.removebutton);
+            this.Controls.Add(this.periodgroupBox);
+            this.Controls.Add(this.outletcomboBox);
+            this.Controls.Add(this.outletlabel);
+            this.Controls.Add(this.devicecomboBox);
+            this.Controls.Add(this.devicelabel);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
             this.Name = "removiepo";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Remove Per Outlet Data Log";
+            this.Load += new System.EventHandler(this.removiepo_Load);
+            this.periodgroupBox.ResumeLayout(false);
+            this.periodgroupBox.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 
         #endregion
+
+        private System.Windows.Forms.Label devicelabel;
+        private System.Windows.Forms.ComboBox devicecomboBox;
+        private System.Windows.Forms.Label outletlabel;
+        private System.Windows.Forms.ComboBox outletcomboBox;
+        private System.Windows.Forms.GroupBox periodgroupBox;
+        private System.Windows.Forms.RadioButton dailyradioButton;
+        private System.Windows.Forms.DateTimePicker fromdateTimePicker;
+        private System.Windows.Forms.Label tolabel;
+        private System.Windows.Forms.DateTimePicker todateTimePicker;
+        private System.Windows.Forms.RadioButton monthlyradioButton;
+        private System.Windows.Forms.DateTimePicker monthdateTimePicker;
+        private System.Windows.Forms.Button removebutton;
+        private System.Windows.Forms.Button closebutton;
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the SnmpSharpNet library (not served by any package registry): the members this suite calls,
-// with a real SNMPv1 GET over UDP. This file: the protocol version and the agent parameters.
+// with a real SNMPv1 GET and SET over UDP. This file: the protocol version and the agent parameters.
 
 using System;
 

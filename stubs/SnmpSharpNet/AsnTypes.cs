@@ -1,5 +1,5 @@
 // Stand-in for the SnmpSharpNet library (not served by any package registry): the members this suite calls,
-// with a real SNMPv1 GET over UDP. This file: the ASN.1 value types and their text.
+// with a real SNMPv1 GET and SET over UDP. This file: the ASN.1 value types and their text.
 
 using System;
 using System.Globalization;
@@ -189,7 +189,7 @@ namespace SnmpSharpNet
         }
     }
 
-    /// <summary>NULL (tag 0x05): the value of every request varbind.</summary>
+    /// <summary>NULL (tag 0x05): the value of every GET request varbind.</summary>
     internal sealed class Null : AsnType
     {
         public override string ToString()
@@ -199,9 +199,16 @@ namespace SnmpSharpNet
     }
 
     /// <summary>OBJECT IDENTIFIER (tag 0x06).</summary>
-    internal sealed class Oid : AsnType
+    public sealed class Oid : AsnType
     {
         private readonly uint[] arcs;
+
+        /// <summary>The dotted OID (a leading '.' is optional).</summary>
+        /// <exception cref="ArgumentException">The text is not an object identifier.</exception>
+        public Oid(string dotted)
+        {
+            arcs = Parse(dotted).arcs;
+        }
 
         internal Oid(uint[] arcs)
         {
@@ -312,13 +319,24 @@ namespace SnmpSharpNet
     }
 
     /// <summary>INTEGER (tag 0x02), shown in decimal.</summary>
-    internal sealed class Integer32 : AsnType
+    public sealed class Integer32 : AsnType
     {
         private readonly long value;
+
+        /// <summary>An integer value, e.g. for a SET request.</summary>
+        public Integer32(int value)
+        {
+            this.value = value;
+        }
 
         internal Integer32(long value)
         {
             this.value = value;
+        }
+
+        internal long Value
+        {
+            get { return value; }
         }
 
         public override string ToString()

@@ -1,5 +1,5 @@
 // Stand-in for the SnmpSharpNet library (not served by any package registry): the members this suite calls,
-// with a real SNMPv1 GET over UDP. This file: BER encoding and decoding of SNMP messages (RFC 1157, X.690).
+// with a real SNMPv1 GET and SET over UDP. This file: BER encoding and decoding of SNMP messages (RFC 1157, X.690).
 
 using System;
 using System.IO;
@@ -35,7 +35,7 @@ namespace SnmpSharpNet
             {
                 Vb vb = pdu.VbList[i];
                 byte[] name = Tlv(ObjectIdentifierTag, vb.Oid.EncodeContent());
-                byte[] value = Tlv(NullTag, new byte[0]);
+                byte[] value = EncodeValue(vb.Value);
                 byte[] pair = Tlv(SequenceTag, Concat(name, value));
                 varbinds.Write(pair, 0, pair.Length);
             }
@@ -98,6 +98,27 @@ namespace SnmpSharpNet
             }
 
             return text.ToString();
+        }
+
+        /// <summary>The TLV of a request value: NULL for a GET, an INTEGER or OCTET STRING for a SET.</summary>
+        private static byte[] EncodeValue(AsnType value)
+        {
+            if (value is Integer32)
+            {
+                return EncodeInteger(((Integer32)value).Value);
+            }
+
+            if (value is OctetString)
+            {
+                return Tlv(OctetStringTag, ((OctetString)value).GetBytes());
+            }
+
+            if (value is Null)
+            {
+                return Tlv(NullTag, new byte[0]);
+            }
+
+            throw new ArgumentException("A request value must be Null, Integer32 or OctetString.", nameof(value));
         }
 
         private static AsnType DecodeValue(byte tag, byte[] content)

@@ -1,5 +1,5 @@
 // Stand-in for the SnmpSharpNet library (not served by any package registry): the members this suite calls,
-// with a real SNMPv1 GET over UDP. This file: the PDU and its variable bindings.
+// with a real SNMPv1 GET and SET over UDP. This file: the PDU and its variable bindings.
 
 using System;
 using System.Collections.Generic;
@@ -14,6 +14,9 @@ namespace SnmpSharpNet
 
         /// <summary>GetResponse-PDU, the agent's answer.</summary>
         Response = 0xA2,
+
+        /// <summary>SetRequest-PDU: each binding's value is written to its object.</summary>
+        Set = 0xA3,
     }
 
     /// <summary>A protocol data unit: a request built by the caller, or the agent's answer.</summary>
@@ -64,6 +67,17 @@ namespace SnmpSharpNet
         public void Add(string oid)
         {
             items.Add(new Vb(Oid.Parse(oid), new Null()));
+        }
+
+        /// <summary>Adds a binding of <paramref name="oid"/> with a value, as a SET request carries it.</summary>
+        public void Add(Oid oid, AsnType value)
+        {
+            if (oid == null)
+            {
+                throw new ArgumentNullException(nameof(oid));
+            }
+
+            items.Add(new Vb(oid, value ?? new Null()));
         }
 
         internal void Add(Vb vb)

@@ -1,5 +1,5 @@
 // Stand-in for the SnmpSharpNet library (not served by any package registry): the members this suite calls,
-// with a real SNMPv1 GET over UDP. This file: the UDP request/response exchange, the packet and the exception.
+// with a real SNMPv1 GET and SET over UDP. This file: the UDP request/response exchange, the packet and the exception.
 
 using System;
 using System.Diagnostics;
@@ -54,7 +54,7 @@ namespace SnmpSharpNet
         }
 
         /// <summary>
-        /// Sends the GET request and waits for the agent's answer: <c>timeout</c> ms per attempt,
+        /// Sends the GET or SET request and waits for the agent's answer: <c>timeout</c> ms per attempt,
         /// <c>1 + retries</c> attempts. An error answer (e.g. noSuchName) is returned with
         /// <see cref="Pdu.ErrorStatus"/> set, not thrown.
         /// </summary>
@@ -77,9 +77,9 @@ namespace SnmpSharpNet
                 throw new ArgumentNullException(nameof(parameters));
             }
 
-            if (pdu.Type != PduType.Get)
+            if (pdu.Type != PduType.Get && pdu.Type != PduType.Set)
             {
-                throw new ArgumentException("Only GET requests can be sent.", nameof(pdu));
+                throw new ArgumentException("Only GET and SET requests can be sent.", nameof(pdu));
             }
 
             if (pdu.VbList.Count == 0)

@@ -75,6 +75,9 @@ namespace PDU.Tests
             {
                 LogIn(app, "admin", "4321");
                 app.WaitForMessage("username or password error");
+                // The admin's group row holds no password: an empty one opens nothing either.
+                LogIn(app, "admin", "");
+                Env.WaitFor(() => app.Messages.Length == 2, 30, "the second refusal");
                 Assert.Empty(Application.OpenForms.OfType<form1>());
             }
         }

@@ -1,0 +1,341 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using WindowsFormsApplication2;
+using Xunit;
+
+namespace PDU.Tests
+{
+    /// <summary>
+    /// form1's data log (groupinfo, pduinfo, pduinfo2 by the tree's group, device and outlet), its
+    /// chart and its event log: page size, next and previous page, "ALL", the month and the range
+    /// query, on the Access file, MySQL and SQL Server.
+    /// </summary>
+    [Collection("PDU")]
+    public class LogViewTests
+    {
+        // The first outlet of Device1 and another one, as its data file names them.
+        const string Outlet = "A1 outlet 01";
+        const string Outlet2 = "A1 outlet 02";
+        static readonly string SqlServer = "server=127.0.0.1;uid=pdu;pwd=pdu;database=" + Env.TestDb;
+
+        /// <summary>
+        /// Row i of n (1..n), the first half in March 2024 up to the 31st, the rest from 1 April,
+        /// stamped as the service writes it.
+        /// </summary>
+        static string Time(int i, int n)
+        {
+            DateTime t = i <= n / 2 ? new DateTime(2024, 3, 31 - n / 2 + i, 10, 0, 0) : new DateTime(2024, 4, i - n / 2, 10, 0, 0);
+            return t.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// n rows in each table for the group, Device1 and its first outlet (value i), each followed an
+        /// hour later by one of another group, device or outlet (value 100 + i), and n events.
+        /// </summary>
+        static IEnumerable<string> Rows(int n)
+        {
+            for (int i = 1; i <= n; i++)
+            {
+                string t = Time(i, n), later = t.Replace(" 10:", " 11:");
+                yield return "insert into groupinfo(groupname,grouptime,curent) values ('group','" + t + "','" + i + "')";
+                yield return "insert into groupinfo(groupname,grouptime,curent) values ('other','" + later + "','" + (100 + i) + "')";
+                yield return "insert into pduinfo(ip,pduname,pdu,mac,description,groupname,allcurrent,pdudate,pducurrent,pdukwh,pduv,pduva,pdupf,pdufreq,pdutemp,pduhumidity) values ('"
+                    + Env.Device1 + "','PDU-A1','PDU','','done','group','0','" + t + "','" + i + "','','','','','','" + (20 + i) + "/" + (40 + i) + "','50/60')";
+                yield return "insert into pduinfo(ip,pduname,pdu,mac,description,groupname,allcurrent,pdudate,pducurrent,pdukwh,pduv,pduva,pdupf,pdufreq,pdutemp,pduhumidity) values ('"
+                    + Env.Device2 + "','PDU-B2','PDU','','done','group','0','" + later + "','" + (100 + i) + "','','','','','','20/40','50/60')";
+                yield return "insert into pduinfo2(ip,pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf) values ('" + Env.Device1 + "','" + Outlet + "','" + t + "','" + i + "','0.5','1.5','230','" + i / 10.0 + "','0.9')";
+                yield return "insert into pduinfo2(ip,pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf) values ('" + Env.Device1 + "','" + Outlet2 + "','" + later + "','" + (100 + i) + "','0.5','1.5','230','9','0.9')";
+                yield return "insert into events(hostnanme,eventtime,ip,pdu,event,curent) values ('N/A','" + t + "','" + Env.Device1 + "','','event " + i + "','')";
+            }
+        }
+
+        static void Access(int n)
+        {
+            Env.NewDatabase(Env.Device1 + "," + Env.Device2);
+            foreach (string sql in Rows(n)) Env.Sql(sql);
+        }
+
+        static void MySql(int n)
+        {
+            Env.NewDatabase(Env.Device1 + "," + Env.Device2);
+            Env.NewMySqlDatabase();
+            Env.Sql("update databaseinfo set servername='mysql', server='127.0.0.1', databasename=?, userid='pdu', psw='pdu', statu='1'", Env.TestDb);
+            foreach (string sql in Rows(n)) Env.MySql(sql);
+        }
+
+        static void SqlServerRun(string sql)
+        {
+            using (SqlConnection cn = new SqlConnection(SqlServer))
+            {
+                cn.Open();
+                new SqlCommand(sql, cn).ExecuteNonQuery();
+            }
+        }
+
+        static void MsSql(int n)
+        {
+            Env.NewDatabase(Env.Device1 + "," + Env.Device2);
+            Env.Sql("update databaseinfo set servername='mssql', server='127.0.0.1', databasename=?, userid='pdu', psw='pdu', statu='1'", Env.TestDb);
+            SqlServerRun("DROP TABLE IF EXISTS groupinfo; DROP TABLE IF EXISTS events; DROP TABLE IF EXISTS pduinfo; DROP TABLE IF EXISTS pduinfo2; "
+                + File.ReadAllText(Path.Combine(Env.Root, "002_WindowsFormsApplication2/sql/mssql.sql")));
+            foreach (string sql in Rows(n)) SqlServerRun(sql);
+        }
+
+        static T F<T>(form1 w, string name)
+        {
+            return AppRun.Field<T>(w, name);
+        }
+
+        /// <summary>"page/pages v v v": the page labels and the value column of the grid.</summary>
+        static string Shown(AppRun app, form1 w, bool events = false)
+        {
+            return app.Get(() =>
+            {
+                DataGridView grid = F<DataGridView>(w, events ? "dataGridView5" : "dataGridView4");
+                DataGridViewColumn value = grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == "curent" || c.DataPropertyName == "pducurrent" || c.DataPropertyName == "event");
+                return F<Label>(w, events ? "page2" : "page").Text + "/" + F<Label>(w, events ? "countoage2" : "countoage").Text + " "
+                    + string.Join(" ", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[value.Index].Value.ToString().Replace("event ", "")));
+            });
+        }
+
+        /// <summary>The values from..to (counting down when from > to).</summary>
+        static string Run(int from, int to)
+        {
+            int step = from <= to ? 1 : -1;
+            return string.Join(" ", Enumerable.Range(0, Math.Abs(to - from) + 1).Select(k => (from + k * step).ToString()));
+        }
+
+        /// <summary>Selects the tree node that pick finds, then opens the tab (2 data log, 3 events).</summary>
+        static void Open(AppRun app, form1 w, Func<TreeNode, TreeNode> pick, int tab)
+        {
+            app.Do(() =>
+            {
+                TreeView tree = F<TreeView>(w, "treeView1");
+                F<TabControl>(w, "tabControl1").SelectedIndex = 0;
+                tree.SelectedNode = pick(tree.Nodes.Cast<TreeNode>().First(g => g.Text == "group"));
+                F<TabControl>(w, "tabControl1").SelectedIndex = tab;
+            });
+        }
+
+        static void Click(AppRun app, form1 w, string button)
+        {
+            app.Do(() => F<Button>(w, button).PerformClick());
+        }
+
+        /// <summary>
+        /// The data log of the open node with n rows, 10 a page: "ALL", the pages forward and back,
+        /// April, and 30 March to 2 April.
+        /// </summary>
+        static void AssertLog(AppRun app, form1 w, int n)
+        {
+            int half = n / 2, pages = (n + 9) / 10;
+            app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "ALL");
+            Assert.Equal("1/1 " + Run(n, 1), Shown(app, w));
+            app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "10");
+            Assert.Equal("1/" + pages + " " + Run(1, 10), Shown(app, w));
+            for (int p = 2; p <= pages; p++)
+            {
+                Click(app, w, "button8");
+                Assert.Equal(p + "/" + pages + " " + Run(p * 10 - 9, Math.Min(p * 10, n)), Shown(app, w));
+            }
+            for (int p = pages - 1; p >= 1; p--)
+            {
+                Click(app, w, "button9");
+                Assert.Equal(p + "/" + pages + " " + Run(p * 10 - 9, p * 10), Shown(app, w));
+            }
+            app.Do(() =>
+            {
+                F<RadioButton>(w, "radioButton5").Checked = true;
+                F<DateTimePicker>(w, "dateTimePicker7").Value = new DateTime(2024, 4, 1);
+                F<Button>(w, "button12").PerformClick();
+            });
+            Assert.EndsWith(" " + Run(n, half + 1), Shown(app, w));
+            app.Do(() =>
+            {
+                F<RadioButton>(w, "radioButton4").Checked = true;
+                F<DateTimePicker>(w, "dateTimePicker5").Value = new DateTime(2024, 3, 30);
+                F<DateTimePicker>(w, "dateTimePicker6").Value = new DateTime(2024, 4, 2);
+                F<Button>(w, "button12").PerformClick();
+            });
+            Assert.EndsWith(" " + Run(half + 2, half - 1), Shown(app, w));
+        }
+
+        /// <summary>The same for the event log (every event, whatever is selected).</summary>
+        static void AssertEvents(AppRun app, form1 w, int n)
+        {
+            int half = n / 2, pages = (n + 9) / 10;
+            Open(app, w, g => g, 3);
+            Assert.Equal("1/1 " + Run(n, 1), Shown(app, w, true));
+            app.Do(() => F<ComboBox>(w, "comboBox3").SelectedItem = "10");
+            Assert.Equal("1/" + pages + " " + Run(1, 10), Shown(app, w, true));
+            for (int p = 2; p <= pages; p++)
+            {
+                Click(app, w, "button14");
+                Assert.Equal(p + "/" + pages + " " + Run(p * 10 - 9, Math.Min(p * 10, n)), Shown(app, w, true));
+            }
+            for (int p = pages - 1; p >= 1; p--)
+            {
+                Click(app, w, "button15");
+                Assert.Equal(p + "/" + pages + " " + Run(p * 10 - 9, p * 10), Shown(app, w, true));
+            }
+            app.Do(() => F<ComboBox>(w, "comboBox3").SelectedItem = "ALL");
+            Assert.Equal("1/1 " + Run(n, 1), Shown(app, w, true));
+            app.Do(() =>
+            {
+                F<RadioButton>(w, "radioButton7").Checked = true;
+                F<DateTimePicker>(w, "dateTimePicker10").Value = new DateTime(2024, 4, 1);
+                F<Button>(w, "button11").PerformClick();
+            });
+            Assert.Equal("1/1 " + Run(n, half + 1), Shown(app, w, true));
+            app.Do(() =>
+            {
+                F<RadioButton>(w, "radioButton6").Checked = true;
+                F<DateTimePicker>(w, "dateTimePicker8").Value = new DateTime(2024, 3, 30);
+                F<DateTimePicker>(w, "dateTimePicker9").Value = new DateTime(2024, 4, 2);
+                F<Button>(w, "button11").PerformClick();
+            });
+            Assert.Equal("1/1 " + Run(half + 2, half - 1), Shown(app, w, true));
+        }
+
+        static TreeNode Device(TreeNode group)
+        {
+            return group.Nodes.Cast<TreeNode>().First(d => d.ToolTipText == Env.Device1);
+        }
+
+        static TreeNode OutletNode(TreeNode group)
+        {
+            return Device(group).Nodes.Cast<TreeNode>().First(o => o.Text == Outlet);
+        }
+
+        [Fact]
+        public void the_data_log_of_a_group_a_device_and_an_outlet_pages_and_queries_the_Access_file()
+        {
+            Access(15);
+            using (AppRun app = new AppRun(() => new form1()))
+            {
+                form1 w = (form1)app.Main;
+                Open(app, w, g => g, 2);
+                AssertLog(app, w, 15);
+                Open(app, w, Device, 2);
+                AssertLog(app, w, 15);
+                Open(app, w, OutletNode, 2);
+                AssertLog(app, w, 15);
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void the_chart_draws_the_chosen_quantity_of_the_rows_shown()
+        {
+            Access(15);
+            using (AppRun app = new AppRun(() => new form1()))
+            {
+                form1 w = (form1)app.Main;
+                Func<string> chart = () => app.Get(() =>
+                {
+                    Chart c = F<Chart>(w, "chart1");
+                    return c.Titles[1].Text + ": " + string.Join(" | ", c.Series.Cast<Series>().Select(s => s.Name + " "
+                        + string.Join(" ", s.Points.Select(p => ((string)p.XValue).Substring(5, 5) + "=" + p.YValues[0].ToString(CultureInfo.InvariantCulture)))));
+                });
+                Open(app, w, Device, 2);
+                app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "10");
+                Click(app, w, "button8");
+                app.Do(() => F<ComboBox>(w, "comboBox1").SelectedItem = "Temperature");
+                Assert.Equal("Temp(°C): Temp1 04/04=31 04/05=32 04/06=33 04/07=34 04/08=35 | Temp2 04/04=51 04/05=52 04/06=53 04/07=54 04/08=55", chart());
+                app.Do(() => F<ComboBox>(w, "comboBox1").SelectedItem = "Current");
+                Assert.Equal("Current(Amp): Current 04/04=11 04/05=12 04/06=13 04/07=14 04/08=15 | Current2  | Current3 ", chart());
+
+                // An outlet of this model: the quantities of its columns.
+                Open(app, w, OutletNode, 2);
+                app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "ALL");
+                app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "10");
+                Assert.Equal(new[] { "VA", "Kw", "Kwh", "V", "A", "PF" }, app.Get(() => F<ComboBox>(w, "comboBox1").Items.Cast<string>().ToArray()));
+                app.Do(() => F<ComboBox>(w, "comboBox1").SelectedItem = "A");
+                Assert.Equal("A: A " + string.Join(" ", Enumerable.Range(1, 10).Select(i => Time(i, 15).Substring(5, 5) + "=" + (i / 10.0).ToString(CultureInfo.InvariantCulture))), chart());
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void the_event_log_pages_and_queries_the_Access_file()
+        {
+            Access(15);
+            // A group without devices read last (devicename "") leaves the pages as they are.
+            Env.Sql("insert into userinfo values ('1','admin','','empty','','1','')");
+            using (AppRun app = new AppRun(() => new form1()))
+            {
+                AssertEvents(app, (form1)app.Main, 15);
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void the_data_log_and_the_event_log_page_and_query_MySQL()
+        {
+            MySql(25);
+            using (AppRun app = new AppRun(() => new form1()))
+            {
+                form1 w = (form1)app.Main;
+                Open(app, w, g => g, 2);
+                AssertLog(app, w, 25);
+                Open(app, w, Device, 2);
+                AssertLog(app, w, 25);
+                Open(app, w, OutletNode, 2);
+                AssertLog(app, w, 25);
+                AssertEvents(app, w, 25);
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void the_data_log_and_the_event_log_page_and_query_SQL_Server()
+        {
+            MsSql(25);
+            using (AppRun app = new AppRun(() => new form1()))
+            {
+                form1 w = (form1)app.Main;
+                Open(app, w, g => g, 2);
+                AssertLog(app, w, 25);
+                Open(app, w, Device, 2);
+                AssertLog(app, w, 25);
+                Open(app, w, OutletNode, 2);
+                AssertLog(app, w, 25);
+                AssertEvents(app, w, 25);
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void the_outlet_log_headers_follow_the_language()
+        {
+            MySql(3);
+            foreach (string sql in Rows(3)) Env.Sql(sql);
+            using (AppRun app = new AppRun(() => new form1()))
+            {
+                form1 w = (form1)app.Main;
+                // The outlet's data log under a culture (set within the same call: Invoke restores
+                // the caller's culture afterwards), as its headers.
+                Func<string, string[]> headers = culture => app.Get(() =>
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
+                    TreeView tree = F<TreeView>(w, "treeView1");
+                    F<TabControl>(w, "tabControl1").SelectedIndex = 0;
+                    tree.SelectedNode = OutletNode(tree.Nodes.Cast<TreeNode>().First(g => g.Text == "group"));
+                    F<TabControl>(w, "tabControl1").SelectedIndex = 2;
+                    return F<DataGridView>(w, "dataGridView4").Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray();
+                });
+                Assert.Equal(new[] { "名前", "時間", "Kw", "kW*時", "電圧", "電流", "PF" }, headers("ja"));
+                Assert.Equal(new[] { "名称", "时间", "Kw", "Kwh", "电压", "电流", "功率因子" }, headers("zh-Hans"));
+                Env.Sql("update databaseinfo set statu='0'");
+                Assert.Equal(new[] { "名前", "時間", "VA", "Kw", "kW*時", "電圧", "電流", "PF" }, headers("ja"));
+            }
+        }
+    }
+}

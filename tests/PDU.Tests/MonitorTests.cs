@@ -1,0 +1,313 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using WindowsFormsApplication2;
+using Xunit;
+
+namespace PDU.Tests
+{
+    /// <summary>
+    /// The admin window's monitoring: the device tree, a selection and its readings (timer1), the
+    /// live status (timer2), and the group summary and its logging (timer1).
+    /// </summary>
+    [Collection("PDU")]
+    public class MonitorTests : IDisposable
+    {
+        const string E = ".1.3.6.1.4.1.17420";
+        readonly Dictionary<Tuple<string, string>, string> saved = new Dictionary<Tuple<string, string>, string>();
+
+        public MonitorTests()
+        {
+            Env.NewDatabase(Env.Device1 + "," + Env.Device2);
+        }
+
+        public void Dispose()
+        {
+            foreach (var kv in saved) Env.SetValue(kv.Key.Item1, kv.Key.Item2, kv.Value);
+        }
+
+        void Set(string ip, string oid, string value)
+        {
+            var key = Tuple.Create(ip, oid);
+            if (!saved.ContainsKey(key)) saved[key] = Env.Value(ip, oid);
+            Env.SetValue(ip, oid, value);
+        }
+
+        static T F<T>(AppRun app, string name)
+        {
+            return AppRun.Field<T>(app.Main, name);
+        }
+
+        /// <summary>
+        /// The admin window as login opens it, with its timers stopped: the tests run the ticks
+        /// themselves.
+        /// </summary>
+        static AppRun Open()
+        {
+            AppRun app = new AppRun(() => new form1 { TextBoxMsg = "admin" });
+            app.Do(() =>
+            {
+                F<System.Windows.Forms.Timer>(app, "timer1").Enabled = false;
+                F<System.Windows.Forms.Timer>(app, "timer2").Enabled = false;
+            });
+            return app;
+        }
+
+        static TreeNode Group(TreeView tree)
+        {
+            return tree.Nodes.Cast<TreeNode>().First(n => n.Text == "group");
+        }
+
+        /// <summary>Selects a node as a click does, and waits for the device poll it starts.</summary>
+        static void Select(AppRun app, Func<TreeView, TreeNode> node)
+        {
+            app.Do(() =>
+            {
+                TreeView tree = F<TreeView>(app, "treeView1");
+                tree.SelectedNode = node(tree);
+            });
+            WaitForPoll(app);
+        }
+
+        static void WaitForPoll(AppRun app)
+        {
+            Env.WaitFor(() => app.Get(() => F<Thread>(app, "threadpduinfo") == null || !F<Thread>(app, "threadpduinfo").IsAlive), 30, "the device poll");
+        }
+
+        static void Tick1(AppRun app)
+        {
+            app.Do(() => Env.Call(app.Main, "timer1_Tick", null, EventArgs.Empty));
+            WaitForPoll(app);
+        }
+
+        /// <summary>One timer2 tick and the status threads it starts.</summary>
+        static void Tick2(AppRun app)
+        {
+            app.Do(() => Env.Call(app.Main, "timer2_Tick", null, EventArgs.Empty));
+            for (int k = 0; k < 2; k++)
+            {
+                Thread.Sleep(1000);
+                Env.WaitFor(() => app.Get(() => !F<bool>(app, "_runmailThread") && !F<Thread>(app, "starsendemail").IsAlive), 30, "the status threads");
+            }
+        }
+
+        static string Counters(AppRun app)
+        {
+            return app.Get(() => string.Join(" ", new[] { "normal", "warninglable", "criticallable", "unreachable" }.Select(n => F<Label>(app, n).Text)));
+        }
+
+        static string Text(AppRun app, string label)
+        {
+            return app.Get(() => F<Label>(app, label).Text.Trim());
+        }
+
+        /// <summary>Outlet n's current in amps as the device's bank list gives it (hundredths).</summary>
+        static double Outlet(string ip, int n)
+        {
+            return double.Parse(Env.Value(ip, E + ".1.3.31." + ((n - 1) / 8 + 1) + ".7.0").Split(',')[(n - 1) % 8]) / 100;
+        }
+
+        /// <summary>The device's current in amps: its outlet readings (tenths) summed.</summary>
+        static decimal Total(string ip)
+        {
+            return Env.Value(ip, E + ".1.2.6.0").Split(',').Sum(v => decimal.Parse(v)) / 10;
+        }
+
+        [Fact]
+        public void the_tree_lists_the_group_its_devices_by_name_and_their_outlets_and_by_address_after_the_switch()
+        {
+            using (AppRun app = Open())
+            {
+                TreeView tree = F<TreeView>(app, "treeView1");
+                string[] devices = { Env.Device1, Env.Device2 };
+                Assert.Equal(new[] { "All Device", "group" }, app.Get(() => tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
+                foreach (TreeNode parent in app.Get(() => new[] { tree.Nodes[0], Group(tree) }))
+                {
+                    Assert.Equal(devices.Select(ip => Env.Value(ip, ".1.3.6.1.2.1.1.5.0")), app.Get(() => parent.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
+                    Assert.Equal(devices, app.Get(() => parent.Nodes.Cast<TreeNode>().Select(n => n.ToolTipText).ToArray()));
+                    for (int d = 0; d < 2; d++)
+                    {
+                        Assert.Equal(Enumerable.Range(1, 24).Select(n => Env.Value(devices[d], E + ".1.2.9." + n + ".20.0")), app.Get(() => parent.Nodes[d].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
+                    }
+                }
+                Assert.Equal("2 0 0 0", Counters(app));
+
+                app.Do(() => Env.Call(app.Main, "changeDeviceNameToolStripMenuItem_Click", null, EventArgs.Empty));
+                Assert.Equal(devices, app.Get(() => Group(tree).Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
+                Assert.Equal(24, app.Get(() => Group(tree).Nodes[1].Nodes.Count));
+            }
+        }
+
+        [Fact]
+        public void selecting_a_device_shows_its_sensors_phase_total_and_outlet_currents_and_timer1_refreshes_them()
+        {
+            string ip = Env.Device2;
+            using (AppRun app = Open())
+            {
+                Select(app, t => Group(t).Nodes[1]);
+                Assert.Equal("1|" + ip + "|Hotname:         " + ip, app.Get(() => F<string>(app, "level") + "|" + F<string>(app, "deviceid") + "|" + F<Label>(app, "label32").Text));
+                Assert.Equal(Env.Value(ip, E + ".1.2.7.2.0") + "°C", Text(app, "label13"));
+                Assert.Equal(Env.Value(ip, E + ".1.2.8.2.0") + "%", Text(app, "label14"));
+                Assert.Equal(Env.Value(ip, E + ".1.2.7.3.0") + "°C", Text(app, "label6"));
+                Assert.Equal(Env.Value(ip, E + ".1.2.8.3.0") + "%", Text(app, "label7"));
+                Assert.Equal("Temp.1   " + Env.Value(ip, E + ".1.4.42.0") + "/" + Env.Value(ip, E + ".1.4.43.0"), Text(app, "label11"));
+                // The sensor-2 bar is 90 pixels high; the part above the reading is masked.
+                Assert.Equal(90 - 90 * int.Parse(Env.Value(ip, E + ".1.2.7.3.0")) / int.Parse(Env.Value(ip, E + ".1.4.47.0")), app.Get(() => F<Control>(app, "temp2").Height));
+                Assert.Equal(Total(ip) + " A", Text(app, "totalCurrent1"));
+                DataGridView outlets = F<DataGridView>(app, "dataGridView1");
+                Assert.Equal(Enumerable.Range(1, 24).Select(n => n + " " + Env.Value(ip, E + ".1.2.9." + n + ".20.0") + " " + Outlet(ip, n)),
+                    app.Get(() => outlets.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[1].Value + " " + r.Cells[3].Value).ToArray()));
+
+                Set(ip, E + ".1.2.7.2.0", "30");
+                Set(ip, E + ".1.2.7.0", "30");
+                Tick1(app);
+                Assert.Equal("30°C", Text(app, "label13"));
+
+                Select(app, t => Group(t).Nodes[0].Nodes[2]);
+                Assert.Equal("2|" + Env.Device1 + "|" + Env.Value(Env.Device1, E + ".1.2.9.3.20.0"), app.Get(() => F<string>(app, "level") + "|" + F<string>(app, "deviceid") + "|" + F<string>(app, "lv3name")));
+                Assert.Equal(Outlet(Env.Device1, 3), app.Get(() => outlets.Rows[2].Cells[3].Value));
+            }
+        }
+
+        [Fact]
+        public void a_three_phase_unit_shows_each_bank_total()
+        {
+            string ip = Env.Device1;
+            Set(ip, E + ".1.2.14.0", "3,8,8");
+            using (AppRun app = Open())
+            {
+                Select(app, t => Group(t).Nodes[0]);
+                for (int bank = 1; bank <= 3; bank++)
+                {
+                    double sum = Env.Value(ip, E + ".1.3.31." + bank + ".7.0").Split(',').Sum(v => double.Parse(v));
+                    Assert.Equal((sum / 100) + " A", Text(app, "totalCurrent" + bank));
+                }
+            }
+        }
+
+        [Fact]
+        public void devices_over_a_limit_raise_the_counters_and_set_the_warning_and_overload_icons_and_back()
+        {
+            using (AppRun app = Open())
+            {
+                TreeView tree = F<TreeView>(app, "treeView1");
+                DataGridView summary = F<DataGridView>(app, "dataGridView3");
+                Func<string> icons = () => app.Get(() => string.Join(" ", new[] { tree.Nodes[0], Group(tree), Group(tree).Nodes[0], Group(tree).Nodes[1], tree.Nodes[0].Nodes[1], Group(tree).Nodes[1].Nodes[4], Group(tree).Nodes[1].Nodes[11] }.Select(n => n.ImageIndex < 0 ? tree.ImageIndex : n.ImageIndex)));
+                Func<string> status = () => app.Get(() => string.Join("|", summary.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + r.Cells[3].Value.ToString())));
+                Select(app, t => Group(t));
+                Tick2(app);
+                Tick2(app);
+                // Device2: temperature 1, outlet 5 over overload (3), outlet 12 over warning (2).
+                Assert.Equal("1 0 1 0", Counters(app));
+                Assert.Equal("3 3 0 3 3 3 2", icons());
+                Assert.Equal(Env.Device1 + " Normal|" + Env.Device2 + " Overload", status());
+
+                Set(Env.Device1, E + ".1.2.7.2.0", "45");
+                Set(Env.Device1, E + ".1.2.7.0", "45");
+                Tick2(app);
+                Tick2(app);
+                Assert.Equal("0 1 1 0", Counters(app));
+                Assert.Equal("3 3 2 3 3 3 2", icons());
+                Assert.Equal(Env.Device1 + " Warning|" + Env.Device2 + " Overload", status());
+
+                Set(Env.Device1, E + ".1.2.7.2.0", "24");
+                Set(Env.Device1, E + ".1.2.7.0", "24");
+                Tick2(app);
+                Tick2(app);
+                Assert.Equal("1 0 1 0", Counters(app));
+                Assert.Equal("3 3 0 3 3 3 2", icons());
+                Assert.Equal(Env.Device1 + " Normal|" + Env.Device2 + " Overload", status());
+            }
+        }
+
+        [Fact]
+        public void a_device_that_does_not_answer_is_listed_by_address_as_unreachable_and_not_polled()
+        {
+            Env.Devices("stop", Env.Device1);
+            try
+            {
+                using (AppRun app = Open())
+                {
+                    TreeView tree = F<TreeView>(app, "treeView1");
+                    Assert.Equal(Env.Device1 + " 1", app.Get(() => Group(tree).Nodes[0].Text + " " + Group(tree).Nodes[0].ImageIndex));
+                    Assert.Equal("1 0 0 1", Counters(app));
+                    Select(app, t => Group(t).Nodes[0]);
+                    Assert.Equal(0, app.Get(() => F<DataGridView>(app, "dataGridView1").Rows.Count));
+                    Tick1(app);
+                    Assert.Null(app.Get(() => F<Thread>(app, "threadpduinfo")));
+                    Tick2(app);
+                    Assert.Equal("1", Text(app, "unreachable"));
+                    Assert.Equal(1, app.Get(() => Group(tree).Nodes[0].ImageIndex));
+                }
+            }
+            finally
+            {
+                Env.Devices("start", Env.Device1);
+            }
+        }
+
+        [Fact]
+        public void selecting_a_group_lists_its_devices_with_their_currents_and_timer1_stores_the_group_total()
+        {
+            using (AppRun app = Open())
+            {
+                ComboBox chart = F<ComboBox>(app, "comboBox1");
+                app.Do(() => chart.SelectedIndex = 2);
+                // No device selected yet: timer1 stores the group's current all the same.
+                Tick1(app);
+                Env.WaitFor(() => Env.Sql("select * from groupinfo").Rows.Count == 1, 30, "the groupinfo row");
+                DataRow row = Env.Sql("select * from groupinfo").Rows[0];
+                Assert.Equal("group", row["groupname"]);
+                Assert.Equal((double)(Total(Env.Device1) + Total(Env.Device2)), double.Parse(row["curent"].ToString()), 3);
+                // The chart's choice is left as it was.
+                Assert.Equal(2, app.Get(() => chart.SelectedIndex));
+
+                Select(app, t => Group(t));
+                Assert.Equal(new[] { Env.Device1 + " " + Total(Env.Device1), Env.Device2 + " " + Total(Env.Device2) },
+                    app.Get(() => F<DataGridView>(app, "dataGridView3").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + " " + r.Cells[4].Value).ToArray()));
+                Assert.Equal((double)(Total(Env.Device1) + Total(Env.Device2)), double.Parse(Text(app, "label19")), 3);
+                Assert.Equal("0|group|Hotname:         group", app.Get(() => F<string>(app, "level") + "|" + F<string>(app, "groupname") + "|" + F<Label>(app, "label38").Text));
+
+                // A status tick leaves the selection as it was.
+                Select(app, t => t.Nodes[0]);
+                Tick2(app);
+                Assert.Equal("0|All Device", app.Get(() => F<string>(app, "level") + "|" + F<string>(app, "groupname")));
+                Assert.Equal(2, app.Get(() => F<DataGridView>(app, "dataGridView3").Rows.Count));
+            }
+        }
+
+        [Fact]
+        public void a_device_poll_that_fails_leaves_timer1_running()
+        {
+            // A temperature limit of 0 makes the poll's gauge arithmetic fail.
+            Set(Env.Device1, E + ".1.4.43.0", "0");
+            using (AppRun app = Open())
+            {
+                Select(app, t => Group(t).Nodes[0]);
+                Assert.False(app.Get(() => F<bool>(app, "_runPduinfothread")));
+                Tick1(app);
+                Env.WaitFor(() => Env.Sql("select * from groupinfo").Rows.Count == 1, 30, "the groupinfo row");
+            }
+        }
+
+        [Fact]
+        public void editing_an_outlets_configuration_stops_both_timers_while_the_window_is_open()
+        {
+            using (AppRun app = Open())
+            {
+                Select(app, t => Group(t).Nodes[0].Nodes[0]);
+                app.Do(() =>
+                {
+                    F<System.Windows.Forms.Timer>(app, "timer1").Enabled = true;
+                    F<System.Windows.Forms.Timer>(app, "timer2").Enabled = true;
+                });
+                app.Post(() => Env.Call(app.Main, "editPDUConfigToolStripMenuItem_Click", null, EventArgs.Empty));
+                app.WaitForForm<deviceeditpdu>();
+                Assert.Equal("False False", app.Get(() => F<System.Windows.Forms.Timer>(app, "timer1").Enabled + " " + F<System.Windows.Forms.Timer>(app, "timer2").Enabled));
+            }
+        }
+    }
+}
