@@ -489,6 +489,8 @@ namespace WindowsFormsApplication2
                     // labelled with the address.
                     groupload(unit.ToolTipText != "" ? unit.ToolTipText : unit.Text);
                 }
+                // An open data log or event tab shows the new selection's rows.
+                if (tabControl1.SelectedIndex >= 2) tabControl1_SelectedIndexChanged(tabControl1, EventArgs.Empty);
                 return;
             }
 
@@ -537,6 +539,7 @@ namespace WindowsFormsApplication2
                 threadpduinfo = new Thread(new ParameterizedThreadStart(pduinfothread));
                 threadpduinfo.Start(deviceid);
             }
+            if (tabControl1.SelectedIndex >= 2) tabControl1_SelectedIndexChanged(tabControl1, EventArgs.Empty);
         }
         private void timer1_Tick(object sender, EventArgs e)
         {
