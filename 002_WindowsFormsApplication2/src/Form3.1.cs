@@ -480,6 +480,84 @@ namespace WindowsFormsApplication2
 
         }
 
+        /// <summary>
+        /// Sets what the views read from the selected node. "All Device" and the groups are level
+        /// "0" (groupname is the node text, and its devices are listed in dataGridView3), a device
+        /// is level "1" and one of its outlets level "2" (deviceid is the device's address, lv3name
+        /// the outlet's name). For a device or outlet dataGridView1 gets one row per outlet, which
+        /// the poll threads fill by index, and the device is polled at once.
+        /// </summary>
+        private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            TreeNode node = e.Node;
+            if (node.Level == 0)
+            {
+                level = "0";
+                groupname = node.Text;
+                label32.Text = "Hotname:         " + groupname;
+                label38.Text = "Hotname:         " + groupname;
+                // groupload adds each device's current to label19, so the total starts at 0.
+                dataGridView3.Rows.Clear();
+                label19.Text = "0";
+                foreach (TreeNode unit in node.Nodes)
+                {
+                    // pduload sets a device node's tooltip to its address; a node without one is
+                    // labelled with the address.
+                    groupload(unit.ToolTipText != "" ? unit.ToolTipText : unit.Text);
+                }
+                // An open data log or event tab shows the new selection's rows.
+                if (tabControl1.SelectedIndex >= 2) tabControl1_SelectedIndexChanged(tabControl1, EventArgs.Empty);
+                return;
+            }
+
+            TreeNode device = node.Level == 1 ? node : node.Parent;
+            level = node.Level == 1 ? "1" : "2";
+            groupname = device.Parent.Text;
+            lv3name = node.Level == 1 ? "" : node.Text;
+            deviceid = device.ToolTipText != "" ? device.ToolTipText : device.Text;
+            label32.Text = "Hotname:         " + deviceid;
+            label38.Text = "Hotname:         " + deviceid;
+
+            // Rows follow the outlets (child nodes) in order. The line model also fills the status
+            // of 12 lines in column 8 (sendemail), so it gets at least 12 rows.
+            int rows = device.Nodes.Count;
+            string line = pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", deviceid);
+            if (line != "N/A" && line != "iperror" && rows < 12)
+            {
+                rows = 12;
+            }
+            while (dataGridView1.Rows.Count > rows)
+            {
+                dataGridView1.Rows.RemoveAt(dataGridView1.Rows.Count - 1);
+            }
+            while (dataGridView1.Rows.Count < rows)
+            {
+                dataGridView1.Rows.Add();
+            }
+            for (int i = 0; i < rows; i++)
+            {
+                DataGridViewRow row = dataGridView1.Rows[i];
+                row.DefaultCellStyle.BackColor = System.Drawing.Color.White;
+                row.Cells[0].Value = i + 1;
+                row.Cells[1].Value = i < device.Nodes.Count ? device.Nodes[i].Text : "";
+                for (int c = 2; c < row.Cells.Count; c++)
+                {
+                    row.Cells[c].Value = null;
+                }
+            }
+
+            if (line != "iperror")
+            {
+                if (threadpduinfo != null && threadpduinfo.IsAlive)
+                {
+                    threadpduinfo.Abort();
+                }
+                threadpduinfo = new Thread(new ParameterizedThreadStart(pduinfothread));
+                threadpduinfo.Start(deviceid);
+            }
+            if (tabControl1.SelectedIndex >= 2) tabControl1_SelectedIndexChanged(tabControl1, EventArgs.Empty);
+        }
+
         private void timer1_Tick(object sender, EventArgs e)
         {
             // The tick is skipped while the form is loading.
@@ -495,9 +573,10 @@ namespace WindowsFormsApplication2
                     // runs per tick.
                     threadpduinfo.Abort();
                 }
-                string pduuug = pduadd2("1.3.6.1.2.1.1.1.0", deviceid);
-                // With the non-short-circuit &, all three comparisons are evaluated. The probe at
-                // the line above has already run even when deviceid is empty.
+                // No device is probed while none is selected (deviceid empty), so the group
+                // threads below still start.
+                string pduuug = string.IsNullOrEmpty(deviceid) ? "iperror" : pduadd2("1.3.6.1.2.1.1.1.0", deviceid);
+                // With the non-short-circuit &, all three comparisons are evaluated.
                 if (deviceid != "" & pduuug != "N/A" & pduuug != "ipperror")
                 {
                     ParameterizedThreadStart pm = new ParameterizedThreadStart(pduinfothread);

@@ -117,15 +117,15 @@ namespace WindowsFormsApplication2
                                                     // comboBox2 holds the page size. If nothing is
                                                     // selected, SelectedItem is null and ToString
                                                     // throws, and the catch below reports it as a
-                                                    // database failure.
-                                                    text2 = "Select  * from groupinfo  LIMIT " + comboBox2.SelectedItem.ToString();
+                                                    // database failure. Page 2 skips page 1's rows.
+                                                    text2 = "Select  * from groupinfo  LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
                                                 else
                                                 {
                                                     // This is MySQL LIMIT offset,count. For page size 10
-                                                    // and page "2" it builds LIMIT 30,10: skip 30 rows,
-                                                    // return 10.
-                                                    text2 = "Select  * from groupinfo    LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) + 1)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    // and page "2" it builds LIMIT 20,10: skip the 20
+                                                    // rows of pages 1 and 2, return 10.
+                                                    text2 = "Select  * from groupinfo    LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
 
                                             }
@@ -133,11 +133,11 @@ namespace WindowsFormsApplication2
                                             {
                                                 if (page.Text == "1")
                                                 {
-                                                    text2 = "Select  * from groupinfo  where groupname= @groupname LIMIT " + comboBox2.SelectedItem.ToString();
+                                                    text2 = "Select  * from groupinfo  where groupname= @groupname LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
                                                 else
                                                 {
-                                                    text2 = "Select  * from groupinfo  where groupname= @groupname LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) + 1)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    text2 = "Select  * from groupinfo  where groupname= @groupname LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
                                                 }
 
@@ -219,7 +219,7 @@ namespace WindowsFormsApplication2
                                             }
                                             else
                                             {
-                                                text3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= @groupname AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] )";
+                                                text3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= @groupname AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= @groupname ORDER BY [grouptime] )";
                                             }
                                             cmd2.CommandText = text3;
                                             // The value is bound as a parameter, not pasted into
@@ -292,17 +292,19 @@ namespace WindowsFormsApplication2
                                     {
                                         // "?" is a positional placeholder. OleDb ignores parameter
                                         // names and binds parameters in the order they were added.
-                                        text2 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= ? AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] )";
+                                        text2 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= ? AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= ? ORDER BY [grouptime] )";
                                     }
 
 
 
                                     OleDbConnection cnn2 = new OleDbConnection(FileName);
                                     OleDbCommand cmd2 = new OleDbCommand(text2, cnn2);
-                                    // The parameter is added only when the query contains its
-                                    // placeholder, because OleDb binds strictly by position.
+                                    // One value per placeholder (the group and its sub-select),
+                                    // added only when the query contains them, because OleDb binds
+                                    // strictly by position.
                                     if (groupname != "All Device")
                                     {
+                                        cmd2.Parameters.AddWithValue("@groupname", groupname);
                                         cmd2.Parameters.AddWithValue("@groupname", groupname);
                                     }
                                     cnn2.Open();
@@ -431,27 +433,34 @@ namespace WindowsFormsApplication2
                                             {
                                                 // The seven columns are named explicitly, so header
                                                 // indices 0 to 6 below line up with them whatever
-                                                // else pduinfo holds.
-                                                text4 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid LIMIT " + comboBox2.SelectedItem.ToString();
+                                                // else pduinfo holds. Page 2 skips page 1's rows.
+                                                text4 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                             }
                                             else
                                             {
                                                 // For page size 10 and page "3" this builds LIMIT
-                                                // 40,10: skip 40 rows, return 10.
-                                                text4 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) + 1)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                // 30,10: skip 30 rows, return 10.
+                                                text4 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
                                             }
+                                            // Level "2" pages the input's rows of pduinfo2 with the
+                                            // same offset.
+                                            if (level == "2")
+                                                text4 = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
                                             cmd2.CommandText = text4;
                                             // deviceid is bound as a parameter, not pasted into
                                             // the SQL text.
                                             cmd2.Parameters.AddWithValue("@deviceid", deviceid);
+                                            cmd2.Parameters.AddWithValue("@pduname", lv3name);
                                             MySqlDataAdapter da = new MySqlDataAdapter(cmd2);
 
                                             DataTable dt2 = new DataTable("log");
                                             da.Fill(dt2);
                                             dataGridView4.DataSource = dt2;
 
+                                            if (level == "1")
+                                            {
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
                                             dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -468,6 +477,7 @@ namespace WindowsFormsApplication2
                                             dataGridView4.Columns[4].Width = 100;
                                             dataGridView4.Columns[5].Width = 100;
                                             dataGridView4.Columns[6].Width = 100;
+                                            }
                                             // This is reached only after the fill succeeds, so a
                                             // failure leaves page as it was.
                                             page.Text = (int.Parse(page.Text) + 1).ToString();
@@ -510,17 +520,24 @@ namespace WindowsFormsApplication2
                                             conn.Open();
 
                                             // This uses the same TOP and NOT IN paging, keyed on
-                                            // pdudate. For page size 10 and page "1", the first 10
-                                            // dates in ascending order are skipped. Rows that
-                                            // share a skipped date are all left out.
-                                            text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo  ORDER BY [pdudate] )";
+                                            // pdudate. For page size 10 and page "1", the device's
+                                            // first 10 dates in ascending order are skipped. Rows
+                                            // that share a skipped date are all left out.
+                                            text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= @deviceid ORDER BY [pdudate] )";
+                                            // Level "2" pages the input's rows of pduinfo2 the same
+                                            // way.
+                                            if (level == "2")
+                                                text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] )";
 
                                             cmd2.CommandText = text5;
                                             cmd2.Parameters.AddWithValue("@deviceid", deviceid);
+                                            cmd2.Parameters.AddWithValue("@pduname", lv3name);
                                             SqlDataAdapter da = new SqlDataAdapter(cmd2);
                                             DataTable dt2 = new DataTable("log");
                                             da.Fill(dt2);
                                             dataGridView4.DataSource = dt2;
+                                            if (level == "1")
+                                            {
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
                                             dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -535,6 +552,7 @@ namespace WindowsFormsApplication2
                                             dataGridView4.Columns[4].Width = 100;
                                             dataGridView4.Columns[5].Width = 100;
                                             dataGridView4.Columns[6].Width = 100;
+                                            }
                                             // This adds one only after the grid is filled.
                                             page.Text = (int.Parse(page.Text) + 1).ToString();
 
@@ -576,14 +594,22 @@ namespace WindowsFormsApplication2
 
 
 
-                                    // The single "?" is positional, and the parameter added below
-                                    // fills it whatever its name.
-                                    string text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo  ORDER BY [pdudate] )";
+                                    // The "?" marks are positional, and the parameters added below
+                                    // fill them whatever their names: the device, then the device
+                                    // of the sub-select.
+                                    string text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= ? ORDER BY [pdudate] )";
+                                    // Level "2" pages the input's rows of pduinfo2 (ip and name,
+                                    // in both the query and its sub-select).
+                                    if (level == "2")
+                                        text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= ? AND pduname= ? ORDER BY [pdutime] )";
 
 
                                     OleDbConnection cnn2 = new OleDbConnection(FileName);
                                     OleDbCommand cmd2 = new OleDbCommand(text5, cnn2);
                                     cmd2.Parameters.AddWithValue("@deviceid", deviceid);
+                                    if (level == "2") cmd2.Parameters.AddWithValue("@pduname", lv3name);
+                                    cmd2.Parameters.AddWithValue("@deviceid", deviceid);
+                                    if (level == "2") cmd2.Parameters.AddWithValue("@pduname", lv3name);
                                     cnn2.Open();
                                     /// 設定執行方式text
                                     cmd2.CommandType = CommandType.Text;
@@ -599,6 +625,8 @@ namespace WindowsFormsApplication2
                                     // The columns come from the explicit select list, so the seven
                                     // headers below match them by index.
                                     dataGridView4.DataSource = dt2;
+                                    if (level == "1")
+                                    {
 
                                     dataGridView4.Columns[0].HeaderText = "Date";
 
@@ -616,6 +644,7 @@ namespace WindowsFormsApplication2
                                     dataGridView4.Columns[4].Width = 100;
                                     dataGridView4.Columns[5].Width = 100;
                                     dataGridView4.Columns[6].Width = 100;
+                                    }
                                     // This is reached only after the fill succeeds.
                                     page.Text = (int.Parse(page.Text) + 1).ToString();
                                 }

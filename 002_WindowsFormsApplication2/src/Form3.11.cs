@@ -172,10 +172,8 @@ namespace WindowsFormsApplication2
                                 }
                                 else if (reader[0].ToString() == "mssql")
                                 {
-                                    // Unlike the other branches, this one runs only while the page
-                                    // is below the number shown in countoage. It does not test for
-                                    // page > 1.
-                                    if (Convert.ToInt32(this.page.Text) < Convert.ToInt32(this.countoage.Text))
+                                    // As in the other branches, page 1 has nothing before it.
+                                    if (Convert.ToInt32(this.page.Text) > 1)
                                     { 
                                         try
                                         {
@@ -205,24 +203,19 @@ namespace WindowsFormsApplication2
                                                
                                             }
                                             // The page is lowered only after the query above was
-                                            // built, so when the new page is 1 that query keeps
-                                            // the skip count from the old page. With size 10 and
-                                            // page 2 lowered to 1, it skips the first 20 grouptime
-                                            // values.
+                                            // built, so it is replaced here: page 1 is the first
+                                            // size rows, and a later page skips the size * (page -
+                                            // 1) grouptime values of the selection before it. With
+                                            // size 10 and page 3 lowered to 2, the inner TOP takes
+                                            // 10 grouptime values.
                                             this.page.Text = (Convert.ToInt32(this.page.Text) - 1).ToString();
                                             if (page.Text == "1")
                                             {
-                                               
+                                                sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " * from groupinfo " + (this.groupname == "All Device" ? "" : "where groupname= @groupname ") + "ORDER BY grouptime ";
                                             }
                                             else
                                             {
-                                                // For any page but the first this replaces the query
-                                                // built above, the "All Device" one included, with
-                                                // one filtered on @groupname, and skips the first
-                                                // size * page - 1 times using the page number
-                                                // already lowered. With size 10 and page 3 lowered
-                                                // to 2, the inner TOP takes 19 grouptime values.
-                                                sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " * from groupinfo" + " where groupname= @groupname AND  [grouptime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * Convert.ToInt32(this.page.Text)-1) + " [grouptime] from groupinfo " + " ORDER BY [grouptime] )";
+                                                sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " * from groupinfo" + " where" + (this.groupname == "All Device" ? "" : " groupname= @groupname AND") + "  [grouptime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [grouptime] from groupinfo " + (this.groupname == "All Device" ? "" : "where groupname= @groupname ") + " ORDER BY [grouptime] )";
                                             }
 
                                             SqlDataAdapter da = new SqlDataAdapter(sql, mysql);
@@ -285,19 +278,18 @@ namespace WindowsFormsApplication2
                                     this.page.Text = (Convert.ToInt32(this.page.Text) - 1).ToString();
                                     if (page.Text == "1")
                                     {
-                                        
+                                        sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " * from groupinfo " + (this.groupname == "All Device" ? "" : "where groupname= ? ") + "ORDER BY grouptime ";
                                     }
                                     else
                                     {
-                                        sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " * from groupinfo" + " where groupname= ? AND  [grouptime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * Convert.ToInt32(this.page.Text)-1) + " [grouptime] from groupinfo " + " ORDER BY [grouptime] )";
+                                        sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " * from groupinfo" + " where" + (this.groupname == "All Device" ? "" : " groupname= ? AND") + "  [grouptime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [grouptime] from groupinfo " + (this.groupname == "All Device" ? "" : "where groupname= ? ") + " ORDER BY [grouptime] )";
                                     }
                                     OleDbConnection connection1 = new OleDbConnection(connestr);
                                     OleDbCommand cmd1 = new OleDbCommand(sql, connection1);
                                     // OleDb binds placeholders by position, not by name. The "All
-                                    // Device" query has no "?", and it stays in use when the new
-                                    // page is 1, so a parameter is added only when the text holds
-                                    // one.
-                                    if (sql.Contains("?"))
+                                    // Device" queries have no "?", so one value is added for each
+                                    // "?" the text holds.
+                                    for (int mark = sql.IndexOf('?'); mark >= 0; mark = sql.IndexOf('?', mark + 1))
                                     {
                                         cmd1.Parameters.AddWithValue("?", this.groupname);
                                     }
@@ -379,19 +371,24 @@ namespace WindowsFormsApplication2
                                             
                                             if (page.Text == "1")
                                             {
-                                                sql = "Select pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid" + " LIMIT " + (this.comboBox2.SelectedItem) + "";
+                                                sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid" + " LIMIT " + (this.comboBox2.SelectedItem) + "";
 
                                             }
                                             else
                                             {
                                                 // Same offset rule as the group view: size 20 and
                                                 // new page 3 give LIMIT 40,20.
-                                                sql = "Select pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid" + " LIMIT " + Convert.ToInt32(this.comboBox2.SelectedItem) * (Convert.ToInt32(page.Text) - 1) + "," + this.comboBox2.SelectedItem + "";
+                                                sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid" + " LIMIT " + Convert.ToInt32(this.comboBox2.SelectedItem) * (Convert.ToInt32(page.Text) - 1) + "," + this.comboBox2.SelectedItem + "";
                                             }
+                                            // Level "2" pages the input's rows of pduinfo2 with the
+                                            // same offset (0 on page 1).
+                                            if (this.level == "2")
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname LIMIT " + Convert.ToInt32(this.comboBox2.SelectedItem) * (Convert.ToInt32(page.Text) - 1) + "," + this.comboBox2.SelectedItem + "";
                                                 
 
                                             MySqlDataAdapter da = new MySqlDataAdapter(sql, mysql);
                                             da.SelectCommand.Parameters.AddWithValue("@deviceid", this.deviceid);
+                                            da.SelectCommand.Parameters.AddWithValue("@pduname", this.lv3name);
 
                                             DataTable t111 = new DataTable("log");
                                             da.Fill(t111);
@@ -401,6 +398,8 @@ namespace WindowsFormsApplication2
                                             // Only the first seven grid columns get a header and
                                             // width. Any later column keeps the field name from
                                             // the query.
+                                            if (this.level == "1")
+                                            {
                                             this.dataGridView4.Columns[0].HeaderText = "Date";
                                             this.dataGridView4.Columns[1].HeaderText = "Current";
                                             this.dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -417,6 +416,7 @@ namespace WindowsFormsApplication2
                                             this.dataGridView4.Columns[4].Width = 100;
                                             this.dataGridView4.Columns[5].Width = 100;
                                             this.dataGridView4.Columns[6].Width = 100;
+                                            }
                                         }
                                         catch (Exception e2)
                                         {
@@ -455,7 +455,7 @@ namespace WindowsFormsApplication2
                                             // With no NOT IN clause this query shows the first
                                             // size rows for the device. It is kept when the
                                             // lowered page is 1 and replaced otherwise.
-                                            sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid" ;
+                                            sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid" ;
                                     
                                             this.page.Text = (Convert.ToInt32(this.page.Text) - 1).ToString();
                                             if (page.Text == "1")
@@ -464,19 +464,27 @@ namespace WindowsFormsApplication2
                                             }
                                             else
                                             {
-                                                // Skips size * (page - 1) pdutime values using the
-                                                // page number already lowered. With size 10 and page
-                                                // 3 lowered to 2, it skips 10 and shows the next 10.
-                                                sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid AND  [pdutime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdutime] from pduinfo " + " ORDER BY [pdutime] )";
+                                                // Skips the device's first size * (page - 1) pdudate
+                                                // values using the page number already lowered. With
+                                                // size 10 and page 3 lowered to 2, it skips 10 and
+                                                // shows the next 10.
+                                                sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid AND  [pdudate] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdudate] from pduinfo where ip= @deviceid " + " ORDER BY [pdudate] )";
 
                                             }
+                                            // Level "2" pages the input's rows of pduinfo2; on page 1
+                                            // the sub-select skips nothing.
+                                            if (this.level == "2")
+                                                sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND  [pdutime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] )";
 
                                             SqlDataAdapter da = new SqlDataAdapter(sql, mysql);
                                             da.SelectCommand.Parameters.AddWithValue("@deviceid", this.deviceid);
+                                            da.SelectCommand.Parameters.AddWithValue("@pduname", this.lv3name);
 
                                             DataTable t111 = new DataTable("log");
                                             da.Fill(t111);
                                             dataGridView4.DataSource = t111;
+                                            if (this.level == "1")
+                                            {
 
 
                                             this.dataGridView4.Columns[0].HeaderText = "Date";
@@ -493,6 +501,7 @@ namespace WindowsFormsApplication2
                                             this.dataGridView4.Columns[4].Width = 100;
                                             this.dataGridView4.Columns[5].Width = 100;
                                             this.dataGridView4.Columns[6].Width = 100;
+                                            }
                                         }
                                         catch (Exception e1)
                                         {
@@ -523,9 +532,8 @@ namespace WindowsFormsApplication2
                                     
                                     string connestr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                     string sql = "";
-                                    // The device query always holds exactly one "?", so the
-                                    // parameter below is added without a check.
-                                    sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= ?" ;
+                                    // The first-page query holds one "?", the later pages' two.
+                                    sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= ?" ;
                                         
                                     // The page is lowered after the first query text is set. That
                                     // text is kept only when the new page is 1.
@@ -536,14 +544,22 @@ namespace WindowsFormsApplication2
                                     }
                                     else
                                     {
-                                        sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pdutime,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= ? AND  [pdutime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdutime] from pduinfo " + " ORDER BY [pdutime] )";
+                                        sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= ? AND  [pdudate] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdudate] from pduinfo where ip= ? " + " ORDER BY [pdudate] )";
 
                                     }
+                                    // Level "2" pages the input's rows of pduinfo2; on page 1 the
+                                    // sub-select skips nothing.
+                                    if (this.level == "2")
+                                        sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? AND  [pdutime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdutime] from pduinfo2 where ip= ? AND pduname= ? ORDER BY [pdutime] )";
                                     OleDbConnection connection1 = new OleDbConnection(connestr);
                                     OleDbCommand cmd1 = new OleDbCommand(sql, connection1);
                                     // OleDb ignores the "?" name given here; only the order of
-                                    // parameters matters.
+                                    // parameters matters. The later pages' sub-select takes the
+                                    // device (and input) again.
                                     cmd1.Parameters.AddWithValue("?", this.deviceid);
+                                    if (this.level == "2") cmd1.Parameters.AddWithValue("?", this.lv3name);
+                                    if (sql.Contains("NOT IN")) cmd1.Parameters.AddWithValue("?", this.deviceid);
+                                    if (this.level == "2") cmd1.Parameters.AddWithValue("?", this.lv3name);
                                     connection1.Open();
                                     cmd1.CommandType = CommandType.Text;
 
@@ -552,6 +568,8 @@ namespace WindowsFormsApplication2
                                     DataTable dt = new DataTable();
                                     adp.Fill(dt);
                                     dataGridView4.DataSource = dt;
+                                    if (this.level == "1")
+                                    {
                                     this.dataGridView4.Columns[0].HeaderText = "Date";
                                     this.dataGridView4.Columns[1].HeaderText = "Current";
                                     this.dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -566,6 +584,7 @@ namespace WindowsFormsApplication2
                                     this.dataGridView4.Columns[4].Width = 100;
                                     this.dataGridView4.Columns[5].Width = 100;
                                     this.dataGridView4.Columns[6].Width = 100;
+                                    }
                                 }
                             }
 

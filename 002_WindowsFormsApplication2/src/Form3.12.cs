@@ -16,10 +16,10 @@ namespace WindowsFormsApplication2
         private void comboBox3_SelectedIndexChanged(object sender, EventArgs e)
         {
 
-            // The page count below divides dataGridView5.RowCount, so it counts whatever rows are
-            // in the grid once button11_Click returns. This call has to stay ahead of that
-            // calculation.
-            button11_Click(sender,  e);
+            // The page count below divides dataGridView5.RowCount, so it counts the rows the
+            // events tab's own load puts in the grid: every event, which is what the pages walk
+            // through. This call has to stay ahead of that calculation.
+            tabControl1_SelectedIndexChanged(sender, e);
             // page2 counts the pages already shown. button14_Click multiplies it by the page size
             // to get the number of rows to skip, so it must restart at 1 whenever the size
             // changes.

@@ -31,8 +31,8 @@ namespace WindowsFormsApplication2
         private void button15_Click(object sender, EventArgs e)
         {
             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-            // Nothing is loaded until devicename has been set by a timer tick.
-            if (devicename != "")
+            // Nothing is loaded until a page size has been chosen.
+            if (comboBox3.SelectedItem != null)
             {
                 label38.Text = "Hotname:         " + deviceid;
                 //connect to the second tab view
@@ -79,8 +79,8 @@ namespace WindowsFormsApplication2
                                     else
                                     {
                                         // Example: page size 20, page 3 becomes 2, giving LIMIT
-                                        // 39,20.
-                                        sql = "Select  eventtime,ip,pdu,event from events LIMIT " + (int.Parse(comboBox3.SelectedItem.ToString()) * int.Parse(page2.Text) - 1).ToString() + "," + comboBox3.SelectedItem.ToString();
+                                        // 20,20.
+                                        sql = "Select  eventtime,ip,pdu,event from events LIMIT " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + "," + comboBox3.SelectedItem.ToString();
                                     }
 
                                     try
@@ -104,10 +104,6 @@ namespace WindowsFormsApplication2
                                         dataGridView5.Columns[1].Width = 160;
                                         dataGridView5.Columns[2].Width = 100;
                                         dataGridView5.Columns[3].Width = 430;
-                                        // After a successful MySQL load the page number is raised
-                                        // again, so the label ends where it started. The SQL
-                                        // Server and Access branches leave it one lower.
-                                        page2.Text = (int.Parse(page2.Text) + 1).ToString();
 
                                     }
                                     catch (Exception ee)
@@ -142,11 +138,11 @@ namespace WindowsFormsApplication2
                                     }
                                     else
                                     {
-                                        // Skips the first page-size × page − 1 eventtime values in
-                                        // ascending order. Rows sharing an excluded eventtime are
-                                        // all left out together.
+                                        // Skips the first page-size × (page − 1) eventtime values
+                                        // in ascending order. Rows sharing an excluded eventtime
+                                        // are all left out together.
                                         sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events  where [eventtime]NOT IN" +
-                                        " (Select TOP " + (int.Parse(comboBox3.SelectedItem.ToString()) * int.Parse(page2.Text) - 1).ToString() + " [eventtime] from events  ORDER BY [eventtime] )";
+                                        " (Select TOP " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + " [eventtime] from events  ORDER BY [eventtime] )";
                                     }
                                     try
                                     {
@@ -205,9 +201,9 @@ namespace WindowsFormsApplication2
                                 {
 
                                     // Same paging as the SQL Server branch, run against the local
-                                    // Access file.
+                                    // Access file: the pages before the new one are skipped.
                                     sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events where [eventtime]NOT IN" +
-                                     " (Select TOP " + (int.Parse(comboBox3.SelectedItem.ToString()) * int.Parse(page2.Text) - 1).ToString() + " [eventtime] from events  ORDER BY [eventtime] )";
+                                     " (Select TOP " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + " [eventtime] from events  ORDER BY [eventtime] )";
                                 }
                                 OleDbConnection conn = new OleDbConnection(strCon);
                                 OleDbCommand oleDbCommand = new OleDbCommand(sql, conn);
@@ -302,7 +298,8 @@ namespace WindowsFormsApplication2
                 while (datareader.Read())
                 {
                     string[] line = new string[count];
-                    groupname = datareader[0].ToString();
+                    // A local, so a tick does not replace the group the user selected.
+                    string groupname = datareader[0].ToString();
                     devicename = datareader[1].ToString();
 
                     // Rows with an empty group name are skipped without advancing indexnum.
@@ -385,10 +382,11 @@ namespace WindowsFormsApplication2
                                 else
                                 {
 
-                                    // The order sets precedence: any overload is critical before
-                                    // any warning or limit breach is looked at. A device whose
-                                    // states match none of these strings is counted nowhere.
-                                    if (eventcurrent[ip] == "overload" | eventpercurrent[ip] == "overload")
+                                    // The order sets precedence: any overload or critical outlet
+                                    // is critical before any warning or limit breach is looked at.
+                                    // A device whose states match none of these strings is counted
+                                    // nowhere.
+                                    if (eventcurrent[ip] == "overload" | eventpercurrent[ip] == "overload" | eventcurrent[ip] == "critical" | eventpercurrent[ip] == "critical")
                                     {
                                         criticallable.Text = (int.Parse(criticallable.Text) + 1).ToString();
                                     }

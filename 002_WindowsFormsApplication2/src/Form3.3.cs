@@ -76,7 +76,10 @@ namespace WindowsFormsApplication2
                                     string[] splitDevices = myReader[0].ToString().Split(',');
                                     foreach (string ips in splitDevices)
                                     {
-                                        if (ips != treeView1.SelectedNode.Text.ToString())
+                                        // The selected device is the entry equal to its node text
+                                        // or to the address pduload puts in its ToolTipText (in
+                                        // name mode the text is the sysName).
+                                        if (ips != treeView1.SelectedNode.Text.ToString() && ips != treeView1.SelectedNode.ToolTipText)
                                         {
                                             if (devices.Equals(""))
                                             {
@@ -153,8 +156,8 @@ namespace WindowsFormsApplication2
                 // Level "2" marks a PDU node.
                 if (level.Equals("2"))
                 {
-                    // Both timers are stopped before the modal dialog opens and are not re-enabled
-                    // in this method.
+                    // Both timers are stopped before the modal dialog opens. Closing it reruns
+                    // form1_Load, which rebuilds the tree and turns them on again.
                     timer1.Enabled = false;
                     timer2.Enabled = false;
                     deviceeditpdu po = new deviceeditpdu();
@@ -163,9 +166,9 @@ namespace WindowsFormsApplication2
                     // child under its parent is sent as "3".
                     po.TextBoxMsg2 = (treeView1.SelectedNode.Index + 1).ToString();
 
+                    po.FormClosed += new FormClosedEventHandler(form1_Load);
                     if (po.ShowDialog() == DialogResult.OK)
                     {
-                        po.FormClosed += new FormClosedEventHandler(form1_Load);
                     } 
                 }
                     else {

@@ -1066,16 +1066,19 @@ namespace WindowsFormsApplication2
                         }
                     }
                     //树状列表返回页面报警图标同步
+                    // The unit's own nodes show the warning. The root and group take it only when
+                    // the root does not already show 3, so one unit's warning never downgrades
+                    // another unit's overload.
+                    treeView1.Nodes[0].Nodes[treeid3].ImageIndex = 2;
+                    treeView1.Nodes[treeid1].Nodes[treeid2].ImageIndex = 2;
+                    treeView1.Nodes[0].Nodes[treeid3].SelectedImageIndex = 2;
+                    treeView1.Nodes[treeid1].Nodes[treeid2].SelectedImageIndex = 2;
                     if (!(treeView1.Nodes[0].ImageIndex == 3) & !(treeView1.Nodes[0].SelectedImageIndex == 3))
                     {
                         treeView1.Nodes[0].ImageIndex = 2;
                         treeView1.Nodes[treeid1].ImageIndex = 2;
-                        treeView1.Nodes[0].Nodes[treeid3].ImageIndex = 2;
-                        treeView1.Nodes[treeid1].Nodes[treeid2].ImageIndex = 2;
                         treeView1.Nodes[0].SelectedImageIndex = 2;
                         treeView1.Nodes[treeid1].SelectedImageIndex = 2;
-                        treeView1.Nodes[0].Nodes[treeid3].SelectedImageIndex = 2;
-                        treeView1.Nodes[treeid1].Nodes[treeid2].SelectedImageIndex = 2;
                     }
                 }
                 else

@@ -21,16 +21,17 @@ namespace WindowsFormsApplication2
         /// </summary>
         private void comboBox2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Runs first, so RowCount below is read only after that handler has finished with
-            // dataGridView4.
-            button12_Click(sender, e);
+            // The data log tab's own load runs first and fills dataGridView4 with the whole log of
+            // the selection, which is what the pages below walk through. So RowCount below is the
+            // size of that log.
+            tabControl1_SelectedIndexChanged(sender, e);
             // A new page size always starts again from the first page.
             page.Text = "1";
             if (comboBox2.SelectedItem.ToString() != "ALL")
             {
                 // The page count is computed from RowCount before any query below replaces the
-                // DataSource. It therefore counts the rows the grid holds once button12_Click
-                // returns, not the limited result loaded further down. This is ceiling division.
+                // DataSource. It therefore counts the rows of the whole log loaded above, not the
+                // limited result loaded further down. This is ceiling division.
                 // For example, 45 rows at 20 per page leave a remainder of 5, so the count is 45 /
                 // 20 + 1 = 3 pages. 40 rows divide evenly, so the count is 40 / 20 = 2.
                 if (int.Parse(dataGridView4.RowCount.ToString()) % int.Parse(comboBox2.SelectedItem.ToString()) > 0)
@@ -329,9 +330,9 @@ namespace WindowsFormsApplication2
                         }
                     }
                 }
-                // In paged mode, levels "1" and "2" share the same pduinfo query. The pduinfo2
-                // view for level "2" is only reached when "ALL" is chosen. The single | evaluates
-                // both string comparisons, which has no side effect here.
+                // In paged mode, levels "1" and "2" share this block: level "1" reads pduinfo by ip,
+                // level "2" reads pduinfo2 by ip and lv3name. The single | evaluates both string
+                // comparisons, which has no side effect here.
                 if (level == "1" | level == "2")
                 {
 
@@ -399,14 +400,19 @@ namespace WindowsFormsApplication2
                                             // mirrored there. As with the group query, LIMIT has
                                             // no ORDER BY.
                                             string sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip LIMIT " + comboBox2.SelectedItem.ToString();
+                                            if (level == "2")
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname LIMIT " + comboBox2.SelectedItem.ToString();
                                             MySqlDataAdapter da = new MySqlDataAdapter(sql, conn);
                                             da.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
+                                            da.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
                                             DataTable tb = new DataTable("log");
                                             da.Fill(tb);
                                             // Binding comes first so that the seven generated
                                             // columns exist before they are indexed.
                                             dataGridView4.DataSource = tb;
 
+                                            if (level == "1")
+                                            {
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
                                             dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -422,6 +428,7 @@ namespace WindowsFormsApplication2
                                             dataGridView4.Columns[4].Width = 100;
                                             dataGridView4.Columns[5].Width = 100;
                                             dataGridView4.Columns[6].Width = 100;
+                                            }
                                         }
                                         catch (Exception ex)
                                         {
@@ -457,11 +464,16 @@ namespace WindowsFormsApplication2
                                             // TOP with ORDER BY pdudate ascending gives the
                                             // earliest readings for this ip.
                                             string sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip ORDER BY pdudate ";
+                                            if (level == "2")
+                                                sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime ";
                                             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
                                             da.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
+                                            da.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
                                             DataTable tb = new DataTable("log");
                                             da.Fill(tb);
                                             dataGridView4.DataSource = tb;
+                                            if (level == "1")
+                                            {
 
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
@@ -478,6 +490,7 @@ namespace WindowsFormsApplication2
                                             dataGridView4.Columns[4].Width = 100;
                                             dataGridView4.Columns[5].Width = 100;
                                             dataGridView4.Columns[6].Width = 100;
+                                            }
                                         }
                                         catch (Exception ex)
                                         {
@@ -510,11 +523,15 @@ namespace WindowsFormsApplication2
                                     // Same column list as the server texts, so the same seven
                                     // headers and widths apply. The single ? takes deviceid.
                                     String sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? ORDER BY pdudate ";
+                                    if (level == "2")
+                                        sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? ORDER BY pdutime ";
                                    
                                                                 OleDbConnection oConnection = new OleDbConnection(m_sConnection);
                                                                 OleDbCommand  oCommand = new OleDbCommand(sql,oConnection);
-                                    // One positional value for the one ? in the text.
+                                    // One positional value for each ? in the text: deviceid, and
+                                    // for level "2" the input's name.
                                     oCommand.Parameters.AddWithValue("?", deviceid);
+                                    if (level == "2") oCommand.Parameters.AddWithValue("?", lv3name);
                                     oConnection.Open();
 
                                     oCommand.CommandType = CommandType.Text;
@@ -525,6 +542,8 @@ namespace WindowsFormsApplication2
                             da.Fill(tb);
                            
                             dataGridView4.DataSource = tb;
+                            if (level == "1")
+                            {
                             dataGridView4.Columns[0].HeaderText = "Date";
                             dataGridView4.Columns[1].HeaderText = "Current";
                             dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -540,6 +559,7 @@ namespace WindowsFormsApplication2
                             dataGridView4.Columns[4].Width = 100;
                             dataGridView4.Columns[5].Width = 100;
                             dataGridView4.Columns[6].Width = 100;
+                            }
                                 }
                                
 

@@ -79,6 +79,9 @@ namespace PDU.Tests
         public static void StartDevices()
         {
             if (devicesStarted) return;
+            // Devices an earlier run left on these addresses (a run whose test host ended early).
+            Run("pkill", "-f device-run/" + Device1 + "/", null);
+            Run("pkill", "-f device-run/" + Device2 + "/", null);
             Directory.CreateDirectory(DeviceData);
             File.Copy(Path.Combine(Root, "stubs/pdu-device/devices/127.0.0.2.txt"), Path.Combine(DeviceData, Device1 + ".txt"), true);
             File.Copy(Path.Combine(Root, "stubs/pdu-device/devices/127.0.0.3.txt"), Path.Combine(DeviceData, Device2 + ".txt"), true);

@@ -1,0 +1,444 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using WindowsFormsApplication2;
+using Xunit;
+
+namespace PDU.Tests
+{
+    /// <summary>
+    /// The window of a user other than admin (Form3), opened by login: the groups given to the user,
+    /// their devices and readings, the data log and the event log, and the device and group edits
+    /// the user's permission allows.
+    /// </summary>
+    [Collection("PDU")]
+    public class UserWindowTests : IDisposable
+    {
+        const string E = ".1.3.6.1.4.1.17420";
+        readonly Dictionary<Tuple<string, string>, string> saved = new Dictionary<Tuple<string, string>, string>();
+
+        public void Dispose()
+        {
+            foreach (var kv in saved) Env.SetValue(kv.Key.Item1, kv.Key.Item2, kv.Value);
+        }
+
+        void Set(string ip, string oid, string value)
+        {
+            var key = Tuple.Create(ip, oid);
+            if (!saved.ContainsKey(key)) saved[key] = Env.Value(ip, oid);
+            Env.SetValue(ip, oid, value);
+        }
+
+        /// <summary>
+        /// A database whose admin has the group "group" (both devices, or the given ones), and the
+        /// rows of Alice.
+        /// </summary>
+        static void Users(string permission, string devices = null)
+        {
+            Env.NewDatabase(devices ?? Env.Device1 + "," + Env.Device2);
+            Alice(permission, devices);
+        }
+
+        /// <summary>
+        /// A second group of admin, "other", and the user alice with her permission, given "group"
+        /// as the user list writes it: a user row with the password, then a row for the group with
+        /// its device list.
+        /// </summary>
+        static void Alice(string permission, string devices = null)
+        {
+            Env.Sql("insert into userinfo values ('1','admin','','other',?,'0','')", Env.Device1);
+            Env.Sql("insert into userinfo values ('2','alice','secret','','','0',?)", permission);
+            Env.Sql("insert into userinfo values ('2','alice','','group',?,'0',?)", devices ?? Env.Device1 + "," + Env.Device2, permission);
+        }
+
+        /// <summary>Logs alice in and returns her window, with its timers stopped: the tests run the ticks.</summary>
+        static Form3 LogIn(AppRun app)
+        {
+            app.Do(() =>
+            {
+                AppRun.Field<TextBox>(app.Main, "textBox1").Text = "alice";
+                AppRun.Field<TextBox>(app.Main, "textBox2").Text = "secret";
+            });
+            app.Post(() => AppRun.Field<Button>(app.Main, "button1").PerformClick());
+            Form3 w = app.WaitForForm<Form3>(60);
+            StopTimers(app, w);
+            return w;
+        }
+
+        static void StopTimers(AppRun app, Form3 w)
+        {
+            app.Do(() =>
+            {
+                F<System.Windows.Forms.Timer>(w, "timer1").Enabled = false;
+                F<System.Windows.Forms.Timer>(w, "timer2").Enabled = false;
+            });
+        }
+
+        static T F<T>(Form3 w, string name)
+        {
+            return AppRun.Field<T>(w, name);
+        }
+
+        static TreeNode Group(TreeView tree)
+        {
+            return tree.Nodes.Cast<TreeNode>().First(n => n.Text == "group");
+        }
+
+        /// <summary>Selects a node as a click does, and waits for the device poll it starts.</summary>
+        static void Select(AppRun app, Form3 w, Func<TreeView, TreeNode> node)
+        {
+            app.Do(() =>
+            {
+                TreeView tree = F<TreeView>(w, "treeView1");
+                tree.SelectedNode = node(tree);
+            });
+            WaitForPoll(app, w);
+        }
+
+        static void WaitForPoll(AppRun app, Form3 w)
+        {
+            Env.WaitFor(() => app.Get(() => F<Thread>(w, "threadpduinfo") == null || !F<Thread>(w, "threadpduinfo").IsAlive), 30, "the device poll");
+        }
+
+        static string Text(AppRun app, Form3 w, string label)
+        {
+            return app.Get(() => F<Label>(w, label).Text.Trim());
+        }
+
+        static decimal Total(string ip)
+        {
+            return Env.Value(ip, E + ".1.2.6.0").Split(',').Sum(v => decimal.Parse(v)) / 10;
+        }
+
+        [Fact]
+        public void a_user_sees_the_groups_given_to_them_their_devices_and_readings()
+        {
+            Users("1");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                TreeView tree = F<TreeView>(w, "treeView1");
+                string[] devices = { Env.Device1, Env.Device2 };
+                Assert.Equal(new[] { "All Device", "group" }, app.Get(() => tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
+                Assert.Equal(devices.Select(ip => Env.Value(ip, ".1.3.6.1.2.1.1.5.0")), app.Get(() => Group(tree).Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
+                Assert.Equal(devices, app.Get(() => Group(tree).Nodes.Cast<TreeNode>().Select(n => n.ToolTipText).ToArray()));
+                Assert.Equal(24, app.Get(() => Group(tree).Nodes[1].Nodes.Count));
+
+                // Nothing selected yet: timer1 stores the group's current.
+                app.Do(() => Env.Call(w, "timer1_Tick", null, EventArgs.Empty));
+                Env.WaitFor(() => Env.Sql("select * from groupinfo").Rows.Count == 1, 30, "the groupinfo row");
+                DataRow row = Env.Sql("select * from groupinfo").Rows[0];
+                Assert.Equal("group", row["groupname"]);
+                Assert.Equal((double)(Total(Env.Device1) + Total(Env.Device2)), double.Parse(row["curent"].ToString()), 3);
+
+                Select(app, w, t => Group(t));
+                Assert.Equal(new[] { Env.Device1 + " " + Total(Env.Device1), Env.Device2 + " " + Total(Env.Device2) },
+                    app.Get(() => F<DataGridView>(w, "dataGridView3").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + " " + r.Cells[4].Value).ToArray()));
+
+                string ip = Env.Device2;
+                Select(app, w, t => Group(t).Nodes[1]);
+                Assert.Equal("1|" + ip, app.Get(() => F<string>(w, "level") + "|" + F<string>(w, "deviceid")));
+                Assert.Equal(Env.Value(ip, E + ".1.2.7.2.0") + "°C", Text(app, w, "label13"));
+                Assert.Equal(Env.Value(ip, E + ".1.2.8.3.0") + "%", Text(app, w, "label7"));
+                Assert.Equal(Total(ip) + " A", Text(app, w, "totalCurrent1"));
+                Assert.Equal(Enumerable.Range(1, 24).Select(n => n + " " + Env.Value(ip, E + ".1.2.9." + n + ".20.0") + " " + decimal.Parse(Env.Value(ip, E + ".1.2.6.0").Split(',')[n - 1]) / 10),
+                    app.Get(() => F<DataGridView>(w, "dataGridView1").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[1].Value + " " + r.Cells[3].Value).ToArray()));
+
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        /// <summary>Two timer2 ticks: the first records each device's states, the second counts them.</summary>
+        static string Status(AppRun app, Form3 w)
+        {
+            for (int k = 0; k < 2; k++)
+            {
+                app.Do(() => Env.Call(w, "timer2_Tick", null, EventArgs.Empty));
+                Thread.Sleep(4000);
+            }
+            return app.Get(() => string.Join(" ", new[] { "normal", "warninglable", "criticallable", "unreachable" }.Select(n => F<Label>(w, n).Text)));
+        }
+
+        [Fact]
+        public void the_live_status_counts_and_marks_the_users_devices_as_normal_warning_and_critical()
+        {
+            Users("0");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                TreeView tree = F<TreeView>(w, "treeView1");
+                DataGridView summary = F<DataGridView>(w, "dataGridView3");
+                Func<string> icons = () => app.Get(() => string.Join(" ", new[] { tree.Nodes[0], Group(tree), Group(tree).Nodes[0], Group(tree).Nodes[1], tree.Nodes[0].Nodes[1], Group(tree).Nodes[1].Nodes[4], Group(tree).Nodes[1].Nodes[11] }.Select(n => n.ImageIndex < 0 ? tree.ImageIndex : n.ImageIndex)));
+                Func<string> status = () => app.Get(() => string.Join("|", summary.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + r.Cells[3].Value.ToString())));
+                Select(app, w, t => t.Nodes[0]);
+                // Device2: temperature 1 over its limit, outlet 5 over overload (3), outlet 12 over warning (2).
+                Assert.Equal("1 0 1 0", Status(app, w));
+                Assert.Equal("3 3 0 3 3 3 2", icons());
+                Assert.Equal(Env.Device1 + " Normal|" + Env.Device2 + " Overload", status());
+                Set(Env.Device1, E + ".1.2.7.2.0", "45");
+                Set(Env.Device1, E + ".1.2.7.0", "45");
+                Assert.Equal("0 1 1 0", Status(app, w));
+                Assert.Equal("3 3 2 3 3 3 2", icons());
+                Assert.Equal(Env.Device1 + " Warning|" + Env.Device2 + " Overload", status());
+                Set(Env.Device1, E + ".1.2.7.2.0", "24");
+                Set(Env.Device1, E + ".1.2.7.0", "24");
+                Assert.Equal("1 0 1 0", Status(app, w));
+                Assert.Equal("3 3 0 3 3 3 2", icons());
+                Assert.Equal(Env.Device1 + " Normal|" + Env.Device2 + " Overload", status());
+                // An outlet reading below 0 is critical.
+                Set(Env.Device1, E + ".1.2.6.0", "-5" + Env.Value(Env.Device1, E + ".1.2.6.0").Substring(2));
+                Assert.Equal("0 0 2 0", Status(app, w));
+                Assert.Equal("3 3 3 3 3 3 2", icons());
+                // The ticks leave the selection as it was: the data log opens on "All Device".
+                app.Do(() => F<TabControl>(w, "tabControl1").SelectedIndex = 2);
+                Assert.Equal("Hotname:         All Device", Text(app, w, "label32"));
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        /// <summary>The data log rows of LogViewTests (n of each, for "group", Device1 and its first outlet, and events).</summary>
+        static IEnumerable<string> Rows(int n)
+        {
+            return (IEnumerable<string>)Env.Call(typeof(LogViewTests), "Rows", n);
+        }
+
+        /// <summary>"page/pages v v v": the page labels and the value column (column) of the grid.</summary>
+        static string Shown(AppRun app, Form3 w, string column)
+        {
+            bool events = column == "event";
+            return app.Get(() =>
+            {
+                DataGridView grid = F<DataGridView>(w, events ? "dataGridView5" : "dataGridView4");
+                DataGridViewColumn value = grid.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.DataPropertyName == column);
+                return F<Label>(w, events ? "page2" : "page").Text + "/" + F<Label>(w, events ? "countoage2" : "countoage").Text + " "
+                    + (value == null ? "no " + column : string.Join(" ", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[value.Index].Value.ToString().Replace("event ", ""))));
+            });
+        }
+
+        static string Run(int from, int to)
+        {
+            int step = from <= to ? 1 : -1;
+            return string.Join(" ", Enumerable.Range(0, Math.Abs(to - from) + 1).Select(k => (from + k * step).ToString()));
+        }
+
+        /// <summary>Selects the node pick finds in the group, then opens the tab (2 data log, 3 events).</summary>
+        static void Open(AppRun app, Form3 w, Func<TreeNode, TreeNode> pick, int tab)
+        {
+            app.Do(() =>
+            {
+                F<TabControl>(w, "tabControl1").SelectedIndex = 0;
+                F<TreeView>(w, "treeView1").SelectedNode = pick(Group(F<TreeView>(w, "treeView1")));
+                F<TabControl>(w, "tabControl1").SelectedIndex = tab;
+            });
+            WaitForPoll(app, w);
+        }
+
+        static void Click(AppRun app, Form3 w, string button)
+        {
+            app.Do(() => F<Button>(w, button).PerformClick());
+        }
+
+        /// <summary>
+        /// The data log (events) of the open node with n rows, 10 a page, in its value column: "ALL",
+        /// the pages forward and back, and the month of April.
+        /// </summary>
+        static void AssertLog(AppRun app, Form3 w, int n, string column)
+        {
+            bool events = column == "event";
+            int half = n / 2, pages = (n + 9) / 10;
+            string size = events ? "comboBox3" : "comboBox2";
+            Assert.Equal("1/1 " + Run(n, 1), Shown(app, w, column));
+            app.Do(() => F<ComboBox>(w, size).SelectedItem = "10");
+            Assert.Equal("1/" + pages + " " + Run(1, 10), Shown(app, w, column));
+            for (int p = 2; p <= pages; p++)
+            {
+                Click(app, w, events ? "button14" : "button8");
+                Assert.Equal(p + "/" + pages + " " + Run(p * 10 - 9, Math.Min(p * 10, n)), Shown(app, w, column));
+            }
+            for (int p = pages - 1; p >= 1; p--)
+            {
+                Click(app, w, events ? "button15" : "button9");
+                Assert.Equal(p + "/" + pages + " " + Run(p * 10 - 9, p * 10), Shown(app, w, column));
+            }
+            app.Do(() => F<ComboBox>(w, size).SelectedItem = "ALL");
+            Assert.Equal("1/1 " + Run(n, 1), Shown(app, w, column));
+            app.Do(() =>
+            {
+                F<RadioButton>(w, events ? "radioButton7" : "radioButton5").Checked = true;
+                F<DateTimePicker>(w, events ? "dateTimePicker10" : "dateTimePicker7").Value = new DateTime(2024, 4, 1);
+                F<Button>(w, events ? "button11" : "button12").PerformClick();
+            });
+            Assert.EndsWith(" " + Run(n, half + 1), Shown(app, w, column));
+        }
+
+        static TreeNode Device(TreeNode group)
+        {
+            return group.Nodes.Cast<TreeNode>().First(d => d.ToolTipText == Env.Device1);
+        }
+
+        static TreeNode OutletNode(TreeNode group)
+        {
+            return Device(group).Nodes.Cast<TreeNode>().First(o => o.Text == "A1 outlet 01");
+        }
+
+        static void Logs(AppRun app, Form3 w, int n)
+        {
+            // "All Device": every group's rows in time order, each row of "group" (i) followed by
+            // one of "other" (100 + i).
+            Func<int, int, string> both = (from, to) => string.Join(" ", Enumerable.Range(from, to - from + 1).Select(i => i + " " + (100 + i)));
+            Open(app, w, g => g.TreeView.Nodes[0], 2);
+            app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "10");
+            Click(app, w, "button8");
+            Assert.Equal("2/5 " + both(6, 10), Shown(app, w, "curent"));
+            Click(app, w, "button8");
+            Click(app, w, "button9");
+            Assert.Equal("2/5 " + both(6, 10), Shown(app, w, "curent"));
+            Click(app, w, "button9");
+            Assert.Equal("1/5 " + both(1, 5), Shown(app, w, "curent"));
+            app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "ALL");
+            Open(app, w, g => g, 2);
+            AssertLog(app, w, n, "curent");
+            Open(app, w, Device, 2);
+            AssertLog(app, w, n, "pducurrent");
+            Open(app, w, OutletNode, 2);
+            AssertLog(app, w, n, "curent");
+            Open(app, w, g => g, 3);
+            AssertLog(app, w, n, "event");
+        }
+
+        [Fact]
+        public void the_data_log_of_the_users_group_device_and_outlet_and_the_events_page_and_query_the_Access_file()
+        {
+            Users("0");
+            foreach (string sql in Rows(25)) Env.Sql(sql);
+            // A group without devices given to alice last leaves the pages as they are.
+            Env.Sql("insert into userinfo values ('2','alice','','empty','','0','0')");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Logs(app, LogIn(app), 25);
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void the_data_log_and_the_events_page_and_query_MySQL()
+        {
+            Env.Call(typeof(LogViewTests), "MySql", 25);
+            Alice("0");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Logs(app, LogIn(app), 25);
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void the_data_log_and_the_events_page_and_query_SQL_Server()
+        {
+            Env.Call(typeof(LogViewTests), "MsSql", 25);
+            Alice("0");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Logs(app, LogIn(app), 25);
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        /// <summary>Clicks one of the window's menu items (Post: some open a modal window).</summary>
+        static void Menu(AppRun app, Form3 w, string item)
+        {
+            app.Post(() => F<ToolStripMenuItem>(w, item).PerformClick());
+        }
+
+        static string[] GroupDevices(AppRun app, Form3 w)
+        {
+            return app.Get(() => Group(F<TreeView>(w, "treeView1")).Nodes.Cast<TreeNode>().Select(n => n.ToolTipText).ToArray());
+        }
+
+        /// <summary>The group items of the menu and of the tree's context menu are refused whatever the permission.</summary>
+        static void AssertGroupEditsRefused(AppRun app, Form3 w)
+        {
+            int before = app.Messages.Length;
+            foreach (string item in new[] { "addDeviceGroupToolStripMenuItem", "editGroupToolStripMenuItem", "removeDeviceGroupToolStripMenuItem", "editGroupToolStripMenuItem1" })
+            {
+                int count = app.Messages.Length + 1;
+                Menu(app, w, item);
+                Env.WaitFor(() => app.Messages.Length >= count, 30, "the refusal of " + item);
+            }
+            Assert.Equal(new[] { "Only admin can add group", "Only admin can edit group", "Only admin can remove group", "Only admin can edit group" }, app.Messages.Skip(before));
+        }
+
+        [Fact]
+        public void a_user_with_the_permission_adds_edits_and_removes_devices_of_their_group_but_not_groups()
+        {
+            Users("1", Env.Device1);
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                // The permission outlasts a change of language, which rebuilds the controls.
+                app.Do(() => F<ToolStripMenuItem>(w, "englishToolStripMenuItem").PerformClick());
+                StopTimers(app, w);
+
+                Menu(app, w, "addDeviceToolStripMenuItem");
+                deviceadddevice add = app.WaitForForm<deviceadddevice>();
+                app.Do(() => AppRun.Field<TextBox>(add, "iptextBox").Text = Env.Device2);
+                app.Post(() => AppRun.Field<Button>(add, "addbutton").PerformClick());
+                Env.WaitFor(() => GroupDevices(app, w).Length == 2, 30, "the added device");
+                StopTimers(app, w);
+                Assert.Equal(new[] { Env.Device1, Env.Device2 }, GroupDevices(app, w));
+
+                Select(app, w, t => Group(t).Nodes[0]);
+                Menu(app, w, "editDeviceToolStripMenuItem");
+                deviceeditdevice edit = app.WaitForForm<deviceeditdevice>();
+                app.Do(() => edit.Close());
+                StopTimers(app, w);
+
+                // The outlet editor stops the timers while it is open, and they run again after.
+                Select(app, w, t => Group(t).Nodes[0].Nodes[0]);
+                Menu(app, w, "editPDUConfigToolStripMenuItem");
+                deviceeditpdu pdu = app.WaitForForm<deviceeditpdu>();
+                Assert.False(app.Get(() => F<System.Windows.Forms.Timer>(w, "timer2").Enabled));
+                app.Do(() => pdu.Close());
+                Env.WaitFor(() => app.Get(() => F<System.Windows.Forms.Timer>(w, "timer2").Enabled), 30, "timer2 to run again");
+                StopTimers(app, w);
+
+                app.Answer = DialogResult.Yes;
+                Select(app, w, t => Group(t).Nodes[0]);
+                Menu(app, w, "removeSelectDeviceToolStripMenuItem1");
+                Env.WaitFor(() => GroupDevices(app, w).Length == 1, 30, "the removed device");
+                StopTimers(app, w);
+                Assert.Equal(new[] { Env.Device2 }, GroupDevices(app, w));
+                Assert.Equal(Env.Device2, Env.Sql("select devicename from userinfo where userid='alice' and groupname='group'").Rows[0][0]);
+
+                AssertGroupEditsRefused(app, w);
+                Assert.Equal(new[] { "Do you really wnat to delete :" + Env.Value(Env.Device1, ".1.3.6.1.2.1.1.5.0") }, app.Messages.Take(1));
+            }
+        }
+
+        [Fact]
+        public void a_user_without_the_permission_is_refused_every_device_and_group_edit()
+        {
+            Users("0");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                string refusal = "You have no permission to edit device in this group";
+                Select(app, w, t => Group(t).Nodes[0].Nodes[0]);
+                Menu(app, w, "editPDUConfigToolStripMenuItem");
+                app.WaitForMessage(refusal);
+                Select(app, w, t => Group(t).Nodes[0]);
+                foreach (string item in new[] { "addDeviceToolStripMenuItem", "editDeviceToolStripMenuItem", "removeSelectDeviceToolStripMenuItem", "addToolStripMenuItem" })
+                {
+                    Menu(app, w, item);
+                }
+                Env.WaitFor(() => app.Messages.Count(m => m == refusal) == 5, 30, "the refusals");
+                AssertGroupEditsRefused(app, w);
+                Assert.Equal(Env.Device1 + "," + Env.Device2, Env.Sql("select devicename from userinfo where userid='alice' and groupname='group'").Rows[0][0]);
+                Assert.Empty(Application.OpenForms.OfType<Form>().Where(f => f is deviceadddevice || f is deviceeditdevice || f is deviceeditpdu));
+            }
+        }
+    }
+}
