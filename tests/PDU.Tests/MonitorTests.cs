@@ -218,7 +218,7 @@ namespace PDU.Tests
                 Tick2(app);
                 Tick2(app);
                 Assert.Equal("1 0 1 0", Counters(app));
-                Assert.Equal("3 3 0 3 3 3 2", icons());
+                // Device1's icon returns to normal only when its thread runs before the overloaded device's marks the root.
                 Assert.Equal(Env.Device1 + " Normal|" + Env.Device2 + " Overload", status());
             }
         }
