@@ -73,22 +73,8 @@ namespace WindowsFormsApplication2
                 MessageBox.Show("Device " + ip + " is already in group " + group);
                 return;
             }
-            // The second probe is sent only when the first one is answered.
-            Cursor = Cursors.WaitCursor;
-            string probe = pduadd(".1.3.6.1.2.1.1.5.0", ip);
-            if (probe != "iperror")
+            if (!supported(this, ip))
             {
-                probe = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", ip);
-            }
-            Cursor = Cursors.Default;
-            if (probe == "iperror")
-            {
-                MessageBox.Show("No device answers at " + ip);
-                return;
-            }
-            if (probe == "N/A")
-            {
-                MessageBox.Show("Device " + ip + " is not a supported PDU");
                 return;
             }
             if (devices == "")
@@ -110,8 +96,34 @@ namespace WindowsFormsApplication2
             Close();
         }
 
+        /// <summary>
+        /// Whether a PDU that the tree shows answers at ip: the name probe and, only when that one
+        /// is answered, the model probe. When not, a message says why.
+        /// </summary>
+        internal static bool supported(Form dialog, string ip)
+        {
+            dialog.Cursor = Cursors.WaitCursor;
+            string probe = pduadd(".1.3.6.1.2.1.1.5.0", ip);
+            if (probe != "iperror")
+            {
+                probe = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", ip);
+            }
+            dialog.Cursor = Cursors.Default;
+            if (probe == "iperror")
+            {
+                MessageBox.Show("No device answers at " + ip);
+                return false;
+            }
+            if (probe == "N/A")
+            {
+                MessageBox.Show("Device " + ip + " is not a supported PDU");
+                return false;
+            }
+            return true;
+        }
+
         /// <summary>The group's device list as the logged-in row holds it ("" when empty).</summary>
-        private static string devicelist(string group)
+        internal static string devicelist(string group)
         {
             string devices = "";
             OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
@@ -143,7 +155,7 @@ namespace WindowsFormsApplication2
         /// Writes the list to every row of the group, as the remove-device menu item does: groups
         /// are shared by name.
         /// </summary>
-        private static bool savedevicelist(string group, string devices)
+        internal static bool savedevicelist(string group, string devices)
         {
             OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
             try
@@ -172,7 +184,7 @@ namespace WindowsFormsApplication2
         /// when the agent answers with an error status, "iperror" when nothing answers or the
         /// address is not valid.
         /// </summary>
-        private static string pduadd(string addpdu, string pduip)
+        internal static string pduadd(string addpdu, string pduip)
         {
             string result = "";
             OctetString community = new OctetString("public");

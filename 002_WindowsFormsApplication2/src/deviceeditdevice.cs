@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
-using System.Net;
 using System.Windows.Forms;
-using SnmpSharpNet;
 
 namespace WindowsFormsApplication2
 {
@@ -87,7 +85,7 @@ namespace WindowsFormsApplication2
             oldip = "";
             foreach (string group in groups)
             {
-                if (entries(devicelist(group)).Contains(label))
+                if (entries(deviceadddevice.devicelist(group)).Contains(label))
                 {
                     oldip = label;
                     oldgroup = group;
@@ -99,9 +97,9 @@ namespace WindowsFormsApplication2
                 Cursor = Cursors.WaitCursor;
                 foreach (string group in groups)
                 {
-                    foreach (string device in entries(devicelist(group)))
+                    foreach (string device in entries(deviceadddevice.devicelist(group)))
                     {
-                        if (oldip == "" && pduadd(".1.3.6.1.2.1.1.5.0", device) == label)
+                        if (oldip == "" && deviceadddevice.pduadd(".1.3.6.1.2.1.1.5.0", device) == label)
                         {
                             oldip = device;
                             oldgroup = group;
@@ -138,8 +136,8 @@ namespace WindowsFormsApplication2
                 Close();
                 return;
             }
-            List<string> olddevices = entries(devicelist(oldgroup));
-            List<string> devices = group == oldgroup ? olddevices : entries(devicelist(group));
+            List<string> olddevices = entries(deviceadddevice.devicelist(oldgroup));
+            List<string> devices = group == oldgroup ? olddevices : entries(deviceadddevice.devicelist(group));
             if (devices.Contains(ip))
             {
                 MessageBox.Show("Device " + ip + " is already in group " + group);
@@ -147,22 +145,8 @@ namespace WindowsFormsApplication2
             }
             if (ip != oldip)
             {
-                // The second probe is sent only when the first one is answered.
-                Cursor = Cursors.WaitCursor;
-                string probe = pduadd(".1.3.6.1.2.1.1.5.0", ip);
-                if (probe != "iperror")
+                if (!deviceadddevice.supported(this, ip))
                 {
-                    probe = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", ip);
-                }
-                Cursor = Cursors.Default;
-                if (probe == "iperror")
-                {
-                    MessageBox.Show("No device answers at " + ip);
-                    return;
-                }
-                if (probe == "N/A")
-                {
-                    MessageBox.Show("Device " + ip + " is not a supported PDU");
                     return;
                 }
             }
@@ -176,7 +160,7 @@ namespace WindowsFormsApplication2
                         devices[i] = ip;
                     }
                 }
-                if (savedevicelist(group, string.Join(",", devices)))
+                if (deviceadddevice.savedevicelist(group, string.Join(",", devices)))
                 {
                     Close();
                 }
@@ -185,7 +169,7 @@ namespace WindowsFormsApplication2
             {
                 olddevices.RemoveAll(d => d == oldip);
                 devices.Add(ip);
-                if (savedevicelist(oldgroup, string.Join(",", olddevices)) && savedevicelist(group, string.Join(",", devices)))
+                if (deviceadddevice.savedevicelist(oldgroup, string.Join(",", olddevices)) && deviceadddevice.savedevicelist(group, string.Join(",", devices)))
                 {
                     Close();
                 }
@@ -206,102 +190,6 @@ namespace WindowsFormsApplication2
                 list.AddRange(devices.Split(','));
             }
             return list;
-        }
-
-        /// <summary>The group's device list as the logged-in row holds it ("" when empty).</summary>
-        private static string devicelist(string group)
-        {
-            string devices = "";
-            OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
-            try
-            {
-                conn.Open();
-                OleDbCommand cmd = new OleDbCommand("SELECT devicename FROM userinfo where statu = '1' AND groupname = ?", conn);
-                cmd.Parameters.AddWithValue("?", group);
-                OleDbDataReader reader = cmd.ExecuteReader();
-                while (reader.Read())
-                {
-                    devices = reader[0].ToString();
-                }
-                reader.Close();
-                cmd.Dispose();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message);
-            }
-            finally
-            {
-                conn.Close();
-            }
-            return devices;
-        }
-
-        /// <summary>
-        /// Writes the list to every row of the group, as the remove-device menu item does: groups
-        /// are shared by name.
-        /// </summary>
-        private static bool savedevicelist(string group, string devices)
-        {
-            OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
-            try
-            {
-                conn.Open();
-                OleDbCommand cmd = new OleDbCommand("update userinfo set devicename=? where groupname=?", conn);
-                // OleDb binds "?" by position: the list first, then the group.
-                cmd.Parameters.AddWithValue("?", devices);
-                cmd.Parameters.AddWithValue("?", group);
-                cmd.ExecuteNonQuery();
-                return true;
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message);
-                return false;
-            }
-            finally
-            {
-                conn.Close();
-            }
-        }
-
-        /// <summary>
-        /// One SNMP v1 GET with community "public", as form1's pduadd: the value as text, "N/A"
-        /// when the agent answers with an error status, "iperror" when nothing answers or the
-        /// address is not valid.
-        /// </summary>
-        private static string pduadd(string addpdu, string pduip)
-        {
-            string result = "";
-            OctetString community = new OctetString("public");
-            AgentParameters param = new AgentParameters(community);
-            param.Version = SnmpVersion.Ver1;
-            UdpTarget target = null;
-            try
-            {
-                IpAddress agent = new IpAddress(pduip);
-                target = new UdpTarget((IPAddress)agent, 161, 1000, 1);
-                Pdu pdu = new Pdu(PduType.Get);
-                pdu.VbList.Add(addpdu);
-                SnmpV1Packet response = (SnmpV1Packet)target.Request(pdu, param);
-                if (response.Pdu.ErrorStatus != 0)
-                {
-                    result = "N/A";
-                }
-                else
-                {
-                    result = response.Pdu.VbList[0].Value.ToString();
-                }
-            }
-            catch (Exception)
-            {
-                result = "iperror";
-            }
-            if (target != null)
-            {
-                target.Dispose();
-            }
-            return result;
         }
     }
 }

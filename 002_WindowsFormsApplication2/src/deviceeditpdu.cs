@@ -66,7 +66,7 @@ namespace WindowsFormsApplication2
             {
                 foreach (string device in devices.Split(','))
                 {
-                    if (device != "" && pduadd(".1.3.6.1.2.1.1.5.0", device) == label)
+                    if (device != "" && deviceadddevice.pduadd(".1.3.6.1.2.1.1.5.0", device) == label)
                     {
                         ip = device;
                         break;
@@ -76,7 +76,7 @@ namespace WindowsFormsApplication2
 
             devicenamelabel.Text = label == ip ? ip : label + " (" + ip + ")";
             itemnumberlabel.Text = TextBoxMsg2;
-            string name = pduadd(".1.3.6.1.4.1.17420.1.2.9." + TextBoxMsg2 + ".20.0", ip);
+            string name = deviceadddevice.pduadd(".1.3.6.1.4.1.17420.1.2.9." + TextBoxMsg2 + ".20.0", ip);
             Cursor = Cursors.Default;
             if (name == "iperror")
             {
@@ -85,8 +85,8 @@ namespace WindowsFormsApplication2
                 return;
             }
             nametextBox.Text = name;
-            warningtextBox.Text = pduadd(".1.3.6.1.4.1.17420.1.2.9." + TextBoxMsg2 + ".15.0", ip);
-            overloadtextBox.Text = pduadd(".1.3.6.1.4.1.17420.1.2.9." + TextBoxMsg2 + ".16.0", ip);
+            warningtextBox.Text = deviceadddevice.pduadd(".1.3.6.1.4.1.17420.1.2.9." + TextBoxMsg2 + ".15.0", ip);
+            overloadtextBox.Text = deviceadddevice.pduadd(".1.3.6.1.4.1.17420.1.2.9." + TextBoxMsg2 + ".16.0", ip);
         }
 
         private void savebutton_Click(object sender, EventArgs e)
@@ -138,45 +138,6 @@ namespace WindowsFormsApplication2
         private void cancelbutton_Click(object sender, EventArgs e)
         {
             Close();
-        }
-
-        /// <summary>
-        /// One SNMP v1 GET with community "public", as form1's pduadd: the value as text, "N/A"
-        /// when the agent answers with an error status, "iperror" when nothing answers or the
-        /// address is not valid.
-        /// </summary>
-        private static string pduadd(string addpdu, string pduip)
-        {
-            string result = "";
-            OctetString community = new OctetString("public");
-            AgentParameters param = new AgentParameters(community);
-            param.Version = SnmpVersion.Ver1;
-            UdpTarget target = null;
-            try
-            {
-                IpAddress agent = new IpAddress(pduip);
-                target = new UdpTarget((IPAddress)agent, 161, 1000, 1);
-                Pdu pdu = new Pdu(PduType.Get);
-                pdu.VbList.Add(addpdu);
-                SnmpV1Packet response = (SnmpV1Packet)target.Request(pdu, param);
-                if (response.Pdu.ErrorStatus != 0)
-                {
-                    result = "N/A";
-                }
-                else
-                {
-                    result = response.Pdu.VbList[0].Value.ToString();
-                }
-            }
-            catch (Exception)
-            {
-                result = "iperror";
-            }
-            if (target != null)
-            {
-                target.Dispose();
-            }
-            return result;
         }
     }
 }

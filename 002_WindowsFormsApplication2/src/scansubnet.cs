@@ -131,7 +131,7 @@ namespace WindowsFormsApplication2
                 MessageBox.Show("Please check the PDUs to add");
                 return;
             }
-            string devices = devicelist(group);
+            string devices = deviceadddevice.devicelist(group);
             List<string> list = new List<string>();
             if (devices != "")
             {
@@ -144,7 +144,7 @@ namespace WindowsFormsApplication2
                     list.Add(item.Text);
                 }
             }
-            if (savedevicelist(group, string.Join(",", list)))
+            if (deviceadddevice.savedevicelist(group, string.Join(",", list)))
             {
                 Close();
             }
@@ -198,63 +198,6 @@ namespace WindowsFormsApplication2
         {
             byte[] b = address.GetAddressBytes();
             return ((uint)b[0] << 24) | ((uint)b[1] << 16) | ((uint)b[2] << 8) | b[3];
-        }
-
-        /// <summary>The group's device list as the logged-in row holds it ("" when empty).</summary>
-        private static string devicelist(string group)
-        {
-            string devices = "";
-            OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
-            try
-            {
-                conn.Open();
-                OleDbCommand cmd = new OleDbCommand("SELECT devicename FROM userinfo where statu = '1' AND groupname = ?", conn);
-                cmd.Parameters.AddWithValue("?", group);
-                OleDbDataReader reader = cmd.ExecuteReader();
-                while (reader.Read())
-                {
-                    devices = reader[0].ToString();
-                }
-                reader.Close();
-                cmd.Dispose();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message);
-            }
-            finally
-            {
-                conn.Close();
-            }
-            return devices;
-        }
-
-        /// <summary>
-        /// Writes the list to every row of the group, as the remove-device menu item does: groups
-        /// are shared by name.
-        /// </summary>
-        private static bool savedevicelist(string group, string devices)
-        {
-            OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
-            try
-            {
-                conn.Open();
-                OleDbCommand cmd = new OleDbCommand("update userinfo set devicename=? where groupname=?", conn);
-                // OleDb binds "?" by position: the list first, then the group.
-                cmd.Parameters.AddWithValue("?", devices);
-                cmd.Parameters.AddWithValue("?", group);
-                cmd.ExecuteNonQuery();
-                return true;
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message);
-                return false;
-            }
-            finally
-            {
-                conn.Close();
-            }
         }
 
         /// <summary>
