@@ -1,10 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
-using System.Data.OleDb;
-using System.Data.SqlClient;
 using System.Globalization;
 using System.Windows.Forms;
-using MySql.Data.MySqlClient;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace WindowsFormsApplication2
@@ -23,40 +21,7 @@ namespace WindowsFormsApplication2
 
         private void importpowerinfo_Load(object sender, EventArgs e)
         {
-            OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
-            try
-            {
-                conn.Open();
-                OleDbCommand cmd = new OleDbCommand("SELECT groupname,devicename FROM userinfo", conn);
-                OleDbDataReader r = cmd.ExecuteReader();
-                // Each group row lists its devices by IP, comma separated, as the tree reads them.
-                while (r.Read())
-                {
-                    if (r[0].ToString() != "")
-                    {
-                        foreach (string device in r[1].ToString().Split(','))
-                        {
-                            if (device != "" && !devicecomboBox.Items.Contains(device))
-                            {
-                                devicecomboBox.Items.Add(device);
-                            }
-                        }
-                    }
-                }
-                r.Close();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message, Text);
-            }
-            finally
-            {
-                conn.Close();
-            }
-            if (devicecomboBox.Items.Count > 0)
-            {
-                devicecomboBox.SelectedIndex = 0;
-            }
+            logdatabase.devices(this, devicecomboBox);
         }
 
         private void dailyradioButton_CheckedChanged(object sender, EventArgs e)
@@ -67,114 +32,17 @@ namespace WindowsFormsApplication2
             monthdateTimePicker.Enabled = !dailyradioButton.Checked;
         }
 
-        /// <summary>
-        /// The chosen days as text bounds, from the first day (inclusive) to the day after the last
-        /// (exclusive). pdudate is text "yyyy/MM/dd HH:mm:ss", so comparing it with these bounds
-        /// takes whole days on every engine. A month runs from its 1st to the 1st of the next.
-        /// </summary>
-        private void period(out string from, out string to)
-        {
-            if (monthlyradioButton.Checked)
-            {
-                DateTime month = new DateTime(monthdateTimePicker.Value.Year, monthdateTimePicker.Value.Month, 1);
-                from = month.ToString("yyyy/MM/dd");
-                to = month.AddMonths(1).ToString("yyyy/MM/dd");
-            }
-            else
-            {
-                from = fromdateTimePicker.Value.ToString("yyyy/MM/dd");
-                to = todateTimePicker.Value.AddDays(1).ToString("yyyy/MM/dd");
-            }
-        }
-
         private void exportbutton_Click(object sender, EventArgs e)
         {
             string device = devicecomboBox.Text;
             string from;
             string to;
-            period(out from, out to);
+            logdatabase.period(monthlyradioButton, monthdateTimePicker, fromdateTimePicker, todateTimePicker, out from, out to);
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 DataTable rows = new DataTable();
-                bool failed = false;
-                OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
-                try
-                {
-                    conn.Open();
-                    OleDbCommand command = new OleDbCommand("SELECT * FROM databaseinfo ", conn);
-                    OleDbDataReader reader = command.ExecuteReader();
-                    // databaseinfo is read by position: 0 engine, 1 server, 2 database, 3 user,
-                    // 4 password, 5 statu.
-                    while (reader.Read())
-                    {
-                        if (reader[5].ToString() == "1")
-                        {
-                            string connectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString()
-                                                      + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                            try
-                            {
-                                if (reader[0].ToString() == "mysql")
-                                {
-                                    MySqlConnection cj = new MySqlConnection(connectionString);
-                                    MySqlDataAdapter sda = new MySqlDataAdapter("SELECT pdudate,pducurrent,pduv,pduva,pdukwh,pdupf,pdufreq,pdutemp,pduhumidity FROM pduinfo WHERE ip = @ip AND pdudate >= @from AND pdudate < @to ORDER BY pdudate DESC", cj);
-                                    sda.SelectCommand.Parameters.AddWithValue("@ip", device);
-                                    sda.SelectCommand.Parameters.AddWithValue("@from", from);
-                                    sda.SelectCommand.Parameters.AddWithValue("@to", to);
-                                    sda.Fill(rows);
-                                }
-                                else if (reader[0].ToString() == "mssql")
-                                {
-                                    SqlConnection cj = new SqlConnection(connectionString);
-                                    SqlDataAdapter sda = new SqlDataAdapter("SELECT pdudate,pducurrent,pduv,pduva,pdukwh,pdupf,pdufreq,pdutemp,pduhumidity FROM pduinfo WHERE ip = @ip AND pdudate >= @from AND pdudate < @to ORDER BY pdudate DESC", cj);
-                                    sda.SelectCommand.Parameters.AddWithValue("@ip", device);
-                                    sda.SelectCommand.Parameters.AddWithValue("@from", from);
-                                    sda.SelectCommand.Parameters.AddWithValue("@to", to);
-                                    sda.Fill(rows);
-                                }
-                            }
-                            catch (Exception ex)
-                            {
-                                failed = true;
-                                // As in the views: Yes opens the database settings, No closes
-                                // this window.
-                                DialogResult dr1 = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                if (dr1 == DialogResult.Yes)
-                                {
-                                    databassetting f = new databassetting();
-                                    f.TopLevel = true;
-                                    f.Show();
-                                }
-                                if (dr1 == DialogResult.No)
-                                {
-                                    MessageBox.Show("Good bye");
-                                    Close();
-                                }
-                            }
-                        }
-                        else
-                        {
-                            OleDbConnection conn2 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
-                            conn2.Open();
-                            OleDbCommand cmd = new OleDbCommand("SELECT pdudate,pducurrent,pduv,pduva,pdukwh,pdupf,pdufreq,pdutemp,pduhumidity FROM pduinfo WHERE ip = ? AND pdudate >= ? AND pdudate < ? ORDER BY pdudate DESC", conn2);
-                            cmd.Parameters.AddWithValue("?", device);
-                            cmd.Parameters.AddWithValue("?", from);
-                            cmd.Parameters.AddWithValue("?", to);
-                            new OleDbDataAdapter(cmd).Fill(rows);
-                            conn2.Close();
-                        }
-                    }
-                    reader.Close();
-                }
-                catch (Exception ex)
-                {
-                    failed = true;
-                    MessageBox.Show(ex.Message, Text);
-                }
-                finally
-                {
-                    conn.Close();
-                }
-                if (!failed)
+                if (logdatabase.run(this, "SELECT pdudate,pducurrent,pduv,pduva,pdukwh,pdupf,pdufreq,pdutemp,pduhumidity FROM pduinfo WHERE ip = @ip AND pdudate >= @from AND pdudate < @to ORDER BY pdudate DESC",
+                    new Dictionary<string, string> { { "@ip", device }, { "@from", from }, { "@to", to } }, rows) >= 0)
                 {
                     try
                     {
