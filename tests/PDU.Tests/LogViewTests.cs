@@ -280,34 +280,29 @@ namespace PDU.Tests
         public void the_data_log_and_the_event_log_page_and_query_MySQL()
         {
             MySql(25);
-            using (AppRun app = new AppRun(() => new form1()))
-            {
-                form1 w = (form1)app.Main;
-                Open(app, w, g => g, 2);
-                AssertLog(app, w, 25);
-                Open(app, w, Device, 2);
-                AssertLog(app, w, 25);
-                Open(app, w, OutletNode, 2);
-                AssertLog(app, w, 25);
-                AssertEvents(app, w, 25);
-                Assert.Empty(app.Messages);
-            }
+            AssertViews(25);
         }
 
         [Fact]
         public void the_data_log_and_the_event_log_page_and_query_SQL_Server()
         {
             MsSql(25);
+            AssertViews(25);
+        }
+
+        /// <summary>form1's data log at group, device and outlet level and its event log, n rows each.</summary>
+        static void AssertViews(int n)
+        {
             using (AppRun app = new AppRun(() => new form1()))
             {
                 form1 w = (form1)app.Main;
                 Open(app, w, g => g, 2);
-                AssertLog(app, w, 25);
+                AssertLog(app, w, n);
                 Open(app, w, Device, 2);
-                AssertLog(app, w, 25);
+                AssertLog(app, w, n);
                 Open(app, w, OutletNode, 2);
-                AssertLog(app, w, 25);
-                AssertEvents(app, w, 25);
+                AssertLog(app, w, n);
+                AssertEvents(app, w, n);
                 Assert.Empty(app.Messages);
             }
         }
