@@ -1108,8 +1108,7 @@ namespace PDUService
                                     eventpercurrent.Add(pduip, "overload");
                                 }
                                 // Above the .16.0 limit counts as critical, and above the .15.0
-                                // limit as warning. Only a circuit below both counts as normal,
-                                // and only while the device's state is already normal.
+                                // limit as warning. A circuit below both counts as normal.
                                 if (circuitvalue[i] > int.Parse(warning))
                                 {
                                     criticaldevicenumber++;
@@ -1122,11 +1121,7 @@ namespace PDUService
                                     }
                                     else
                                     {
-                                        if (eventpercurrent[pduip] == "normal")
-                                        {
-                                            normaldevicenumber++;
-                                        }
-
+                                        normaldevicenumber++;
                                     }
                                 }
                             }
@@ -1463,10 +1458,7 @@ namespace PDUService
                                     }
                                     else
                                     {
-                                        if (eventpercurrent[pduip] == "normal")
-                                        {
-                                            CountNumberNormalSum++;
-                                        }
+                                        CountNumberNormalSum++;
                                     }
                                 }
                             }
@@ -1667,7 +1659,7 @@ namespace PDUService
         }
         /// <summary>
         /// Stores the readings of one mode "3" PDU, as insertData reads them, for the group in the
-        /// groupname field, in the database that databaseinfo selects.
+        /// groupname field, in the external database that databaseinfo enables, if any.
         /// </summary>
         public void loadapp(object o)
         {
@@ -1676,7 +1668,8 @@ namespace PDUService
         /// <summary>
         /// Runs an insert written for the local file in each database that databaseinfo selects,
         /// routed as savegroupdatabase routes groupinfo: an enabled mysql or mssql row gets the
-        /// statement with the named parameters in place of the ?s, a row not enabled the file.
+        /// statement with the named parameters in place of the ?s; a row not enabled gets nothing,
+        /// as the local file has the readings from pdustar3 already.
         /// </summary>
         void savedatabase(OleDbCommand myCMD)
         {
@@ -1718,10 +1711,6 @@ namespace PDUService
                         {
                             connection.Close();
                         }
-                    }
-                    else
-                    {
-                        myCMD.ExecuteNonQuery();
                     }
                 }
                 dr.Close();

@@ -87,15 +87,22 @@ namespace PDU.Tests
         }
 
         [Fact]
-        public void an_outlet_over_its_warning_limit_warns_and_over_its_overload_limit_overloads()
+        public void an_outlet_warns_overloads_goes_back_to_normal_and_overloads_again_with_a_mail_each()
         {
             string[] currents = Env.Value(Env.Device1, E + ".1.2.6.0").Split(',');
+            string normal = currents[3];
             currents[2] = "90";
             Set(E + ".1.2.6.0", string.Join(",", currents));
             Assert.Equal(new[] { "The current value is higher than the warning threshold" }, Pass(1));
-            currents[3] = "120";
-            Set(E + ".1.2.6.0", string.Join(",", currents));
-            Assert.Equal(new[] { "The current value is higher than the overload threshold" }, Pass(1));
+            foreach (string[] step in new[] { new[] { "120", "The current value is higher than the overload threshold" }, new[] { normal, "The current is back to normal" }, new[] { "120", "The current value is higher than the overload threshold" } })
+            {
+                ICollection<string> mail = Env.Mail();
+                currents[2] = normal;
+                currents[3] = step[0];
+                Set(E + ".1.2.6.0", string.Join(",", currents));
+                Assert.Equal(new[] { step[1] }, Pass(1));
+                Assert.Single(Env.NewMail(mail, Env.Device1));
+            }
         }
 
         [Fact]

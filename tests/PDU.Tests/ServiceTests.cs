@@ -38,12 +38,14 @@ namespace PDU.Tests
         }
 
         [Fact]
-        public void loadapp_stores_the_readings_in_the_local_file_when_it_is_selected()
+        public void with_no_external_database_the_readings_reach_the_local_file_once_from_pdustar3_and_not_from_loadapp()
         {
-            Service1 service = new Service1();
-            typeof(Service1).GetField("groupname", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(service, "group");
-            service.loadapp(Env.Device2);
-            AssertReadings(Env.Sql("select * from pduinfo"), Env.Sql("select * from pduinfo2"), Env.Device2, "group");
+            new Service1().loadapp(Env.Device2);
+            Env.Call(new Service1(), "pdustar3", null, null);
+            Env.WaitFor(() => Env.Sql("select * from pduinfo2").Rows.Count >= 48, 30, "the readings of both devices");
+            Thread.Sleep(2000);
+            AssertReadings(Env.Sql("select * from pduinfo where ip=?", Env.Device2), Env.Sql("select * from pduinfo2 where ip=?", Env.Device2), Env.Device2, "group");
+            Assert.Equal(2, Env.Sql("select * from pduinfo").Rows.Count);
         }
 
         /// <summary>The group total the service computes: each device's outlet currents, in tenths.</summary>
