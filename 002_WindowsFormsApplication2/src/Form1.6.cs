@@ -384,6 +384,8 @@ namespace WindowsFormsApplication2
                 // passes and binds as an empty string.
                 if (deviceid != "")
                 {
+                    comboBox1.Items.Clear();
+                    comboBox1.Items.AddRange(new object[] { "Current", "Voltage", "Freq", "PF", "Temperature", "Humidity" });
                     #region open database
                     OleDbConnection conn = new OleDbConnection();
                     //這裡是採用 2003的連接方法是用 Microsoft.Jet.OLEDB.4.0

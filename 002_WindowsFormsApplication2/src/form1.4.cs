@@ -448,6 +448,8 @@ namespace WindowsFormsApplication2
                     if (deviceid != "")
                     {
                         label32.Text = "Hotname:         " + deviceid;
+                        comboBox1.Items.Clear();
+                        comboBox1.Items.AddRange(new object[] { "Current", "Voltage", "Freq", "PF", "Temperature", "Humidity" });
 
                         OleDbConnection conn3 = new OleDbConnection();
                         conn3.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";

@@ -483,6 +483,11 @@ namespace WindowsFormsApplication2
                             if (result2 == DialogResult.OK)
                             {
                             }
+                            // The main window's Application.Exit has disposed this window too, and under
+                            // Mono the quit message for a disposed main window is lost: one posted from
+                            // another thread ends the message loop.
+                            new Thread(Application.ExitThread).Start();
+                            return;
                         }
                     }
                     else
@@ -515,6 +520,8 @@ namespace WindowsFormsApplication2
                             if (result2 == DialogResult.OK)
                             {
                             }
+                            new Thread(Application.ExitThread).Start();
+                            return;
 
                         }
                     }

@@ -259,6 +259,12 @@ namespace PDU.Tests
                 Assert.Equal(new[] { "VA", "Kw", "Kwh", "V", "A", "PF" }, app.Get(() => F<ComboBox>(w, "comboBox1").Items.Cast<string>().ToArray()));
                 app.Do(() => F<ComboBox>(w, "comboBox1").SelectedItem = "A");
                 Assert.Equal("A: A " + string.Join(" ", Enumerable.Range(1, 10).Select(i => Time(i, 15).Substring(5, 5) + "=" + (i / 10.0).ToString(CultureInfo.InvariantCulture))), chart());
+
+                // Back to the device: its own quantities again.
+                Open(app, w, Device, 2);
+                Assert.Equal(new[] { "Current", "Voltage", "Freq", "PF", "Temperature", "Humidity" }, app.Get(() => F<ComboBox>(w, "comboBox1").Items.Cast<string>().ToArray()));
+                app.Do(() => F<ComboBox>(w, "comboBox1").SelectedItem = "Temperature");
+                Assert.StartsWith("Temp(°C): Temp1 ", chart());
                 Assert.Empty(app.Messages);
             }
         }

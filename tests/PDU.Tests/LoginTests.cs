@@ -1,7 +1,9 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using WindowsFormsApplication2;
 using Xunit;
@@ -65,6 +67,37 @@ namespace PDU.Tests
                 LogIn(app, "alice", "secret");
                 Form3 window = app.WaitForForm<Form3>();
                 Assert.Equal("1", app.Get(() => window.TextBoxMsg));
+            }
+        }
+
+        [Fact]
+        public void exit_in_the_admin_window_ends_the_program()
+        {
+            // The program itself, driven through the X server as a user drives it.
+            using (Process app = Process.Start(new ProcessStartInfo("mono", Path.Combine(Env.Root, "002_WindowsFormsApplication2/bin/Debug/net48/WindowsFormsApplication2.exe")) { UseShellExecute = false }))
+            {
+                try
+                {
+                    string search = "search --onlyvisible --pid " + app.Id + " --name ";
+                    Env.WaitFor(() => Env.Run("xdotool", search + "^Login$", null) != "", 60, "the login window");
+                    Env.Run("xdotool", search + "^Login$ windowfocus --sync %1 sleep 1 type admin", null);
+                    Env.Run("xdotool", "key Tab type 1234", null);
+                    Env.Run("xdotool", "key Tab space", null);
+                    Env.WaitFor(() => Env.Run("xdotool", search + "\"^PDU Monitor$\"", null) != "", 60, "the admin window");
+                    Thread.Sleep(3000);
+                    // Exit, the menu's last item.
+                    for (int i = 0; i < 10 && !app.HasExited; i++)
+                    {
+                        Env.Run("xdotool", search + "\"^PDU Monitor$\" mousemove --window %1 378 14 click 1", null);
+                        app.WaitForExit(3000);
+                    }
+                    Assert.True(app.HasExited, "the program still runs");
+                    Assert.Equal(0, app.ExitCode);
+                }
+                finally
+                {
+                    if (!app.HasExited) app.Kill();
+                }
             }
         }
 
