@@ -558,6 +558,7 @@ namespace WindowsFormsApplication2
         /// </summary>
         private void InitializeComponent()
         {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(form1));
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataVisualization.Charting.ChartArea chartArea1 = new System.Windows.Forms.DataVisualization.Charting.ChartArea();
             System.Windows.Forms.DataVisualization.Charting.Legend legend1 = new System.Windows.Forms.DataVisualization.Charting.Legend();
@@ -832,6 +833,7 @@ namespace WindowsFormsApplication2
             // 
             // deviceToolStripMenuItem
             // 
+            resources.ApplyResources(this.deviceToolStripMenuItem, "deviceToolStripMenuItem");
             this.deviceToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addDeviceToolStripMenuItem,
             this.addDeviceGroupToolStripMenuItem,
@@ -847,20 +849,19 @@ namespace WindowsFormsApplication2
             this.changeDeviceNameToolStripMenuItem});
             this.deviceToolStripMenuItem.Name = "deviceToolStripMenuItem";
             this.deviceToolStripMenuItem.Size = new System.Drawing.Size(54, 20);
-            this.deviceToolStripMenuItem.Text = "Device";
             // 
             // addDeviceToolStripMenuItem
             // 
+            resources.ApplyResources(this.addDeviceToolStripMenuItem, "addDeviceToolStripMenuItem");
             this.addDeviceToolStripMenuItem.Name = "addDeviceToolStripMenuItem";
             this.addDeviceToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
-            this.addDeviceToolStripMenuItem.Text = "Add Device...";
             this.addDeviceToolStripMenuItem.Click += new System.EventHandler(this.addDeviceToolStripMenuItem_Click);
             // 
             // addDeviceGroupToolStripMenuItem
             // 
+            resources.ApplyResources(this.addDeviceGroupToolStripMenuItem, "addDeviceGroupToolStripMenuItem");
             this.addDeviceGroupToolStripMenuItem.Name = "addDeviceGroupToolStripMenuItem";
             this.addDeviceGroupToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
-            this.addDeviceGroupToolStripMenuItem.Text = "Add Device Group...";
             this.addDeviceGroupToolStripMenuItem.Click += new System.EventHandler(this.addDeviceGroupToolStripMenuItem_Click);
             // 
             // toolStripSeparator1
@@ -870,23 +871,23 @@ namespace WindowsFormsApplication2
             // 
             // editDeviceToolStripMenuItem
             // 
+            resources.ApplyResources(this.editDeviceToolStripMenuItem, "editDeviceToolStripMenuItem");
             this.editDeviceToolStripMenuItem.Name = "editDeviceToolStripMenuItem";
             this.editDeviceToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
-            this.editDeviceToolStripMenuItem.Text = "Edit Device...";
             this.editDeviceToolStripMenuItem.Click += new System.EventHandler(this.editDeviceToolStripMenuItem_Click);
             // 
             // editGroupToolStripMenuItem
             // 
+            resources.ApplyResources(this.editGroupToolStripMenuItem, "editGroupToolStripMenuItem");
             this.editGroupToolStripMenuItem.Name = "editGroupToolStripMenuItem";
             this.editGroupToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
-            this.editGroupToolStripMenuItem.Text = "Edit Group...";
             this.editGroupToolStripMenuItem.Click += new System.EventHandler(this.editGroupToolStripMenuItem_Click);
             // 
             // editPDUConfigToolStripMenuItem
             // 
+            resources.ApplyResources(this.editPDUConfigToolStripMenuItem, "editPDUConfigToolStripMenuItem");
             this.editPDUConfigToolStripMenuItem.Name = "editPDUConfigToolStripMenuItem";
             this.editPDUConfigToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
-            this.editPDUConfigToolStripMenuItem.Text = "Edit PDU Config...";
             this.editPDUConfigToolStripMenuItem.Click += new System.EventHandler(this.editPDUConfigToolStripMenuItem_Click);
             // 
             // toolStripSeparator2
@@ -896,16 +897,16 @@ namespace WindowsFormsApplication2
             // 
             // removeSelectDeviceToolStripMenuItem
             // 
+            resources.ApplyResources(this.removeSelectDeviceToolStripMenuItem, "removeSelectDeviceToolStripMenuItem");
             this.removeSelectDeviceToolStripMenuItem.Name = "removeSelectDeviceToolStripMenuItem";
             this.removeSelectDeviceToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
-            this.removeSelectDeviceToolStripMenuItem.Text = "Remove Selected Device";
             this.removeSelectDeviceToolStripMenuItem.Click += new System.EventHandler(this.removeSelectDeviceToolStripMenuItem_Click);
             // 
             // removeDeviceGroupToolStripMenuItem
             // 
+            resources.ApplyResources(this.removeDeviceGroupToolStripMenuItem, "removeDeviceGroupToolStripMenuItem");
             this.removeDeviceGroupToolStripMenuItem.Name = "removeDeviceGroupToolStripMenuItem";
             this.removeDeviceGroupToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
-            this.removeDeviceGroupToolStripMenuItem.Text = "Remove Device Group";
             this.removeDeviceGroupToolStripMenuItem.Click += new System.EventHandler(this.removeDeviceGroupToolStripMenuItem_Click);
             // 
             // toolStripSeparator3
@@ -915,20 +916,21 @@ namespace WindowsFormsApplication2
             // 
             // updateDeviceInformationToolStripMenuItem
             // 
+            resources.ApplyResources(this.updateDeviceInformationToolStripMenuItem, "updateDeviceInformationToolStripMenuItem");
             this.updateDeviceInformationToolStripMenuItem.Name = "updateDeviceInformationToolStripMenuItem";
             this.updateDeviceInformationToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
-            this.updateDeviceInformationToolStripMenuItem.Text = "Update Device Information";
             this.updateDeviceInformationToolStripMenuItem.Click += new System.EventHandler(this.updateDeviceInformationToolStripMenuItem_Click);
             // 
             // changeDeviceNameToolStripMenuItem
             // 
+            resources.ApplyResources(this.changeDeviceNameToolStripMenuItem, "changeDeviceNameToolStripMenuItem");
             this.changeDeviceNameToolStripMenuItem.Name = "changeDeviceNameToolStripMenuItem";
             this.changeDeviceNameToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
-            this.changeDeviceNameToolStripMenuItem.Text = "Show Name / IP";
             this.changeDeviceNameToolStripMenuItem.Click += new System.EventHandler(this.changeDeviceNameToolStripMenuItem_Click);
             // 
             // logToolStripMenuItem
             // 
+            resources.ApplyResources(this.logToolStripMenuItem, "logToolStripMenuItem");
             this.logToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.exportDevicePowerInfoToolStripMenuItem,
             this.exportPerOutletDataLogToCSVToolStripMenuItem,
@@ -941,34 +943,33 @@ namespace WindowsFormsApplication2
             this.removePerOutletDataLogToolStripMenuItem});
             this.logToolStripMenuItem.Name = "logToolStripMenuItem";
             this.logToolStripMenuItem.Size = new System.Drawing.Size(33, 20);
-            this.logToolStripMenuItem.Text = "Log";
             // 
             // exportDevicePowerInfoToolStripMenuItem
             // 
+            resources.ApplyResources(this.exportDevicePowerInfoToolStripMenuItem, "exportDevicePowerInfoToolStripMenuItem");
             this.exportDevicePowerInfoToolStripMenuItem.Name = "exportDevicePowerInfoToolStripMenuItem";
             this.exportDevicePowerInfoToolStripMenuItem.Size = new System.Drawing.Size(306, 22);
-            this.exportDevicePowerInfoToolStripMenuItem.Text = "Export Device Power Info...";
             this.exportDevicePowerInfoToolStripMenuItem.Click += new System.EventHandler(this.exportDevicePowerInfoToolStripMenuItem_Click);
             // 
             // exportPerOutletDataLogToCSVToolStripMenuItem
             // 
+            resources.ApplyResources(this.exportPerOutletDataLogToCSVToolStripMenuItem, "exportPerOutletDataLogToCSVToolStripMenuItem");
             this.exportPerOutletDataLogToCSVToolStripMenuItem.Name = "exportPerOutletDataLogToCSVToolStripMenuItem";
             this.exportPerOutletDataLogToCSVToolStripMenuItem.Size = new System.Drawing.Size(306, 22);
-            this.exportPerOutletDataLogToCSVToolStripMenuItem.Text = "Export Per-Outlet Data Log to CSV...";
             this.exportPerOutletDataLogToCSVToolStripMenuItem.Click += new System.EventHandler(this.exportPerOutletDataLogToCSVToolStripMenuItem_Click);
             // 
             // exportEventsToCSVToolStripMenuItem
             // 
+            resources.ApplyResources(this.exportEventsToCSVToolStripMenuItem, "exportEventsToCSVToolStripMenuItem");
             this.exportEventsToCSVToolStripMenuItem.Name = "exportEventsToCSVToolStripMenuItem";
             this.exportEventsToCSVToolStripMenuItem.Size = new System.Drawing.Size(306, 22);
-            this.exportEventsToCSVToolStripMenuItem.Text = "Export Events to CSV...";
             this.exportEventsToCSVToolStripMenuItem.Click += new System.EventHandler(this.exportEventsToCSVToolStripMenuItem_Click);
             // 
             // exportGroupCurrentSummaryToCSVToolStripMenuItem
             // 
+            resources.ApplyResources(this.exportGroupCurrentSummaryToCSVToolStripMenuItem, "exportGroupCurrentSummaryToCSVToolStripMenuItem");
             this.exportGroupCurrentSummaryToCSVToolStripMenuItem.Name = "exportGroupCurrentSummaryToCSVToolStripMenuItem";
             this.exportGroupCurrentSummaryToCSVToolStripMenuItem.Size = new System.Drawing.Size(306, 22);
-            this.exportGroupCurrentSummaryToCSVToolStripMenuItem.Text = "Export Group Current Summary to CSV...";
             this.exportGroupCurrentSummaryToCSVToolStripMenuItem.Click += new System.EventHandler(this.exportGroupCurrentSummaryToCSVToolStripMenuItem_Click);
             // 
             // toolStripSeparator4
@@ -978,34 +979,35 @@ namespace WindowsFormsApplication2
             // 
             // removeDataLogRecordsToolStripMenuItem
             // 
+            resources.ApplyResources(this.removeDataLogRecordsToolStripMenuItem, "removeDataLogRecordsToolStripMenuItem");
             this.removeDataLogRecordsToolStripMenuItem.Name = "removeDataLogRecordsToolStripMenuItem";
             this.removeDataLogRecordsToolStripMenuItem.Size = new System.Drawing.Size(306, 22);
-            this.removeDataLogRecordsToolStripMenuItem.Text = "Remove Data Log Records...";
             this.removeDataLogRecordsToolStripMenuItem.Click += new System.EventHandler(this.removeDataLogRecordsToolStripMenuItem_Click);
             // 
             // removeEventRecordsToolStripMenuItem
             // 
+            resources.ApplyResources(this.removeEventRecordsToolStripMenuItem, "removeEventRecordsToolStripMenuItem");
             this.removeEventRecordsToolStripMenuItem.Name = "removeEventRecordsToolStripMenuItem";
             this.removeEventRecordsToolStripMenuItem.Size = new System.Drawing.Size(306, 22);
-            this.removeEventRecordsToolStripMenuItem.Text = "Remove Event Records...";
             this.removeEventRecordsToolStripMenuItem.Click += new System.EventHandler(this.removeEventRecordsToolStripMenuItem_Click);
             // 
             // removeGroupCurrentSummaryToolStripMenuItem
             // 
+            resources.ApplyResources(this.removeGroupCurrentSummaryToolStripMenuItem, "removeGroupCurrentSummaryToolStripMenuItem");
             this.removeGroupCurrentSummaryToolStripMenuItem.Name = "removeGroupCurrentSummaryToolStripMenuItem";
             this.removeGroupCurrentSummaryToolStripMenuItem.Size = new System.Drawing.Size(306, 22);
-            this.removeGroupCurrentSummaryToolStripMenuItem.Text = "Remove Group Current Summary...";
             this.removeGroupCurrentSummaryToolStripMenuItem.Click += new System.EventHandler(this.removeGroupCurrentSummaryToolStripMenuItem_Click);
             // 
             // removePerOutletDataLogToolStripMenuItem
             // 
+            resources.ApplyResources(this.removePerOutletDataLogToolStripMenuItem, "removePerOutletDataLogToolStripMenuItem");
             this.removePerOutletDataLogToolStripMenuItem.Name = "removePerOutletDataLogToolStripMenuItem";
             this.removePerOutletDataLogToolStripMenuItem.Size = new System.Drawing.Size(306, 22);
-            this.removePerOutletDataLogToolStripMenuItem.Text = "Remove Per-Outlet Data Log...";
             this.removePerOutletDataLogToolStripMenuItem.Click += new System.EventHandler(this.removePerOutletDataLogToolStripMenuItem_Click);
             // 
             // settingsToolStripMenuItem
             // 
+            resources.ApplyResources(this.settingsToolStripMenuItem, "settingsToolStripMenuItem");
             this.settingsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.userListToolStripMenuItem,
             this.serviceControlToolStripMenuItem,
@@ -1015,52 +1017,52 @@ namespace WindowsFormsApplication2
             this.languagesToolStripMenuItem});
             this.settingsToolStripMenuItem.Name = "settingsToolStripMenuItem";
             this.settingsToolStripMenuItem.Size = new System.Drawing.Size(68, 20);
-            this.settingsToolStripMenuItem.Text = "Settings";
             // 
             // userListToolStripMenuItem
             // 
+            resources.ApplyResources(this.userListToolStripMenuItem, "userListToolStripMenuItem");
             this.userListToolStripMenuItem.Name = "userListToolStripMenuItem";
             this.userListToolStripMenuItem.Size = new System.Drawing.Size(173, 22);
-            this.userListToolStripMenuItem.Text = "User List...";
             this.userListToolStripMenuItem.Click += new System.EventHandler(this.userListToolStripMenuItem_Click);
             // 
             // serviceControlToolStripMenuItem
             // 
+            resources.ApplyResources(this.serviceControlToolStripMenuItem, "serviceControlToolStripMenuItem");
             this.serviceControlToolStripMenuItem.Name = "serviceControlToolStripMenuItem";
             this.serviceControlToolStripMenuItem.Size = new System.Drawing.Size(173, 22);
-            this.serviceControlToolStripMenuItem.Text = "Service Control...";
             this.serviceControlToolStripMenuItem.Click += new System.EventHandler(this.serviceControlToolStripMenuItem_Click);
             // 
             // databaseSettingToolStripMenuItem
             // 
+            resources.ApplyResources(this.databaseSettingToolStripMenuItem, "databaseSettingToolStripMenuItem");
             this.databaseSettingToolStripMenuItem.Name = "databaseSettingToolStripMenuItem";
             this.databaseSettingToolStripMenuItem.Size = new System.Drawing.Size(173, 22);
-            this.databaseSettingToolStripMenuItem.Text = "Database Setting...";
             this.databaseSettingToolStripMenuItem.Click += new System.EventHandler(this.databaseSettingToolStripMenuItem_Click);
             // 
             // scanSubnetToolStripMenuItem
             // 
+            resources.ApplyResources(this.scanSubnetToolStripMenuItem, "scanSubnetToolStripMenuItem");
             this.scanSubnetToolStripMenuItem.Name = "scanSubnetToolStripMenuItem";
             this.scanSubnetToolStripMenuItem.Size = new System.Drawing.Size(173, 22);
-            this.scanSubnetToolStripMenuItem.Text = "Scan Subnet...";
             this.scanSubnetToolStripMenuItem.Click += new System.EventHandler(this.scanSubnetToolStripMenuItem_Click);
             // 
             // generalSettingToolStripMenuItem
             // 
+            resources.ApplyResources(this.generalSettingToolStripMenuItem, "generalSettingToolStripMenuItem");
             this.generalSettingToolStripMenuItem.Name = "generalSettingToolStripMenuItem";
             this.generalSettingToolStripMenuItem.Size = new System.Drawing.Size(173, 22);
-            this.generalSettingToolStripMenuItem.Text = "General Setting...";
             this.generalSettingToolStripMenuItem.Click += new System.EventHandler(this.generalSettingToolStripMenuItem_Click);
             // 
             // languagesToolStripMenuItem
             // 
+            resources.ApplyResources(this.languagesToolStripMenuItem, "languagesToolStripMenuItem");
             this.languagesToolStripMenuItem.Name = "languagesToolStripMenuItem";
             this.languagesToolStripMenuItem.Size = new System.Drawing.Size(173, 22);
-            this.languagesToolStripMenuItem.Text = "Languages...";
             this.languagesToolStripMenuItem.Click += new System.EventHandler(this.languagesToolStripMenuItem_Click);
             // 
             // languageToolStripMenuItem1
             // 
+            resources.ApplyResources(this.languageToolStripMenuItem1, "languageToolStripMenuItem1");
             this.languageToolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.languageToolStripMenuItem,
             this.中文ToolStripMenuItem,
@@ -1068,64 +1070,63 @@ namespace WindowsFormsApplication2
             this.rUSSIANToolStripMenuItem});
             this.languageToolStripMenuItem1.Name = "languageToolStripMenuItem1";
             this.languageToolStripMenuItem1.Size = new System.Drawing.Size(68, 20);
-            this.languageToolStripMenuItem1.Text = "Language";
             // 
             // languageToolStripMenuItem
             // 
+            resources.ApplyResources(this.languageToolStripMenuItem, "languageToolStripMenuItem");
             this.languageToolStripMenuItem.Name = "languageToolStripMenuItem";
             this.languageToolStripMenuItem.Size = new System.Drawing.Size(89, 22);
-            this.languageToolStripMenuItem.Text = "English";
             this.languageToolStripMenuItem.Click += new System.EventHandler(this.languageToolStripMenuItem_Click);
             // 
             // 中文ToolStripMenuItem
             // 
+            resources.ApplyResources(this.中文ToolStripMenuItem, "中文ToolStripMenuItem");
             this.中文ToolStripMenuItem.Name = "中文ToolStripMenuItem";
             this.中文ToolStripMenuItem.Size = new System.Drawing.Size(89, 22);
-            this.中文ToolStripMenuItem.Text = "中文";
             this.中文ToolStripMenuItem.Click += new System.EventHandler(this.中文ToolStripMenuItem_Click);
             // 
             // 日本語ToolStripMenuItem
             // 
+            resources.ApplyResources(this.日本語ToolStripMenuItem, "日本語ToolStripMenuItem");
             this.日本語ToolStripMenuItem.Name = "日本語ToolStripMenuItem";
             this.日本語ToolStripMenuItem.Size = new System.Drawing.Size(89, 22);
-            this.日本語ToolStripMenuItem.Text = "日本語";
             this.日本語ToolStripMenuItem.Click += new System.EventHandler(this.日本語ToolStripMenuItem_Click);
             // 
             // rUSSIANToolStripMenuItem
             // 
+            resources.ApplyResources(this.rUSSIANToolStripMenuItem, "rUSSIANToolStripMenuItem");
             this.rUSSIANToolStripMenuItem.Name = "rUSSIANToolStripMenuItem";
             this.rUSSIANToolStripMenuItem.Size = new System.Drawing.Size(89, 22);
-            this.rUSSIANToolStripMenuItem.Text = "Русский";
             this.rUSSIANToolStripMenuItem.Click += new System.EventHandler(this.rUSSIANToolStripMenuItem_Click);
             // 
             // viewToolStripMenuItem
             // 
+            resources.ApplyResources(this.viewToolStripMenuItem, "viewToolStripMenuItem");
             this.viewToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripMenuItem5,
             this.toolStripMenuItem6});
             this.viewToolStripMenuItem.Name = "viewToolStripMenuItem";
             this.viewToolStripMenuItem.Size = new System.Drawing.Size(40, 20);
-            this.viewToolStripMenuItem.Text = "View";
             // 
             // toolStripMenuItem5
             // 
+            resources.ApplyResources(this.toolStripMenuItem5, "toolStripMenuItem5");
             this.toolStripMenuItem5.Name = "toolStripMenuItem5";
             this.toolStripMenuItem5.Size = new System.Drawing.Size(138, 22);
-            this.toolStripMenuItem5.Text = "Refresh";
             this.toolStripMenuItem5.Click += new System.EventHandler(this.toolStripMenuItem5_Click);
             // 
             // toolStripMenuItem6
             // 
+            resources.ApplyResources(this.toolStripMenuItem6, "toolStripMenuItem6");
             this.toolStripMenuItem6.Name = "toolStripMenuItem6";
             this.toolStripMenuItem6.Size = new System.Drawing.Size(138, 22);
-            this.toolStripMenuItem6.Text = "Show Name / IP";
             this.toolStripMenuItem6.Click += new System.EventHandler(this.toolStripMenuItem6_Click);
             // 
             // exitToolStripMenuItem1
             // 
+            resources.ApplyResources(this.exitToolStripMenuItem1, "exitToolStripMenuItem1");
             this.exitToolStripMenuItem1.Name = "exitToolStripMenuItem1";
             this.exitToolStripMenuItem1.Size = new System.Drawing.Size(40, 20);
-            this.exitToolStripMenuItem1.Text = "Exit";
             this.exitToolStripMenuItem1.Click += new System.EventHandler(this.exitToolStripMenuItem1_Click);
             // 
             // treeView1
@@ -1164,16 +1165,16 @@ namespace WindowsFormsApplication2
             // 
             // addDeviceToolStripMenuItem1
             // 
+            resources.ApplyResources(this.addDeviceToolStripMenuItem1, "addDeviceToolStripMenuItem1");
             this.addDeviceToolStripMenuItem1.Name = "addDeviceToolStripMenuItem1";
             this.addDeviceToolStripMenuItem1.Size = new System.Drawing.Size(215, 22);
-            this.addDeviceToolStripMenuItem1.Text = "Add Device...";
             this.addDeviceToolStripMenuItem1.Click += new System.EventHandler(this.addDeviceToolStripMenuItem1_Click);
             // 
             // addDeviceGroupToolStripMenuItem1
             // 
+            resources.ApplyResources(this.addDeviceGroupToolStripMenuItem1, "addDeviceGroupToolStripMenuItem1");
             this.addDeviceGroupToolStripMenuItem1.Name = "addDeviceGroupToolStripMenuItem1";
             this.addDeviceGroupToolStripMenuItem1.Size = new System.Drawing.Size(215, 22);
-            this.addDeviceGroupToolStripMenuItem1.Text = "Add Device Group...";
             this.addDeviceGroupToolStripMenuItem1.Click += new System.EventHandler(this.addDeviceGroupToolStripMenuItem1_Click);
             // 
             // toolStripSeparator5
@@ -1183,23 +1184,23 @@ namespace WindowsFormsApplication2
             // 
             // editToolStripMenuItem
             // 
+            resources.ApplyResources(this.editToolStripMenuItem, "editToolStripMenuItem");
             this.editToolStripMenuItem.Name = "editToolStripMenuItem";
             this.editToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
-            this.editToolStripMenuItem.Text = "Edit Device...";
             this.editToolStripMenuItem.Click += new System.EventHandler(this.editToolStripMenuItem_Click);
             // 
             // editGroupToolStripMenuItem1
             // 
+            resources.ApplyResources(this.editGroupToolStripMenuItem1, "editGroupToolStripMenuItem1");
             this.editGroupToolStripMenuItem1.Name = "editGroupToolStripMenuItem1";
             this.editGroupToolStripMenuItem1.Size = new System.Drawing.Size(215, 22);
-            this.editGroupToolStripMenuItem1.Text = "Edit Group...";
             this.editGroupToolStripMenuItem1.Click += new System.EventHandler(this.editGroupToolStripMenuItem1_Click);
             // 
             // dToolStripMenuItem
             // 
+            resources.ApplyResources(this.dToolStripMenuItem, "dToolStripMenuItem");
             this.dToolStripMenuItem.Name = "dToolStripMenuItem";
             this.dToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
-            this.dToolStripMenuItem.Text = "Edit PDU Config...";
             this.dToolStripMenuItem.Click += new System.EventHandler(this.dToolStripMenuItem_Click);
             // 
             // toolStripSeparator6
@@ -1209,16 +1210,16 @@ namespace WindowsFormsApplication2
             // 
             // removeSelectDeviceToolStripMenuItem1
             // 
+            resources.ApplyResources(this.removeSelectDeviceToolStripMenuItem1, "removeSelectDeviceToolStripMenuItem1");
             this.removeSelectDeviceToolStripMenuItem1.Name = "removeSelectDeviceToolStripMenuItem1";
             this.removeSelectDeviceToolStripMenuItem1.Size = new System.Drawing.Size(215, 22);
-            this.removeSelectDeviceToolStripMenuItem1.Text = "Remove Selected Device";
             this.removeSelectDeviceToolStripMenuItem1.Click += new System.EventHandler(this.removeSelectDeviceToolStripMenuItem1_Click);
             // 
             // removeDeviceGroupToolStripMenuItem1
             // 
+            resources.ApplyResources(this.removeDeviceGroupToolStripMenuItem1, "removeDeviceGroupToolStripMenuItem1");
             this.removeDeviceGroupToolStripMenuItem1.Name = "removeDeviceGroupToolStripMenuItem1";
             this.removeDeviceGroupToolStripMenuItem1.Size = new System.Drawing.Size(215, 22);
-            this.removeDeviceGroupToolStripMenuItem1.Text = "Remove Device Group";
             this.removeDeviceGroupToolStripMenuItem1.Click += new System.EventHandler(this.removeDeviceGroupToolStripMenuItem1_Click);
             // 
             // toolStripSeparator7
@@ -1228,16 +1229,16 @@ namespace WindowsFormsApplication2
             // 
             // updateDeviceInformationToolStripMenuItem1
             // 
+            resources.ApplyResources(this.updateDeviceInformationToolStripMenuItem1, "updateDeviceInformationToolStripMenuItem1");
             this.updateDeviceInformationToolStripMenuItem1.Name = "updateDeviceInformationToolStripMenuItem1";
             this.updateDeviceInformationToolStripMenuItem1.Size = new System.Drawing.Size(215, 22);
-            this.updateDeviceInformationToolStripMenuItem1.Text = "Update Device Information";
             this.updateDeviceInformationToolStripMenuItem1.Click += new System.EventHandler(this.updateDeviceInformationToolStripMenuItem1_Click);
             // 
             // changeDeviceNameToolStripMenuItem1
             // 
+            resources.ApplyResources(this.changeDeviceNameToolStripMenuItem1, "changeDeviceNameToolStripMenuItem1");
             this.changeDeviceNameToolStripMenuItem1.Name = "changeDeviceNameToolStripMenuItem1";
             this.changeDeviceNameToolStripMenuItem1.Size = new System.Drawing.Size(215, 22);
-            this.changeDeviceNameToolStripMenuItem1.Text = "Show Name / IP";
             this.changeDeviceNameToolStripMenuItem1.Click += new System.EventHandler(this.changeDeviceNameToolStripMenuItem1_Click);
             // 
             // imageList1
@@ -1266,6 +1267,7 @@ namespace WindowsFormsApplication2
             // 
             // tabPage1
             // 
+            resources.ApplyResources(this.tabPage1, "tabPage1");
             this.tabPage1.Controls.Add(this.groupBox1);
             this.tabPage1.Controls.Add(this.groupBox2);
             this.tabPage1.Controls.Add(this.groupBox3);
@@ -1287,12 +1289,12 @@ namespace WindowsFormsApplication2
             this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage1.Size = new System.Drawing.Size(1022, 710);
             this.tabPage1.TabIndex = 0;
-            this.tabPage1.Text = "Overview";
             this.tabPage1.UseVisualStyleBackColor = true;
             this.tabPage1.Click += new System.EventHandler(this.tabPage1_Click);
             // 
             // groupBox1
             // 
+            resources.ApplyResources(this.groupBox1, "groupBox1");
             this.groupBox1.Controls.Add(this.label1);
             this.groupBox1.Controls.Add(this.normal);
             this.groupBox1.Controls.Add(this.label2);
@@ -1310,16 +1312,15 @@ namespace WindowsFormsApplication2
             this.groupBox1.Size = new System.Drawing.Size(1010, 50);
             this.groupBox1.TabIndex = 0;
             this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "Device Status";
             // 
             // label1
             // 
+            resources.ApplyResources(this.label1, "label1");
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(15, 22);
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(46, 13);
             this.label1.TabIndex = 0;
-            this.label1.Text = "Normal:";
             // 
             // normal
             // 
@@ -1334,12 +1335,12 @@ namespace WindowsFormsApplication2
             // 
             // label2
             // 
+            resources.ApplyResources(this.label2, "label2");
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(140, 22);
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(52, 13);
             this.label2.TabIndex = 2;
-            this.label2.Text = "Warning:";
             // 
             // warninglable
             // 
@@ -1354,12 +1355,12 @@ namespace WindowsFormsApplication2
             // 
             // label3
             // 
+            resources.ApplyResources(this.label3, "label3");
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(270, 22);
             this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(58, 13);
             this.label3.TabIndex = 4;
-            this.label3.Text = "Critical:";
             // 
             // criticallable
             // 
@@ -1374,12 +1375,12 @@ namespace WindowsFormsApplication2
             // 
             // label4
             // 
+            resources.ApplyResources(this.label4, "label4");
             this.label4.AutoSize = true;
             this.label4.Location = new System.Drawing.Point(395, 22);
             this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(76, 13);
             this.label4.TabIndex = 6;
-            this.label4.Text = "Unreachable:";
             // 
             // unreachable
             // 
@@ -1394,12 +1395,12 @@ namespace WindowsFormsApplication2
             // 
             // label8
             // 
+            resources.ApplyResources(this.label8, "label8");
             this.label8.AutoSize = true;
             this.label8.Location = new System.Drawing.Point(560, 22);
             this.label8.Name = "label8";
             this.label8.Size = new System.Drawing.Size(52, 13);
             this.label8.TabIndex = 8;
-            this.label8.Text = "Service:";
             // 
             // servicestatu
             // 
@@ -1434,6 +1435,7 @@ namespace WindowsFormsApplication2
             // 
             // groupBox2
             // 
+            resources.ApplyResources(this.groupBox2, "groupBox2");
             this.groupBox2.Controls.Add(this.dataGridView3);
             this.groupBox2.Controls.Add(this.label9);
             this.groupBox2.Controls.Add(this.label19);
@@ -1442,7 +1444,6 @@ namespace WindowsFormsApplication2
             this.groupBox2.Size = new System.Drawing.Size(560, 300);
             this.groupBox2.TabIndex = 1;
             this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "Group Summary";
             // 
             // dataGridView3
             // 
@@ -1468,12 +1469,12 @@ namespace WindowsFormsApplication2
             // 
             // label9
             // 
+            resources.ApplyResources(this.label9, "label9");
             this.label9.AutoSize = true;
             this.label9.Location = new System.Drawing.Point(10, 272);
             this.label9.Name = "label9";
             this.label9.Size = new System.Drawing.Size(112, 13);
             this.label9.TabIndex = 1;
-            this.label9.Text = "Total Current (A):";
             // 
             // label19
             // 
@@ -1487,13 +1488,13 @@ namespace WindowsFormsApplication2
             // 
             // groupBox3
             // 
+            resources.ApplyResources(this.groupBox3, "groupBox3");
             this.groupBox3.Controls.Add(this.dataGridView1);
             this.groupBox3.Location = new System.Drawing.Point(6, 368);
             this.groupBox3.Name = "groupBox3";
             this.groupBox3.Size = new System.Drawing.Size(560, 336);
             this.groupBox3.TabIndex = 2;
             this.groupBox3.TabStop = false;
-            this.groupBox3.Text = "Outlets";
             // 
             // dataGridView1
             // 
@@ -1521,6 +1522,7 @@ namespace WindowsFormsApplication2
             // 
             // groupBox4
             // 
+            resources.ApplyResources(this.groupBox4, "groupBox4");
             this.groupBox4.Controls.Add(this.temp1pic);
             this.groupBox4.Controls.Add(this.label10);
             this.groupBox4.Controls.Add(this.panel1);
@@ -1546,7 +1548,6 @@ namespace WindowsFormsApplication2
             this.groupBox4.Size = new System.Drawing.Size(444, 186);
             this.groupBox4.TabIndex = 3;
             this.groupBox4.TabStop = false;
-            this.groupBox4.Text = "Sensors";
             // 
             // temp1pic
             // 
@@ -1560,12 +1561,12 @@ namespace WindowsFormsApplication2
             // 
             // label10
             // 
+            resources.ApplyResources(this.label10, "label10");
             this.label10.AutoSize = true;
             this.label10.Location = new System.Drawing.Point(32, 20);
             this.label10.Name = "label10";
             this.label10.Size = new System.Drawing.Size(82, 13);
             this.label10.TabIndex = 1;
-            this.label10.Text = "Temperature 1";
             // 
             // panel1
             // 
@@ -1618,12 +1619,12 @@ namespace WindowsFormsApplication2
             // 
             // label16
             // 
+            resources.ApplyResources(this.label16, "label16");
             this.label16.AutoSize = true;
             this.label16.Location = new System.Drawing.Point(140, 20);
             this.label16.Name = "label16";
             this.label16.Size = new System.Drawing.Size(64, 13);
             this.label16.TabIndex = 6;
-            this.label16.Text = "Humidity 1";
             // 
             // panel2
             // 
@@ -1676,12 +1677,12 @@ namespace WindowsFormsApplication2
             // 
             // label17
             // 
+            resources.ApplyResources(this.label17, "label17");
             this.label17.AutoSize = true;
             this.label17.Location = new System.Drawing.Point(248, 20);
             this.label17.Name = "label17";
             this.label17.Size = new System.Drawing.Size(82, 13);
             this.label17.TabIndex = 11;
-            this.label17.Text = "Temperature 2";
             // 
             // panel3
             // 
@@ -1734,12 +1735,12 @@ namespace WindowsFormsApplication2
             // 
             // label18
             // 
+            resources.ApplyResources(this.label18, "label18");
             this.label18.AutoSize = true;
             this.label18.Location = new System.Drawing.Point(356, 20);
             this.label18.Name = "label18";
             this.label18.Size = new System.Drawing.Size(64, 13);
             this.label18.TabIndex = 16;
-            this.label18.Text = "Humidity 2";
             // 
             // panel4
             // 
@@ -1782,6 +1783,7 @@ namespace WindowsFormsApplication2
             // 
             // groupBox5
             // 
+            resources.ApplyResources(this.groupBox5, "groupBox5");
             this.groupBox5.Controls.Add(this.phase1);
             this.groupBox5.Controls.Add(this.pictureBox10);
             this.groupBox5.Controls.Add(this.panel5);
@@ -1803,7 +1805,6 @@ namespace WindowsFormsApplication2
             this.groupBox5.Size = new System.Drawing.Size(444, 176);
             this.groupBox5.TabIndex = 4;
             this.groupBox5.TabStop = false;
-            this.groupBox5.Text = "Phase Current";
             // 
             // phase1
             // 
@@ -1976,12 +1977,12 @@ namespace WindowsFormsApplication2
             // 
             // atsinfoname
             // 
+            resources.ApplyResources(this.atsinfoname, "atsinfoname");
             this.atsinfoname.AutoSize = true;
             this.atsinfoname.Location = new System.Drawing.Point(356, 42);
             this.atsinfoname.Name = "atsinfoname";
             this.atsinfoname.Size = new System.Drawing.Size(40, 13);
             this.atsinfoname.TabIndex = 14;
-            this.atsinfoname.Text = "Switch";
             this.atsinfoname.Visible = false;
             // 
             // atsinfo
@@ -1996,6 +1997,7 @@ namespace WindowsFormsApplication2
             // 
             // groupBox6
             // 
+            resources.ApplyResources(this.groupBox6, "groupBox6");
             this.groupBox6.Controls.Add(this.powerinfoname);
             this.groupBox6.Controls.Add(this.powerinfo);
             this.groupBox6.Controls.Add(this.deviceinfo);
@@ -2004,16 +2006,15 @@ namespace WindowsFormsApplication2
             this.groupBox6.Size = new System.Drawing.Size(444, 268);
             this.groupBox6.TabIndex = 5;
             this.groupBox6.TabStop = false;
-            this.groupBox6.Text = "Device Information";
             // 
             // powerinfoname
             // 
+            resources.ApplyResources(this.powerinfoname, "powerinfoname");
             this.powerinfoname.AutoSize = true;
             this.powerinfoname.Location = new System.Drawing.Point(12, 22);
             this.powerinfoname.Name = "powerinfoname";
             this.powerinfoname.Size = new System.Drawing.Size(94, 169);
             this.powerinfoname.TabIndex = 0;
-            this.powerinfoname.Text = "Voltage:\r\n\r\nFrequency:\r\n\r\nPower Factor:\r\n\r\nActive Power:\r\n\r\nApparent Power:\r\n\r\nEnergy:\r\n\r\nEnergy 2:";
             // 
             // powerinfo
             // 
@@ -2132,6 +2133,7 @@ namespace WindowsFormsApplication2
             // 
             // tabPage2
             // 
+            resources.ApplyResources(this.tabPage2, "tabPage2");
             this.tabPage2.Controls.Add(this.label28);
             this.tabPage2.Controls.Add(this.comboBox1);
             this.tabPage2.Controls.Add(this.chart1);
@@ -2141,17 +2143,16 @@ namespace WindowsFormsApplication2
             this.tabPage2.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage2.Size = new System.Drawing.Size(1022, 710);
             this.tabPage2.TabIndex = 1;
-            this.tabPage2.Text = "Chart";
             this.tabPage2.UseVisualStyleBackColor = true;
             // 
             // label28
             // 
+            resources.ApplyResources(this.label28, "label28");
             this.label28.AutoSize = true;
             this.label28.Location = new System.Drawing.Point(8, 12);
             this.label28.Name = "label28";
             this.label28.Size = new System.Drawing.Size(58, 13);
             this.label28.TabIndex = 0;
-            this.label28.Text = "Quantity:";
             // 
             // comboBox1
             // 
@@ -2208,6 +2209,7 @@ namespace WindowsFormsApplication2
             // 
             // radioButton1
             // 
+            resources.ApplyResources(this.radioButton1, "radioButton1");
             this.radioButton1.AutoSize = true;
             this.radioButton1.Checked = true;
             this.radioButton1.Location = new System.Drawing.Point(6, 10);
@@ -2215,7 +2217,6 @@ namespace WindowsFormsApplication2
             this.radioButton1.Size = new System.Drawing.Size(38, 17);
             this.radioButton1.TabIndex = 0;
             this.radioButton1.TabStop = true;
-            this.radioButton1.Text = "Day";
             this.radioButton1.UseVisualStyleBackColor = true;
             this.radioButton1.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
             // 
@@ -2230,12 +2231,12 @@ namespace WindowsFormsApplication2
             // 
             // radioButton2
             // 
+            resources.ApplyResources(this.radioButton2, "radioButton2");
             this.radioButton2.AutoSize = true;
             this.radioButton2.Location = new System.Drawing.Point(170, 10);
             this.radioButton2.Name = "radioButton2";
             this.radioButton2.Size = new System.Drawing.Size(50, 17);
             this.radioButton2.TabIndex = 2;
-            this.radioButton2.Text = "Month";
             this.radioButton2.UseVisualStyleBackColor = true;
             this.radioButton2.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
             // 
@@ -2251,12 +2252,12 @@ namespace WindowsFormsApplication2
             // 
             // radioButton3
             // 
+            resources.ApplyResources(this.radioButton3, "radioButton3");
             this.radioButton3.AutoSize = true;
             this.radioButton3.Location = new System.Drawing.Point(326, 10);
             this.radioButton3.Name = "radioButton3";
             this.radioButton3.Size = new System.Drawing.Size(50, 17);
             this.radioButton3.TabIndex = 4;
-            this.radioButton3.Text = "Range";
             this.radioButton3.UseVisualStyleBackColor = true;
             this.radioButton3.CheckedChanged += new System.EventHandler(this.radioButton3_CheckedChanged);
             // 
@@ -2282,6 +2283,7 @@ namespace WindowsFormsApplication2
             // 
             // tabPage3
             // 
+            resources.ApplyResources(this.tabPage3, "tabPage3");
             this.tabPage3.Controls.Add(this.label32);
             this.tabPage3.Controls.Add(this.groupBox7);
             this.tabPage3.Controls.Add(this.dataGridView4);
@@ -2298,7 +2300,6 @@ namespace WindowsFormsApplication2
             this.tabPage3.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage3.Size = new System.Drawing.Size(1022, 710);
             this.tabPage3.TabIndex = 2;
-            this.tabPage3.Text = "Data Log";
             this.tabPage3.UseVisualStyleBackColor = true;
             this.tabPage3.Click += new System.EventHandler(this.tabPage3_Click);
             // 
@@ -2313,6 +2314,7 @@ namespace WindowsFormsApplication2
             // 
             // groupBox7
             // 
+            resources.ApplyResources(this.groupBox7, "groupBox7");
             this.groupBox7.Controls.Add(this.radioButton4);
             this.groupBox7.Controls.Add(this.dateTimePicker5);
             this.groupBox7.Controls.Add(this.label20);
@@ -2325,10 +2327,10 @@ namespace WindowsFormsApplication2
             this.groupBox7.Size = new System.Drawing.Size(1010, 56);
             this.groupBox7.TabIndex = 1;
             this.groupBox7.TabStop = false;
-            this.groupBox7.Text = "Query";
             // 
             // radioButton4
             // 
+            resources.ApplyResources(this.radioButton4, "radioButton4");
             this.radioButton4.AutoSize = true;
             this.radioButton4.Checked = true;
             this.radioButton4.Location = new System.Drawing.Point(12, 22);
@@ -2336,7 +2338,6 @@ namespace WindowsFormsApplication2
             this.radioButton4.Size = new System.Drawing.Size(50, 17);
             this.radioButton4.TabIndex = 0;
             this.radioButton4.TabStop = true;
-            this.radioButton4.Text = "Daily";
             this.radioButton4.UseVisualStyleBackColor = true;
             this.radioButton4.CheckedChanged += new System.EventHandler(this.radioButton4_CheckedChanged);
             // 
@@ -2351,12 +2352,12 @@ namespace WindowsFormsApplication2
             // 
             // label20
             // 
+            resources.ApplyResources(this.label20, "label20");
             this.label20.AutoSize = true;
             this.label20.Location = new System.Drawing.Point(198, 24);
             this.label20.Name = "label20";
             this.label20.Size = new System.Drawing.Size(16, 13);
             this.label20.TabIndex = 2;
-            this.label20.Text = "to";
             // 
             // dateTimePicker6
             // 
@@ -2369,12 +2370,12 @@ namespace WindowsFormsApplication2
             // 
             // radioButton5
             // 
+            resources.ApplyResources(this.radioButton5, "radioButton5");
             this.radioButton5.AutoSize = true;
             this.radioButton5.Location = new System.Drawing.Point(360, 22);
             this.radioButton5.Name = "radioButton5";
             this.radioButton5.Size = new System.Drawing.Size(62, 17);
             this.radioButton5.TabIndex = 4;
-            this.radioButton5.Text = "Monthly";
             this.radioButton5.UseVisualStyleBackColor = true;
             this.radioButton5.CheckedChanged += new System.EventHandler(this.radioButton5_CheckedChanged);
             // 
@@ -2390,11 +2391,11 @@ namespace WindowsFormsApplication2
             // 
             // button12
             // 
+            resources.ApplyResources(this.button12, "button12");
             this.button12.Location = new System.Drawing.Point(560, 18);
             this.button12.Name = "button12";
             this.button12.Size = new System.Drawing.Size(90, 25);
             this.button12.TabIndex = 6;
-            this.button12.Text = "Query";
             this.button12.UseVisualStyleBackColor = true;
             this.button12.Click += new System.EventHandler(this.button12_Click);
             // 
@@ -2413,22 +2414,22 @@ namespace WindowsFormsApplication2
             // 
             // button9
             // 
+            resources.ApplyResources(this.button9, "button9");
             this.button9.Location = new System.Drawing.Point(6, 678);
             this.button9.Name = "button9";
             this.button9.Size = new System.Drawing.Size(80, 25);
             this.button9.TabIndex = 3;
-            this.button9.Text = "< Prev";
             this.button9.UseVisualStyleBackColor = true;
             this.button9.Click += new System.EventHandler(this.button9_Click);
             // 
             // label21
             // 
+            resources.ApplyResources(this.label21, "label21");
             this.label21.AutoSize = true;
             this.label21.Location = new System.Drawing.Point(96, 684);
             this.label21.Name = "label21";
             this.label21.Size = new System.Drawing.Size(28, 13);
             this.label21.TabIndex = 4;
-            this.label21.Text = "Page";
             // 
             // page
             // 
@@ -2459,22 +2460,22 @@ namespace WindowsFormsApplication2
             // 
             // button8
             // 
+            resources.ApplyResources(this.button8, "button8");
             this.button8.Location = new System.Drawing.Point(200, 678);
             this.button8.Name = "button8";
             this.button8.Size = new System.Drawing.Size(80, 25);
             this.button8.TabIndex = 8;
-            this.button8.Text = "Next >";
             this.button8.UseVisualStyleBackColor = true;
             this.button8.Click += new System.EventHandler(this.button8_Click);
             // 
             // label23
             // 
+            resources.ApplyResources(this.label23, "label23");
             this.label23.AutoSize = true;
             this.label23.Location = new System.Drawing.Point(300, 684);
             this.label23.Name = "label23";
             this.label23.Size = new System.Drawing.Size(88, 13);
             this.label23.TabIndex = 9;
-            this.label23.Text = "Rows per page:";
             // 
             // comboBox2
             // 
@@ -2495,6 +2496,7 @@ namespace WindowsFormsApplication2
             // 
             // tabPage4
             // 
+            resources.ApplyResources(this.tabPage4, "tabPage4");
             this.tabPage4.Controls.Add(this.label38);
             this.tabPage4.Controls.Add(this.groupBox8);
             this.tabPage4.Controls.Add(this.dataGridView5);
@@ -2511,7 +2513,6 @@ namespace WindowsFormsApplication2
             this.tabPage4.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage4.Size = new System.Drawing.Size(1022, 710);
             this.tabPage4.TabIndex = 3;
-            this.tabPage4.Text = "Events";
             this.tabPage4.UseVisualStyleBackColor = true;
             this.tabPage4.Click += new System.EventHandler(this.tabPage4_Click);
             // 
@@ -2526,6 +2527,7 @@ namespace WindowsFormsApplication2
             // 
             // groupBox8
             // 
+            resources.ApplyResources(this.groupBox8, "groupBox8");
             this.groupBox8.Controls.Add(this.radioButton6);
             this.groupBox8.Controls.Add(this.dateTimePicker8);
             this.groupBox8.Controls.Add(this.label24);
@@ -2538,10 +2540,10 @@ namespace WindowsFormsApplication2
             this.groupBox8.Size = new System.Drawing.Size(1010, 56);
             this.groupBox8.TabIndex = 1;
             this.groupBox8.TabStop = false;
-            this.groupBox8.Text = "Query";
             // 
             // radioButton6
             // 
+            resources.ApplyResources(this.radioButton6, "radioButton6");
             this.radioButton6.AutoSize = true;
             this.radioButton6.Checked = true;
             this.radioButton6.Location = new System.Drawing.Point(12, 22);
@@ -2549,7 +2551,6 @@ namespace WindowsFormsApplication2
             this.radioButton6.Size = new System.Drawing.Size(50, 17);
             this.radioButton6.TabIndex = 0;
             this.radioButton6.TabStop = true;
-            this.radioButton6.Text = "Daily";
             this.radioButton6.UseVisualStyleBackColor = true;
             this.radioButton6.CheckedChanged += new System.EventHandler(this.radioButton6_CheckedChanged);
             // 
@@ -2564,12 +2565,12 @@ namespace WindowsFormsApplication2
             // 
             // label24
             // 
+            resources.ApplyResources(this.label24, "label24");
             this.label24.AutoSize = true;
             this.label24.Location = new System.Drawing.Point(198, 24);
             this.label24.Name = "label24";
             this.label24.Size = new System.Drawing.Size(16, 13);
             this.label24.TabIndex = 2;
-            this.label24.Text = "to";
             // 
             // dateTimePicker9
             // 
@@ -2582,12 +2583,12 @@ namespace WindowsFormsApplication2
             // 
             // radioButton7
             // 
+            resources.ApplyResources(this.radioButton7, "radioButton7");
             this.radioButton7.AutoSize = true;
             this.radioButton7.Location = new System.Drawing.Point(360, 22);
             this.radioButton7.Name = "radioButton7";
             this.radioButton7.Size = new System.Drawing.Size(62, 17);
             this.radioButton7.TabIndex = 4;
-            this.radioButton7.Text = "Monthly";
             this.radioButton7.UseVisualStyleBackColor = true;
             this.radioButton7.CheckedChanged += new System.EventHandler(this.radioButton7_CheckedChanged);
             // 
@@ -2603,11 +2604,11 @@ namespace WindowsFormsApplication2
             // 
             // button11
             // 
+            resources.ApplyResources(this.button11, "button11");
             this.button11.Location = new System.Drawing.Point(560, 18);
             this.button11.Name = "button11";
             this.button11.Size = new System.Drawing.Size(90, 25);
             this.button11.TabIndex = 6;
-            this.button11.Text = "Query";
             this.button11.UseVisualStyleBackColor = true;
             this.button11.Click += new System.EventHandler(this.button11_Click);
             // 
@@ -2626,22 +2627,22 @@ namespace WindowsFormsApplication2
             // 
             // button15
             // 
+            resources.ApplyResources(this.button15, "button15");
             this.button15.Location = new System.Drawing.Point(6, 678);
             this.button15.Name = "button15";
             this.button15.Size = new System.Drawing.Size(80, 25);
             this.button15.TabIndex = 3;
-            this.button15.Text = "< Prev";
             this.button15.UseVisualStyleBackColor = true;
             this.button15.Click += new System.EventHandler(this.button15_Click);
             // 
             // label25
             // 
+            resources.ApplyResources(this.label25, "label25");
             this.label25.AutoSize = true;
             this.label25.Location = new System.Drawing.Point(96, 684);
             this.label25.Name = "label25";
             this.label25.Size = new System.Drawing.Size(28, 13);
             this.label25.TabIndex = 4;
-            this.label25.Text = "Page";
             // 
             // page2
             // 
@@ -2672,22 +2673,22 @@ namespace WindowsFormsApplication2
             // 
             // button14
             // 
+            resources.ApplyResources(this.button14, "button14");
             this.button14.Location = new System.Drawing.Point(200, 678);
             this.button14.Name = "button14";
             this.button14.Size = new System.Drawing.Size(80, 25);
             this.button14.TabIndex = 8;
-            this.button14.Text = "Next >";
             this.button14.UseVisualStyleBackColor = true;
             this.button14.Click += new System.EventHandler(this.button14_Click);
             // 
             // label27
             // 
+            resources.ApplyResources(this.label27, "label27");
             this.label27.AutoSize = true;
             this.label27.Location = new System.Drawing.Point(300, 684);
             this.label27.Name = "label27";
             this.label27.Size = new System.Drawing.Size(88, 13);
             this.label27.TabIndex = 9;
-            this.label27.Text = "Rows per page:";
             // 
             // comboBox3
             // 
@@ -2718,85 +2719,85 @@ namespace WindowsFormsApplication2
             // 
             // addToolStripMenuItem
             // 
+            resources.ApplyResources(this.addToolStripMenuItem, "addToolStripMenuItem");
             this.addToolStripMenuItem.Name = "addToolStripMenuItem";
             this.addToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
-            this.addToolStripMenuItem.Text = "Add Device...";
             this.addToolStripMenuItem.Click += new System.EventHandler(this.addToolStripMenuItem_Click);
             // 
             // updateDeviceIanformationToolStripMenuItem
             // 
+            resources.ApplyResources(this.updateDeviceIanformationToolStripMenuItem, "updateDeviceIanformationToolStripMenuItem");
             this.updateDeviceIanformationToolStripMenuItem.Name = "updateDeviceIanformationToolStripMenuItem";
             this.updateDeviceIanformationToolStripMenuItem.Size = new System.Drawing.Size(215, 22);
-            this.updateDeviceIanformationToolStripMenuItem.Text = "Update Device Information";
             this.updateDeviceIanformationToolStripMenuItem.Click += new System.EventHandler(this.updateDeviceIanformationToolStripMenuItem_Click);
             // 
             // changeDeviceNameToolStripMenuItem2
             // 
+            resources.ApplyResources(this.changeDeviceNameToolStripMenuItem2, "changeDeviceNameToolStripMenuItem2");
             this.changeDeviceNameToolStripMenuItem2.Name = "changeDeviceNameToolStripMenuItem2";
             this.changeDeviceNameToolStripMenuItem2.Size = new System.Drawing.Size(215, 22);
-            this.changeDeviceNameToolStripMenuItem2.Text = "Show Name / IP";
             this.changeDeviceNameToolStripMenuItem2.Click += new System.EventHandler(this.changeDeviceNameToolStripMenuItem2_Click);
             // 
             // Column1
             // 
+            resources.ApplyResources(this.Column1, "Column1");
             this.Column1.FillWeight = 40F;
-            this.Column1.HeaderText = "No.";
             this.Column1.Name = "Column1";
             this.Column1.ReadOnly = true;
             // 
             // Column2
             // 
+            resources.ApplyResources(this.Column2, "Column2");
             this.Column2.FillWeight = 90F;
-            this.Column2.HeaderText = "Name";
             this.Column2.Name = "Column2";
             this.Column2.ReadOnly = true;
             // 
             // Column3
             // 
+            resources.ApplyResources(this.Column3, "Column3");
             this.Column3.FillWeight = 60F;
-            this.Column3.HeaderText = "Status";
             this.Column3.Name = "Column3";
             this.Column3.ReadOnly = true;
             // 
             // Column4
             // 
+            resources.ApplyResources(this.Column4, "Column4");
             this.Column4.FillWeight = 70F;
-            this.Column4.HeaderText = "Current (A)";
             this.Column4.Name = "Column4";
             this.Column4.ReadOnly = true;
             // 
             // Column5
             // 
+            resources.ApplyResources(this.Column5, "Column5");
             this.Column5.FillWeight = 70F;
-            this.Column5.HeaderText = "Warning (A)";
             this.Column5.Name = "Column5";
             this.Column5.ReadOnly = true;
             // 
             // Column6
             // 
+            resources.ApplyResources(this.Column6, "Column6");
             this.Column6.FillWeight = 75F;
-            this.Column6.HeaderText = "Overload (A)";
             this.Column6.Name = "Column6";
             this.Column6.ReadOnly = true;
             // 
             // Column7
             // 
+            resources.ApplyResources(this.Column7, "Column7");
             this.Column7.FillWeight = 90F;
-            this.Column7.HeaderText = "Line Current (A)";
             this.Column7.Name = "Column7";
             this.Column7.ReadOnly = true;
             // 
             // Column8
             // 
+            resources.ApplyResources(this.Column8, "Column8");
             this.Column8.FillWeight = 60F;
-            this.Column8.HeaderText = "Line";
             this.Column8.Name = "Column8";
             this.Column8.ReadOnly = true;
             // 
             // Column9
             // 
+            resources.ApplyResources(this.Column9, "Column9");
             this.Column9.FillWeight = 70F;
-            this.Column9.HeaderText = "Line Status";
             this.Column9.Name = "Column9";
             this.Column9.ReadOnly = true;
             // 
@@ -2809,29 +2810,29 @@ namespace WindowsFormsApplication2
             // 
             // Column11
             // 
+            resources.ApplyResources(this.Column11, "Column11");
             this.Column11.FillWeight = 130F;
-            this.Column11.HeaderText = "Unit Name";
             this.Column11.Name = "Column11";
             this.Column11.ReadOnly = true;
             // 
             // Column12
             // 
+            resources.ApplyResources(this.Column12, "Column12");
             this.Column12.FillWeight = 110F;
-            this.Column12.HeaderText = "IP Address";
             this.Column12.Name = "Column12";
             this.Column12.ReadOnly = true;
             // 
             // Column13
             // 
+            resources.ApplyResources(this.Column13, "Column13");
             this.Column13.FillWeight = 90F;
-            this.Column13.HeaderText = "Status";
             this.Column13.Name = "Column13";
             this.Column13.ReadOnly = true;
             // 
             // Column14
             // 
+            resources.ApplyResources(this.Column14, "Column14");
             this.Column14.FillWeight = 90F;
-            this.Column14.HeaderText = "Current (A)";
             this.Column14.Name = "Column14";
             this.Column14.ReadOnly = true;
             // 

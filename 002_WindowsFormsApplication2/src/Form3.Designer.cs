@@ -15,6 +15,7 @@ namespace WindowsFormsApplication2
         /// </summary>
         private void InitializeComponent()
         {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form3));
             this.components = new System.ComponentModel.Container();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.deviceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -243,6 +244,7 @@ namespace WindowsFormsApplication2
             // 
             // deviceToolStripMenuItem
             // 
+            resources.ApplyResources(this.deviceToolStripMenuItem, "deviceToolStripMenuItem");
             this.deviceToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addDeviceGroupToolStripMenuItem,
             this.addDeviceToolStripMenuItem,
@@ -256,55 +258,54 @@ namespace WindowsFormsApplication2
             this.changeDeviceNameToolStripMenuItem});
             this.deviceToolStripMenuItem.Name = "deviceToolStripMenuItem";
             this.deviceToolStripMenuItem.Size = new System.Drawing.Size(60, 22);
-            this.deviceToolStripMenuItem.Text = "Device";
             // 
             // addDeviceGroupToolStripMenuItem
             // 
+            resources.ApplyResources(this.addDeviceGroupToolStripMenuItem, "addDeviceGroupToolStripMenuItem");
             this.addDeviceGroupToolStripMenuItem.Name = "addDeviceGroupToolStripMenuItem";
             this.addDeviceGroupToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
-            this.addDeviceGroupToolStripMenuItem.Text = "Add Device Group";
             this.addDeviceGroupToolStripMenuItem.Click += new System.EventHandler(this.addDeviceGroupToolStripMenuItem_Click);
             // 
             // addDeviceToolStripMenuItem
             // 
+            resources.ApplyResources(this.addDeviceToolStripMenuItem, "addDeviceToolStripMenuItem");
             this.addDeviceToolStripMenuItem.Name = "addDeviceToolStripMenuItem";
             this.addDeviceToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
-            this.addDeviceToolStripMenuItem.Text = "Add Device";
             this.addDeviceToolStripMenuItem.Click += new System.EventHandler(this.addDeviceToolStripMenuItem_Click);
             // 
             // editGroupToolStripMenuItem
             // 
+            resources.ApplyResources(this.editGroupToolStripMenuItem, "editGroupToolStripMenuItem");
             this.editGroupToolStripMenuItem.Name = "editGroupToolStripMenuItem";
             this.editGroupToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
-            this.editGroupToolStripMenuItem.Text = "Edit Group";
             this.editGroupToolStripMenuItem.Click += new System.EventHandler(this.editGroupToolStripMenuItem_Click);
             // 
             // editDeviceToolStripMenuItem
             // 
+            resources.ApplyResources(this.editDeviceToolStripMenuItem, "editDeviceToolStripMenuItem");
             this.editDeviceToolStripMenuItem.Name = "editDeviceToolStripMenuItem";
             this.editDeviceToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
-            this.editDeviceToolStripMenuItem.Text = "Edit Device";
             this.editDeviceToolStripMenuItem.Click += new System.EventHandler(this.editDeviceToolStripMenuItem_Click);
             // 
             // editPDUConfigToolStripMenuItem
             // 
+            resources.ApplyResources(this.editPDUConfigToolStripMenuItem, "editPDUConfigToolStripMenuItem");
             this.editPDUConfigToolStripMenuItem.Name = "editPDUConfigToolStripMenuItem";
             this.editPDUConfigToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
-            this.editPDUConfigToolStripMenuItem.Text = "Edit PDU Config";
             this.editPDUConfigToolStripMenuItem.Click += new System.EventHandler(this.editPDUConfigToolStripMenuItem_Click);
             // 
             // removeDeviceGroupToolStripMenuItem
             // 
+            resources.ApplyResources(this.removeDeviceGroupToolStripMenuItem, "removeDeviceGroupToolStripMenuItem");
             this.removeDeviceGroupToolStripMenuItem.Name = "removeDeviceGroupToolStripMenuItem";
             this.removeDeviceGroupToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
-            this.removeDeviceGroupToolStripMenuItem.Text = "Remove Device Group";
             this.removeDeviceGroupToolStripMenuItem.Click += new System.EventHandler(this.removeDeviceGroupToolStripMenuItem_Click);
             // 
             // removeSelectDeviceToolStripMenuItem
             // 
+            resources.ApplyResources(this.removeSelectDeviceToolStripMenuItem, "removeSelectDeviceToolStripMenuItem");
             this.removeSelectDeviceToolStripMenuItem.Name = "removeSelectDeviceToolStripMenuItem";
             this.removeSelectDeviceToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
-            this.removeSelectDeviceToolStripMenuItem.Text = "Remove Select Device";
             this.removeSelectDeviceToolStripMenuItem.Click += new System.EventHandler(this.removeSelectDeviceToolStripMenuItem_Click);
             // 
             // toolStripSeparator1
@@ -314,20 +315,21 @@ namespace WindowsFormsApplication2
             // 
             // updateDeviceInformationToolStripMenuItem
             // 
+            resources.ApplyResources(this.updateDeviceInformationToolStripMenuItem, "updateDeviceInformationToolStripMenuItem");
             this.updateDeviceInformationToolStripMenuItem.Name = "updateDeviceInformationToolStripMenuItem";
             this.updateDeviceInformationToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
-            this.updateDeviceInformationToolStripMenuItem.Text = "Update Device Information";
             this.updateDeviceInformationToolStripMenuItem.Click += new System.EventHandler(this.updateDeviceInformationToolStripMenuItem_Click);
             // 
             // changeDeviceNameToolStripMenuItem
             // 
+            resources.ApplyResources(this.changeDeviceNameToolStripMenuItem, "changeDeviceNameToolStripMenuItem");
             this.changeDeviceNameToolStripMenuItem.Name = "changeDeviceNameToolStripMenuItem";
             this.changeDeviceNameToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
-            this.changeDeviceNameToolStripMenuItem.Text = "Change Device Name";
             this.changeDeviceNameToolStripMenuItem.Click += new System.EventHandler(this.changeDeviceNameToolStripMenuItem_Click);
             // 
             // recordsToolStripMenuItem
             // 
+            resources.ApplyResources(this.recordsToolStripMenuItem, "recordsToolStripMenuItem");
             this.recordsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.removeDataLogRecordsToolStripMenuItem,
             this.removeEventRecordsToolStripMenuItem,
@@ -335,38 +337,38 @@ namespace WindowsFormsApplication2
             this.removePerOutletDataLogToolStripMenuItem});
             this.recordsToolStripMenuItem.Name = "recordsToolStripMenuItem";
             this.recordsToolStripMenuItem.Size = new System.Drawing.Size(65, 22);
-            this.recordsToolStripMenuItem.Text = "Records";
             // 
             // removeDataLogRecordsToolStripMenuItem
             // 
+            resources.ApplyResources(this.removeDataLogRecordsToolStripMenuItem, "removeDataLogRecordsToolStripMenuItem");
             this.removeDataLogRecordsToolStripMenuItem.Name = "removeDataLogRecordsToolStripMenuItem";
             this.removeDataLogRecordsToolStripMenuItem.Size = new System.Drawing.Size(250, 22);
-            this.removeDataLogRecordsToolStripMenuItem.Text = "Remove Data Log Records";
             this.removeDataLogRecordsToolStripMenuItem.Click += new System.EventHandler(this.removeDataLogRecordsToolStripMenuItem_Click);
             // 
             // removeEventRecordsToolStripMenuItem
             // 
+            resources.ApplyResources(this.removeEventRecordsToolStripMenuItem, "removeEventRecordsToolStripMenuItem");
             this.removeEventRecordsToolStripMenuItem.Name = "removeEventRecordsToolStripMenuItem";
             this.removeEventRecordsToolStripMenuItem.Size = new System.Drawing.Size(250, 22);
-            this.removeEventRecordsToolStripMenuItem.Text = "Remove Event Records";
             this.removeEventRecordsToolStripMenuItem.Click += new System.EventHandler(this.removeEventRecordsToolStripMenuItem_Click);
             // 
             // removeGroupCurrentSummaryToolStripMenuItem
             // 
+            resources.ApplyResources(this.removeGroupCurrentSummaryToolStripMenuItem, "removeGroupCurrentSummaryToolStripMenuItem");
             this.removeGroupCurrentSummaryToolStripMenuItem.Name = "removeGroupCurrentSummaryToolStripMenuItem";
             this.removeGroupCurrentSummaryToolStripMenuItem.Size = new System.Drawing.Size(250, 22);
-            this.removeGroupCurrentSummaryToolStripMenuItem.Text = "Remove Group Current Summary";
             this.removeGroupCurrentSummaryToolStripMenuItem.Click += new System.EventHandler(this.removeGroupCurrentSummaryToolStripMenuItem_Click);
             // 
             // removePerOutletDataLogToolStripMenuItem
             // 
+            resources.ApplyResources(this.removePerOutletDataLogToolStripMenuItem, "removePerOutletDataLogToolStripMenuItem");
             this.removePerOutletDataLogToolStripMenuItem.Name = "removePerOutletDataLogToolStripMenuItem";
             this.removePerOutletDataLogToolStripMenuItem.Size = new System.Drawing.Size(250, 22);
-            this.removePerOutletDataLogToolStripMenuItem.Text = "Remove Per Outlet Data Log";
             this.removePerOutletDataLogToolStripMenuItem.Click += new System.EventHandler(this.removePerOutletDataLogToolStripMenuItem_Click);
             // 
             // settingToolStripMenuItem
             // 
+            resources.ApplyResources(this.settingToolStripMenuItem, "settingToolStripMenuItem");
             this.settingToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.userListToolStripMenuItem,
             this.serviceControlToolStripMenuItem,
@@ -375,45 +377,45 @@ namespace WindowsFormsApplication2
             this.generalSettingToolStripMenuItem});
             this.settingToolStripMenuItem.Name = "settingToolStripMenuItem";
             this.settingToolStripMenuItem.Size = new System.Drawing.Size(65, 22);
-            this.settingToolStripMenuItem.Text = "Setting";
             // 
             // userListToolStripMenuItem
             // 
+            resources.ApplyResources(this.userListToolStripMenuItem, "userListToolStripMenuItem");
             this.userListToolStripMenuItem.Name = "userListToolStripMenuItem";
             this.userListToolStripMenuItem.Size = new System.Drawing.Size(170, 22);
-            this.userListToolStripMenuItem.Text = "User List";
             this.userListToolStripMenuItem.Click += new System.EventHandler(this.userListToolStripMenuItem_Click);
             // 
             // serviceControlToolStripMenuItem
             // 
+            resources.ApplyResources(this.serviceControlToolStripMenuItem, "serviceControlToolStripMenuItem");
             this.serviceControlToolStripMenuItem.Name = "serviceControlToolStripMenuItem";
             this.serviceControlToolStripMenuItem.Size = new System.Drawing.Size(170, 22);
-            this.serviceControlToolStripMenuItem.Text = "Service Control";
             this.serviceControlToolStripMenuItem.Click += new System.EventHandler(this.serviceControlToolStripMenuItem_Click);
             // 
             // databaseSettingToolStripMenuItem
             // 
+            resources.ApplyResources(this.databaseSettingToolStripMenuItem, "databaseSettingToolStripMenuItem");
             this.databaseSettingToolStripMenuItem.Name = "databaseSettingToolStripMenuItem";
             this.databaseSettingToolStripMenuItem.Size = new System.Drawing.Size(170, 22);
-            this.databaseSettingToolStripMenuItem.Text = "Database Setting";
             this.databaseSettingToolStripMenuItem.Click += new System.EventHandler(this.databaseSettingToolStripMenuItem_Click);
             // 
             // scanSubnetToolStripMenuItem
             // 
+            resources.ApplyResources(this.scanSubnetToolStripMenuItem, "scanSubnetToolStripMenuItem");
             this.scanSubnetToolStripMenuItem.Name = "scanSubnetToolStripMenuItem";
             this.scanSubnetToolStripMenuItem.Size = new System.Drawing.Size(170, 22);
-            this.scanSubnetToolStripMenuItem.Text = "Scan Subnet";
             this.scanSubnetToolStripMenuItem.Click += new System.EventHandler(this.scanSubnetToolStripMenuItem_Click);
             // 
             // generalSettingToolStripMenuItem
             // 
+            resources.ApplyResources(this.generalSettingToolStripMenuItem, "generalSettingToolStripMenuItem");
             this.generalSettingToolStripMenuItem.Name = "generalSettingToolStripMenuItem";
             this.generalSettingToolStripMenuItem.Size = new System.Drawing.Size(170, 22);
-            this.generalSettingToolStripMenuItem.Text = "General Setting";
             this.generalSettingToolStripMenuItem.Click += new System.EventHandler(this.generalSettingToolStripMenuItem_Click);
             // 
             // languageToolStripMenuItem
             // 
+            resources.ApplyResources(this.languageToolStripMenuItem, "languageToolStripMenuItem");
             this.languageToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.englishToolStripMenuItem,
             this.中文ToolStripMenuItem,
@@ -422,27 +424,26 @@ namespace WindowsFormsApplication2
             this.languagesToolStripMenuItem});
             this.languageToolStripMenuItem.Name = "languageToolStripMenuItem";
             this.languageToolStripMenuItem.Size = new System.Drawing.Size(75, 22);
-            this.languageToolStripMenuItem.Text = "Language";
             // 
             // englishToolStripMenuItem
             // 
+            resources.ApplyResources(this.englishToolStripMenuItem, "englishToolStripMenuItem");
             this.englishToolStripMenuItem.Name = "englishToolStripMenuItem";
             this.englishToolStripMenuItem.Size = new System.Drawing.Size(150, 22);
-            this.englishToolStripMenuItem.Text = "English";
             this.englishToolStripMenuItem.Click += new System.EventHandler(this.englishToolStripMenuItem_Click);
             // 
             // 中文ToolStripMenuItem
             // 
+            resources.ApplyResources(this.中文ToolStripMenuItem, "中文ToolStripMenuItem");
             this.中文ToolStripMenuItem.Name = "中文ToolStripMenuItem";
             this.中文ToolStripMenuItem.Size = new System.Drawing.Size(150, 22);
-            this.中文ToolStripMenuItem.Text = "Chinese";
             this.中文ToolStripMenuItem.Click += new System.EventHandler(this.中文ToolStripMenuItem_Click);
             // 
             // rUSSIANToolStripMenuItem
             // 
+            resources.ApplyResources(this.rUSSIANToolStripMenuItem, "rUSSIANToolStripMenuItem");
             this.rUSSIANToolStripMenuItem.Name = "rUSSIANToolStripMenuItem";
             this.rUSSIANToolStripMenuItem.Size = new System.Drawing.Size(150, 22);
-            this.rUSSIANToolStripMenuItem.Text = "Russian";
             this.rUSSIANToolStripMenuItem.Click += new System.EventHandler(this.rUSSIANToolStripMenuItem_Click);
             // 
             // toolStripSeparator2
@@ -452,9 +453,9 @@ namespace WindowsFormsApplication2
             // 
             // languagesToolStripMenuItem
             // 
+            resources.ApplyResources(this.languagesToolStripMenuItem, "languagesToolStripMenuItem");
             this.languagesToolStripMenuItem.Name = "languagesToolStripMenuItem";
             this.languagesToolStripMenuItem.Size = new System.Drawing.Size(150, 22);
-            this.languagesToolStripMenuItem.Text = "Languages...";
             this.languagesToolStripMenuItem.Click += new System.EventHandler(this.languagesToolStripMenuItem_Click);
             // 
             // treeView1
@@ -483,6 +484,7 @@ namespace WindowsFormsApplication2
             // 
             // groupToolStripMenuItem
             // 
+            resources.ApplyResources(this.groupToolStripMenuItem, "groupToolStripMenuItem");
             this.groupToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addDeviceGroupToolStripMenuItem1,
             this.editGroupToolStripMenuItem1,
@@ -492,52 +494,52 @@ namespace WindowsFormsApplication2
             this.changeDeviceNameToolStripMenuItem1});
             this.groupToolStripMenuItem.Name = "groupToolStripMenuItem";
             this.groupToolStripMenuItem.Size = new System.Drawing.Size(114, 22);
-            this.groupToolStripMenuItem.Text = "Group";
             // 
             // addDeviceGroupToolStripMenuItem1
             // 
+            resources.ApplyResources(this.addDeviceGroupToolStripMenuItem1, "addDeviceGroupToolStripMenuItem1");
             this.addDeviceGroupToolStripMenuItem1.Name = "addDeviceGroupToolStripMenuItem1";
             this.addDeviceGroupToolStripMenuItem1.Size = new System.Drawing.Size(220, 22);
-            this.addDeviceGroupToolStripMenuItem1.Text = "Add Device Group";
             this.addDeviceGroupToolStripMenuItem1.Click += new System.EventHandler(this.addDeviceGroupToolStripMenuItem1_Click);
             // 
             // editGroupToolStripMenuItem1
             // 
+            resources.ApplyResources(this.editGroupToolStripMenuItem1, "editGroupToolStripMenuItem1");
             this.editGroupToolStripMenuItem1.Name = "editGroupToolStripMenuItem1";
             this.editGroupToolStripMenuItem1.Size = new System.Drawing.Size(220, 22);
-            this.editGroupToolStripMenuItem1.Text = "Edit Group";
             this.editGroupToolStripMenuItem1.Click += new System.EventHandler(this.editGroupToolStripMenuItem1_Click);
             // 
             // removeDeviceGroupToolStripMenuItem1
             // 
+            resources.ApplyResources(this.removeDeviceGroupToolStripMenuItem1, "removeDeviceGroupToolStripMenuItem1");
             this.removeDeviceGroupToolStripMenuItem1.Name = "removeDeviceGroupToolStripMenuItem1";
             this.removeDeviceGroupToolStripMenuItem1.Size = new System.Drawing.Size(220, 22);
-            this.removeDeviceGroupToolStripMenuItem1.Text = "Remove Device Group";
             this.removeDeviceGroupToolStripMenuItem1.Click += new System.EventHandler(this.removeDeviceGroupToolStripMenuItem1_Click);
             // 
             // addDeviceToolStripMenuItem1
             // 
+            resources.ApplyResources(this.addDeviceToolStripMenuItem1, "addDeviceToolStripMenuItem1");
             this.addDeviceToolStripMenuItem1.Name = "addDeviceToolStripMenuItem1";
             this.addDeviceToolStripMenuItem1.Size = new System.Drawing.Size(220, 22);
-            this.addDeviceToolStripMenuItem1.Text = "Add Device";
             this.addDeviceToolStripMenuItem1.Click += new System.EventHandler(this.addDeviceToolStripMenuItem1_Click);
             // 
             // updateDeviceInformationToolStripMenuItem1
             // 
+            resources.ApplyResources(this.updateDeviceInformationToolStripMenuItem1, "updateDeviceInformationToolStripMenuItem1");
             this.updateDeviceInformationToolStripMenuItem1.Name = "updateDeviceInformationToolStripMenuItem1";
             this.updateDeviceInformationToolStripMenuItem1.Size = new System.Drawing.Size(220, 22);
-            this.updateDeviceInformationToolStripMenuItem1.Text = "Update Device Information";
             this.updateDeviceInformationToolStripMenuItem1.Click += new System.EventHandler(this.updateDeviceInformationToolStripMenuItem1_Click);
             // 
             // changeDeviceNameToolStripMenuItem1
             // 
+            resources.ApplyResources(this.changeDeviceNameToolStripMenuItem1, "changeDeviceNameToolStripMenuItem1");
             this.changeDeviceNameToolStripMenuItem1.Name = "changeDeviceNameToolStripMenuItem1";
             this.changeDeviceNameToolStripMenuItem1.Size = new System.Drawing.Size(220, 22);
-            this.changeDeviceNameToolStripMenuItem1.Text = "Change Device Name";
             this.changeDeviceNameToolStripMenuItem1.Click += new System.EventHandler(this.changeDeviceNameToolStripMenuItem1_Click);
             // 
             // deviceToolStripMenuItem1
             // 
+            resources.ApplyResources(this.deviceToolStripMenuItem1, "deviceToolStripMenuItem1");
             this.deviceToolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addToolStripMenuItem,
             this.editToolStripMenuItem,
@@ -546,72 +548,71 @@ namespace WindowsFormsApplication2
             this.changeDeviceNameToolStripMenuItem2});
             this.deviceToolStripMenuItem1.Name = "deviceToolStripMenuItem1";
             this.deviceToolStripMenuItem1.Size = new System.Drawing.Size(114, 22);
-            this.deviceToolStripMenuItem1.Text = "Device";
             // 
             // addToolStripMenuItem
             // 
+            resources.ApplyResources(this.addToolStripMenuItem, "addToolStripMenuItem");
             this.addToolStripMenuItem.Name = "addToolStripMenuItem";
             this.addToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
-            this.addToolStripMenuItem.Text = "Add";
             this.addToolStripMenuItem.Click += new System.EventHandler(this.addToolStripMenuItem_Click);
             // 
             // editToolStripMenuItem
             // 
+            resources.ApplyResources(this.editToolStripMenuItem, "editToolStripMenuItem");
             this.editToolStripMenuItem.Name = "editToolStripMenuItem";
             this.editToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
-            this.editToolStripMenuItem.Text = "Edit";
             this.editToolStripMenuItem.Click += new System.EventHandler(this.editToolStripMenuItem_Click);
             // 
             // removeSelectDeviceToolStripMenuItem1
             // 
+            resources.ApplyResources(this.removeSelectDeviceToolStripMenuItem1, "removeSelectDeviceToolStripMenuItem1");
             this.removeSelectDeviceToolStripMenuItem1.Name = "removeSelectDeviceToolStripMenuItem1";
             this.removeSelectDeviceToolStripMenuItem1.Size = new System.Drawing.Size(220, 22);
-            this.removeSelectDeviceToolStripMenuItem1.Text = "Remove Select Device";
             this.removeSelectDeviceToolStripMenuItem1.Click += new System.EventHandler(this.removeSelectDeviceToolStripMenuItem1_Click);
             // 
             // updateDeviceIanformationToolStripMenuItem
             // 
+            resources.ApplyResources(this.updateDeviceIanformationToolStripMenuItem, "updateDeviceIanformationToolStripMenuItem");
             this.updateDeviceIanformationToolStripMenuItem.Name = "updateDeviceIanformationToolStripMenuItem";
             this.updateDeviceIanformationToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
-            this.updateDeviceIanformationToolStripMenuItem.Text = "Update Device Information";
             this.updateDeviceIanformationToolStripMenuItem.Click += new System.EventHandler(this.updateDeviceIanformationToolStripMenuItem_Click);
             // 
             // changeDeviceNameToolStripMenuItem2
             // 
+            resources.ApplyResources(this.changeDeviceNameToolStripMenuItem2, "changeDeviceNameToolStripMenuItem2");
             this.changeDeviceNameToolStripMenuItem2.Name = "changeDeviceNameToolStripMenuItem2";
             this.changeDeviceNameToolStripMenuItem2.Size = new System.Drawing.Size(220, 22);
-            this.changeDeviceNameToolStripMenuItem2.Text = "Change Device Name";
             this.changeDeviceNameToolStripMenuItem2.Click += new System.EventHandler(this.changeDeviceNameToolStripMenuItem2_Click);
             // 
             // pDUToolStripMenuItem
             // 
+            resources.ApplyResources(this.pDUToolStripMenuItem, "pDUToolStripMenuItem");
             this.pDUToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.dToolStripMenuItem,
             this.toolStripMenuItem5,
             this.toolStripMenuItem6});
             this.pDUToolStripMenuItem.Name = "pDUToolStripMenuItem";
             this.pDUToolStripMenuItem.Size = new System.Drawing.Size(114, 22);
-            this.pDUToolStripMenuItem.Text = "PDU";
             // 
             // dToolStripMenuItem
             // 
+            resources.ApplyResources(this.dToolStripMenuItem, "dToolStripMenuItem");
             this.dToolStripMenuItem.Name = "dToolStripMenuItem";
             this.dToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
-            this.dToolStripMenuItem.Text = "Edit PDU Config";
             this.dToolStripMenuItem.Click += new System.EventHandler(this.dToolStripMenuItem_Click);
             // 
             // toolStripMenuItem5
             // 
+            resources.ApplyResources(this.toolStripMenuItem5, "toolStripMenuItem5");
             this.toolStripMenuItem5.Name = "toolStripMenuItem5";
             this.toolStripMenuItem5.Size = new System.Drawing.Size(220, 22);
-            this.toolStripMenuItem5.Text = "Update Device Information";
             this.toolStripMenuItem5.Click += new System.EventHandler(this.toolStripMenuItem5_Click);
             // 
             // toolStripMenuItem6
             // 
+            resources.ApplyResources(this.toolStripMenuItem6, "toolStripMenuItem6");
             this.toolStripMenuItem6.Name = "toolStripMenuItem6";
             this.toolStripMenuItem6.Size = new System.Drawing.Size(220, 22);
-            this.toolStripMenuItem6.Text = "Change Device Name";
             this.toolStripMenuItem6.Click += new System.EventHandler(this.toolStripMenuItem6_Click);
             // 
             // imageList1
@@ -640,6 +641,7 @@ namespace WindowsFormsApplication2
             // 
             // tabPage1
             // 
+            resources.ApplyResources(this.tabPage1, "tabPage1");
             this.tabPage1.Controls.Add(this.label1);
             this.tabPage1.Controls.Add(this.normal);
             this.tabPage1.Controls.Add(this.label2);
@@ -659,17 +661,16 @@ namespace WindowsFormsApplication2
             this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage1.Size = new System.Drawing.Size(1036, 710);
             this.tabPage1.TabIndex = 0;
-            this.tabPage1.Text = "Overview";
             this.tabPage1.UseVisualStyleBackColor = true;
             // 
             // label1
             // 
+            resources.ApplyResources(this.label1, "label1");
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(10, 15);
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(43, 12);
             this.label1.TabIndex = 0;
-            this.label1.Text = "Normal:";
             // 
             // normal
             // 
@@ -683,12 +684,12 @@ namespace WindowsFormsApplication2
             // 
             // label2
             // 
+            resources.ApplyResources(this.label2, "label2");
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(130, 15);
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(49, 12);
             this.label2.TabIndex = 2;
-            this.label2.Text = "Warning:";
             // 
             // warninglable
             // 
@@ -702,12 +703,12 @@ namespace WindowsFormsApplication2
             // 
             // label3
             // 
+            resources.ApplyResources(this.label3, "label3");
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(256, 15);
             this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(55, 12);
             this.label3.TabIndex = 4;
-            this.label3.Text = "Critical:";
             // 
             // criticallable
             // 
@@ -721,12 +722,12 @@ namespace WindowsFormsApplication2
             // 
             // label4
             // 
+            resources.ApplyResources(this.label4, "label4");
             this.label4.AutoSize = true;
             this.label4.Location = new System.Drawing.Point(388, 15);
             this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(73, 12);
             this.label4.TabIndex = 6;
-            this.label4.Text = "Unreachable:";
             // 
             // unreachable
             // 
@@ -740,12 +741,12 @@ namespace WindowsFormsApplication2
             // 
             // label8
             // 
+            resources.ApplyResources(this.label8, "label8");
             this.label8.AutoSize = true;
             this.label8.Location = new System.Drawing.Point(10, 45);
             this.label8.Name = "label8";
             this.label8.Size = new System.Drawing.Size(145, 12);
             this.label8.TabIndex = 8;
-            this.label8.Text = "Group Total Current (A):";
             // 
             // label19
             // 
@@ -783,6 +784,7 @@ namespace WindowsFormsApplication2
             // 
             // radioButton1
             // 
+            resources.ApplyResources(this.radioButton1, "radioButton1");
             this.radioButton1.AutoSize = true;
             this.radioButton1.Checked = true;
             this.radioButton1.Location = new System.Drawing.Point(3, 5);
@@ -790,7 +792,6 @@ namespace WindowsFormsApplication2
             this.radioButton1.Size = new System.Drawing.Size(41, 16);
             this.radioButton1.TabIndex = 0;
             this.radioButton1.TabStop = true;
-            this.radioButton1.Text = "Day";
             this.radioButton1.UseVisualStyleBackColor = true;
             this.radioButton1.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
             // 
@@ -805,12 +806,12 @@ namespace WindowsFormsApplication2
             // 
             // radioButton2
             // 
+            resources.ApplyResources(this.radioButton2, "radioButton2");
             this.radioButton2.AutoSize = true;
             this.radioButton2.Location = new System.Drawing.Point(170, 5);
             this.radioButton2.Name = "radioButton2";
             this.radioButton2.Size = new System.Drawing.Size(53, 16);
             this.radioButton2.TabIndex = 2;
-            this.radioButton2.Text = "Month";
             this.radioButton2.UseVisualStyleBackColor = true;
             this.radioButton2.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
             // 
@@ -826,12 +827,12 @@ namespace WindowsFormsApplication2
             // 
             // radioButton3
             // 
+            resources.ApplyResources(this.radioButton3, "radioButton3");
             this.radioButton3.AutoSize = true;
             this.radioButton3.Location = new System.Drawing.Point(3, 33);
             this.radioButton3.Name = "radioButton3";
             this.radioButton3.Size = new System.Drawing.Size(53, 16);
             this.radioButton3.TabIndex = 4;
-            this.radioButton3.Text = "Range";
             this.radioButton3.UseVisualStyleBackColor = true;
             this.radioButton3.CheckedChanged += new System.EventHandler(this.radioButton3_CheckedChanged);
             // 
@@ -878,35 +879,35 @@ namespace WindowsFormsApplication2
             // 
             // Column1
             // 
-            this.Column1.HeaderText = "Status";
+            resources.ApplyResources(this.Column1, "Column1");
             this.Column1.Name = "Column1";
             this.Column1.ReadOnly = true;
             this.Column1.Width = 60;
             // 
             // Column2
             // 
-            this.Column2.HeaderText = "Device";
+            resources.ApplyResources(this.Column2, "Column2");
             this.Column2.Name = "Column2";
             this.Column2.ReadOnly = true;
             this.Column2.Width = 380;
             // 
             // Column3
             // 
-            this.Column3.HeaderText = "IP";
+            resources.ApplyResources(this.Column3, "Column3");
             this.Column3.Name = "Column3";
             this.Column3.ReadOnly = true;
             this.Column3.Width = 180;
             // 
             // Column4
             // 
-            this.Column4.HeaderText = "State";
+            resources.ApplyResources(this.Column4, "Column4");
             this.Column4.Name = "Column4";
             this.Column4.ReadOnly = true;
             this.Column4.Width = 150;
             // 
             // Column5
             // 
-            this.Column5.HeaderText = "Current (A)";
+            resources.ApplyResources(this.Column5, "Column5");
             this.Column5.Name = "Column5";
             this.Column5.ReadOnly = true;
             this.Column5.Width = 150;
@@ -925,6 +926,7 @@ namespace WindowsFormsApplication2
             // 
             // tabPage2
             // 
+            resources.ApplyResources(this.tabPage2, "tabPage2");
             this.tabPage2.Controls.Add(this.phase1);
             this.tabPage2.Controls.Add(this.pictureBox10);
             this.tabPage2.Controls.Add(this.TotalCurrent1image);
@@ -974,7 +976,6 @@ namespace WindowsFormsApplication2
             this.tabPage2.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage2.Size = new System.Drawing.Size(1036, 710);
             this.tabPage2.TabIndex = 1;
-            this.tabPage2.Text = "Device";
             this.tabPage2.UseVisualStyleBackColor = true;
             // 
             // phase1
@@ -1280,11 +1281,11 @@ namespace WindowsFormsApplication2
             // 
             // powerinfoname
             // 
+            resources.ApplyResources(this.powerinfoname, "powerinfoname");
             this.powerinfoname.Location = new System.Drawing.Point(660, 10);
             this.powerinfoname.Name = "powerinfoname";
             this.powerinfoname.Size = new System.Drawing.Size(110, 190);
             this.powerinfoname.TabIndex = 35;
-            this.powerinfoname.Text = "Voltage\r\n\r\nFrequency\r\n\r\nPower Factor\r\n\r\nActive Power\r\n\r\nApparent Power\r\n\r\nEnergy\r\n\r\nEnergy 2";
             // 
             // powerinfo
             // 
@@ -1296,12 +1297,12 @@ namespace WindowsFormsApplication2
             // 
             // label9
             // 
+            resources.ApplyResources(this.label9, "label9");
             this.label9.AutoSize = true;
             this.label9.Location = new System.Drawing.Point(900, 10);
             this.label9.Name = "label9";
             this.label9.Size = new System.Drawing.Size(109, 12);
             this.label9.TabIndex = 37;
-            this.label9.Text = "Device Information";
             // 
             // deviceinfo
             // 
@@ -1332,12 +1333,12 @@ namespace WindowsFormsApplication2
             // 
             // atsinfoname
             // 
+            resources.ApplyResources(this.atsinfoname, "atsinfoname");
             this.atsinfoname.AutoSize = true;
             this.atsinfoname.Location = new System.Drawing.Point(660, 240);
             this.atsinfoname.Name = "atsinfoname";
             this.atsinfoname.Size = new System.Drawing.Size(37, 12);
             this.atsinfoname.TabIndex = 41;
-            this.atsinfoname.Text = "Source";
             this.atsinfoname.Visible = false;
             // 
             // atsinfo
@@ -1376,69 +1377,70 @@ namespace WindowsFormsApplication2
             // 
             // Column6
             // 
-            this.Column6.HeaderText = "No.";
+            resources.ApplyResources(this.Column6, "Column6");
             this.Column6.Name = "Column6";
             this.Column6.ReadOnly = true;
             this.Column6.Width = 50;
             // 
             // Column7
             // 
-            this.Column7.HeaderText = "Outlet";
+            resources.ApplyResources(this.Column7, "Column7");
             this.Column7.Name = "Column7";
             this.Column7.ReadOnly = true;
             this.Column7.Width = 180;
             // 
             // Column8
             // 
-            this.Column8.HeaderText = "Status";
+            resources.ApplyResources(this.Column8, "Column8");
             this.Column8.Name = "Column8";
             this.Column8.ReadOnly = true;
             this.Column8.Width = 100;
             // 
             // Column9
             // 
-            this.Column9.HeaderText = "Current (A)";
+            resources.ApplyResources(this.Column9, "Column9");
             this.Column9.Name = "Column9";
             this.Column9.ReadOnly = true;
             this.Column9.Width = 100;
             // 
             // Column10
             // 
-            this.Column10.HeaderText = "Warning (A)";
+            resources.ApplyResources(this.Column10, "Column10");
             this.Column10.Name = "Column10";
             this.Column10.ReadOnly = true;
             this.Column10.Width = 100;
             // 
             // Column11
             // 
-            this.Column11.HeaderText = "Overload (A)";
+            resources.ApplyResources(this.Column11, "Column11");
             this.Column11.Name = "Column11";
             this.Column11.ReadOnly = true;
             this.Column11.Width = 100;
             // 
             // Column12
             // 
-            this.Column12.HeaderText = "Line Current (A)";
+            resources.ApplyResources(this.Column12, "Column12");
             this.Column12.Name = "Column12";
             this.Column12.ReadOnly = true;
             this.Column12.Width = 120;
             // 
             // Column13
             // 
-            this.Column13.HeaderText = "Line";
+            resources.ApplyResources(this.Column13, "Column13");
             this.Column13.Name = "Column13";
             this.Column13.ReadOnly = true;
             this.Column13.Width = 100;
             // 
             // Column14
             // 
-            this.Column14.HeaderText = "Line Status";
+            resources.ApplyResources(this.Column14, "Column14");
             this.Column14.Name = "Column14";
             this.Column14.ReadOnly = true;
             this.Column14.Width = 100;
             // 
             // tabPage3
             // 
+            resources.ApplyResources(this.tabPage3, "tabPage3");
             this.tabPage3.Controls.Add(this.label32);
             this.tabPage3.Controls.Add(this.radioButton4);
             this.tabPage3.Controls.Add(this.dateTimePicker5);
@@ -1461,7 +1463,6 @@ namespace WindowsFormsApplication2
             this.tabPage3.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage3.Size = new System.Drawing.Size(1036, 710);
             this.tabPage3.TabIndex = 2;
-            this.tabPage3.Text = "Data Log";
             this.tabPage3.UseVisualStyleBackColor = true;
             // 
             // label32
@@ -1475,6 +1476,7 @@ namespace WindowsFormsApplication2
             // 
             // radioButton4
             // 
+            resources.ApplyResources(this.radioButton4, "radioButton4");
             this.radioButton4.AutoSize = true;
             this.radioButton4.Checked = true;
             this.radioButton4.Location = new System.Drawing.Point(10, 42);
@@ -1482,7 +1484,6 @@ namespace WindowsFormsApplication2
             this.radioButton4.Size = new System.Drawing.Size(53, 16);
             this.radioButton4.TabIndex = 1;
             this.radioButton4.TabStop = true;
-            this.radioButton4.Text = "Range";
             this.radioButton4.UseVisualStyleBackColor = true;
             this.radioButton4.CheckedChanged += new System.EventHandler(this.radioButton4_CheckedChanged);
             // 
@@ -1515,12 +1516,12 @@ namespace WindowsFormsApplication2
             // 
             // radioButton5
             // 
+            resources.ApplyResources(this.radioButton5, "radioButton5");
             this.radioButton5.AutoSize = true;
             this.radioButton5.Location = new System.Drawing.Point(295, 42);
             this.radioButton5.Name = "radioButton5";
             this.radioButton5.Size = new System.Drawing.Size(53, 16);
             this.radioButton5.TabIndex = 5;
-            this.radioButton5.Text = "Month";
             this.radioButton5.UseVisualStyleBackColor = true;
             this.radioButton5.CheckedChanged += new System.EventHandler(this.radioButton5_CheckedChanged);
             // 
@@ -1536,22 +1537,22 @@ namespace WindowsFormsApplication2
             // 
             // button12
             // 
+            resources.ApplyResources(this.button12, "button12");
             this.button12.Location = new System.Drawing.Point(450, 39);
             this.button12.Name = "button12";
             this.button12.Size = new System.Drawing.Size(75, 23);
             this.button12.TabIndex = 7;
-            this.button12.Text = "Query";
             this.button12.UseVisualStyleBackColor = true;
             this.button12.Click += new System.EventHandler(this.button12_Click);
             // 
             // label16
             // 
+            resources.ApplyResources(this.label16, "label16");
             this.label16.AutoSize = true;
             this.label16.Location = new System.Drawing.Point(560, 44);
             this.label16.Name = "label16";
             this.label16.Size = new System.Drawing.Size(61, 12);
             this.label16.TabIndex = 8;
-            this.label16.Text = "Page size:";
             // 
             // comboBox2
             // 
@@ -1572,11 +1573,11 @@ namespace WindowsFormsApplication2
             // 
             // button9
             // 
+            resources.ApplyResources(this.button9, "button9");
             this.button9.Location = new System.Drawing.Point(710, 39);
             this.button9.Name = "button9";
             this.button9.Size = new System.Drawing.Size(75, 23);
             this.button9.TabIndex = 10;
-            this.button9.Text = "Previous";
             this.button9.UseVisualStyleBackColor = true;
             this.button9.Click += new System.EventHandler(this.button9_Click);
             // 
@@ -1609,11 +1610,11 @@ namespace WindowsFormsApplication2
             // 
             // button8
             // 
+            resources.ApplyResources(this.button8, "button8");
             this.button8.Location = new System.Drawing.Point(860, 39);
             this.button8.Name = "button8";
             this.button8.Size = new System.Drawing.Size(75, 23);
             this.button8.TabIndex = 14;
-            this.button8.Text = "Next";
             this.button8.UseVisualStyleBackColor = true;
             this.button8.Click += new System.EventHandler(this.button8_Click);
             // 
@@ -1645,6 +1646,7 @@ namespace WindowsFormsApplication2
             // 
             // tabPage4
             // 
+            resources.ApplyResources(this.tabPage4, "tabPage4");
             this.tabPage4.Controls.Add(this.label38);
             this.tabPage4.Controls.Add(this.radioButton6);
             this.tabPage4.Controls.Add(this.dateTimePicker8);
@@ -1666,7 +1668,6 @@ namespace WindowsFormsApplication2
             this.tabPage4.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage4.Size = new System.Drawing.Size(1036, 710);
             this.tabPage4.TabIndex = 3;
-            this.tabPage4.Text = "Events";
             this.tabPage4.UseVisualStyleBackColor = true;
             // 
             // label38
@@ -1680,6 +1681,7 @@ namespace WindowsFormsApplication2
             // 
             // radioButton6
             // 
+            resources.ApplyResources(this.radioButton6, "radioButton6");
             this.radioButton6.AutoSize = true;
             this.radioButton6.Checked = true;
             this.radioButton6.Location = new System.Drawing.Point(10, 42);
@@ -1687,7 +1689,6 @@ namespace WindowsFormsApplication2
             this.radioButton6.Size = new System.Drawing.Size(53, 16);
             this.radioButton6.TabIndex = 1;
             this.radioButton6.TabStop = true;
-            this.radioButton6.Text = "Range";
             this.radioButton6.UseVisualStyleBackColor = true;
             this.radioButton6.CheckedChanged += new System.EventHandler(this.radioButton6_CheckedChanged);
             // 
@@ -1720,12 +1721,12 @@ namespace WindowsFormsApplication2
             // 
             // radioButton7
             // 
+            resources.ApplyResources(this.radioButton7, "radioButton7");
             this.radioButton7.AutoSize = true;
             this.radioButton7.Location = new System.Drawing.Point(295, 42);
             this.radioButton7.Name = "radioButton7";
             this.radioButton7.Size = new System.Drawing.Size(53, 16);
             this.radioButton7.TabIndex = 5;
-            this.radioButton7.Text = "Month";
             this.radioButton7.UseVisualStyleBackColor = true;
             this.radioButton7.CheckedChanged += new System.EventHandler(this.radioButton7_CheckedChanged);
             // 
@@ -1741,22 +1742,22 @@ namespace WindowsFormsApplication2
             // 
             // button11
             // 
+            resources.ApplyResources(this.button11, "button11");
             this.button11.Location = new System.Drawing.Point(450, 39);
             this.button11.Name = "button11";
             this.button11.Size = new System.Drawing.Size(75, 23);
             this.button11.TabIndex = 7;
-            this.button11.Text = "Query";
             this.button11.UseVisualStyleBackColor = true;
             this.button11.Click += new System.EventHandler(this.button11_Click);
             // 
             // label20
             // 
+            resources.ApplyResources(this.label20, "label20");
             this.label20.AutoSize = true;
             this.label20.Location = new System.Drawing.Point(560, 44);
             this.label20.Name = "label20";
             this.label20.Size = new System.Drawing.Size(61, 12);
             this.label20.TabIndex = 8;
-            this.label20.Text = "Page size:";
             // 
             // comboBox3
             // 
@@ -1777,11 +1778,11 @@ namespace WindowsFormsApplication2
             // 
             // button15
             // 
+            resources.ApplyResources(this.button15, "button15");
             this.button15.Location = new System.Drawing.Point(710, 39);
             this.button15.Name = "button15";
             this.button15.Size = new System.Drawing.Size(75, 23);
             this.button15.TabIndex = 10;
-            this.button15.Text = "Previous";
             this.button15.UseVisualStyleBackColor = true;
             this.button15.Click += new System.EventHandler(this.button15_Click);
             // 
@@ -1814,11 +1815,11 @@ namespace WindowsFormsApplication2
             // 
             // button14
             // 
+            resources.ApplyResources(this.button14, "button14");
             this.button14.Location = new System.Drawing.Point(860, 39);
             this.button14.Name = "button14";
             this.button14.Size = new System.Drawing.Size(75, 23);
             this.button14.TabIndex = 14;
-            this.button14.Text = "Next";
             this.button14.UseVisualStyleBackColor = true;
             this.button14.Click += new System.EventHandler(this.button14_Click);
             // 
@@ -1865,9 +1866,9 @@ namespace WindowsFormsApplication2
             // 
             // exitToolStripMenuItem1
             // 
+            resources.ApplyResources(this.exitToolStripMenuItem1, "exitToolStripMenuItem1");
             this.exitToolStripMenuItem1.Name = "exitToolStripMenuItem1";
             this.exitToolStripMenuItem1.Size = new System.Drawing.Size(96, 22);
-            this.exitToolStripMenuItem1.Text = "Exit";
             this.exitToolStripMenuItem1.Click += new System.EventHandler(this.exitToolStripMenuItem1_Click);
             // 
             // userstatu

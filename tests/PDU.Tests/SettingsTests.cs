@@ -168,6 +168,22 @@ namespace PDU.Tests
         }
 
         [Fact]
+        public void choosing_Japanese_and_then_English_relabels_the_admin_window_from_its_culture_resources()
+        {
+            using (AppRun app = new AppRun(() => new form1()))
+            {
+                foreach (var choice in new[] { ("japaneseradioButton", "デバイス"), ("englishradioButton", "Device") })
+                {
+                    languages language = Open<languages>(app, "languagesToolStripMenuItem_Click");
+                    app.Do(() => AppRun.Field<RadioButton>(language, choice.Item1).Checked = true);
+                    FromMessageLoop(app, () => AppRun.Field<Button>(language, "savebutton").PerformClick());
+                    // The reload creates new controls, so the menu item is read from the field again.
+                    Assert.Equal(choice.Item2, app.Get(() => AppRun.Field<ToolStripMenuItem>(app.Main, "deviceToolStripMenuItem").Text));
+                }
+            }
+        }
+
+        [Fact]
         public void a_user_added_in_the_list_with_a_group_logs_in_to_the_user_window_and_admin_stays()
         {
             Env.Sql("insert into userinfo values ('2','carol','pw','','','0','0')");
