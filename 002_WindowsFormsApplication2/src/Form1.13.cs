@@ -363,9 +363,9 @@ namespace WindowsFormsApplication2
               threadpduinfo.Abort();
           }
           
-          // An empty name is the invariant culture, so the default resources load. CurrentCulture
-          // is left as it was, unlike the other language handlers.
+          // An empty name is the invariant culture, so the default resources load.
           System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("");
+          System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("");
           this.Controls.Clear();
           this.InitializeComponent();
           this.form1_Load(sender, e);//重新調用計載窗口事件函數，方法名根據你自己定義的來

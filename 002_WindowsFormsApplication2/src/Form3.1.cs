@@ -93,7 +93,10 @@ namespace WindowsFormsApplication2
                         string str3 = reader3.GetName(i3);
                         dt3.Columns.Add(str3);
                     }
-                    while (reader3.Read())     //循环
+                    // The stored language is applied when the window loads and when the language
+                    // settings close; a reload after a Language menu choice or another dialog keeps
+                    // the window's language.
+                    while (reader3.Read() && (sender == this || sender is languages))     //循环
                     {
                         string[] tudent = new String[fieldNum3];
                         if (reader3[0].ToString() == "en")

@@ -482,9 +482,8 @@ namespace WindowsFormsApplication2
         //language setting
         private void englishToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Only the UI culture changes here, so number and date formatting keep the culture set
-            // before.
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en");
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en");
             // Clearing and re-running InitializeComponent rebuilds every control under the new
             // culture so the localized resources are loaded again. form1_Load then fills them
             // again.

@@ -168,16 +168,14 @@ namespace PDU.Tests
         }
 
         [Fact]
-        public void choosing_Japanese_and_then_English_relabels_the_admin_window_from_its_culture_resources()
+        public void the_language_menu_relabels_the_admin_window_in_Japanese_and_back_in_English()
         {
             using (AppRun app = new AppRun(() => new form1()))
             {
-                foreach (var choice in new[] { ("japaneseradioButton", "デバイス"), ("englishradioButton", "Device") })
+                foreach (var choice in new[] { ("日本語ToolStripMenuItem", "デバイス"), ("languageToolStripMenuItem", "Device") })
                 {
-                    languages language = Open<languages>(app, "languagesToolStripMenuItem_Click");
-                    app.Do(() => AppRun.Field<RadioButton>(language, choice.Item1).Checked = true);
-                    FromMessageLoop(app, () => AppRun.Field<Button>(language, "savebutton").PerformClick());
-                    // The reload creates new controls, so the menu item is read from the field again.
+                    // The reload creates new controls, so each menu item is read from its field again.
+                    FromMessageLoop(app, () => AppRun.Field<ToolStripMenuItem>(app.Main, choice.Item1).PerformClick());
                     Assert.Equal(choice.Item2, app.Get(() => AppRun.Field<ToolStripMenuItem>(app.Main, "deviceToolStripMenuItem").Text));
                 }
             }
