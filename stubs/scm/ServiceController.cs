@@ -5,7 +5,8 @@
 // existing PDUService.exe. It runs under Debian's mono-service with the lock file
 // $PDU_DATA_DIR/<service name>.lock (PDU_DATA_DIR as for C:\pdu.mdb, /var/lib/pdu when unset), which
 // holds the pid of the running service; the service gets the monitor's PDU_DATA_DIR. Status is
-// Running while that process lives, Stopped otherwise. Like the control manager, Status, Start and
+// Running while that process lives and catches SIGTERM (mono-service then stops the service on it),
+// StartPending while it lives and does not yet, Stopped otherwise. Like the control manager, Status, Start and
 // Stop throw InvalidOperationException for a service that is not installed, Start for a running
 // service and Stop for a stopped one.
 namespace System.ServiceProcess
@@ -34,7 +35,12 @@ namespace System.ServiceProcess
             get
             {
                 Executable();
-                return RunningProcess() != 0 ? ServiceControllerStatus.Running : ServiceControllerStatus.Stopped;
+                int pid = RunningProcess();
+                if (pid == 0)
+                {
+                    return ServiceControllerStatus.Stopped;
+                }
+                return CatchesTerminate(pid) ? ServiceControllerStatus.Running : ServiceControllerStatus.StartPending;
             }
         }
 
@@ -134,6 +140,27 @@ namespace System.ServiceProcess
             {
                 return 0;
             }
+        }
+
+        // Whether the process has a handler for SIGTERM: the bit SIGTERM - 1 of the hexadecimal mask
+        // on the SigCgt line of /proc/<pid>/status. Before it has one, SIGTERM ends the process
+        // without a stop and leaves the lock file.
+        private static bool CatchesTerminate(int pid)
+        {
+            try
+            {
+                foreach (string line in File.ReadAllLines("/proc/" + pid + "/status"))
+                {
+                    if (line.StartsWith("SigCgt:"))
+                    {
+                        return (Convert.ToUInt64(line.Substring(7).Trim(), 16) & (1UL << (SIGTERM - 1))) != 0;
+                    }
+                }
+            }
+            catch (IOException)
+            {
+            }
+            return false;
         }
 
         [DllImport("libc", SetLastError = true)]

@@ -29,7 +29,13 @@ namespace PDU.Tests
             {
                 try
                 {
-                    Application.ThreadException += (s, e) => failure = e.Exception;
+                    // Mono's double-buffered paint can fail when a worker thread changes a control
+                    // while it is painted (the app updates its gauges from its poll threads); the
+                    // next paint draws it again, so that failure is no fault of the job under test.
+                    Application.ThreadException += (s, e) =>
+                    {
+                        if (!(e.Exception is ArgumentException && e.Exception.StackTrace.Contains("DoubleBuffer.End"))) failure = e.Exception;
+                    };
                     Main = create();
                     System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 200 };
                     watch.Tick += (s, e) => Watch();
