@@ -157,11 +157,13 @@ namespace PDU.Tests
             using (SqliteConnection cn = new SqliteConnection("Data Source=" + DbFile + ";Journal Mode=Wal;Default Timeout=30"))
             {
                 cn.Open();
-                SqliteCommand cmd = new SqliteCommand(sql, cn);
-                foreach (object a in args) cmd.Parameters.Add(new SqliteParameter { Value = a });
-                DataTable t = new DataTable();
-                using (var r = cmd.ExecuteReader()) t.Load(r);
-                return t;
+                using (SqliteCommand cmd = new SqliteCommand(sql, cn))
+                {
+                    foreach (object a in args) cmd.Parameters.Add(new SqliteParameter { Value = a });
+                    DataTable t = new DataTable();
+                    using (var r = cmd.ExecuteReader()) t.Load(r);
+                    return t;
+                }
             }
         }
 
@@ -186,6 +188,30 @@ namespace PDU.Tests
                 new MySql.Data.MySqlClient.MySqlDataAdapter(sql, cn).Fill(t);
             }
             return t;
+        }
+
+        /// <summary>
+        /// The connections this process holds open: its handles on C:\pdu.mdb, and its TCP connections
+        /// to MariaDB (3306) and the SQL Server stand-in (1433) once the client pools have let go of
+        /// the closed ones.
+        /// </summary>
+        public static int OpenConnections()
+        {
+            global::MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
+            System.Data.SqlClient.SqlConnection.ClearAllPools();
+            HashSet<string> sockets = new HashSet<string>();
+            foreach (string line in File.ReadAllLines("/proc/net/tcp").Skip(1))
+            {
+                string[] f = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                if (f[3] == "01" && (f[2].EndsWith(":0CEA") || f[2].EndsWith(":0599"))) sockets.Add("socket:[" + f[9] + "]");
+            }
+            int count = 0;
+            foreach (string fd in Directory.GetFiles("/proc/self/fd"))
+            {
+                string target = Mono.Unix.UnixPath.TryReadLink(fd);
+                if (target == DbFile || (target != null && sockets.Contains(target))) count++;
+            }
+            return count;
         }
 
         /// <summary>The alerts about a device the mail server received since the given list of files.</summary>
