@@ -82,6 +82,8 @@ namespace PDUService
         Dictionary<string, string> eventcurrent = new Dictionary<string, string>();
         Dictionary<string, string> eventpercurrent = new Dictionary<string, string>();
         Dictionary<string, string> ipstatu = new Dictionary<string, string>();//normal, unreachable 
+        // The ticks and the alarm check threads use the state dictionaries above under this lock.
+        readonly object eventLock = new object();
         string groupname = "";
         string pdun = "PDU";
         public Service1()
@@ -94,9 +96,9 @@ namespace PDUService
             try
             {
                 try { SetServiceConfig("newPDUservice"); } // Set the service to restart after 1 minute on crash
-                catch (DllNotFoundException) { } // no advapi32 (Mono on Linux): no recovery settings
-                // This default applies only when no period can be read from stmp below.
-                int per = 15;
+                catch (Exception) { } // no advapi32 (Mono on Linux), or the settings were refused: no recovery settings
+                // This default of 15 minutes applies only when no period can be read from stmp below.
+                int per = 15 * 1000 * 60;
                 this.AutoLog = false;
                 oTimer = new System.Timers.Timer();
                 oLog = new System.Diagnostics.EventLog();
@@ -131,7 +133,7 @@ namespace PDUService
                         // The stored period is in minutes, converted here to timer milliseconds,
                         // e.g. 5 becomes 5 * 1000 * 60 = 300000. When stmp has several rows, the
                         // last one wins. If the table is empty or the read throws, per keeps its
-                        // initial 15, so the timer fires every 15 milliseconds.
+                        // initial 15 minutes.
                         per = int.Parse(dr[0].ToString()) * 1000 * 60;
                     }
                 }
@@ -254,20 +256,23 @@ namespace PDUService
                                     // once, with every state starting at "normal". All seven
                                     // dictionaries are filled together, so if the first Add
                                     // throws, the rest already hold the key as well.
-                                    try
+                                    lock (eventLock)
                                     {
-                                        ipstatu.Add(pduipx, "normal");
-                                        eventtemp.Add(pduipx, "normal");
-                                        eventtemp2.Add(pduipx, "normal");
-                                        eventhumidity.Add(pduipx, "normal");
-                                        eventhumidity2.Add(pduipx, "normal");
-                                        eventcurrent.Add(pduipx, "normal");
-                                        eventpercurrent.Add(pduipx, "normal");
-                                        eventcurrent.Add(pduipx + "/2", "normal");
-                                        eventcurrent.Add(pduipx + "/3", "normal");
-                                    }
-                                    catch (ArgumentException)
-                                    {
+                                        try
+                                        {
+                                            ipstatu.Add(pduipx, "normal");
+                                            eventtemp.Add(pduipx, "normal");
+                                            eventtemp2.Add(pduipx, "normal");
+                                            eventhumidity.Add(pduipx, "normal");
+                                            eventhumidity2.Add(pduipx, "normal");
+                                            eventcurrent.Add(pduipx, "normal");
+                                            eventpercurrent.Add(pduipx, "normal");
+                                            eventcurrent.Add(pduipx + "/2", "normal");
+                                            eventcurrent.Add(pduipx + "/3", "normal");
+                                        }
+                                        catch (ArgumentException)
+                                        {
+                                        }
                                     }
                                     
                                     SnmpSharpNet.OctetString community = new SnmpSharpNet.OctetString("public");
@@ -290,20 +295,23 @@ namespace PDUService
                                     // The single & does not short-circuit, so the SNMP query and
                                     // all five lookups always run. Both branches are empty, so
                                     // only the side effect of querying the device remains.
-                                    if (pduadd("1.3.6.1.2.1.1.1.0", pduipx) == "iperror"
-                                        & eventtemp[pduipx] == "normal"
-                                        & eventtemp2[pduipx] == "normal"
-                                       & eventhumidity[pduipx] == "normal"
-                                        & eventcurrent[pduipx] == "normal"
-                                        )
+                                    lock (eventLock)
                                     {
+                                        if (pduadd("1.3.6.1.2.1.1.1.0", pduipx) == "iperror"
+                                            & eventtemp[pduipx] == "normal"
+                                            & eventtemp2[pduipx] == "normal"
+                                           & eventhumidity[pduipx] == "normal"
+                                            & eventcurrent[pduipx] == "normal"
+                                            )
+                                        {
 
 
 
-                                    }
-                                    else 
-                                    {
+                                        }
+                                        else 
+                                        {
                                     
+                                        }
                                     }
 
                                     target.Dispose();
@@ -611,20 +619,23 @@ namespace PDUService
                                 foreach (string x in pduips)
                                 {
                                     string pduipx = x;
-                                    try
+                                    lock (eventLock)
                                     {
-                                        ipstatu.Add(pduipx, "normal");
-                                        eventtemp.Add(pduipx, "normal");
-                                        eventtemp2.Add(pduipx, "normal");
-                                        eventhumidity.Add(pduipx, "normal");
-                                        eventhumidity2.Add(pduipx, "normal");
-                                        eventcurrent.Add(pduipx, "normal");
-                                        eventpercurrent.Add(pduipx, "normal");
-                                        eventcurrent.Add(pduipx + "/2", "normal");
-                                        eventcurrent.Add(pduipx + "/3", "normal");
-                                    }
-                                    catch (ArgumentException)
-                                    {
+                                        try
+                                        {
+                                            ipstatu.Add(pduipx, "normal");
+                                            eventtemp.Add(pduipx, "normal");
+                                            eventtemp2.Add(pduipx, "normal");
+                                            eventhumidity.Add(pduipx, "normal");
+                                            eventhumidity2.Add(pduipx, "normal");
+                                            eventcurrent.Add(pduipx, "normal");
+                                            eventpercurrent.Add(pduipx, "normal");
+                                            eventcurrent.Add(pduipx + "/2", "normal");
+                                            eventcurrent.Add(pduipx + "/3", "normal");
+                                        }
+                                        catch (ArgumentException)
+                                        {
+                                        }
                                     }
                                     SnmpSharpNet.OctetString community = new SnmpSharpNet.OctetString("public");
 
@@ -643,20 +654,23 @@ namespace PDUService
                                     // Pdu class used for all requests 
                                     Pdu pdu = new Pdu(PduType.Get);
                                     pdu.VbList.Add("1.3.6.1.2.1.1.1.0");
-                                    if (pduadd("1.3.6.1.2.1.1.1.0", pduipx) == "iperror"
-                                        & eventtemp[pduipx] == "normal"
-                                        & eventtemp2[pduipx] == "normal"
-                                       & eventhumidity[pduipx] == "normal"
-                                        & eventcurrent[pduipx] == "normal"
-                                        )
+                                    lock (eventLock)
                                     {
+                                        if (pduadd("1.3.6.1.2.1.1.1.0", pduipx) == "iperror"
+                                            & eventtemp[pduipx] == "normal"
+                                            & eventtemp2[pduipx] == "normal"
+                                           & eventhumidity[pduipx] == "normal"
+                                            & eventcurrent[pduipx] == "normal"
+                                            )
+                                        {
 
 
 
-                                    }
-                                    else 
-                                    {
+                                        }
+                                        else 
+                                        {
                                     
+                                        }
                                     }
                                     
                                     target.Dispose();
@@ -711,522 +725,485 @@ namespace PDUService
         /// </summary>
         void sendemail(object o)
         {
-            try
+            // The checks of different devices take turns: they read and change the same state
+            // dictionaries.
+            lock (eventLock)
             {
-                //SQL連接字串
-                string p = o.ToString();
-                string[] datas = p.Split(',');
-                string pduip = datas[0];
-                string smtpserver = "";
-                string smtpuser = "";
-                string smtppassword = "";
-                string smtpsender = "";
-                string smtpmail1 = "";
-                string smtpmail2 = "";
-                string smtpmail3 = "";
-                string ssl = "";
                 try
                 {
-                    OleDbConnection cn = new OleDbConnection();
-                    cn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb"; cn.Open();
+                    //SQL連接字串
+                    string p = o.ToString();
+                    string[] datas = p.Split(',');
+                    string pduip = datas[0];
+                    string smtpserver = "";
+                    string smtpuser = "";
+                    string smtppassword = "";
+                    string smtpsender = "";
+                    string smtpmail1 = "";
+                    string smtpmail2 = "";
+                    string smtpmail3 = "";
+                    string ssl = "";
                     try
                     {
+                        OleDbConnection cn = new OleDbConnection();
+                        cn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb"; cn.Open();
+                        try
+                        {
 
-                        OleDbCommand cmd = new OleDbCommand();
-                        cmd.CommandType = System.Data.CommandType.Text;
-                        cmd.Connection = cn;
-                        cmd.CommandText = "SELECT server,userid,psw,sender,email1,email2,email3, ssl FROM stmp";
-                        OleDbDataReader dr = cmd.ExecuteReader();
-                        DataTable table = new DataTable();
-                        int CountF = dr.FieldCount;
-                        for (int N = 0; N < CountF; N++)
-                        {
-                            String CountN = dr.GetName(N);
-                            table.Columns.Add(CountN);
-                        }
-                        while (dr.Read())
-                        {
-                            // Only stmp rows that have both a server and a sender are used. If
-                            // several rows qualify, the last one wins. If none qualify, smtpserver
-                            // stays empty, and sendwaring then sends nothing while events are
-                            // still recorded.
-                            if (dr[0].ToString() != "" & dr[3].ToString() != "")
+                            OleDbCommand cmd = new OleDbCommand();
+                            cmd.CommandType = System.Data.CommandType.Text;
+                            cmd.Connection = cn;
+                            cmd.CommandText = "SELECT server,userid,psw,sender,email1,email2,email3, ssl FROM stmp";
+                            OleDbDataReader dr = cmd.ExecuteReader();
+                            DataTable table = new DataTable();
+                            int CountF = dr.FieldCount;
+                            for (int N = 0; N < CountF; N++)
                             {
-
-                                smtpserver = dr[0].ToString();
-                                smtpuser = dr[1].ToString();
-                                smtppassword = dr[2].ToString();
-                                smtpsender = dr[3].ToString();
-                                smtpmail1 = dr[4].ToString();
-                                smtpmail2 = dr[5].ToString();
-                                smtpmail3 = dr[6].ToString();
-                                ssl = dr[7].ToString();
+                                String CountN = dr.GetName(N);
+                                table.Columns.Add(CountN);
                             }
-
-                        }
-                    }
-                    catch (Exception k)
-                    {
-
-                    }
-                    finally
-                    {
-                        cn.Close();
-                    }
-                }
-                catch
-                {
-                }
-                if (pduadd(".1.3.6.1.2.1.1.5.0", pduip) != "iperror")
-                {
-                    // The indexer throws KeyNotFoundException if the address was never registered
-                    // by a polling tick. The outer catch then silently ends this check.
-                    if (ipstatu[pduip] != "normal")
-                    {
-                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] " + pduip + "  connected", ssl);
-                        evendatabase(pduip, pduip + "  connected");
-                        // Remove followed by Add replaces the value. The same pattern is used for
-                        // every state change below.
-                        ipstatu.Remove(pduip);
-                        ipstatu.Add(pduip, "normal");
-                    }
-                    // The thresholds are read as strings and parsed with int.Parse at each
-                    // comparison. A reply of "N/A" or "iperror" there throws and ends the rest of
-                    // the method.
-                    string td, th, tcmd, thcmd;
-                    td = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", pduip);//td
-                    th = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", pduip);//th
-                    tcmd = pduadd(".1.3.6.1.4.1.17420.1.4.44.0", pduip);//标准t
-                    thcmd = pduadd(".1.3.6.1.4.1.17420.1.4.45.0", pduip);//标准t
-                    string tum = pduadd(".1.3.6.1.4.1.17420.1.4.46.0", pduip);
-                    string tlm = pduadd(".1.3.6.1.4.1.17420.1.4.47.0", pduip);
-                    string hum = pduadd(".1.3.6.1.4.1.17420.1.4.48.0", pduip);
-                    string hlm = pduadd(".1.3.6.1.4.1.17420.1.4.49.0", pduip);
-                    string allowpducurrentwarning = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.15.0", pduip);
-                    string allowpducurrentoverload = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.16.0", pduip);
-
-                    string[] pduinfo = new string[13];
-                    pduinfo[0] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", pduip);//t1
-                    pduinfo[1] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", pduip);//t2
-                    pduinfo[2] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", pduip);//th1
-                    pduinfo[3] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", pduip);//th2
-                    pduinfo[4] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", pduip);//temp bel but lower
-                    pduinfo[5] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", pduip);//temp bel but lower
-                    pduinfo[6] = pduadd(".1.3.6.1.4.1.17420.1.2.7.1.0", pduip);//pdu1
-                    pduinfo[7] = pduadd(".1.3.6.1.4.1.17420.1.2.8.1.0", pduip);//pdu2
-                    pduinfo[8] = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", pduip);//if pdu2
-                    pduinfo[9] = pduadd(".1.3.6.1.4.1.17420.1.3.17.0", pduip);//sensor2
-                    pduinfo[10] = pduadd(".1.3.6.1.4.1.17420.1.3.27.0", pduip);//sensor3
-
-                    pduinfo[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.0", pduip);//pdu1cur
-                    pduinfo[12] = pduadd(".1.3.6.1.4.1.17420.1.2.8.0", pduip);//pdu2cur
-                    string pdu1current = pduadd(".1.3.6.1.4.1.17420.1.2.7.1", pduip);
-                    string pdu2current = pduadd(".1.3.6.1.4.1.17420.1.2.8.1", pduip);
-                    // In mode "3", slots 6 and 7 are replaced by the .3.0 readings, so the checks
-                    // further down that use pduinfo[6] and pduinfo[7] run on these values.
-                    if (pduadd(".1.3.6.1.4.1.17420.1.2.1.0", pduip) == "3")
-                    {
-                        pdu1current = pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", pduip);
-                        pdu2current = pduadd(".1.3.6.1.4.1.17420.1.2.8.3.0", pduip);
-                        pduinfo[6] = pdu1current;
-                        pduinfo[7] = pdu2current;
-                    }
-                    // A reading of "0", "N/A" or "iperror" in slot 12 skips both the temperature
-                    // and humidity checks on slots 11 and 12.
-                    if (pduinfo[12].ToString() != "0" & pduinfo[12].ToString() != "N/A" & pduinfo[12].ToString() != "iperror")
-                    {
-                        // The inner checks below split the out-of-range case into lower and upper,
-                        // so each direction has its own state and alert. Moving from lower
-                        // straight to upper alerts again without passing through normal.
-                        if (float.Parse(pduinfo[11].ToString()) < int.Parse(td) || float.Parse(pduinfo[11].ToString()) > int.Parse(th))
-                        {
-                            if (float.Parse(pduinfo[11].ToString()) < int.Parse(td))
+                            while (dr.Read())
                             {
-                                if (eventtemp[pduip] != "lower")
+                                // Only stmp rows that have both a server and a sender are used. If
+                                // several rows qualify, the last one wins. If none qualify, smtpserver
+                                // stays empty, and sendwaring then sends nothing while events are
+                                // still recorded.
+                                if (dr[0].ToString() != "" & dr[3].ToString() != "")
                                 {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is below the lower threshold ", ssl);
-                                    evendatabase(pduip, "Temperature is below the lower threshold");
-                                    eventtemp.Remove(pduip);
-                                    eventtemp.Add(pduip, "lower");
+
+                                    smtpserver = dr[0].ToString();
+                                    smtpuser = dr[1].ToString();
+                                    smtppassword = dr[2].ToString();
+                                    smtpsender = dr[3].ToString();
+                                    smtpmail1 = dr[4].ToString();
+                                    smtpmail2 = dr[5].ToString();
+                                    smtpmail3 = dr[6].ToString();
+                                    ssl = dr[7].ToString();
                                 }
-                            }
-                            if (float.Parse(pduinfo[11].ToString()) > int.Parse(th))
-                            {
-                                if (eventtemp[pduip] != "upper")
-                                {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is higher than the upper threshold", ssl);
-                                    evendatabase(pduip, "Temperature is higher than the upper threshold");
-                                    eventtemp.Remove(pduip);
-                                    eventtemp.Add(pduip, "upper");
-                                }
+
                             }
                         }
-                        else
+                        catch (Exception k)
                         {
 
-                            if (eventtemp[pduip] != "normal")
-                            {
-                                evendatabase(pduip, "Temperature is is back to normal");
-                                sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is is back to normal", ssl);
-                                eventtemp.Remove(pduip);
-                                eventtemp.Add(pduip, "normal");
-                            }
                         }
-                        if (float.Parse(pduinfo[12].ToString()) < int.Parse(tcmd) || float.Parse(pduinfo[12].ToString()) > int.Parse(thcmd))
+                        finally
                         {
-                            if (float.Parse(pduinfo[12].ToString()) < int.Parse(tcmd))
-                            {
-                                if (eventhumidity[pduip] != "lower")
-                                {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is below the lower threshold", ssl);
-                                    evendatabase(pduip, "Humidity is below the lower threshold");
-                                    eventhumidity.Remove(pduip);
-                                    eventhumidity.Add(pduip, "lower");
-                                }
-                            }
-                            if (float.Parse(pduinfo[12].ToString()) > int.Parse(thcmd))
-                            {
-                                if (eventhumidity[pduip] != "upper")
-                                {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is higher than the upper threshold", ssl);
-                                    evendatabase(pduip, "Humidity is higher than the upper threshold");
-                                    eventhumidity.Remove(pduip);
-                                    eventhumidity.Add(pduip, "upper");
-                                }
-                            }
-                        }
-                        else
-                        {
-                            if (eventhumidity[pduip] != "normal")
-                            {
-                                evendatabase(pduip, "Humidity is is back to normal");
-                                sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is is back to normal", ssl);
-                                eventhumidity.Remove(pduip);
-                                eventhumidity.Add(pduip, "normal");
-                            }
-                        }//---------------------
-
-
-                    }
-
-                    // Both this block and the one at pduinfo[7] write eventtemp2 and
-                    // eventhumidity2. When both run in one call, the later block's result is the
-                    // state kept.
-                    if (pdu2current != "N/A" & pdu2current != "0" & pdu2current != "iperror")
-                    {
-                        if (float.Parse(pdu1current) < int.Parse(tum) || float.Parse(pdu1current) > int.Parse(tlm))
-                        {
-                            if (float.Parse(pdu1current) < int.Parse(tum))
-                            {
-                                if (eventtemp2[pduip] != "lower")
-                                {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is below the lower threshold ", ssl);
-                                    evendatabase(pduip, "Temperature is below the lower threshold");
-                                    eventtemp2.Remove(pduip);
-                                    eventtemp2.Add(pduip, "lower");
-                                }
-                            }
-                            if (float.Parse(pdu1current) > int.Parse(tlm))
-                            {
-                                if (eventtemp2[pduip] != "upper")
-                                {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is higher than the upper threshold", ssl);
-                                    evendatabase(pduip, "Temperature is higher than the upper threshold");
-                                    eventtemp2.Remove(pduip);
-                                    eventtemp2.Add(pduip, "upper");
-                                }
-                            }
-                        }
-                        else
-                        {
-                            if (eventtemp2[pduip] != "normal")
-                            {
-                                evendatabase(pduip, "Temperature is is back to normal");
-                                sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is is back to normal", ssl);
-                                eventtemp2.Remove(pduip);
-                                eventtemp2.Add(pduip, "normal");
-                            }
-                        }//--------=============
-                        if (float.Parse(pdu2current) < int.Parse(hum) || float.Parse(pdu2current) > int.Parse(hlm))
-                        {
-                            if (float.Parse(pdu2current) < int.Parse(hum))
-                            {
-                                if (eventhumidity2[pduip] != "lower")
-                                {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is below the lower threshold", ssl);
-                                    evendatabase(pduip, "Humidity is below the lower threshold");
-                                    eventhumidity2.Remove(pduip);
-                                    eventhumidity2.Add(pduip, "lower");
-                                }
-                            }
-                            if (float.Parse(pdu2current) > int.Parse(hlm))
-                            {
-                                if (eventhumidity2[pduip] != "upper")
-                                {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is higher than the upper threshold", ssl);
-                                    evendatabase(pduip, "Humidity is higher than the upper threshold");
-                                    eventhumidity2.Remove(pduip);
-                                    eventhumidity2.Add(pduip, "upper");
-                                }
-                            }
-                        }
-                        else
-                        {
-                            if (eventhumidity2[pduip] != "normal")
-                            {
-                                evendatabase(pduip, "Humidity is is back to normal");
-                                sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is is back to normal", ssl);
-                                eventhumidity2.Remove(pduip);
-                                eventhumidity2.Add(pduip, "normal");
-                            }
-                        }//---------------------
-                    }
-                    if (pduinfo[7].ToString() != "0" & pduinfo[7].ToString() != "N/A" & pduinfo[7].ToString() != "iperror")
-                    {
-                        if (float.Parse(pduinfo[6].ToString()) < int.Parse(tum) || float.Parse(pduinfo[6].ToString()) > int.Parse(tlm))
-                        {
-                            if (float.Parse(pduinfo[6].ToString()) < int.Parse(tum))
-                            {
-                                if (eventtemp2[pduip] != "lower")
-                                {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is below the lower threshold ", ssl);
-                                    evendatabase(pduip, "Temperature is below the lower threshold");
-                                    eventtemp2.Remove(pduip);
-                                    eventtemp2.Add(pduip, "lower");
-                                }
-                            }
-                            if (float.Parse(pduinfo[6].ToString()) > int.Parse(tlm))
-                            {
-                                if (eventtemp2[pduip] != "upper")
-                                {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is higher than the upper threshold", ssl);
-                                    evendatabase(pduip, "Temperature is higher than the upper threshold");
-                                    eventtemp2.Remove(pduip);
-                                    eventtemp2.Add(pduip, "upper");
-                                }
-                            }
-                        }
-                        else
-                        {
-                            if (eventtemp2[pduip] != "normal")
-                            {
-                                evendatabase(pduip, "Temperature is is back to normal");
-                                sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is is back to normal", ssl);
-                                eventtemp2.Remove(pduip);
-                                eventtemp2.Add(pduip, "normal");
-                            }
-                        }//is pdu 2
-                        if (float.Parse(pduinfo[7].ToString()) < int.Parse(hum) || float.Parse(pduinfo[7].ToString()) > int.Parse(hlm))
-                        {
-                            if (float.Parse(pduinfo[7].ToString()) < int.Parse(hum))
-                            {
-                                if (eventhumidity2[pduip] != "lower")
-                                {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is below the lower threshold", ssl);
-                                    evendatabase(pduip, "Humidity is below the lower threshold");
-                                    eventhumidity2.Remove(pduip);
-                                    eventhumidity2.Add(pduip, "lower");
-                                }
-                            }
-                            if (float.Parse(pduinfo[7].ToString()) > int.Parse(hlm))
-                            {
-                                if (eventhumidity2[pduip] != "upper")
-                                {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is higher than the upper threshold", ssl);
-                                    evendatabase(pduip, "Humidity is higher than the upper threshold");
-                                    eventhumidity2.Remove(pduip);
-                                    eventhumidity2.Add(pduip, "upper");
-                                }
-                            }
-                        }
-                        else
-                        {
-                            if (eventhumidity2[pduip] != "normal")
-                            {
-                                evendatabase(pduip, "Humidity is is back to normal");
-                                sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is is back to normal", ssl);
-                                eventhumidity2.Remove(pduip);
-                                eventhumidity2.Add(pduip, "normal");
-                            }
+                            cn.Close();
                         }
                     }
-
-
-                    // Per-circuit current check. The first comma field is the circuit count, and
-                    // .2.6.0 returns one value per circuit.
-                    string circuitstr = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", pduip);
-                    float rscircuit = 0;
-                    int criticaldevicenumber = 0;
-                    int warningdevicenumber = 0;
-                    int normaldevicenumber = 0;
-                    if (circuitstr != "N/A" & circuitstr != "iperror")
+                    catch
                     {
-                        string[] circuitstrs = circuitstr.Split(',');
-                        int circuits = int.Parse(circuitstrs[0]);
-                        int[] circuitvalue = new int[circuits];
-                        string[] circuitsvalue = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", pduip).Split(',');
-                        // The loop runs from 5 so that i - 5 indexes circuits from 0. For example,
-                        // 3 circuits gives i = 5, 6, 7, which maps to indices 0, 1, 2.
-                        for (int i = 5; i <= circuits + 4; i++)
+                    }
+                    if (pduadd(".1.3.6.1.2.1.1.5.0", pduip) != "iperror")
+                    {
+                        // The indexer throws KeyNotFoundException if the address was never registered
+                        // by a polling tick. The outer catch then silently ends this check.
+                        if (ipstatu[pduip] != "normal")
                         {
-                            if (circuitsvalue[i - 5].ToString() != "N/A" & circuitsvalue[i - 5].ToString() != "iperror")
-                            {
-
-                                // A value of -2 is stored as 0 and left out of the total. Any
-                                // other value is added to rscircuit divided by 10, so "125" adds
-                                // 12.5.
-                                if (int.Parse(circuitsvalue[i - 5].ToString()) != -2)
-                                {
-                                    circuitvalue[i - 5] = int.Parse(circuitsvalue[i - 5].ToString());
-                                    rscircuit = rscircuit + float.Parse(circuitsvalue[i - 5].ToString()) / 10;
-                                }
-                                else
-                                {
-                                    circuitvalue[i - 5] = 0;
-                                }
-                            }
+                            sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] " + pduip + "  connected", ssl);
+                            evendatabase(pduip, pduip + "  connected");
+                            // Remove followed by Add replaces the value. The same pattern is used for
+                            // every state change below.
+                            ipstatu.Remove(pduip);
+                            ipstatu.Add(pduip, "normal");
                         }
-                        criticaldevicenumber = 0;
-                        warningdevicenumber = 0;
-                        normaldevicenumber = 0;
-                        for (int i = 0; i < circuits; i++)
+                        // The thresholds are read as strings and parsed with int.Parse at each
+                        // comparison. A reply of "N/A" or "iperror" there throws and ends the rest of
+                        // the method.
+                        string td, th, tcmd, thcmd;
+                        td = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", pduip);//td
+                        th = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", pduip);//th
+                        tcmd = pduadd(".1.3.6.1.4.1.17420.1.4.44.0", pduip);//标准t
+                        thcmd = pduadd(".1.3.6.1.4.1.17420.1.4.45.0", pduip);//标准t
+                        string tum = pduadd(".1.3.6.1.4.1.17420.1.4.46.0", pduip);
+                        string tlm = pduadd(".1.3.6.1.4.1.17420.1.4.47.0", pduip);
+                        string hum = pduadd(".1.3.6.1.4.1.17420.1.4.48.0", pduip);
+                        string hlm = pduadd(".1.3.6.1.4.1.17420.1.4.49.0", pduip);
+                        string allowpducurrentwarning = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.15.0", pduip);
+                        string allowpducurrentoverload = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.16.0", pduip);
+
+                        string[] pduinfo = new string[13];
+                        pduinfo[0] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", pduip);//t1
+                        pduinfo[1] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", pduip);//t2
+                        pduinfo[2] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", pduip);//th1
+                        pduinfo[3] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", pduip);//th2
+                        pduinfo[4] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", pduip);//temp bel but lower
+                        pduinfo[5] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", pduip);//temp bel but lower
+                        pduinfo[6] = pduadd(".1.3.6.1.4.1.17420.1.2.7.1.0", pduip);//pdu1
+                        pduinfo[7] = pduadd(".1.3.6.1.4.1.17420.1.2.8.1.0", pduip);//pdu2
+                        pduinfo[8] = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", pduip);//if pdu2
+                        pduinfo[9] = pduadd(".1.3.6.1.4.1.17420.1.3.17.0", pduip);//sensor2
+                        pduinfo[10] = pduadd(".1.3.6.1.4.1.17420.1.3.27.0", pduip);//sensor3
+
+                        pduinfo[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.0", pduip);//pdu1cur
+                        pduinfo[12] = pduadd(".1.3.6.1.4.1.17420.1.2.8.0", pduip);//pdu2cur
+                        string pdu1current = pduadd(".1.3.6.1.4.1.17420.1.2.7.1", pduip);
+                        string pdu2current = pduadd(".1.3.6.1.4.1.17420.1.2.8.1", pduip);
+                        // In mode "3", slots 6 and 7 are replaced by the .3.0 readings, so the checks
+                        // further down that use pduinfo[6] and pduinfo[7] run on these values.
+                        if (pduadd(".1.3.6.1.4.1.17420.1.2.1.0", pduip) == "3")
                         {
-                            string over = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1) + ".15.0", pduip);
-                            string warning = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1) + ".16.0", pduip);
-                            // circuitvalue is an int array, so its text can never equal "N/A" or
-                            // "iperror". Only the two threshold replies actually gate this block.
-                            if (circuitvalue[i].ToString() != "N/A" & circuitvalue[i].ToString() != "iperror" & over != "N/A" & warning != "N/A" & over != "iperror" & warning != "iperror")
+                            pdu1current = pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", pduip);
+                            pdu2current = pduadd(".1.3.6.1.4.1.17420.1.2.8.3.0", pduip);
+                            pduinfo[6] = pdu1current;
+                            pduinfo[7] = pdu2current;
+                        }
+                        // A reading of "0", "N/A" or "iperror" in slot 12 skips both the temperature
+                        // and humidity checks on slots 11 and 12.
+                        if (pduinfo[12].ToString() != "0" & pduinfo[12].ToString() != "N/A" & pduinfo[12].ToString() != "iperror")
+                        {
+                            // The inner checks below split the out-of-range case into lower and upper,
+                            // so each direction has its own state and alert. Moving from lower
+                            // straight to upper alerts again without passing through normal.
+                            if (float.Parse(pduinfo[11].ToString()) < int.Parse(td) || float.Parse(pduinfo[11].ToString()) > int.Parse(th))
                             {
-                                // A negative reading sends a mail and records an event on every
-                                // pass, without checking the previous state, and sets the state to
-                                // overload.
-                                if (circuitvalue[i] < 0)
+                                if (float.Parse(pduinfo[11].ToString()) < int.Parse(td))
                                 {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
-                                    evendatabase(pduip, "Power lost or breaker is tripped");
-                                    eventpercurrent.Remove(pduip);
-                                    eventpercurrent.Add(pduip, "overload");
-                                }
-                                // Above the .16.0 limit counts as critical, and above the .15.0
-                                // limit as warning. A circuit below both counts as normal.
-                                if (circuitvalue[i] > int.Parse(warning))
-                                {
-                                    criticaldevicenumber++;
-                                }
-                                else
-                                {
-                                    if (circuitvalue[i] > int.Parse(over))
+                                    if (eventtemp[pduip] != "lower")
                                     {
-                                        warningdevicenumber++;
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is below the lower threshold ", ssl);
+                                        evendatabase(pduip, "Temperature is below the lower threshold");
+                                        eventtemp.Remove(pduip);
+                                        eventtemp.Add(pduip, "lower");
+                                    }
+                                }
+                                if (float.Parse(pduinfo[11].ToString()) > int.Parse(th))
+                                {
+                                    if (eventtemp[pduip] != "upper")
+                                    {
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is higher than the upper threshold", ssl);
+                                        evendatabase(pduip, "Temperature is higher than the upper threshold");
+                                        eventtemp.Remove(pduip);
+                                        eventtemp.Add(pduip, "upper");
+                                    }
+                                }
+                            }
+                            else
+                            {
+
+                                if (eventtemp[pduip] != "normal")
+                                {
+                                    evendatabase(pduip, "Temperature is is back to normal");
+                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is is back to normal", ssl);
+                                    eventtemp.Remove(pduip);
+                                    eventtemp.Add(pduip, "normal");
+                                }
+                            }
+                            if (float.Parse(pduinfo[12].ToString()) < int.Parse(tcmd) || float.Parse(pduinfo[12].ToString()) > int.Parse(thcmd))
+                            {
+                                if (float.Parse(pduinfo[12].ToString()) < int.Parse(tcmd))
+                                {
+                                    if (eventhumidity[pduip] != "lower")
+                                    {
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is below the lower threshold", ssl);
+                                        evendatabase(pduip, "Humidity is below the lower threshold");
+                                        eventhumidity.Remove(pduip);
+                                        eventhumidity.Add(pduip, "lower");
+                                    }
+                                }
+                                if (float.Parse(pduinfo[12].ToString()) > int.Parse(thcmd))
+                                {
+                                    if (eventhumidity[pduip] != "upper")
+                                    {
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is higher than the upper threshold", ssl);
+                                        evendatabase(pduip, "Humidity is higher than the upper threshold");
+                                        eventhumidity.Remove(pduip);
+                                        eventhumidity.Add(pduip, "upper");
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                if (eventhumidity[pduip] != "normal")
+                                {
+                                    evendatabase(pduip, "Humidity is is back to normal");
+                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is is back to normal", ssl);
+                                    eventhumidity.Remove(pduip);
+                                    eventhumidity.Add(pduip, "normal");
+                                }
+                            }//---------------------
+
+
+                        }
+
+                        // Both this block and the one at pduinfo[7] write eventtemp2 and
+                        // eventhumidity2. When both run in one call, the later block's result is the
+                        // state kept.
+                        if (pdu2current != "N/A" & pdu2current != "0" & pdu2current != "iperror")
+                        {
+                            if (float.Parse(pdu1current) < int.Parse(tum) || float.Parse(pdu1current) > int.Parse(tlm))
+                            {
+                                if (float.Parse(pdu1current) < int.Parse(tum))
+                                {
+                                    if (eventtemp2[pduip] != "lower")
+                                    {
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is below the lower threshold ", ssl);
+                                        evendatabase(pduip, "Temperature is below the lower threshold");
+                                        eventtemp2.Remove(pduip);
+                                        eventtemp2.Add(pduip, "lower");
+                                    }
+                                }
+                                if (float.Parse(pdu1current) > int.Parse(tlm))
+                                {
+                                    if (eventtemp2[pduip] != "upper")
+                                    {
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is higher than the upper threshold", ssl);
+                                        evendatabase(pduip, "Temperature is higher than the upper threshold");
+                                        eventtemp2.Remove(pduip);
+                                        eventtemp2.Add(pduip, "upper");
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                if (eventtemp2[pduip] != "normal")
+                                {
+                                    evendatabase(pduip, "Temperature is is back to normal");
+                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is is back to normal", ssl);
+                                    eventtemp2.Remove(pduip);
+                                    eventtemp2.Add(pduip, "normal");
+                                }
+                            }//--------=============
+                            if (float.Parse(pdu2current) < int.Parse(hum) || float.Parse(pdu2current) > int.Parse(hlm))
+                            {
+                                if (float.Parse(pdu2current) < int.Parse(hum))
+                                {
+                                    if (eventhumidity2[pduip] != "lower")
+                                    {
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is below the lower threshold", ssl);
+                                        evendatabase(pduip, "Humidity is below the lower threshold");
+                                        eventhumidity2.Remove(pduip);
+                                        eventhumidity2.Add(pduip, "lower");
+                                    }
+                                }
+                                if (float.Parse(pdu2current) > int.Parse(hlm))
+                                {
+                                    if (eventhumidity2[pduip] != "upper")
+                                    {
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is higher than the upper threshold", ssl);
+                                        evendatabase(pduip, "Humidity is higher than the upper threshold");
+                                        eventhumidity2.Remove(pduip);
+                                        eventhumidity2.Add(pduip, "upper");
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                if (eventhumidity2[pduip] != "normal")
+                                {
+                                    evendatabase(pduip, "Humidity is is back to normal");
+                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is is back to normal", ssl);
+                                    eventhumidity2.Remove(pduip);
+                                    eventhumidity2.Add(pduip, "normal");
+                                }
+                            }//---------------------
+                        }
+                        if (pduinfo[7].ToString() != "0" & pduinfo[7].ToString() != "N/A" & pduinfo[7].ToString() != "iperror")
+                        {
+                            if (float.Parse(pduinfo[6].ToString()) < int.Parse(tum) || float.Parse(pduinfo[6].ToString()) > int.Parse(tlm))
+                            {
+                                if (float.Parse(pduinfo[6].ToString()) < int.Parse(tum))
+                                {
+                                    if (eventtemp2[pduip] != "lower")
+                                    {
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is below the lower threshold ", ssl);
+                                        evendatabase(pduip, "Temperature is below the lower threshold");
+                                        eventtemp2.Remove(pduip);
+                                        eventtemp2.Add(pduip, "lower");
+                                    }
+                                }
+                                if (float.Parse(pduinfo[6].ToString()) > int.Parse(tlm))
+                                {
+                                    if (eventtemp2[pduip] != "upper")
+                                    {
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is higher than the upper threshold", ssl);
+                                        evendatabase(pduip, "Temperature is higher than the upper threshold");
+                                        eventtemp2.Remove(pduip);
+                                        eventtemp2.Add(pduip, "upper");
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                if (eventtemp2[pduip] != "normal")
+                                {
+                                    evendatabase(pduip, "Temperature is is back to normal");
+                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Temperature is is back to normal", ssl);
+                                    eventtemp2.Remove(pduip);
+                                    eventtemp2.Add(pduip, "normal");
+                                }
+                            }//is pdu 2
+                            if (float.Parse(pduinfo[7].ToString()) < int.Parse(hum) || float.Parse(pduinfo[7].ToString()) > int.Parse(hlm))
+                            {
+                                if (float.Parse(pduinfo[7].ToString()) < int.Parse(hum))
+                                {
+                                    if (eventhumidity2[pduip] != "lower")
+                                    {
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is below the lower threshold", ssl);
+                                        evendatabase(pduip, "Humidity is below the lower threshold");
+                                        eventhumidity2.Remove(pduip);
+                                        eventhumidity2.Add(pduip, "lower");
+                                    }
+                                }
+                                if (float.Parse(pduinfo[7].ToString()) > int.Parse(hlm))
+                                {
+                                    if (eventhumidity2[pduip] != "upper")
+                                    {
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is higher than the upper threshold", ssl);
+                                        evendatabase(pduip, "Humidity is higher than the upper threshold");
+                                        eventhumidity2.Remove(pduip);
+                                        eventhumidity2.Add(pduip, "upper");
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                if (eventhumidity2[pduip] != "normal")
+                                {
+                                    evendatabase(pduip, "Humidity is is back to normal");
+                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server] Humidity is is back to normal", ssl);
+                                    eventhumidity2.Remove(pduip);
+                                    eventhumidity2.Add(pduip, "normal");
+                                }
+                            }
+                        }
+
+
+                        // Per-circuit current check. The first comma field is the circuit count, and
+                        // .2.6.0 returns one value per circuit.
+                        string circuitstr = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", pduip);
+                        float rscircuit = 0;
+                        int criticaldevicenumber = 0;
+                        int warningdevicenumber = 0;
+                        int normaldevicenumber = 0;
+                        if (circuitstr != "N/A" & circuitstr != "iperror")
+                        {
+                            string[] circuitstrs = circuitstr.Split(',');
+                            int circuits = int.Parse(circuitstrs[0]);
+                            int[] circuitvalue = new int[circuits];
+                            string[] circuitsvalue = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", pduip).Split(',');
+                            // The loop runs from 5 so that i - 5 indexes circuits from 0. For example,
+                            // 3 circuits gives i = 5, 6, 7, which maps to indices 0, 1, 2.
+                            for (int i = 5; i <= circuits + 4; i++)
+                            {
+                                if (circuitsvalue[i - 5].ToString() != "N/A" & circuitsvalue[i - 5].ToString() != "iperror")
+                                {
+
+                                    // A value of -2 is stored as 0 and left out of the total. Any
+                                    // other value is added to rscircuit divided by 10, so "125" adds
+                                    // 12.5.
+                                    if (int.Parse(circuitsvalue[i - 5].ToString()) != -2)
+                                    {
+                                        circuitvalue[i - 5] = int.Parse(circuitsvalue[i - 5].ToString());
+                                        rscircuit = rscircuit + float.Parse(circuitsvalue[i - 5].ToString()) / 10;
                                     }
                                     else
                                     {
-                                        normaldevicenumber++;
+                                        circuitvalue[i - 5] = 0;
                                     }
                                 }
                             }
-                        }
-
-                        if (criticaldevicenumber != 0)
-                        {
-                            if (eventpercurrent[pduip] != "overload")
+                            criticaldevicenumber = 0;
+                            warningdevicenumber = 0;
+                            normaldevicenumber = 0;
+                            for (int i = 0; i < circuits; i++)
                             {
-                                sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "The current value is higher than the overload threshold", ssl);
-                                evendatabase(pduip, "The current value is higher than the overload threshold");
-                                eventpercurrent.Remove(pduip);
-                                eventpercurrent.Add(pduip, "overload");
-                            }
-                        }
-                        else
-                        {
-                            if (warningdevicenumber != 0)
-                            {
-                                if (eventpercurrent[pduip] != "warning")
+                                string over = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1) + ".15.0", pduip);
+                                string warning = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1) + ".16.0", pduip);
+                                // circuitvalue is an int array, so its text can never equal "N/A" or
+                                // "iperror". Only the two threshold replies actually gate this block.
+                                if (circuitvalue[i].ToString() != "N/A" & circuitvalue[i].ToString() != "iperror" & over != "N/A" & warning != "N/A" & over != "iperror" & warning != "iperror")
                                 {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Warning", ssl);
-                                    evendatabase(pduip, "The current value is higher than the warning threshold");
-                                    eventpercurrent.Remove(pduip);
-                                    eventpercurrent.Add(pduip, "warning");
-                                }
-                            }
-                            else
-                            {
-                                // Returning to normal requires every circuit to count as normal. A
-                                // circuit with missing thresholds blocks the return.
-                                if (normaldevicenumber == circuits)
-                                {
-                                    if (eventpercurrent[pduip] != "normal")
+                                    // A negative reading sends a mail and records an event on every
+                                    // pass, without checking the previous state, and sets the state to
+                                    // overload.
+                                    if (circuitvalue[i] < 0)
                                     {
-                                        evendatabase(pduip, "The current is back to normal");
-                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]  The current is back to normal", ssl);
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
+                                        evendatabase(pduip, "Power lost or breaker is tripped");
                                         eventpercurrent.Remove(pduip);
-                                        eventpercurrent.Add(pduip, "normal");
+                                        eventpercurrent.Add(pduip, "overload");
+                                    }
+                                    // Above the .16.0 limit counts as critical, and above the .15.0
+                                    // limit as warning. A circuit below both counts as normal.
+                                    if (circuitvalue[i] > int.Parse(warning))
+                                    {
+                                        criticaldevicenumber++;
+                                    }
+                                    else
+                                    {
+                                        if (circuitvalue[i] > int.Parse(over))
+                                        {
+                                            warningdevicenumber++;
+                                        }
+                                        else
+                                        {
+                                            normaldevicenumber++;
+                                        }
                                     }
                                 }
                             }
-                        }
-                    }
-                    // Only slots 0 to 7 are reduced here, by integer division by 10, so "355"
-                    // becomes "35". A thresholds slot that failed stays "N/A" and makes int.Parse
-                    // throw further down.
-                    string[] pduinfos = new string[8];
-                    for (int i = 0; i <= 7; i++)
-                    {
-                        pduinfos[i] = "N/A";
-                        if (pduinfo[i].ToString() != "N/A" & pduinfo[i].ToString() != "iperror")
-                        {
-                            pduinfos[i] = (int.Parse(pduinfo[i].ToString()) / 10) + "";
-                        }
-                    }//----------------
-                    if (pduinfo[8].ToString() != "N/A" & pduinfo[8].ToString() != "iperror")
-                    {
-                        if (pduinfos[0] != "N/A" & pduinfos[0] != "iperror")
-                        {
-                            // The reduced threshold is multiplied back by 100. For example, a raw
-                            // 355 is compared as 3500 with the reading in slot 8: the tenths digit
-                            // is dropped and the scale rises tenfold.
-                            if (float.Parse(pduinfo[8].ToString()) > (int.Parse(pduinfos[1]) * 100))
+
+                            if (criticaldevicenumber != 0)
                             {
-                                if (eventcurrent[pduip] != "overload")
+                                if (eventpercurrent[pduip] != "overload")
                                 {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
+                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "The current value is higher than the overload threshold", ssl);
                                     evendatabase(pduip, "The current value is higher than the overload threshold");
-                                    eventcurrent.Remove(pduip);
-                                    eventcurrent.Add(pduip, "overload");
+                                    eventpercurrent.Remove(pduip);
+                                    eventpercurrent.Add(pduip, "overload");
                                 }
                             }
                             else
                             {
-                                if (float.Parse(pduinfo[8].ToString()) > (int.Parse(pduinfos[0]) * 100))
+                                if (warningdevicenumber != 0)
                                 {
-                                    if (eventcurrent[pduip] != "warning")
+                                    if (eventpercurrent[pduip] != "warning")
                                     {
                                         sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Warning", ssl);
                                         evendatabase(pduip, "The current value is higher than the warning threshold");
-                                        eventcurrent.Remove(pduip);
-                                        eventcurrent.Add(pduip, "warning");
+                                        eventpercurrent.Remove(pduip);
+                                        eventpercurrent.Add(pduip, "warning");
                                     }
                                 }
                                 else
                                 {
-                                    if (eventcurrent[pduip] != "normal")
+                                    // Returning to normal requires every circuit to count as normal. A
+                                    // circuit with missing thresholds blocks the return.
+                                    if (normaldevicenumber == circuits)
                                     {
-                                        evendatabase(pduip, "The current is back to normal");
-                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]  The current is back to normal", ssl);
-                                        eventcurrent.Remove(pduip);
-                                        eventcurrent.Add(pduip, "normal");
+                                        if (eventpercurrent[pduip] != "normal")
+                                        {
+                                            evendatabase(pduip, "The current is back to normal");
+                                            sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]  The current is back to normal", ssl);
+                                            eventpercurrent.Remove(pduip);
+                                            eventpercurrent.Add(pduip, "normal");
+                                        }
                                     }
                                 }
                             }
-
                         }
-                        else
+                        // Only slots 0 to 7 are reduced here, by integer division by 10, so "355"
+                        // becomes "35". A thresholds slot that failed stays "N/A" and makes int.Parse
+                        // throw further down.
+                        string[] pduinfos = new string[8];
+                        for (int i = 0; i <= 7; i++)
                         {
-                            string allowcurrentwarning = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.10.0", pduip);
-                            string allowcurrentoverload = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.10.0", pduip);
-                            if (allowcurrentoverload != "N/A" & allowcurrentoverload != "iperror")
+                            pduinfos[i] = "N/A";
+                            if (pduinfo[i].ToString() != "N/A" & pduinfo[i].ToString() != "iperror")
                             {
-                                if (int.Parse(pduinfo[8].ToString()) > int.Parse(allowcurrentoverload) * 10)
+                                pduinfos[i] = (int.Parse(pduinfo[i].ToString()) / 10) + "";
+                            }
+                        }//----------------
+                        if (pduinfo[8].ToString() != "N/A" & pduinfo[8].ToString() != "iperror")
+                        {
+                            if (pduinfos[0] != "N/A" & pduinfos[0] != "iperror")
+                            {
+                                // The reduced threshold is multiplied back by 100. For example, a raw
+                                // 355 is compared as 3500 with the reading in slot 8: the tenths digit
+                                // is dropped and the scale rises tenfold.
+                                if (float.Parse(pduinfo[8].ToString()) > (int.Parse(pduinfos[1]) * 100))
                                 {
                                     if (eventcurrent[pduip] != "overload")
                                     {
@@ -1238,7 +1215,7 @@ namespace PDUService
                                 }
                                 else
                                 {
-                                    if (int.Parse(pduinfo[8].ToString()) > int.Parse(allowcurrentwarning) * 10)
+                                    if (float.Parse(pduinfo[8].ToString()) > (int.Parse(pduinfos[0]) * 100))
                                     {
                                         if (eventcurrent[pduip] != "warning")
                                         {
@@ -1257,20 +1234,17 @@ namespace PDUService
                                             eventcurrent.Remove(pduip);
                                             eventcurrent.Add(pduip, "normal");
                                         }
-
                                     }
                                 }
+
                             }
                             else
                             {
-                                // This gate tests only the warning OID. The overload OID is parsed
-                                // unguarded on the next line.
-                                if (allowpducurrentwarning != "N/A" & allowpducurrentwarning != "iperror")
+                                string allowcurrentwarning = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.10.0", pduip);
+                                string allowcurrentoverload = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.10.0", pduip);
+                                if (allowcurrentoverload != "N/A" & allowcurrentoverload != "iperror")
                                 {
-                                    // rscircuit holds the circuit total in tenths divided back.
-                                    // Multiplying by 10 returns it to the device's raw scale. For
-                                    // example, 12.5 becomes 125 before the comparison.
-                                    if (rscircuit * 10 > int.Parse(allowpducurrentoverload))
+                                    if (int.Parse(pduinfo[8].ToString()) > int.Parse(allowcurrentoverload) * 10)
                                     {
                                         if (eventcurrent[pduip] != "overload")
                                         {
@@ -1282,7 +1256,7 @@ namespace PDUService
                                     }
                                     else
                                     {
-                                        if (rscircuit * 10 > int.Parse(allowpducurrentwarning))
+                                        if (int.Parse(pduinfo[8].ToString()) > int.Parse(allowcurrentwarning) * 10)
                                         {
                                             if (eventcurrent[pduip] != "warning")
                                             {
@@ -1305,223 +1279,268 @@ namespace PDUService
                                         }
                                     }
                                 }
-                            }
-                        }
-
-                    }
-                    else
-                    {
-                        if (allowpducurrentwarning != "N/A" & allowpducurrentwarning != "iperror")
-                        {
-                            if (rscircuit * 10 > int.Parse(allowpducurrentoverload))
-                            {
-                                if (eventcurrent[pduip] != "overload")
+                                else
                                 {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
-                                    evendatabase(pduip, "The current value is higher than the overload threshold");
-                                    eventcurrent.Remove(pduip);
-                                    eventcurrent.Add(pduip, "overload");
+                                    // This gate tests only the warning OID. The overload OID is parsed
+                                    // unguarded on the next line.
+                                    if (allowpducurrentwarning != "N/A" & allowpducurrentwarning != "iperror")
+                                    {
+                                        // rscircuit holds the circuit total in tenths divided back.
+                                        // Multiplying by 10 returns it to the device's raw scale. For
+                                        // example, 12.5 becomes 125 before the comparison.
+                                        if (rscircuit * 10 > int.Parse(allowpducurrentoverload))
+                                        {
+                                            if (eventcurrent[pduip] != "overload")
+                                            {
+                                                sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
+                                                evendatabase(pduip, "The current value is higher than the overload threshold");
+                                                eventcurrent.Remove(pduip);
+                                                eventcurrent.Add(pduip, "overload");
+                                            }
+                                        }
+                                        else
+                                        {
+                                            if (rscircuit * 10 > int.Parse(allowpducurrentwarning))
+                                            {
+                                                if (eventcurrent[pduip] != "warning")
+                                                {
+                                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Warning", ssl);
+                                                    evendatabase(pduip, "The current value is higher than the warning threshold");
+                                                    eventcurrent.Remove(pduip);
+                                                    eventcurrent.Add(pduip, "warning");
+                                                }
+                                            }
+                                            else
+                                            {
+                                                if (eventcurrent[pduip] != "normal")
+                                                {
+                                                    evendatabase(pduip, "The current is back to normal");
+                                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]  The current is back to normal", ssl);
+                                                    eventcurrent.Remove(pduip);
+                                                    eventcurrent.Add(pduip, "normal");
+                                                }
+
+                                            }
+                                        }
+                                    }
                                 }
                             }
-                            else
+
+                        }
+                        else
+                        {
+                            if (allowpducurrentwarning != "N/A" & allowpducurrentwarning != "iperror")
                             {
-                                if (rscircuit * 10 > int.Parse(allowpducurrentwarning))
+                                if (rscircuit * 10 > int.Parse(allowpducurrentoverload))
                                 {
-                                    if (eventcurrent[pduip] != "warning")
+                                    if (eventcurrent[pduip] != "overload")
                                     {
-                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Warning", ssl);
-                                        evendatabase(pduip, "The current value is higher than the warning threshold");
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
+                                        evendatabase(pduip, "The current value is higher than the overload threshold");
                                         eventcurrent.Remove(pduip);
-                                        eventcurrent.Add(pduip, "warning");
+                                        eventcurrent.Add(pduip, "overload");
                                     }
                                 }
                                 else
                                 {
-                                    if (eventcurrent[pduip] != "normal")
+                                    if (rscircuit * 10 > int.Parse(allowpducurrentwarning))
                                     {
-                                        evendatabase(pduip, "The current is back to normal");
-                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]  The current is back to normal", ssl);
-                                        eventcurrent.Remove(pduip);
-                                        eventcurrent.Add(pduip, "normal");
-                                    }
-                                }
-                            }
-                        }
-                    }//------------
-
-
-                    // Sensors 2 and 3 keep their own states in eventcurrent (keys ip/2 and ip/3), so
-                    // they neither overwrite nor clear the state of the main current check.
-                    if (pduinfo[9].ToString() != "N/A" & pduinfo[9].ToString() != "iperror")
-                    {
-                        if (float.Parse(pduinfo[9].ToString()) > (int.Parse(pduinfos[3]) * 100))
-                        {
-                            if (eventcurrent[pduip + "/2"] != "overload")
-                            {
-                                sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
-                                evendatabase(pduip, "The current value is higher than the overload threshold");
-                                eventcurrent.Remove(pduip + "/2");
-                                eventcurrent.Add(pduip + "/2", "overload");
-                            }
-                        }
-                        else
-                        {
-                            if (float.Parse(pduinfo[9].ToString()) > (int.Parse(pduinfos[2]) * 100))
-                            {
-                                if (eventcurrent[pduip + "/2"] != "warning")
-                                {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Warning", ssl);
-                                    evendatabase(pduip, "The current value is higher than the warning threshold");
-                                    eventcurrent.Remove(pduip + "/2");
-                                    eventcurrent.Add(pduip + "/2", "warning");
-                                }
-                            }
-                            else
-                            {
-                                if (eventcurrent[pduip + "/2"] != "normal")
-                                {
-                                    evendatabase(pduip, "The current is back to normal");
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]  The current is back to normal", ssl);
-                                    eventcurrent.Remove(pduip + "/2");
-                                    eventcurrent.Add(pduip + "/2", "normal");
-                                }
-                            }
-                        }
-                    }
-                    if (pduinfo[10].ToString() != "N/A" & pduinfo[10].ToString() != "iperror")
-                    {
-                        if (float.Parse(pduinfo[10].ToString()) > (int.Parse(pduinfos[5]) * 100))
-                        {
-                            if (eventcurrent[pduip + "/3"] != "overload")
-                            {
-                                sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
-                                evendatabase(pduip, "The current value is higher than the overload threshold");
-                                eventcurrent.Remove(pduip + "/3");
-                                eventcurrent.Add(pduip + "/3", "overload");
-                            }
-                        }
-                        else
-                        {
-                            if (float.Parse(pduinfo[10].ToString()) > (int.Parse(pduinfos[4]) * 100))
-                            {
-                                if (eventcurrent[pduip + "/3"] != "warning")
-                                {
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Warning", ssl);
-                                    evendatabase(pduip, "The current value is higher than the warning threshold");
-                                    eventcurrent.Remove(pduip + "/3");
-                                    eventcurrent.Add(pduip + "/3", "warning");
-                                }
-                            }
-                            else
-                            {
-                                if (eventcurrent[pduip + "/3"] != "normal")
-                                {
-                                    evendatabase(pduip, "The current is back to normal");
-                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]  The current is back to normal", ssl);
-                                    eventcurrent.Remove(pduip + "/3");
-                                    eventcurrent.Add(pduip + "/3", "normal");
-                                }
-                            }
-                        }
-                    }//------------count
-                    int CountNumberOverload = 0, CountNumberWarning = 0, CountNumberNormalSum = 0;
-                    string TempCircuitCount = pduadd(".1.3.6.1.4.1.17420.2.2.9.1", pduip);
-                    // This compares against "iperoor", which no call returns. An "iperror" reply
-                    // therefore passes this guard, and the per-circuit values below are then
-                    // filtered on their own.
-                    if (TempCircuitCount != "N/A" & TempCircuitCount != "iperoor")
-                    {
-                        CountNumberOverload = 0;
-                        CountNumberWarning = 0;
-                        CountNumberNormalSum = 0;
-                        // This block always scans twelve circuit positions, regardless of the
-                        // count the device reports.
-                        for (int i = 1; i <= 12; i++)
-                        {
-                            string DataAmp = pduadd(".1.3.6.1.4.1.17420.2.3." + i + ".2", pduip);
-                            string MaxAmp = pduadd(".1.3.6.1.4.1.17420.2.2.10." + i, pduip);
-                            string NormalAmp = pduadd(".1.3.6.1.4.1.17420.2.2.11." + i, pduip);
-                            if (DataAmp != "N/A" & DataAmp != "iperror" & MaxAmp != "N/A" & NormalAmp != "N/A" & MaxAmp != "iperror" & NormalAmp != "iperror")
-                            {
-                                // NormalAmp is tested first and counts as overload, and MaxAmp
-                                // counts as warning. The reading is divided by 10, so "165" is
-                                // 16.5.
-                                if ((float.Parse(DataAmp) / 10) > int.Parse(NormalAmp))
-                                {
-                                    CountNumberOverload++;
-                                }
-                                else
-                                {
-                                    if ((float.Parse(DataAmp) / 10) > int.Parse(MaxAmp))
-                                    {
-                                        CountNumberWarning++;
+                                        if (eventcurrent[pduip] != "warning")
+                                        {
+                                            sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Warning", ssl);
+                                            evendatabase(pduip, "The current value is higher than the warning threshold");
+                                            eventcurrent.Remove(pduip);
+                                            eventcurrent.Add(pduip, "warning");
+                                        }
                                     }
                                     else
                                     {
-                                        CountNumberNormalSum++;
+                                        if (eventcurrent[pduip] != "normal")
+                                        {
+                                            evendatabase(pduip, "The current is back to normal");
+                                            sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]  The current is back to normal", ssl);
+                                            eventcurrent.Remove(pduip);
+                                            eventcurrent.Add(pduip, "normal");
+                                        }
                                     }
                                 }
                             }
-                        }
-                        if (CountNumberOverload != 0)
+                        }//------------
+
+
+                        // Sensors 2 and 3 keep their own states in eventcurrent (keys ip/2 and ip/3), so
+                        // they neither overwrite nor clear the state of the main current check.
+                        if (pduinfo[9].ToString() != "N/A" & pduinfo[9].ToString() != "iperror")
                         {
-                            if (eventpercurrent[pduip] != "overload")
+                            if (float.Parse(pduinfo[9].ToString()) > (int.Parse(pduinfos[3]) * 100))
                             {
-                                sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
-                                evendatabase(pduip, "The current value is higher than the overload threshold");
-                                eventpercurrent.Remove(pduip);
-                                eventpercurrent.Add(pduip, "overload");
-                            }
-                        }
-                        else
-                        {
-                            if (CountNumberWarning != 0)
-                            {
-                                if (eventpercurrent[pduip] != "warning")
+                                if (eventcurrent[pduip + "/2"] != "overload")
                                 {
-                                    // The subject reads "Overload", while the recorded event names
-                                    // the warning threshold.
                                     sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
-                                    evendatabase(pduip, "The current value is higher than the warning threshold");
-                                    eventpercurrent.Remove(pduip);
-                                    eventpercurrent.Add(pduip, "warning");
+                                    evendatabase(pduip, "The current value is higher than the overload threshold");
+                                    eventcurrent.Remove(pduip + "/2");
+                                    eventcurrent.Add(pduip + "/2", "overload");
                                 }
                             }
                             else
                             {
-                                // Returning to normal needs all twelve positions to count as
-                                // normal. A position without valid replies keeps the state where
-                                // it is.
-                                if (CountNumberNormalSum == 12)
+                                if (float.Parse(pduinfo[9].ToString()) > (int.Parse(pduinfos[2]) * 100))
                                 {
-                                    if (eventpercurrent[pduip] != "normal")
+                                    if (eventcurrent[pduip + "/2"] != "warning")
+                                    {
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Warning", ssl);
+                                        evendatabase(pduip, "The current value is higher than the warning threshold");
+                                        eventcurrent.Remove(pduip + "/2");
+                                        eventcurrent.Add(pduip + "/2", "warning");
+                                    }
+                                }
+                                else
+                                {
+                                    if (eventcurrent[pduip + "/2"] != "normal")
                                     {
                                         evendatabase(pduip, "The current is back to normal");
                                         sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]  The current is back to normal", ssl);
+                                        eventcurrent.Remove(pduip + "/2");
+                                        eventcurrent.Add(pduip + "/2", "normal");
+                                    }
+                                }
+                            }
+                        }
+                        if (pduinfo[10].ToString() != "N/A" & pduinfo[10].ToString() != "iperror")
+                        {
+                            if (float.Parse(pduinfo[10].ToString()) > (int.Parse(pduinfos[5]) * 100))
+                            {
+                                if (eventcurrent[pduip + "/3"] != "overload")
+                                {
+                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
+                                    evendatabase(pduip, "The current value is higher than the overload threshold");
+                                    eventcurrent.Remove(pduip + "/3");
+                                    eventcurrent.Add(pduip + "/3", "overload");
+                                }
+                            }
+                            else
+                            {
+                                if (float.Parse(pduinfo[10].ToString()) > (int.Parse(pduinfos[4]) * 100))
+                                {
+                                    if (eventcurrent[pduip + "/3"] != "warning")
+                                    {
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Warning", ssl);
+                                        evendatabase(pduip, "The current value is higher than the warning threshold");
+                                        eventcurrent.Remove(pduip + "/3");
+                                        eventcurrent.Add(pduip + "/3", "warning");
+                                    }
+                                }
+                                else
+                                {
+                                    if (eventcurrent[pduip + "/3"] != "normal")
+                                    {
+                                        evendatabase(pduip, "The current is back to normal");
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]  The current is back to normal", ssl);
+                                        eventcurrent.Remove(pduip + "/3");
+                                        eventcurrent.Add(pduip + "/3", "normal");
+                                    }
+                                }
+                            }
+                        }//------------count
+                        int CountNumberOverload = 0, CountNumberWarning = 0, CountNumberNormalSum = 0;
+                        string TempCircuitCount = pduadd(".1.3.6.1.4.1.17420.2.2.9.1", pduip);
+                        // This compares against "iperoor", which no call returns. An "iperror" reply
+                        // therefore passes this guard, and the per-circuit values below are then
+                        // filtered on their own.
+                        if (TempCircuitCount != "N/A" & TempCircuitCount != "iperoor")
+                        {
+                            CountNumberOverload = 0;
+                            CountNumberWarning = 0;
+                            CountNumberNormalSum = 0;
+                            // This block always scans twelve circuit positions, regardless of the
+                            // count the device reports.
+                            for (int i = 1; i <= 12; i++)
+                            {
+                                string DataAmp = pduadd(".1.3.6.1.4.1.17420.2.3." + i + ".2", pduip);
+                                string MaxAmp = pduadd(".1.3.6.1.4.1.17420.2.2.10." + i, pduip);
+                                string NormalAmp = pduadd(".1.3.6.1.4.1.17420.2.2.11." + i, pduip);
+                                if (DataAmp != "N/A" & DataAmp != "iperror" & MaxAmp != "N/A" & NormalAmp != "N/A" & MaxAmp != "iperror" & NormalAmp != "iperror")
+                                {
+                                    // NormalAmp is tested first and counts as overload, and MaxAmp
+                                    // counts as warning. The reading is divided by 10, so "165" is
+                                    // 16.5.
+                                    if ((float.Parse(DataAmp) / 10) > int.Parse(NormalAmp))
+                                    {
+                                        CountNumberOverload++;
+                                    }
+                                    else
+                                    {
+                                        if ((float.Parse(DataAmp) / 10) > int.Parse(MaxAmp))
+                                        {
+                                            CountNumberWarning++;
+                                        }
+                                        else
+                                        {
+                                            CountNumberNormalSum++;
+                                        }
+                                    }
+                                }
+                            }
+                            if (CountNumberOverload != 0)
+                            {
+                                if (eventpercurrent[pduip] != "overload")
+                                {
+                                    sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
+                                    evendatabase(pduip, "The current value is higher than the overload threshold");
+                                    eventpercurrent.Remove(pduip);
+                                    eventpercurrent.Add(pduip, "overload");
+                                }
+                            }
+                            else
+                            {
+                                if (CountNumberWarning != 0)
+                                {
+                                    if (eventpercurrent[pduip] != "warning")
+                                    {
+                                        // The subject reads "Overload", while the recorded event names
+                                        // the warning threshold.
+                                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "PDU Current Overload", ssl);
+                                        evendatabase(pduip, "The current value is higher than the warning threshold");
                                         eventpercurrent.Remove(pduip);
-                                        eventpercurrent.Add(pduip, "normal");
+                                        eventpercurrent.Add(pduip, "warning");
+                                    }
+                                }
+                                else
+                                {
+                                    // Returning to normal needs all twelve positions to count as
+                                    // normal. A position without valid replies keeps the state where
+                                    // it is.
+                                    if (CountNumberNormalSum == 12)
+                                    {
+                                        if (eventpercurrent[pduip] != "normal")
+                                        {
+                                            evendatabase(pduip, "The current is back to normal");
+                                            sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]  The current is back to normal", ssl);
+                                            eventpercurrent.Remove(pduip);
+                                            eventpercurrent.Add(pduip, "normal");
+                                        }
                                     }
                                 }
                             }
                         }
                     }
-                }
-                else
-                {
-                    // Any address whose system query fails ends up here. The lost-connection alert
-                    // fires once, until a later successful query resets the state to normal.
-                    if (ipstatu[pduip] != "unreachable")
+                    else
                     {
-                        sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]" + pduip + "  connection lost", ssl);
-                        evendatabase(pduip, pduip + "  connection lost");
-                        ipstatu.Remove(pduip);
-                        ipstatu.Add(pduip, "unreachable");
+                        // Any address whose system query fails ends up here. The lost-connection alert
+                        // fires once, until a later successful query resets the state to normal.
+                        if (ipstatu[pduip] != "unreachable")
+                        {
+                            sendwaring(pduip, smtpserver, smtpuser, smtppassword, smtpsender, smtpmail1, smtpmail2, smtpmail3, "[PDU Server]" + pduip + "  connection lost", ssl);
+                            evendatabase(pduip, pduip + "  connection lost");
+                            ipstatu.Remove(pduip);
+                            ipstatu.Add(pduip, "unreachable");
+                        }
                     }
-                }
                 
-            }
-            catch
-            {
+                }
+                catch
+                {
+                }
             }
         }
 

@@ -125,15 +125,23 @@ namespace PDU.Tests
             }
         }
 
+        static readonly string LockFile = Path.Combine(Env.Work, "service.lock");
+
+        /// <summary>The service under mono-service on the tests' data folder.</summary>
+        static Process StartService()
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PDUService.exe");
+            ProcessStartInfo psi = new ProcessStartInfo("mono-service", "--no-daemon -l:" + LockFile + " " + exe) { UseShellExecute = false };
+            psi.EnvironmentVariables["PDU_DATA_DIR"] = Env.DataDir;
+            File.Delete(LockFile);
+            return Process.Start(psi);
+        }
+
         [Fact]
         public void the_service_starts_under_mono_service_and_runs_its_timers_at_the_stored_period()
         {
             Env.Sql("update stmp set period='1'");
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PDUService.exe");
-            string lockFile = Path.Combine(Env.Work, "service.lock");
-            ProcessStartInfo psi = new ProcessStartInfo("mono-service", "--no-daemon -l:" + lockFile + " " + exe) { UseShellExecute = false };
-            psi.EnvironmentVariables["PDU_DATA_DIR"] = Env.DataDir;
-            using (Process service = Process.Start(psi))
+            using (Process service = StartService())
             {
                 try
                 {
@@ -144,6 +152,26 @@ namespace PDU.Tests
                     Env.WaitFor(() => Env.Sql("select * from groupinfo").Rows.Count > 0, 60, "the group totals of the period timer");
                     Env.WaitFor(() => Env.Sql("select * from pduinfo2").Rows.Count >= 48, 30, "the readings of the 60 s timer");
                     Assert.Equal(new[] { Env.Device1, Env.Device2 }, Env.Sql("select distinct ip from pduinfo order by ip").Rows.Cast<DataRow>().Select(x => x[0]));
+                }
+                finally
+                {
+                    service.Kill();
+                    service.WaitForExit();
+                }
+            }
+        }
+
+        [Fact]
+        public void without_a_stored_period_the_group_totals_wait_for_the_default_of_15_minutes()
+        {
+            Env.Sql("delete from stmp");
+            using (Process service = StartService())
+            {
+                try
+                {
+                    Env.WaitFor(() => File.Exists(LockFile), 30, "the service");
+                    Thread.Sleep(5000);
+                    Assert.Equal(0, Env.Sql("select * from groupinfo").Rows.Count);
                 }
                 finally
                 {
