@@ -809,8 +809,8 @@ namespace PDUService
                             ipstatu.Add(pduip, "normal");
                         }
                         // The thresholds are read as strings and parsed with int.Parse at each
-                        // comparison. A reply of "N/A" or "iperror" there throws and ends the rest of
-                        // the method.
+                        // comparison. A check whose reading or limits reply "N/A" or "iperror" is
+                        // skipped.
                         string td, th, tcmd, thcmd;
                         td = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", pduip);//td
                         th = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", pduip);//th
@@ -849,9 +849,11 @@ namespace PDUService
                             pduinfo[6] = pdu1current;
                             pduinfo[7] = pdu2current;
                         }
-                        // A reading of "0", "N/A" or "iperror" in slot 12 skips both the temperature
-                        // and humidity checks on slots 11 and 12.
-                        if (pduinfo[12].ToString() != "0" & pduinfo[12].ToString() != "N/A" & pduinfo[12].ToString() != "iperror")
+                        // A reading of "0", "N/A" or "iperror" in slot 12, or an unreadable
+                        // temperature in slot 11 or limit, skips both the temperature and humidity
+                        // checks on slots 11 and 12.
+                        if (pduinfo[12].ToString() != "0" & pduinfo[12].ToString() != "N/A" & pduinfo[12].ToString() != "iperror" & pduinfo[11].ToString() != "N/A" & pduinfo[11].ToString() != "iperror"
+                            & td != "N/A" & td != "iperror" & th != "N/A" & th != "iperror" & tcmd != "N/A" & tcmd != "iperror" & thcmd != "N/A" & thcmd != "iperror")
                         {
                             // The inner checks below split the out-of-range case into lower and upper,
                             // so each direction has its own state and alert. Moving from lower
@@ -930,7 +932,8 @@ namespace PDUService
                         // Both this block and the one at pduinfo[7] write eventtemp2 and
                         // eventhumidity2. When both run in one call, the later block's result is the
                         // state kept.
-                        if (pdu2current != "N/A" & pdu2current != "0" & pdu2current != "iperror")
+                        if (pdu2current != "N/A" & pdu2current != "0" & pdu2current != "iperror" & pdu1current != "N/A" & pdu1current != "iperror"
+                            & tum != "N/A" & tum != "iperror" & tlm != "N/A" & tlm != "iperror" & hum != "N/A" & hum != "iperror" & hlm != "N/A" & hlm != "iperror")
                         {
                             if (float.Parse(pdu1current) < int.Parse(tum) || float.Parse(pdu1current) > int.Parse(tlm))
                             {
@@ -999,7 +1002,8 @@ namespace PDUService
                                 }
                             }//---------------------
                         }
-                        if (pduinfo[7].ToString() != "0" & pduinfo[7].ToString() != "N/A" & pduinfo[7].ToString() != "iperror")
+                        if (pduinfo[7].ToString() != "0" & pduinfo[7].ToString() != "N/A" & pduinfo[7].ToString() != "iperror" & pduinfo[6].ToString() != "N/A" & pduinfo[6].ToString() != "iperror"
+                            & tum != "N/A" & tum != "iperror" & tlm != "N/A" & tlm != "iperror" & hum != "N/A" & hum != "iperror" & hlm != "N/A" & hlm != "iperror")
                         {
                             if (float.Parse(pduinfo[6].ToString()) < int.Parse(tum) || float.Parse(pduinfo[6].ToString()) > int.Parse(tlm))
                             {
@@ -1185,8 +1189,8 @@ namespace PDUService
                             }
                         }
                         // Only slots 0 to 7 are reduced here, by integer division by 10, so "355"
-                        // becomes "35". A thresholds slot that failed stays "N/A" and makes int.Parse
-                        // throw further down.
+                        // becomes "35". A thresholds slot that failed stays "N/A", and the check
+                        // that needs it is skipped.
                         string[] pduinfos = new string[8];
                         for (int i = 0; i <= 7; i++)
                         {
@@ -1198,7 +1202,7 @@ namespace PDUService
                         }//----------------
                         if (pduinfo[8].ToString() != "N/A" & pduinfo[8].ToString() != "iperror")
                         {
-                            if (pduinfos[0] != "N/A" & pduinfos[0] != "iperror")
+                            if (pduinfos[0] != "N/A" & pduinfos[1] != "N/A")
                             {
                                 // The reduced threshold is multiplied back by 100. For example, a raw
                                 // 355 is compared as 3500 with the reading in slot 8: the tenths digit
@@ -1242,7 +1246,7 @@ namespace PDUService
                             {
                                 string allowcurrentwarning = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.10.0", pduip);
                                 string allowcurrentoverload = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.10.0", pduip);
-                                if (allowcurrentoverload != "N/A" & allowcurrentoverload != "iperror")
+                                if (allowcurrentoverload != "N/A" & allowcurrentoverload != "iperror" & allowcurrentwarning != "N/A" & allowcurrentwarning != "iperror")
                                 {
                                     if (int.Parse(pduinfo[8].ToString()) > int.Parse(allowcurrentoverload) * 10)
                                     {
@@ -1370,7 +1374,7 @@ namespace PDUService
 
                         // Sensors 2 and 3 keep their own states in eventcurrent (keys ip/2 and ip/3), so
                         // they neither overwrite nor clear the state of the main current check.
-                        if (pduinfo[9].ToString() != "N/A" & pduinfo[9].ToString() != "iperror")
+                        if (pduinfo[9].ToString() != "N/A" & pduinfo[9].ToString() != "iperror" & pduinfos[2] != "N/A" & pduinfos[3] != "N/A")
                         {
                             if (float.Parse(pduinfo[9].ToString()) > (int.Parse(pduinfos[3]) * 100))
                             {
@@ -1406,7 +1410,7 @@ namespace PDUService
                                 }
                             }
                         }
-                        if (pduinfo[10].ToString() != "N/A" & pduinfo[10].ToString() != "iperror")
+                        if (pduinfo[10].ToString() != "N/A" & pduinfo[10].ToString() != "iperror" & pduinfos[4] != "N/A" & pduinfos[5] != "N/A")
                         {
                             if (float.Parse(pduinfo[10].ToString()) > (int.Parse(pduinfos[5]) * 100))
                             {
@@ -1830,7 +1834,8 @@ namespace PDUService
                         // With ||, this condition is true for every value, so yy always receives
                         // the raw value. Negative values are still excluded by the <= 0 test
                         // below.
-                        if (circuitsvalue[i] != "-2" || circuitsvalue[i] != "-0.2")
+                        // A reading the reply lacks, or one of "N/A" or "iperror", counts as 0.
+                        if (i < circuitsvalue.Length && circuitsvalue[i] != "N/A" && circuitsvalue[i] != "iperror" && (circuitsvalue[i] != "-2" || circuitsvalue[i] != "-0.2"))
                         {
                             yy[i] = circuitsvalue[i];
                         }
@@ -1867,7 +1872,7 @@ namespace PDUService
                         {
                             string currentxc = "0";
                             string pduinfo99x = pduadd2(".1.3.6.1.4.1.17420.2.3." + i + ".2", ip);
-                            if (pduinfo99x != "N/A")
+                            if (pduinfo99x != "N/A" && pduinfo99x != "iperror")
                             {
                                 currentxc = pduinfo99x;
                             }
@@ -1877,7 +1882,7 @@ namespace PDUService
                         for (int i = 1; i <= circuits; i++)
                         {
                             // This branch scales by 100, so "1234" adds 12.34. A position that
-                            // answers "N/A" counts as "0".
+                            // answers "N/A" or "iperror" counts as "0".
                             if (float.Parse(yy[i - 1].ToString()) / 100 <= 0)
                             {
                             }
@@ -1893,9 +1898,9 @@ namespace PDUService
                     {
                         cur = "0";
                         // This uses pduadd (2000 ms, one retry), unlike the rest of the method. An
-                        // "iperror" reply makes float.Parse throw, and nothing here catches it.
+                        // "N/A" or "iperror" reply counts as 0.
                         cur = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
-                        if (cur == "N/A") cur = "0";
+                        if (cur == "N/A" || cur == "iperror") cur = "0";
                         rscircuit = float.Parse(rscircuit.ToString()) + float.Parse(cur) / 100;
                     }
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using PDUService;
@@ -18,6 +19,7 @@ namespace PDU.Tests
         const string E = ".1.3.6.1.4.1.17420";
         readonly Service1 service = new Service1();
         readonly Dictionary<string, string> saved = new Dictionary<string, string>();
+        string[] lines;
 
         public AlarmTests()
         {
@@ -27,7 +29,20 @@ namespace PDU.Tests
 
         public void Dispose()
         {
+            if (lines != null) File.WriteAllLines(DataFile, lines);
             foreach (var kv in saved) Env.SetValue(Env.Device1, kv.Key, kv.Value);
+        }
+
+        static string DataFile
+        {
+            get { return Path.Combine(Env.DeviceData, Env.Device1 + ".txt"); }
+        }
+
+        /// <summary>The device answers noSuchName for the OID, as a unit without it does.</summary>
+        void Drop(string oid)
+        {
+            if (lines == null) lines = File.ReadAllLines(DataFile);
+            File.WriteAllLines(DataFile, File.ReadAllLines(DataFile).Where(l => !l.StartsWith(oid + " ")));
         }
 
         void Set(string oid, string value)
@@ -111,6 +126,17 @@ namespace PDU.Tests
             Set(E + ".1.3.7.0", "3500");
             Assert.Equal(new[] { "The current value is higher than the warning threshold" }, Pass(1));
             Assert.Empty(Pass(0));
+        }
+
+        [Fact]
+        public void a_limit_the_device_does_not_answer_skips_its_own_check_and_the_later_checks_still_run()
+        {
+            // Sensor 1's lower humidity limit, checked before the currents, and the first current
+            // limit pair's overload limit.
+            Drop(E + ".1.4.44.0");
+            Drop(E + ".1.2.12.2.7.0");
+            Set(E + ".1.3.7.0", "3500");
+            Assert.Equal(new[] { "The current value is higher than the warning threshold" }, Pass(1));
         }
 
         [Fact]

@@ -73,6 +73,22 @@ namespace PDU.Tests
         }
 
         [Fact]
+        public void savegroupdata_counts_the_readings_a_device_gives_when_it_gives_fewer_than_its_outlets()
+        {
+            string currents = Env.Value(Env.Device1, E + ".1.2.6.0");
+            Env.SetValue(Env.Device1, E + ".1.2.6.0", "12,8");
+            try
+            {
+                Env.Call(new Service1(), "savegroupdata");
+                Assert.Equal(GroupTotal(Env.Device1, Env.Device2), Env.Sql("select curent from groupinfo").Rows[0][0]);
+            }
+            finally
+            {
+                Env.SetValue(Env.Device1, E + ".1.2.6.0", currents);
+            }
+        }
+
+        [Fact]
         public void with_MySQL_selected_group_totals_events_and_readings_go_to_MySQL()
         {
             Env.NewMySqlDatabase();
