@@ -191,9 +191,10 @@ namespace PDU.Tests
         }
 
         /// <summary>
-        /// The connections this process holds open: its handles on C:\pdu.mdb, and its TCP connections
-        /// to MariaDB (3306) and the SQL Server stand-in (1433) once the client pools have let go of
-        /// the closed ones.
+        /// The connections this process holds open: its handles on the log file of C:\pdu.mdb (one for
+        /// each open connection that has read; SQLite keeps a closed connection's handle on the file
+        /// itself for the next to reuse), and its TCP connections to MariaDB (3306) and the SQL Server
+        /// stand-in (1433) once the client pools have let go of the closed ones.
         /// </summary>
         public static int OpenConnections()
         {
@@ -209,7 +210,7 @@ namespace PDU.Tests
             foreach (string fd in Directory.GetFiles("/proc/self/fd"))
             {
                 string target = Mono.Unix.UnixPath.TryReadLink(fd);
-                if (target == DbFile || (target != null && sockets.Contains(target))) count++;
+                if (target == DbFile + "-wal" || (target != null && sockets.Contains(target))) count++;
             }
             return count;
         }
