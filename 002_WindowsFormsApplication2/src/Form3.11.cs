@@ -75,11 +75,12 @@ namespace WindowsFormsApplication2
                                     // never moves below page 1.
                                     if (Convert.ToInt32(this.page.Text) > 1)
                                     {
+                                        MySqlConnection mysql = null;
                                         try
                                         {
 
                                             string com = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="+reader[2].ToString();
-                                            MySqlConnection mysql = new MySqlConnection(com);
+                                            mysql = new MySqlConnection(com);
                                             MySqlCommand cmd1 = mysql.CreateCommand();
 
                                             mysql.Open();
@@ -167,6 +168,7 @@ namespace WindowsFormsApplication2
                                                 this.Close();
                                             }
                                         }
+                                        finally { if (mysql != null) mysql.Close(); }
                                     }
 
                                 }
@@ -175,6 +177,7 @@ namespace WindowsFormsApplication2
                                     // As in the other branches, page 1 has nothing before it.
                                     if (Convert.ToInt32(this.page.Text) > 1)
                                     { 
+                                        SqlConnection mysql = null;
                                         try
                                         {
 
@@ -182,7 +185,7 @@ namespace WindowsFormsApplication2
                                             // active databaseinfo row in the same order as for
                                             // MySQL.
                                             string com = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="+reader[2].ToString();
-                                            SqlConnection mysql = new SqlConnection(com);
+                                            mysql = new SqlConnection(com);
                                             SqlCommand cmd1 = mysql.CreateCommand();
 
                                             mysql.Open();
@@ -248,6 +251,7 @@ namespace WindowsFormsApplication2
                                                 this.Close();
                                             }
                                         }
+                                        finally { if (mysql != null) mysql.Close(); }
 
                                     }
                                 }
@@ -300,6 +304,7 @@ namespace WindowsFormsApplication2
 
                                     DataTable dt = new DataTable();
                                     adp.Fill(dt);
+                                    connection1.Close();
                                     dataGridView4.DataSource = dt;
                                     this.dataGridView4.Columns[0].HeaderText = "Group Name";
                                     this.dataGridView4.Columns[1].HeaderText = "Time";
@@ -314,6 +319,7 @@ namespace WindowsFormsApplication2
                         }
                     }
                     catch (Exception ex) { MessageBox.Show(ex.Message); }
+                    finally { connection.Close(); }
                 }
                     
             }
@@ -355,11 +361,12 @@ namespace WindowsFormsApplication2
                                 {
                                     if (Convert.ToInt32(this.page.Text) > 1)
                                     {
+                                        MySqlConnection mysql = null;
                                         try
                                         {
 
                                             string com = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="+reader[2].ToString();
-                                            MySqlConnection mysql = new MySqlConnection(com);
+                                            mysql = new MySqlConnection(com);
                                             MySqlCommand cmd1 = mysql.CreateCommand();
 
                                             mysql.Open();
@@ -433,6 +440,7 @@ namespace WindowsFormsApplication2
                                                 this.Close();
                                             }
                                         }
+                                        finally { if (mysql != null) mysql.Close(); }
                                     }
 
                                 }
@@ -442,11 +450,12 @@ namespace WindowsFormsApplication2
                                     // guard as the other device branches.
                                     if (Convert.ToInt32(this.page.Text) > 1)
                                     {
+                                        SqlConnection mysql = null;
                                         try
                                         {
 
                                             string com = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="+reader[2].ToString();
-                                            SqlConnection mysql = new SqlConnection(com);
+                                            mysql = new SqlConnection(com);
                                             SqlCommand cmd1 = mysql.CreateCommand();
 
                                             mysql.Open();
@@ -518,6 +527,7 @@ namespace WindowsFormsApplication2
                                                 this.Close();
                                             }
                                         }
+                                        finally { if (mysql != null) mysql.Close(); }
 
                                     }
                                 }
@@ -567,6 +577,7 @@ namespace WindowsFormsApplication2
 
                                     DataTable dt = new DataTable();
                                     adp.Fill(dt);
+                                    connection1.Close();
                                     dataGridView4.DataSource = dt;
                                     if (this.level == "1")
                                     {
@@ -591,6 +602,7 @@ namespace WindowsFormsApplication2
                         }
                     }
                     catch (Exception ex) { MessageBox.Show(ex.Message); }
+                    finally { connection.Close(); }
                 }
                     
             }

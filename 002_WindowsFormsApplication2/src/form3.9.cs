@@ -119,6 +119,7 @@ namespace WindowsFormsApplication2
                                     {
 
                                         string myConnectionString;
+                                        MySqlConnection conn = null;
 
                                         try
                                         {
@@ -127,7 +128,7 @@ namespace WindowsFormsApplication2
                                             // differ: the database is field 2 but comes last here,
                                             // after uid and pwd.
                                             myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            MySqlConnection conn = new MySqlConnection(myConnectionString);
+                                            conn = new MySqlConnection(myConnectionString);
 
                                             MySqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
@@ -202,15 +203,17 @@ namespace WindowsFormsApplication2
 
                                             }
                                         }
+                                        finally { if (conn != null) conn.Close(); }
                                     }
                                     else if (ThisReader[0].ToString() == "mssql")
                                     {
                                         string myConnectionString;
+                                        SqlConnection conn = null;
 
                                         try
                                         {
                                             myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            SqlConnection conn = new SqlConnection(myConnectionString);
+                                            conn = new SqlConnection(myConnectionString);
                                             SqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
 
@@ -262,6 +265,7 @@ namespace WindowsFormsApplication2
 
                                             }
                                         }
+                                        finally { if (conn != null) conn.Close(); }
 
                                     }
                                 }
@@ -304,6 +308,7 @@ namespace WindowsFormsApplication2
 
                             DataTable tb = new DataTable();
                             da.Fill(tb);
+                            oConnection.Close();
                             dataGridView4.DataSource = tb;
                             // Same three-column group layout as the server branches, indexed after
                             // the binding above.
@@ -328,6 +333,7 @@ namespace WindowsFormsApplication2
                             // are skipped. Only the message text is shown.
                             MessageBox.Show(ex.Message);
                         }
+                        finally { ThisConnection.Close(); }
                     }
                 }
                 // In paged mode, levels "1" and "2" share this block: level "1" reads pduinfo by ip,
@@ -386,10 +392,11 @@ namespace WindowsFormsApplication2
                                     if (ThisReader[0].ToString() == "mysql")
                                     {
                                         string myConnectionString;
+                                        MySqlConnection conn = null;
                                         try
                                         {
                                             myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            MySqlConnection conn = new MySqlConnection(myConnectionString);
+                                            conn = new MySqlConnection(myConnectionString);
                                             MySqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
 
@@ -450,14 +457,16 @@ namespace WindowsFormsApplication2
 
                                             }
                                         }
+                                        finally { if (conn != null) conn.Close(); }
                                     }
                                     else if (ThisReader[0].ToString() == "mssql")
                                     {
                                         string myConnectionString;
+                                        SqlConnection conn = null;
                                         try
                                         {
                                             myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            SqlConnection conn = new SqlConnection(myConnectionString);
+                                            conn = new SqlConnection(myConnectionString);
                                             SqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
 
@@ -512,6 +521,7 @@ namespace WindowsFormsApplication2
 
                                             }
                                         }
+                                        finally { if (conn != null) conn.Close(); }
 
 
                                     }
@@ -540,6 +550,7 @@ namespace WindowsFormsApplication2
 
                             DataTable tb = new DataTable();
                             da.Fill(tb);
+                            oConnection.Close();
                            
                             dataGridView4.DataSource = tb;
                             if (level == "1")
@@ -569,6 +580,7 @@ namespace WindowsFormsApplication2
                         {
                             MessageBox.Show(ex.Message);
                         }
+                        finally { ThisConnection.Close(); }
                     }
                 }
             }
@@ -628,11 +640,12 @@ namespace WindowsFormsApplication2
                                     if (ThisReader[0].ToString() == "mysql")
                                     {
                                         string myConnectionString;
+                                        MySqlConnection conn = null;
 
                                         try
                                         {
                                             myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            MySqlConnection conn = new MySqlConnection(myConnectionString);
+                                            conn = new MySqlConnection(myConnectionString);
 
                                             MySqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
@@ -688,15 +701,17 @@ namespace WindowsFormsApplication2
 
                                             }
                                         }
+                                        finally { if (conn != null) conn.Close(); }
                                     }
                                     else if (ThisReader[0].ToString() == "mssql")
                                     {
                                         string myConnectionString;
+                                        SqlConnection conn = null;
 
                                         try
                                         {
                                             myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            SqlConnection conn = new SqlConnection(myConnectionString);
+                                            conn = new SqlConnection(myConnectionString);
                                             SqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
 
@@ -744,6 +759,7 @@ namespace WindowsFormsApplication2
 
                                             }
                                         }
+                                        finally { if (conn != null) conn.Close(); }
 
                                     }
                                 }
@@ -777,6 +793,7 @@ namespace WindowsFormsApplication2
 
                             DataTable tb = new DataTable();
                             da.Fill(tb);
+                            oConnection.Close();
                             dataGridView4.DataSource = tb;
                             dataGridView4.Columns[0].HeaderText = "Group Name";
                             dataGridView4.Columns[1].HeaderText = "Time";
@@ -794,6 +811,7 @@ namespace WindowsFormsApplication2
                         {
                             MessageBox.Show(ex.Message);
                         }
+                        finally { ThisConnection.Close(); }
                     }
                 }
                 // Under "ALL", levels "1" and "2" take separate paths. Level "2" below reads
@@ -848,10 +866,11 @@ namespace WindowsFormsApplication2
                                     if (ThisReader[0].ToString() == "mysql")
                                     {
                                         string myConnectionString;
+                                        MySqlConnection conn = null;
                                         try
                                         {
                                             myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            MySqlConnection conn = new MySqlConnection(myConnectionString);
+                                            conn = new MySqlConnection(myConnectionString);
 
                                             MySqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
@@ -900,14 +919,16 @@ namespace WindowsFormsApplication2
 
                                             }
                                         }
+                                        finally { if (conn != null) conn.Close(); }
                                     }
                                     else if (ThisReader[0].ToString() == "mssql")
                                     {
                                         string myConnectionString;
+                                        SqlConnection conn = null;
                                         try
                                         {
                                             myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            SqlConnection conn = new SqlConnection(myConnectionString);
+                                            conn = new SqlConnection(myConnectionString);
                                             SqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
 
@@ -953,6 +974,7 @@ namespace WindowsFormsApplication2
 
                                             }
                                         }
+                                        finally { if (conn != null) conn.Close(); }
 
 
                                     }
@@ -976,6 +998,7 @@ namespace WindowsFormsApplication2
 
                             DataTable tb = new DataTable();
                             da.Fill(tb);
+                            oConnection.Close();
                            
                             dataGridView4.DataSource = tb;
                             dataGridView4.Columns[0].HeaderText = "Date";
@@ -1002,6 +1025,7 @@ namespace WindowsFormsApplication2
                         {
                             MessageBox.Show(ex.Message);
                         }
+                        finally { ThisConnection.Close(); }
                     }
                 }
                 // Under "ALL", level "2" shows one named entry of a device from pduinfo2, filtered
@@ -1055,10 +1079,11 @@ namespace WindowsFormsApplication2
                                     if (ThisReader[0].ToString() == "mysql")
                                     {
                                         string myConnectionString;
+                                        MySqlConnection conn = null;
                                         try
                                         {
                                             myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            MySqlConnection conn = new MySqlConnection(myConnectionString);
+                                            conn = new MySqlConnection(myConnectionString);
 
                                             MySqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
@@ -1144,14 +1169,16 @@ namespace WindowsFormsApplication2
 
                                             }
                                         }
+                                        finally { if (conn != null) conn.Close(); }
                                     }
                                     else if (ThisReader[0].ToString() == "mssql")
                                     {
                                         string myConnectionString;
+                                        SqlConnection conn = null;
                                         try
                                         {
                                             myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            SqlConnection conn = new SqlConnection(myConnectionString);
+                                            conn = new SqlConnection(myConnectionString);
                                             SqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
 
@@ -1224,6 +1251,7 @@ namespace WindowsFormsApplication2
 
                                             }
                                         }
+                                        finally { if (conn != null) conn.Close(); }
 
 
                                     }
@@ -1252,6 +1280,7 @@ namespace WindowsFormsApplication2
 
                                  DataTable tb = new DataTable();
                             da.Fill(tb);
+                            oConnection.Close();
                                         dataGridView4.DataSource = tb;
                                         dataGridView4.Columns[0].HeaderText = "Name";
                                         dataGridView4.Columns[1].HeaderText = "Time";
@@ -1287,6 +1316,7 @@ namespace WindowsFormsApplication2
 
                             DataTable tb = new DataTable();
                             da.Fill(tb);
+                            oConnection.Close();
                                         dataGridView4.DataSource = tb;
                                         dataGridView4.Columns[0].HeaderText = "Name";
                                         dataGridView4.Columns[1].HeaderText = "Time";
@@ -1305,6 +1335,7 @@ namespace WindowsFormsApplication2
                             // over databaseinfo rows, and only its message is shown.
                             MessageBox.Show(ex.Message);
                         }
+                        finally { ThisConnection.Close(); }
                     }
                 }
             }

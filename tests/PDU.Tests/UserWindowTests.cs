@@ -263,6 +263,9 @@ namespace PDU.Tests
                 Click(app, w, events ? "button15" : "button9");
                 Assert.Equal(p + "/" + pages + " " + Run(p * 10 - 9, p * 10), Shown(app, w, column));
             }
+            // Page 1 has no page before it.
+            Click(app, w, events ? "button15" : "button9");
+            Assert.Equal("1/" + pages + " " + Run(1, 10), Shown(app, w, column));
             app.Do(() => F<ComboBox>(w, size).SelectedItem = "ALL");
             Assert.Equal("1/1 " + Run(n, 1), Shown(app, w, column));
             app.Do(() =>
@@ -307,6 +310,39 @@ namespace PDU.Tests
             AssertLog(app, w, n, "curent");
             Open(app, w, g => g, 3);
             AssertLog(app, w, n, "event");
+            foreach (Func<TreeNode, TreeNode> pick in new Func<TreeNode, TreeNode>[] { g => g.TreeView.Nodes[0], g => g, Device, OutletNode })
+            {
+                Open(app, w, pick, 2);
+                AssertClosed(app, w);
+            }
+        }
+
+        /// <summary>
+        /// The data log's previous page, page size and "ALL" leave no connection open. The page size
+        /// is changed with another tab shown, so that the data log tab's own load does not run; the
+        /// connections earlier steps left to the collector are let go first.
+        /// </summary>
+        static void AssertClosed(AppRun app, Form3 w)
+        {
+            app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "10");
+            int open = Unreleased();
+            app.Do(() => F<Label>(w, "page").Text = "2");
+            Click(app, w, "button9");
+            Assert.Equal("1", Text(app, w, "page"));
+            Assert.Equal(open, Env.OpenConnections());
+            app.Do(() => F<TabControl>(w, "tabControl1").SelectedIndex = 0);
+            WaitForPoll(app, w);
+            open = Unreleased();
+            app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "20");
+            app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "ALL");
+            Assert.Equal(open, Env.OpenConnections());
+        }
+
+        static int Unreleased()
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            return Env.OpenConnections();
         }
 
         [Fact]
