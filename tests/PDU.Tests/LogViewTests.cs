@@ -204,6 +204,31 @@ namespace PDU.Tests
             Assert.Equal("1/1 " + Run(half + 2, half - 1), Shown(app, w, true));
         }
 
+        /// <summary>
+        /// The data log of "All Device" with n rows of each group, 10 a page: every group's rows by
+        /// time (i and then 100 + i an hour later), the pages forward and back.
+        /// </summary>
+        static void AssertAllDevices(AppRun app, form1 w, int n)
+        {
+            int[] rows = Enumerable.Range(1, n).SelectMany(i => new[] { i, 100 + i }).ToArray();
+            int pages = (2 * n + 9) / 10;
+            Func<int, string> page = p => p + "/" + pages + " " + string.Join(" ", rows.Skip(p * 10 - 10).Take(10));
+            Open(app, w, g => g.TreeView.Nodes[0], 2);
+            app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "ALL");
+            app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "10");
+            Assert.Equal(page(1), Shown(app, w));
+            for (int p = 2; p <= pages; p++)
+            {
+                Click(app, w, "button8");
+                Assert.Equal(page(p), Shown(app, w));
+            }
+            for (int p = pages - 1; p >= 1; p--)
+            {
+                Click(app, w, "button9");
+                Assert.Equal(page(p), Shown(app, w));
+            }
+        }
+
         static TreeNode Device(TreeNode group)
         {
             return group.Nodes.Cast<TreeNode>().First(d => d.ToolTipText == Env.Device1);
@@ -227,6 +252,7 @@ namespace PDU.Tests
                 AssertLog(app, w, 15);
                 Open(app, w, OutletNode, 2);
                 AssertLog(app, w, 15);
+                AssertAllDevices(app, w, 15);
                 Assert.Empty(app.Messages);
             }
         }
@@ -308,6 +334,7 @@ namespace PDU.Tests
                 AssertLog(app, w, n);
                 Open(app, w, OutletNode, 2);
                 AssertLog(app, w, n);
+                AssertAllDevices(app, w, n);
                 AssertEvents(app, w, n);
                 Assert.Empty(app.Messages);
             }
