@@ -140,7 +140,7 @@ namespace WindowsFormsApplication2
                                             MySql.Data.MySqlClient.MySqlDataAdapter adapter = new MySqlDataAdapter(cmd3, myConn);
                                             adapter.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
                                             DataTable table1 = new DataTable("log");
-                                            adapter.Fill(table1);
+                                            try { adapter.Fill(table1); } finally { myConn.Close(); }
                                             dataGridView4.DataSource = table1;
                                             dataGridView4.Columns[0].HeaderText = "Group Name";
                                             dataGridView4.Columns[1].HeaderText = "Time";
@@ -199,7 +199,7 @@ namespace WindowsFormsApplication2
                                             SqlDataAdapter adapter = new SqlDataAdapter(cmd3, myConn);
                                             adapter.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
                                             DataTable table1 = new DataTable("log");
-                                            adapter.Fill(table1);
+                                            try { adapter.Fill(table1); } finally { myConn.Close(); }
                                             dataGridView4.DataSource = table1;
                                             dataGridView4.Columns[0].HeaderText = "Group Name";
                                             dataGridView4.Columns[1].HeaderText = "Time";
@@ -268,7 +268,7 @@ namespace WindowsFormsApplication2
                                     OleDbDataAdapter da = new OleDbDataAdapter(cmd);
                                     DataTable dataTable = new DataTable();
 
-                                    da.Fill(dataTable);
+                                    try { da.Fill(dataTable); } finally { conn.Close(); }
 
                                     dataGridView4.DataSource = dataTable;
                                     dataGridView4.Columns[0].HeaderText = "Group Name";
@@ -286,6 +286,10 @@ namespace WindowsFormsApplication2
                     {
                         MessageBox.Show(msg.Message);
 
+                    }
+                    finally
+                    {
+                        MyConnection.Close();
                     }
 
 
@@ -368,7 +372,7 @@ namespace WindowsFormsApplication2
                                             adapter.SelectCommand.Parameters.AddWithValue("@deviceid", deviceid);
                                             adapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
                                             DataTable table1 = new DataTable("log");
-                                            adapter.Fill(table1);
+                                            try { adapter.Fill(table1); } finally { myConn.Close(); }
                                             dataGridView4.DataSource = table1;
                                             if (level == "1")
                                             {
@@ -438,7 +442,7 @@ namespace WindowsFormsApplication2
                                             adapter.SelectCommand.Parameters.AddWithValue("@deviceid", deviceid);
                                             adapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
                                             DataTable table1 = new DataTable("log");
-                                            adapter.Fill(table1);
+                                            try { adapter.Fill(table1); } finally { myConn.Close(); }
                                             dataGridView4.DataSource = table1;
                                             if (level == "1")
                                             {
@@ -512,7 +516,7 @@ namespace WindowsFormsApplication2
                                         OleDbDataAdapter da = new OleDbDataAdapter(cmd);
                                         DataTable dataTable = new DataTable();
 
-                                        da.Fill(dataTable);
+                                        try { da.Fill(dataTable); } finally { conn.Close(); }
 
                                         dataGridView4.DataSource = dataTable;
                                         dataGridView4.Columns[0].HeaderText = "Date";
@@ -539,6 +543,10 @@ namespace WindowsFormsApplication2
                     {
                         MessageBox.Show(msg.Message);
 
+                    }
+                    finally
+                    {
+                        MyConnection.Close();
                     }
 
 

@@ -168,7 +168,7 @@ namespace WindowsFormsApplication2
 
                                             DataTable dt = new DataTable("log");
 
-                                            sda.Fill(dt);
+                                            try { sda.Fill(dt); } finally { conn.Close(); }
 
                                             // A new DataTable as DataSource regenerates the
                                             // auto-created grid columns. Columns[0], [1] and [2]
@@ -250,7 +250,7 @@ namespace WindowsFormsApplication2
 
                                             DataTable dt = new DataTable("log");
 
-                                            sda.Fill(dt);
+                                            try { sda.Fill(dt); } finally { conn.Close(); }
 
                                             dataGridView4.DataSource = dt;
 
@@ -317,7 +317,7 @@ namespace WindowsFormsApplication2
                                     //Creating a object to add the data from data adaptor via datatable
                                     DataTable dt = new DataTable();
                                     //Adding data from the adaptor object to datatable
-                                    sda.Fill(dt);
+                                    try { sda.Fill(dt); } finally { conn.Close(); }
                                     //Displaying the data in the datagridview
 
                                     dataGridView4.DataSource = dt;
@@ -338,6 +338,10 @@ namespace WindowsFormsApplication2
                         }
                         catch (Exception m)
                         {
+                        }
+                        finally
+                        {
+                            Conn.Close();
                         }
                     }
 
@@ -406,7 +410,7 @@ namespace WindowsFormsApplication2
 
                                             DataTable dt = new DataTable("log");
 
-                                            sda.Fill(dt);
+                                            try { sda.Fill(dt); } finally { conn.Close(); }
 
                                             dataGridView4.DataSource = dt;
 
@@ -481,7 +485,7 @@ namespace WindowsFormsApplication2
 
                                             DataTable dt = new DataTable("log");
 
-                                            sda.Fill(dt);
+                                            try { sda.Fill(dt); } finally { conn.Close(); }
 
                                             dataGridView4.DataSource = dt;
 
@@ -569,7 +573,7 @@ namespace WindowsFormsApplication2
                                         //Creating a object to add the data from data adaptor via datatable
                                         DataTable dt = new DataTable();
                                         //Adding data from the adaptor object to datatable
-                                        sda.Fill(dt);
+                                        try { sda.Fill(dt); } finally { conn.Close(); }
                                         //Displaying the data in the datagridview
 
                                         dataGridView4.DataSource = dt;
@@ -671,7 +675,7 @@ namespace WindowsFormsApplication2
                                         //Creating a object to add the data from data adaptor via datatable
                                         DataTable dt = new DataTable();
                                         //Adding data from the adaptor object to datatable
-                                        sda.Fill(dt);
+                                        try { sda.Fill(dt); } finally { conn.Close(); }
                                         //Displaying the data in the datagridview
 
                                         dataGridView4.DataSource = dt;
@@ -704,6 +708,10 @@ namespace WindowsFormsApplication2
                             // Shows only the message text. The inner catches show the full
                             // exception and offer the database settings.
                             MessageBox.Show(m.Message);
+                        }
+                        finally
+                        {
+                            Conn.Close();
                         }
                     }
 
@@ -784,7 +792,7 @@ namespace WindowsFormsApplication2
 
                                             DataTable dt = new DataTable("log");
 
-                                            sda.Fill(dt);
+                                            try { sda.Fill(dt); } finally { conn.Close(); }
 
                                             dataGridView4.DataSource = dt;
 
@@ -847,7 +855,7 @@ namespace WindowsFormsApplication2
 
                                             DataTable dt = new DataTable("log");
 
-                                            sda.Fill(dt);
+                                            try { sda.Fill(dt); } finally { conn.Close(); }
 
                                             dataGridView4.DataSource = dt;
 
@@ -909,7 +917,7 @@ namespace WindowsFormsApplication2
                                     //Creating a object to add the data from data adaptor via datatable
                                     DataTable dt = new DataTable();
                                     //Adding data from the adaptor object to datatable
-                                    sda.Fill(dt);
+                                    try { sda.Fill(dt); } finally { conn.Close(); }
                                     //Displaying the data in the datagridview
 
                                     dataGridView4.DataSource = dt;
@@ -931,6 +939,10 @@ namespace WindowsFormsApplication2
                         catch (Exception m)
                         {
                             MessageBox.Show(m.Message);
+                        }
+                        finally
+                        {
+                            Conn.Close();
                         }
                     }
 
@@ -993,7 +1005,7 @@ namespace WindowsFormsApplication2
 
                                             DataTable dt = new DataTable("log");
 
-                                            sda.Fill(dt);
+                                            try { sda.Fill(dt); } finally { conn.Close(); }
 
                                             dataGridView4.DataSource = dt;
 
@@ -1057,7 +1069,7 @@ namespace WindowsFormsApplication2
 
                                             DataTable dt = new DataTable("log");
 
-                                            sda.Fill(dt);
+                                            try { sda.Fill(dt); } finally { conn.Close(); }
 
                                             dataGridView4.DataSource = dt;
 
@@ -1124,7 +1136,7 @@ namespace WindowsFormsApplication2
                                     //Creating a object to add the data from data adaptor via datatable
                                     DataTable dt = new DataTable();
                                     //Adding data from the adaptor object to datatable
-                                    sda.Fill(dt);
+                                    try { sda.Fill(dt); } finally { conn.Close(); }
                                     //Displaying the data in the datagridview
 
                                     dataGridView4.DataSource = dt;
@@ -1156,6 +1168,10 @@ namespace WindowsFormsApplication2
                             // Shows only the message text of any exception not handled by the
                             // inner catches.
                             MessageBox.Show(m.Message);
+                        }
+                        finally
+                        {
+                            Conn.Close();
                         }
                     }
 
@@ -1230,7 +1246,7 @@ namespace WindowsFormsApplication2
 
                                                 DataTable dt = new DataTable("log");
 
-                                                sda.Fill(dt);
+                                                try { sda.Fill(dt); } finally { conn.Close(); }
 
                                                 dataGridView4.DataSource = dt;
 
@@ -1265,7 +1281,7 @@ namespace WindowsFormsApplication2
 
                                                 DataTable dt = new DataTable("log");
 
-                                                sda.Fill(dt);
+                                                try { sda.Fill(dt); } finally { conn.Close(); }
 
                                                 dataGridView4.DataSource = dt;
 
@@ -1328,7 +1344,7 @@ namespace WindowsFormsApplication2
 
                                                 DataTable dt = new DataTable("log");
 
-                                                sda.Fill(dt);
+                                                try { sda.Fill(dt); } finally { conn.Close(); }
 
                                                 dataGridView4.DataSource = dt;
 
@@ -1363,7 +1379,7 @@ namespace WindowsFormsApplication2
 
                                                 DataTable dt = new DataTable("log");
 
-                                                sda.Fill(dt);
+                                                try { sda.Fill(dt); } finally { conn.Close(); }
 
                                                 dataGridView4.DataSource = dt;
 
@@ -1430,7 +1446,7 @@ namespace WindowsFormsApplication2
                                         //Creating a object to add the data from data adaptor via datatable
                                         DataTable dt = new DataTable();
                                         //Adding data from the adaptor object to datatable
-                                        sda.Fill(dt);
+                                        try { sda.Fill(dt); } finally { conn.Close(); }
                                         //Displaying the data in the datagridview
 
                                         dataGridView4.DataSource = dt;
@@ -1470,7 +1486,7 @@ namespace WindowsFormsApplication2
                                         //Creating a object to add the data from data adaptor via datatable
                                         DataTable dt = new DataTable();
                                         //Adding data from the adaptor object to datatable
-                                        sda.Fill(dt);
+                                        try { sda.Fill(dt); } finally { conn.Close(); }
                                         //Displaying the data in the datagridview
 
                                         dataGridView4.DataSource = dt;
@@ -1493,6 +1509,10 @@ namespace WindowsFormsApplication2
                         {
                             // Same as the level "1" handler: only the message text is shown.
                             MessageBox.Show(m.Message);
+                        }
+                        finally
+                        {
+                            Conn.Close();
                         }
                     }
                 }

@@ -117,7 +117,7 @@ namespace WindowsFormsApplication2
                                         // references @groupname.
                                         adapter.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
                                         DataTable ptable = new DataTable("log");
-                                        adapter.Fill(ptable);
+                                        try { adapter.Fill(ptable); } finally { myconn.Close(); }
                                         dataGridView4.DataSource = ptable;
                                         // Headers and widths are addressed by index, so
                                         // groupinfo's first three columns must be group name, time
@@ -223,7 +223,7 @@ namespace WindowsFormsApplication2
                                         SqlDataAdapter adapter = new SqlDataAdapter(SQLString, myconn);
                                         adapter.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
                                         DataTable ptable = new DataTable("log");
-                                        adapter.Fill(ptable);
+                                        try { adapter.Fill(ptable); } finally { myconn.Close(); }
 
                                         dataGridView4.DataSource = ptable;
                                         dataGridView4.Columns[0].HeaderText = "Group Name";
@@ -322,7 +322,7 @@ namespace WindowsFormsApplication2
                                 }
                                 OleDbDataAdapter adapter = new OleDbDataAdapter(aAccessCommand);
                                 DataTable ptable = new DataTable();
-                                adapter.Fill(ptable);
+                                try { adapter.Fill(ptable); } finally { aAcessConnection.Close(); }
 
                                dataGridView4.DataSource = ptable;
                                 dataGridView4.Columns[0].HeaderText = "Group Name";
@@ -343,6 +343,10 @@ namespace WindowsFormsApplication2
 
                     MessageBox.Show(ex.Message);
 
+                }
+                finally
+                {
+                    conn.Close();
                 }
             }
             }
@@ -441,7 +445,7 @@ namespace WindowsFormsApplication2
                                             adapter.SelectCommand.Parameters.AddWithValue("@deviceid", deviceid);
                                             adapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
                                             DataTable ptable = new DataTable("log");
-                                            adapter.Fill(ptable);
+                                            try { adapter.Fill(ptable); } finally { myconn.Close(); }
 
                                             dataGridView4.DataSource = ptable;
                                             if (level == "1")
@@ -537,7 +541,7 @@ namespace WindowsFormsApplication2
                                             adapter.SelectCommand.Parameters.AddWithValue("@deviceid", deviceid);
                                             adapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
                                             DataTable ptable = new DataTable("log");
-                                            adapter.Fill(ptable);
+                                            try { adapter.Fill(ptable); } finally { myconn.Close(); }
                                             dataGridView4.DataSource = ptable;
                                             if (level == "1")
                                             {
@@ -650,7 +654,7 @@ namespace WindowsFormsApplication2
                                             mymd.Parameters.AddWithValue("?", deviceid);
                                         OleDbDataAdapter adapter = new OleDbDataAdapter(mymd);
                                         DataTable ptable = new DataTable();
-                                        adapter.Fill(ptable);
+                                        try { adapter.Fill(ptable); } finally { conn3.Close(); }
                                         // The grid is rebound on every call, and headers and
                                         // widths are set again afterwards because the columns are
                                         // regenerated from the new table.
@@ -687,6 +691,10 @@ namespace WindowsFormsApplication2
 
                         MessageBox.Show(ex.Message);
 
+                    }
+                    finally
+                    {
+                        conn.Close();
                     }
                 }
             }

@@ -229,6 +229,37 @@ namespace PDU.Tests
             }
         }
 
+        /// <summary>
+        /// No connection is left open by a page forward, a page back and a page size change ("ALL",
+        /// then 10), for the group, "All Device", the device and the outlet. The page size is
+        /// changed with another tab open, so that it runs its own load alone and not the data log
+        /// tab's reload first.
+        /// </summary>
+        static void AssertNoConnectionLeft(AppRun app, form1 w)
+        {
+            Action<Action> noneLeft = step =>
+            {
+                int left = app.Get(() =>
+                {
+                    int before = Env.OpenConnections();
+                    step();
+                    return Env.OpenConnections() - before;
+                });
+                Assert.True(left <= 0, left + " connection(s) left open");
+            };
+            foreach (Func<TreeNode, TreeNode> pick in new Func<TreeNode, TreeNode>[] { g => g, g => g.TreeView.Nodes[0], Device, OutletNode })
+            {
+                Open(app, w, pick, 2);
+                app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "ALL");
+                app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "10");
+                noneLeft(() => F<Button>(w, "button8").PerformClick());
+                noneLeft(() => F<Button>(w, "button9").PerformClick());
+                app.Do(() => F<TabControl>(w, "tabControl1").SelectedIndex = 1);
+                noneLeft(() => F<ComboBox>(w, "comboBox2").SelectedItem = "ALL");
+                noneLeft(() => F<ComboBox>(w, "comboBox2").SelectedItem = "10");
+            }
+        }
+
         static TreeNode Device(TreeNode group)
         {
             return group.Nodes.Cast<TreeNode>().First(d => d.ToolTipText == Env.Device1);
@@ -253,6 +284,7 @@ namespace PDU.Tests
                 Open(app, w, OutletNode, 2);
                 AssertLog(app, w, 15);
                 AssertAllDevices(app, w, 15);
+                AssertNoConnectionLeft(app, w);
                 Assert.Empty(app.Messages);
             }
         }
@@ -335,6 +367,7 @@ namespace PDU.Tests
                 Open(app, w, OutletNode, 2);
                 AssertLog(app, w, n);
                 AssertAllDevices(app, w, n);
+                AssertNoConnectionLeft(app, w);
                 AssertEvents(app, w, n);
                 Assert.Empty(app.Messages);
             }
