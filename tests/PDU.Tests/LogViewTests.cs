@@ -204,6 +204,62 @@ namespace PDU.Tests
             Assert.Equal("1/1 " + Run(half + 2, half - 1), Shown(app, w, true));
         }
 
+        /// <summary>
+        /// The data log of "All Device" with n rows of each group, 10 a page: every group's rows by
+        /// time (i and then 100 + i an hour later), the pages forward and back.
+        /// </summary>
+        static void AssertAllDevices(AppRun app, form1 w, int n)
+        {
+            int[] rows = Enumerable.Range(1, n).SelectMany(i => new[] { i, 100 + i }).ToArray();
+            int pages = (2 * n + 9) / 10;
+            Func<int, string> page = p => p + "/" + pages + " " + string.Join(" ", rows.Skip(p * 10 - 10).Take(10));
+            Open(app, w, g => g.TreeView.Nodes[0], 2);
+            app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "ALL");
+            app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "10");
+            Assert.Equal(page(1), Shown(app, w));
+            for (int p = 2; p <= pages; p++)
+            {
+                Click(app, w, "button8");
+                Assert.Equal(page(p), Shown(app, w));
+            }
+            for (int p = pages - 1; p >= 1; p--)
+            {
+                Click(app, w, "button9");
+                Assert.Equal(page(p), Shown(app, w));
+            }
+        }
+
+        /// <summary>
+        /// No connection is left open by a page forward, a page back and a page size change ("ALL",
+        /// then 10), for the group, "All Device", the device and the outlet. The page size is
+        /// changed with another tab open, so that it runs its own load alone and not the data log
+        /// tab's reload first.
+        /// </summary>
+        static void AssertNoConnectionLeft(AppRun app, form1 w)
+        {
+            Action<Action> noneLeft = step =>
+            {
+                int left = app.Get(() =>
+                {
+                    int before = Env.OpenConnections();
+                    step();
+                    return Env.OpenConnections() - before;
+                });
+                Assert.True(left <= 0, left + " connection(s) left open");
+            };
+            foreach (Func<TreeNode, TreeNode> pick in new Func<TreeNode, TreeNode>[] { g => g, g => g.TreeView.Nodes[0], Device, OutletNode })
+            {
+                Open(app, w, pick, 2);
+                app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "ALL");
+                app.Do(() => F<ComboBox>(w, "comboBox2").SelectedItem = "10");
+                noneLeft(() => F<Button>(w, "button8").PerformClick());
+                noneLeft(() => F<Button>(w, "button9").PerformClick());
+                app.Do(() => F<TabControl>(w, "tabControl1").SelectedIndex = 1);
+                noneLeft(() => F<ComboBox>(w, "comboBox2").SelectedItem = "ALL");
+                noneLeft(() => F<ComboBox>(w, "comboBox2").SelectedItem = "10");
+            }
+        }
+
         static TreeNode Device(TreeNode group)
         {
             return group.Nodes.Cast<TreeNode>().First(d => d.ToolTipText == Env.Device1);
@@ -227,6 +283,8 @@ namespace PDU.Tests
                 AssertLog(app, w, 15);
                 Open(app, w, OutletNode, 2);
                 AssertLog(app, w, 15);
+                AssertAllDevices(app, w, 15);
+                AssertNoConnectionLeft(app, w);
                 Assert.Empty(app.Messages);
             }
         }
@@ -308,6 +366,8 @@ namespace PDU.Tests
                 AssertLog(app, w, n);
                 Open(app, w, OutletNode, 2);
                 AssertLog(app, w, n);
+                AssertAllDevices(app, w, n);
+                AssertNoConnectionLeft(app, w);
                 AssertEvents(app, w, n);
                 Assert.Empty(app.Messages);
             }
