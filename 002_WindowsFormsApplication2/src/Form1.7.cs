@@ -225,11 +225,12 @@ namespace WindowsFormsApplication2
                     {
                         if ((dr[0]).ToString() == "mysql")
                         {
+                            MySqlConnection connection = null;
                             try
                             {
                                 // Column order is 1 server, 2 database, 3 user, 4 password.
                                 string MyConString = "server=" + (dr[1]).ToString() + ";uid=" + (dr[3]).ToString() + ";pwd=" + (dr[4]).ToString() + ";database=" + (dr[2]).ToString();
-                                MySqlConnection connection = new MySqlConnection(MyConString);
+                                connection = new MySqlConnection(MyConString);
                                 MySqlCommand command = connection.CreateCommand();
                                 connection.Open();
                                 string MyConString1 = "";
@@ -281,13 +282,15 @@ namespace WindowsFormsApplication2
 
                                 }
                             }
+                            finally { if (connection != null) connection.Close(); }
                         }
                         else if ((dr[0]).ToString() == "mssql")
                         {
+                            SqlConnection connection = null;
                             try
                             {
                                 string MyConString = "server=" + (dr[1]).ToString() + ";uid=" + (dr[3]).ToString() + ";pwd=" + (dr[4]).ToString() + ";database=" + (dr[2]).ToString();
-                                SqlConnection connection = new SqlConnection(MyConString);
+                                connection = new SqlConnection(MyConString);
                                 SqlCommand command = connection.CreateCommand();
                                 connection.Open();
                                 string MyConString1 = "";
@@ -328,6 +331,7 @@ namespace WindowsFormsApplication2
 
                                 }
                             }
+                            finally { if (connection != null) connection.Close(); }
                         }
 
                     }
@@ -367,6 +371,10 @@ namespace WindowsFormsApplication2
             catch (Exception e1)
             {
  
+            }
+            finally
+            {
+                Conn.Close();
             }
         }
         #endregion

@@ -79,12 +79,13 @@ namespace WindowsFormsApplication2
                     {
             if(myReader[0].ToString() == "mysql"){		
    
+            MySqlConnection conn1 = null;
             try
             {	
             // The connection string is built from the settings row: server from column 1, uid 3,
             // pwd 4, database 2.
             string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
-            MySqlConnection conn1 = new MySqlConnection(cs);
+            conn1 = new MySqlConnection(cs);
             MySqlCommand cmd1 = conn1.CreateCommand();
             conn1.Open();
 
@@ -128,14 +129,16 @@ namespace WindowsFormsApplication2
 		this.Close();
 		}
         }
+        finally { if (conn1 != null) conn1.Close(); }
 		}
 		else if(myReader[0].ToString() == "mssql")
 		{
+		SqlConnection conn1 = null;
 		try
 			{		
             string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
 			//连接
-            SqlConnection conn1 = new SqlConnection(cs);
+            conn1 = new SqlConnection(cs);
 
 
 			SqlCommand cmd1 = conn1.CreateCommand();
@@ -178,6 +181,7 @@ namespace WindowsFormsApplication2
 		this.Close();
 		}
         }
+        finally { if (conn1 != null) conn1.Close(); }
 		}
 		}
 		else
@@ -201,6 +205,7 @@ namespace WindowsFormsApplication2
 		dataGridView5.Columns[1].Width = 160;
 		dataGridView5.Columns[2].Width = 100;
 		dataGridView5.Columns[3].Width = 430;
+		conn.Close();
 		}
       }
       }
@@ -210,6 +215,7 @@ namespace WindowsFormsApplication2
       // Access branch. The server branches have their own catch with the settings prompt.
       MessageBox.Show(ex.Message);
       }
+      finally { OleDbConnection.Close(); }
            }
 		   else
 		   {
@@ -240,10 +246,11 @@ namespace WindowsFormsApplication2
                     {
             if(myReader[0].ToString() == "mysql"){		
    
+            MySqlConnection conn1 = null;
             try
             {	
             string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
-            MySqlConnection conn1 = new MySqlConnection(cs);
+            conn1 = new MySqlConnection(cs);
             MySqlCommand cmd1 = conn1.CreateCommand();
             conn1.Open();
 
@@ -284,14 +291,16 @@ namespace WindowsFormsApplication2
 		this.Close();
 		}
         }
+        finally { if (conn1 != null) conn1.Close(); }
 		}
 		else if(myReader[0].ToString() == "mssql")
 		{
+		SqlConnection conn1 = null;
 		try
 			{		
             string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
 			//连接
-            SqlConnection conn1 = new SqlConnection(cs);
+            conn1 = new SqlConnection(cs);
 
 
 			SqlCommand cmd1 = conn1.CreateCommand();
@@ -333,6 +342,7 @@ namespace WindowsFormsApplication2
 		this.Close();
 		}
         }
+        finally { if (conn1 != null) conn1.Close(); }
 		}
 		}
 		else
@@ -356,6 +366,7 @@ namespace WindowsFormsApplication2
 		dataGridView5.Columns[1].Width = 160;
 		dataGridView5.Columns[2].Width = 100;
 		dataGridView5.Columns[3].Width = 430;
+		conn.Close();
 		}
       }
       }
@@ -363,6 +374,7 @@ namespace WindowsFormsApplication2
       {
       MessageBox.Show(ex.Message);
       }
+      finally { OleDbConnection.Close(); }
         }
         }
 
@@ -406,10 +418,11 @@ namespace WindowsFormsApplication2
             // no-op.
             if(int.Parse(page2.Text)<int.Parse(countoage2.Text)){			
    
+            MySqlConnection conn1 = null;
             try
             {	
             string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
-            MySqlConnection conn1 = new MySqlConnection(cs);
+            conn1 = new MySqlConnection(cs);
             MySqlCommand cmd1 = conn1.CreateCommand();
             conn1.Open();
 
@@ -452,17 +465,19 @@ namespace WindowsFormsApplication2
 		this.Close();
 		}
         }
+        finally { if (conn1 != null) conn1.Close(); }
 		}
 		}
 		else if(myReader[0].ToString() == "mssql")
 		{
 		
 		if(int.Parse(page2.Text)<int.Parse(countoage2.Text)){		
+		SqlConnection conn1 = null;
 		try
 			{		
             string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
 			//连接
-            SqlConnection conn1 = new SqlConnection(cs);
+            conn1 = new SqlConnection(cs);
 
 
 			SqlCommand cmd1 = conn1.CreateCommand();
@@ -509,6 +524,7 @@ namespace WindowsFormsApplication2
 		this.Close();
 		}
         }
+        finally { if (conn1 != null) conn1.Close(); }
 		}
 		}
 		}
@@ -527,6 +543,7 @@ namespace WindowsFormsApplication2
       {
       MessageBox.Show(ex.Message);
       }
+      finally { OleDbConnection.Close(); }
 			
         }		
 
@@ -563,6 +580,7 @@ namespace WindowsFormsApplication2
 		dataGridView5.Columns[1].Width = 160;
 		dataGridView5.Columns[2].Width = 100;
 		dataGridView5.Columns[3].Width = 430;
+		conn.Close();
 	   }
 		
 
@@ -615,10 +633,11 @@ namespace WindowsFormsApplication2
             // size 20, page2 becomes 2 and the offset is 20*(2-1) = 20.
             stringmssql = "Select  eventtime,ip,pdu,event from events LIMIT "+(int.Parse(comboBox3.SelectedItem.ToString())*(int.Parse(page2.Text)-1)).ToString()+","+comboBox3.SelectedItem.ToString();
             }
+			MySqlConnection conn1 = null;
 			try
             {	
             string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
-            MySqlConnection conn1 = new MySqlConnection(cs);
+            conn1 = new MySqlConnection(cs);
             MySqlCommand cmd1 = conn1.CreateCommand();
             conn1.Open();
 
@@ -652,6 +671,7 @@ namespace WindowsFormsApplication2
 		this.Close();
 		}
         }
+        finally { if (conn1 != null) conn1.Close(); }
 		}
 		}
 		else if(myReader[0].ToString() == "mssql")
@@ -666,11 +686,12 @@ namespace WindowsFormsApplication2
 			         // skip count. Back from page 3 with size 20, this gives TOP 20.
 			         stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events  where [eventtime]NOT IN (Select TOP "+(int.Parse(comboBox3.SelectedItem.ToString())*(int.Parse(page2.Text)-1)).ToString()+" [eventtime] from events  ORDER BY [eventtime] )";
 			      }
+			SqlConnection conn1 = null;
 			try
 			{		
             string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
 			//连接
-            SqlConnection conn1 = new SqlConnection(cs);
+            conn1 = new SqlConnection(cs);
 
 
 			SqlCommand cmd1 = conn1.CreateCommand();
@@ -708,6 +729,7 @@ namespace WindowsFormsApplication2
 		this.Close();
 		}
         }
+        finally { if (conn1 != null) conn1.Close(); }
 		}
 		}
 		}
@@ -727,6 +749,7 @@ namespace WindowsFormsApplication2
       {
       MessageBox.Show(ex.Message);
       }
+      finally { OleDbConnection.Close(); }
            }
         }
 

@@ -101,6 +101,7 @@ namespace WindowsFormsApplication2
                                 // other type text loads nothing and raises no message.
                                 if (objDataReader3[0].ToString() == "mysql")
                                 {
+                                    MySqlConnection sqlcon = null;
                                     try
                                     {
                                         // The stored values are concatenated verbatim into
@@ -110,7 +111,6 @@ namespace WindowsFormsApplication2
                                         + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
                                         + objDataReader3[2].ToString();
 
-                                        MySqlConnection sqlcon;
                                         sqlcon = new MySqlConnection(connectionstring2);
                                         MySqlCommand sqlcmd = sqlcon.CreateCommand();
 
@@ -229,10 +229,12 @@ namespace WindowsFormsApplication2
                                         }
 
                                     }
+                                    finally { if (sqlcon != null) sqlcon.Close(); }
                                 }
 
                                 else if (objDataReader3[0].ToString() == "mssql")
                                 {
+                                    SqlConnection sqlcon = null;
                                     try
                                     {
                                         // This uses the same field positions as the MySQL branch.
@@ -243,7 +245,6 @@ namespace WindowsFormsApplication2
                                         + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
                                         + objDataReader3[2].ToString();
 
-                                        SqlConnection sqlcon;
                                         sqlcon = new SqlConnection(connectionstring2);
                                         SqlCommand sqlcmd = sqlcon.CreateCommand();
 
@@ -333,6 +334,7 @@ namespace WindowsFormsApplication2
                                         }
 
                                     }
+                                    finally { if (sqlcon != null) sqlcon.Close(); }
                                 }
 
                             } 
@@ -485,13 +487,13 @@ namespace WindowsFormsApplication2
                                 {
                                     if (objDataReader3[0].ToString() == "mysql")
                                     {
+                                        MySqlConnection sqlcon = null;
                                         try
                                         {
                                             string connectionstring2 = "server=" + objDataReader3[1].ToString() + ";uid="
                                             + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
                                             + objDataReader3[2].ToString();
 
-                                            MySqlConnection sqlcon;
                                             sqlcon = new MySqlConnection(connectionstring2);
                                             MySqlCommand sqlcmd = sqlcon.CreateCommand();
 
@@ -598,17 +600,18 @@ namespace WindowsFormsApplication2
                                             }
 
                                         }
+                                        finally { if (sqlcon != null) sqlcon.Close(); }
                                     }
 
                                     else if (objDataReader3[0].ToString() == "mssql")
                                     {
+                                        SqlConnection sqlcon = null;
                                         try
                                         {
                                             string connectionstring2 = "server=" + objDataReader3[1].ToString() + ";uid="
                                             + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
                                             + objDataReader3[2].ToString();
 
-                                            SqlConnection sqlcon;
                                             sqlcon = new SqlConnection(connectionstring2);
                                             SqlCommand sqlcmd = sqlcon.CreateCommand();
 
@@ -704,6 +707,7 @@ namespace WindowsFormsApplication2
                                             }
 
                                         }
+                                        finally { if (sqlcon != null) sqlcon.Close(); }
                                     }
 
                                 }
@@ -852,13 +856,13 @@ namespace WindowsFormsApplication2
                                     if (objDataReader3[0].ToString() == "mysql")
                                     {
 
+                                        MySqlConnection sqlcon = null;
                                         try
                                         {
                                             string connectionstring2 = "server=" + objDataReader3[1].ToString() + ";uid="
                                             + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
                                             + objDataReader3[2].ToString();
 
-                                            MySqlConnection sqlcon;
                                             sqlcon = new MySqlConnection(connectionstring2);
                                             MySqlCommand sqlcmd = sqlcon.CreateCommand();
 
@@ -1099,17 +1103,18 @@ namespace WindowsFormsApplication2
                                                 }
 
                                             }
+                                            finally { if (sqlcon != null) sqlcon.Close(); }
                                         }
 
                                         else if (objDataReader3[0].ToString() == "mssql")
                                         {
+                                            SqlConnection sqlcon = null;
                                             try
                                             {
                                                 string connectionstring2 = "server=" + objDataReader3[1].ToString() + ";uid="
                                                 + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
                                                 + objDataReader3[2].ToString();
 
-                                                SqlConnection sqlcon;
                                                 sqlcon = new SqlConnection(connectionstring2);
                                                 SqlCommand sqlcmd = sqlcon.CreateCommand();
 
@@ -1262,6 +1267,7 @@ namespace WindowsFormsApplication2
                                                 }
 
                                             }
+                                            finally { if (sqlcon != null) sqlcon.Close(); }
                                         }
                                     }
 
@@ -1576,13 +1582,13 @@ namespace WindowsFormsApplication2
                         {
                             if (objDataReader3[0].ToString() == "mysql")
                             {
+                                MySqlConnection sqlcon = null;
                                 try
                                 {
                                     string connectionstring2 = "server=" + objDataReader3[1].ToString() + ";uid="
                                     + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
                                     + objDataReader3[2].ToString();
 
-                                    MySqlConnection sqlcon;
                                     sqlcon = new MySqlConnection(connectionstring2);
                                     MySqlCommand sqlcmd = sqlcon.CreateCommand();
 
@@ -1663,17 +1669,18 @@ namespace WindowsFormsApplication2
                                     }
 
                                 }
+                                finally { if (sqlcon != null) sqlcon.Close(); }
                             }
 
                             else if (objDataReader3[0].ToString() == "mssql")
                             {
+                                SqlConnection sqlcon = null;
                                 try
                                 {
                                     string connectionstring2 = "server=" + objDataReader3[1].ToString() + ";uid="
                                     + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
                                     + objDataReader3[2].ToString();
 
-                                    SqlConnection sqlcon;
                                     sqlcon = new SqlConnection(connectionstring2);
                                     SqlCommand sqlcmd = sqlcon.CreateCommand();
 
@@ -1748,6 +1755,7 @@ namespace WindowsFormsApplication2
                                     }
 
                                 }
+                                finally { if (sqlcon != null) sqlcon.Close(); }
                             }
                         }
                         else

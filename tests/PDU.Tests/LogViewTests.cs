@@ -115,13 +115,15 @@ namespace PDU.Tests
         /// <summary>Selects the tree node that pick finds, then opens the tab (2 data log, 3 events).</summary>
         static void Open(AppRun app, form1 w, Func<TreeNode, TreeNode> pick, int tab)
         {
-            app.Do(() =>
-            {
-                TreeView tree = F<TreeView>(w, "treeView1");
-                F<TabControl>(w, "tabControl1").SelectedIndex = 0;
-                tree.SelectedNode = pick(tree.Nodes.Cast<TreeNode>().First(g => g.Text == "group"));
-                F<TabControl>(w, "tabControl1").SelectedIndex = tab;
-            });
+            app.Do(() => Select(w, pick, tab));
+        }
+
+        static void Select(form1 w, Func<TreeNode, TreeNode> pick, int tab)
+        {
+            TreeView tree = F<TreeView>(w, "treeView1");
+            F<TabControl>(w, "tabControl1").SelectedIndex = 0;
+            tree.SelectedNode = pick(tree.Nodes.Cast<TreeNode>().First(g => g.Text == "group"));
+            F<TabControl>(w, "tabControl1").SelectedIndex = tab;
         }
 
         static void Click(AppRun app, form1 w, string button)
@@ -279,6 +281,68 @@ namespace PDU.Tests
             {
                 AssertEvents(app, (form1)app.Main, 15);
                 Assert.Empty(app.Messages);
+            }
+        }
+
+        /// <summary>
+        /// Each load of the data log (group, device, outlet) and of the event log, each page and each
+        /// event query leaves no connection open to the local file or the external database.
+        /// </summary>
+        [Theory]
+        [InlineData("Access")]
+        [InlineData("MySQL")]
+        [InlineData("SQL Server")]
+        public void the_data_log_and_the_event_log_leave_no_connection_open(string source)
+        {
+            if (source == "MySQL") MySql(25); else if (source == "SQL Server") MsSql(25); else Access(25);
+            using (AppRun app = new AppRun(() => new form1()))
+            {
+                form1 w = (form1)app.Main;
+                List<string> left = new List<string>();
+                Action<string, Action> released = (what, action) =>
+                {
+                    int open = app.Get(() =>
+                    {
+                        int before = Env.OpenConnections();
+                        action();
+                        return Env.OpenConnections() - before;
+                    });
+                    if (open > 0) left.Add(what + " " + open);
+                };
+                released("group log", () => Select(w, g => g, 2));
+                released("device log", () => Select(w, Device, 2));
+                released("outlet log", () => Select(w, OutletNode, 2));
+                released("event log", () => Select(w, g => g, 3));
+                released("page size", () => F<ComboBox>(w, "comboBox3").SelectedItem = "10");
+                released("next page", () => F<Button>(w, "button14").PerformClick());
+                released("next page", () => F<Button>(w, "button14").PerformClick());
+                released("previous page", () => F<Button>(w, "button15").PerformClick());
+                released("previous page", () => F<Button>(w, "button15").PerformClick());
+                released("all events", () => F<ComboBox>(w, "comboBox3").SelectedItem = "ALL");
+                released("event query", () => F<Button>(w, "button11").PerformClick());
+                Assert.True(left.Count == 0, "left open: " + string.Join(", ", left));
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void a_failed_event_load_or_query_on_MySQL_still_closes_its_connection()
+        {
+            MySql(3);
+            Env.MySql("DROP TABLE events");
+            using (AppRun app = new AppRun(() => new form1()))
+            {
+                form1 w = (form1)app.Main;
+                app.Answer = DialogResult.Yes;
+                int open = app.Get(() =>
+                {
+                    int before = Env.OpenConnections();
+                    Select(w, g => g, 3);
+                    F<Button>(w, "button11").PerformClick();
+                    return Env.OpenConnections() - before;
+                });
+                Assert.Equal(2, app.Messages.Count(m => m.EndsWith("Do you want to modify database settings?")));
+                Assert.True(open <= 0, open + " left open");
             }
         }
 
