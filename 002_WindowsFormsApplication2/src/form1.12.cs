@@ -147,7 +147,7 @@ namespace WindowsFormsApplication2
 			//select data 
             string stringmssql;
             // SQL Server limits rows with TOP rather than LIMIT.
-            stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events ";
+            stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events ORDER BY [eventtime]";
             SqlDataAdapter adp = new SqlDataAdapter(stringmssql,conn1);
             DataTable dt = new DataTable("log");
 			adp.Fill(dt);
@@ -187,7 +187,7 @@ namespace WindowsFormsApplication2
 		else
 		{
 		string constr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
-        string sql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events ";
+        string sql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events ORDER BY [eventtime],ip,pdu";
         System.Data.OleDb.OleDbConnection conn = new System.Data.OleDb.OleDbConnection(constr);
         System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(sql, conn);
         conn.Open();
@@ -489,7 +489,7 @@ namespace WindowsFormsApplication2
             // times in ascending order and takes TOP size of what remains. With size 20 on page 2,
             // the 40 earliest eventtime values are excluded. Any row whose eventtime equals a
             // skipped value is skipped too.
-            stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events where [eventtime]NOT IN (Select TOP "+(int.Parse(comboBox3.SelectedItem.ToString())*int.Parse(page2.Text)).ToString()+" [eventtime] from events  ORDER BY [eventtime] )";
+            stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events where [eventtime]NOT IN (Select TOP "+(int.Parse(comboBox3.SelectedItem.ToString())*int.Parse(page2.Text)).ToString()+" [eventtime] from events  ORDER BY [eventtime] ) ORDER BY [eventtime]";
             SqlDataAdapter adp = new SqlDataAdapter(stringmssql,conn1);
             DataTable dt = new DataTable("log");
 			adp.Fill(dt);
@@ -677,14 +677,14 @@ namespace WindowsFormsApplication2
 		else if(myReader[0].ToString() == "mssql")
 		{
 		if(int.Parse(page2.Text)>1){
-               string stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events ";
+               string stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events ORDER BY [eventtime]";
                page2.Text = (int.Parse(page2.Text)-1).ToString();
                if(page2.Text == "1"){
 			       }else
 			      {
 			         // Same skip-by-eventtime form as the next-page query, with size*(page-1) as the
 			         // skip count. Back from page 3 with size 20, this gives TOP 20.
-			         stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events  where [eventtime]NOT IN (Select TOP "+(int.Parse(comboBox3.SelectedItem.ToString())*(int.Parse(page2.Text)-1)).ToString()+" [eventtime] from events  ORDER BY [eventtime] )";
+			         stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events  where [eventtime]NOT IN (Select TOP "+(int.Parse(comboBox3.SelectedItem.ToString())*(int.Parse(page2.Text)-1)).ToString()+" [eventtime] from events  ORDER BY [eventtime] ) ORDER BY [eventtime]";
 			      }
 			SqlConnection conn1 = null;
 			try

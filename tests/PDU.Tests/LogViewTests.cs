@@ -56,10 +56,10 @@ namespace PDU.Tests
             }
         }
 
-        static void Access(int n)
+        static void Access(int n, bool newestFirst = false)
         {
             Env.NewDatabase(Env.Device1 + "," + Env.Device2);
-            foreach (string sql in Rows(n)) Env.Sql(sql);
+            foreach (string sql in newestFirst ? Rows(n).Reverse() : Rows(n)) Env.Sql(sql);
         }
 
         static void MySql(int n)
@@ -79,13 +79,13 @@ namespace PDU.Tests
             }
         }
 
-        static void MsSql(int n)
+        static void MsSql(int n, bool newestFirst = false)
         {
             Env.NewDatabase(Env.Device1 + "," + Env.Device2);
             Env.Sql("update databaseinfo set servername='mssql', server='127.0.0.1', databasename=?, userid='pdu', psw='pdu', statu='1'", Env.TestDb);
             SqlServerRun("DROP TABLE IF EXISTS groupinfo; DROP TABLE IF EXISTS events; DROP TABLE IF EXISTS pduinfo; DROP TABLE IF EXISTS pduinfo2; "
                 + File.ReadAllText(Path.Combine(Env.Root, "002_WindowsFormsApplication2/sql/mssql.sql")));
-            foreach (string sql in Rows(n)) SqlServerRun(sql);
+            foreach (string sql in newestFirst ? Rows(n).Reverse() : Rows(n)) SqlServerRun(sql);
         }
 
         static T F<T>(form1 w, string name)
@@ -280,6 +280,23 @@ namespace PDU.Tests
             using (AppRun app = new AppRun(() => new form1()))
             {
                 AssertEvents(app, (form1)app.Main, 15);
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void the_event_log_pages_events_stored_out_of_time_order_by_time()
+        {
+            Access(15, true);
+            using (AppRun app = new AppRun(() => new form1()))
+            {
+                AssertEvents(app, (form1)app.Main, 15);
+                Assert.Empty(app.Messages);
+            }
+            MsSql(25, true);
+            using (AppRun app = new AppRun(() => new form1()))
+            {
+                AssertEvents(app, (form1)app.Main, 25);
                 Assert.Empty(app.Messages);
             }
         }
