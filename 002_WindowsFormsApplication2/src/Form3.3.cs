@@ -102,7 +102,10 @@ namespace WindowsFormsApplication2
                         }
                         catch (Exception expression)
                         {
+                            // Without the list nothing is written: the group keeps its devices.
                             MessageBox.Show(expression.Message);
+                            form1_Load(sender, e);
+                            return;
                         }
                         OleDbConnection sqlconnection
                         = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");

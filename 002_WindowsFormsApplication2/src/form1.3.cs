@@ -67,9 +67,8 @@ namespace WindowsFormsApplication2
                         OleDbDataReader reader = command.ExecuteReader();
                         while (reader.Read())
                         {
-                            // The list is rebuilt for each row, so the update below writes the
-                            // list built from the last row read.
-                            str = "";
+                            // The entries of every row of the group are gathered, each once, so
+                            // the update below writes one list that keeps the devices of all rows.
                             if (reader[0].ToString() != "")
                             {
                                 // devicename holds a comma-joined list. Every entry equal to the
@@ -79,7 +78,7 @@ namespace WindowsFormsApplication2
                                 // If it was the only entry, an empty string is written.
                                 foreach (string str2 in reader[0].ToString().Split(new char[] { ',' }))
                                 {
-                                    if (str2 != this.treeView1.SelectedNode.Text.ToString() && str2 != this.treeView1.SelectedNode.ToolTipText)
+                                    if (str2 != this.treeView1.SelectedNode.Text.ToString() && str2 != this.treeView1.SelectedNode.ToolTipText && !("," + str + ",").Contains("," + str2 + ","))
                                     {
                                         if (str == "")
                                         {
@@ -94,8 +93,12 @@ namespace WindowsFormsApplication2
                             }
                         }
                     }
-                    catch (Exception)
+                    catch (Exception exception)
                     {
+                        // Without the list nothing is written: the group keeps its devices.
+                        MessageBox.Show(exception.Message);
+                        this.form1_Load(sender, e);
+                        return;
                     }
                     finally
                     {

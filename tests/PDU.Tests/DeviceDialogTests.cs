@@ -250,15 +250,18 @@ namespace PDU.Tests
         public void remove_device_drops_the_selected_device_shown_by_its_name()
         {
             Env.NewDatabase(Env.Device1 + "," + Env.Device2);
+            // A user's row of the group, read after the admin's, that lists only the removed device.
+            Env.Sql("insert into userinfo values ('2','alice','','group',?,'0','')", Env.Device1);
             using (AppRun app = new AppRun(() => new form1()) { Answer = DialogResult.Yes })
             {
                 form1 window = Select(app, tree => tree.Nodes[1].Nodes[0], "1");
                 Assert.Equal("PDU-A1", app.Get(() => AppRun.Field<TreeView>(window, "treeView1").SelectedNode.Text));
                 app.Post(() => Env.Call(window, "removeSelectDeviceToolStripMenuItem1_Click", null, EventArgs.Empty));
-                Env.WaitFor(() => Devices("group") == Env.Device2, 30, "the device to be removed");
+                Env.WaitFor(() => Devices("group") != Env.Device1 + "," + Env.Device2, 30, "the device to be removed");
                 Env.WaitFor(() => app.Get(() => AppRun.Field<TreeView>(window, "treeView1").Nodes[1].Nodes.Count) == 1, 30, "the tree to be rebuilt");
                 Assert.Equal("PDU-B2", app.Get(() => AppRun.Field<TreeView>(window, "treeView1").Nodes[1].Nodes[0].Text));
             }
+            Assert.Equal(new[] { Env.Device2, Env.Device2 }, Env.Sql("select devicename from userinfo where groupname='group'").Rows.Cast<DataRow>().Select(r => r[0]));
         }
 
         [Fact]
