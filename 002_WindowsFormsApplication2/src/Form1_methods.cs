@@ -119,6 +119,7 @@ namespace WindowsFormsApplication2
                             catch (Exception inserterr)
                             {
                             }
+                            DBConn.Close();
                         }                    
                         catch (Exception vererr)
                         {
@@ -160,6 +161,7 @@ namespace WindowsFormsApplication2
                             catch (Exception inserterr)
                             {
                             }
+                            DBConn.Close();
                         }
                         catch (Exception verr)
                         {

@@ -155,6 +155,7 @@ namespace WindowsFormsApplication2
                                    catch (Exception)
                                    {
                                    }
+                                   conn.Close();
 
 
 
@@ -215,6 +216,7 @@ namespace WindowsFormsApplication2
                                   catch (Exception)
                                   {
                                   }
+                                  conn.Close();
 
 
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.IO;
@@ -311,6 +312,51 @@ namespace PDU.Tests
                 AssertEvents(app, w, n);
                 Assert.Empty(app.Messages);
             }
+        }
+
+        /// <summary>Stops the window's timers and waits for the device poll of the selection.</summary>
+        static void Settle(AppRun app, form1 w)
+        {
+            app.Do(() =>
+            {
+                F<System.Windows.Forms.Timer>(w, "timer1").Enabled = false;
+                F<System.Windows.Forms.Timer>(w, "timer2").Enabled = false;
+            });
+            Env.WaitFor(() => app.Get(() => F<Thread>(w, "threadpduinfo") == null || !F<Thread>(w, "threadpduinfo").IsAlive), 30, "the device poll");
+        }
+
+        [Fact]
+        public void the_windows_event_writers_store_the_event_in_MySQL_and_SQL_Server_and_leave_no_connection_open()
+        {
+            foreach (bool mysql in new[] { true, false })
+            {
+                if (mysql) MySql(0); else MsSql(0);
+                using (AppRun app = new AppRun(() => new form1()))
+                {
+                    Settle(app, (form1)app.Main);
+                    int before = Env.OpenConnections();
+                    app.Do(() =>
+                    {
+                        Env.Call(app.Main, "evendatabase", Env.Device1, "Temperature is higher than the upper threshold");
+                        using (Form3 user = new Form3()) Env.Call(user, "evendatabase", Env.Device2, "Temperature is higher than the upper threshold");
+                    });
+                    Assert.InRange(Env.OpenConnections(), 0, before);
+                    Assert.Empty(app.Messages);
+                }
+                string sql = "select ip from events where event='Temperature is higher than the upper threshold' order by ip";
+                DataTable rows = mysql ? Env.MySql(sql) : SqlServerQuery(sql);
+                Assert.Equal(new[] { Env.Device1, Env.Device2 }, rows.Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+            }
+        }
+
+        static DataTable SqlServerQuery(string sql)
+        {
+            DataTable t = new DataTable();
+            using (SqlConnection cn = new SqlConnection(SqlServer))
+            {
+                new SqlDataAdapter(sql, cn).Fill(t);
+            }
+            return t;
         }
 
         [Fact]
