@@ -51,16 +51,14 @@ namespace WindowsFormsApplication2
                     //這裡是採用 2003的連接方法是用 Microsoft.Jet.OLEDB.4.0
                     //若連接的資料庫是2007須改成 Microsoft.ACE.OLEDB.12.0;
                     conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
-                    // Open sits outside the try, so a missing or locked C:\pdu.mdb propagates out
-                    // of the click handler instead of reaching the catch below. The same holds for
-                    // the unit and outlet levels.
-                    conn.Open(); //開啟資料庫
-                    // The inner catches cover only the MySQL and MS SQL blocks. Anything else
-                    // thrown here, including every failure in the Access branch, ends in the empty
-                    // catch at the end, with nothing shown and no message. The finally closes conn
-                    // in every case.
+                    // Open is in the try, so a missing or locked C:\pdu.mdb is shown by the catch
+                    // at the end, as at the unit and outlet levels. The inner catches cover only the
+                    // MySQL and MS SQL blocks. Anything else thrown here, including every failure in
+                    // the Access branch, ends in that catch, which shows its message. The finally
+                    // closes conn in every case.
                     try
                     {
+                        conn.Open(); //開啟資料庫
                         OleDbCommand command = new OleDbCommand();
                         command.CommandType = CommandType.Text;
                         command.Connection = conn;
@@ -115,11 +113,10 @@ namespace WindowsFormsApplication2
                                                 DateTime datetime1 = dateTimePicker7.Value;
                                                 // "MM" gives a two-digit month such as "03", which
                                                 // the SQL reads as the number 3. month() ignores the
-                                                // year, so this matches that month in every year
-                                                // stored in groupinfo. The month pickers below
-                                                // follow the same rule.
+                                                // year, so year() narrows it to the picker's year. The
+                                                // month pickers below follow the same rule.
                                                 var month = datetime1.ToString("MM");
-                                                command3 = "Select * from groupinfo where month(grouptime) =" + month +" ORDER BY grouptime DESC";
+                                                command3 = "Select * from groupinfo where month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
                                             }
                                             else//daily
                                             {
@@ -153,7 +150,7 @@ namespace WindowsFormsApplication2
                                             {
                                                 DateTime datetime1 = dateTimePicker7.Value;
                                                 var month = datetime1.ToString("MM");
-                                                command3 = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" ORDER BY grouptime DESC";
+                                                command3 = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
                                             }
                                             else//daily
                                             {
@@ -175,9 +172,11 @@ namespace WindowsFormsApplication2
                                         // placeholder for it. A null groupname passes the
                                         // emptiness check above and binds as an empty string.
                                         sda4.SelectCommand.Parameters.AddWithValue("@groupname", groupname ?? "");
+                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
                                         sda4.Fill(dt3);
+                                        cj.Close();
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -227,7 +226,7 @@ namespace WindowsFormsApplication2
                                                 DateTime datetime1 = dateTimePicker7.Value;
                                                 var month = datetime1.ToString("MM");
 
-                                                command3 = "Select * from groupinfo where month(grouptime) =" + month +" ORDER BY grouptime ";
+                                                command3 = "Select * from groupinfo where month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime ";
                                             }
                                             else//daily
                                             {
@@ -248,7 +247,7 @@ namespace WindowsFormsApplication2
                                             {
                                                 DateTime datetime1 = dateTimePicker7.Value;
                                                 var month = datetime1.ToString("MM");                                                
-                                                command3 = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" ORDER BY grouptime DESC";
+                                                command3 = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
                                             }
                                             else//daily
                                             {
@@ -268,9 +267,11 @@ namespace WindowsFormsApplication2
                                         
                                         SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
                                         sda4.SelectCommand.Parameters.AddWithValue("@groupname", groupname ?? "");
+                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
                                         sda4.Fill(dt3);
+                                        cj.Close();
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -306,7 +307,7 @@ namespace WindowsFormsApplication2
                                     {
                                         DateTime datetime1 = dateTimePicker7.Value;
                                         var month = datetime1.ToString("MM");                                        
-                                        command3 = "Select * from groupinfo where  month(grouptime) =" + month +" ORDER BY grouptime DESC";
+                                        command3 = "Select * from groupinfo where  month(grouptime) =" + month +" AND year(grouptime) = ? ORDER BY grouptime DESC";
                                     }
                                     else//daily
                                     {
@@ -327,7 +328,7 @@ namespace WindowsFormsApplication2
                                     {
                                         DateTime datetime1 = dateTimePicker7.Value;
                                         var month = datetime1.ToString("MM");                                        
-                                        command3 = "Select * from groupinfo where groupname= ?" + " AND month(grouptime) =" + month +" ORDER BY grouptime DESC";
+                                        command3 = "Select * from groupinfo where groupname= ?" + " AND month(grouptime) =" + month +" AND year(grouptime) = ? ORDER BY grouptime DESC";
                                     }
                                     else//daily
                                     {
@@ -347,10 +348,13 @@ namespace WindowsFormsApplication2
 
                                 OleDbConnection conn2 = new OleDbConnection(connectionString);
                                 OleDbCommand cmd = new OleDbCommand(command3, conn2);
-                                // OleDb binds by position, so the parameter is added only when the
-                                // query text contains a '?'. The "All Device" queries have none.
+                                // OleDb binds by position, so each parameter is added only when the
+                                // query text has its '?': the group's unless "All Device", then the
+                                // year's in month mode.
                                 if (groupname != "All Device")
                                     cmd.Parameters.AddWithValue("?", groupname ?? "");
+                                if (radioButton5.Checked)
+                                    cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
                                 // Fill leaves open a connection that was already open before it
                                 // ran. That is why conn2 is opened here and closed explicitly once
                                 // the grid is bound.
@@ -369,6 +373,7 @@ namespace WindowsFormsApplication2
                     }
                     catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
                     finally
                     {
@@ -391,9 +396,9 @@ namespace WindowsFormsApplication2
                     //這裡是採用 2003的連接方法是用 Microsoft.Jet.OLEDB.4.0
                     //若連接的資料庫是2007須改成 Microsoft.ACE.OLEDB.12.0;
                     conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
-                    conn.Open(); //開啟資料庫
                     try
                     {
+                        conn.Open(); //開啟資料庫
                         OleDbCommand command = new OleDbCommand();
                         command.CommandType = CommandType.Text;
                         command.Connection = conn;
@@ -435,7 +440,7 @@ namespace WindowsFormsApplication2
                                             var month = datetime1.ToString("MM");
 
                                             command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity  from pduinfo where ip= @ip" +
-                                                     " AND month(pdudate) =" + month+ " ORDER BY pdudate DESC";
+                                                     " AND month(pdudate) =" + month+ " AND year(pdudate) = @year ORDER BY pdudate DESC";
                                         }
                                         else//daily
                                         {
@@ -452,9 +457,11 @@ namespace WindowsFormsApplication2
 
                                         MySqlDataAdapter sda4 = new MySqlDataAdapter(command3, cj);
                                         sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
                                         sda4.Fill(dt3);
+                                        cj.Close();
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -494,7 +501,7 @@ namespace WindowsFormsApplication2
                                             var month = datetime1.ToString("MM");
 
                                             command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip" +
-                                                     " AND month(pdudate) =" + month+ " ORDER BY pdudate DESC";
+                                                     " AND month(pdudate) =" + month+ " AND year(pdudate) = @year ORDER BY pdudate DESC";
                                         }
                                         else//daily
                                         {
@@ -511,9 +518,11 @@ namespace WindowsFormsApplication2
                                        
                                         SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
                                         sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
                                         sda4.Fill(dt3);
+                                        cj.Close();
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -548,7 +557,7 @@ namespace WindowsFormsApplication2
                                     var month = datetime1.ToString("MM");
 
                                     command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ?" +
-                                                     " AND month(pdudate) =" + month + " ORDER BY pdudate DESC";
+                                                     " AND month(pdudate) =" + month + " AND year(pdudate) = ? ORDER BY pdudate DESC";
                                 }
                                 else//daily
                                 {
@@ -566,8 +575,10 @@ namespace WindowsFormsApplication2
 
                                 OleDbConnection conn2 = new OleDbConnection(connectionString);
                                 OleDbCommand cmd = new OleDbCommand(command3, conn2);
-                                // A single '?' here, so one parameter, the ip, fills it.
+                                // The ip fills the first '?', and in month mode the year the last.
                                 cmd.Parameters.AddWithValue("?", deviceid ?? "");
+                                if (radioButton5.Checked)
+                                    cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
                                 conn2.Open();
                                 cmd.CommandType = CommandType.Text;
                                 OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
@@ -581,6 +592,7 @@ namespace WindowsFormsApplication2
                     }
                     catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
                     finally
                     {
@@ -603,9 +615,9 @@ namespace WindowsFormsApplication2
                     //這裡是採用 2003的連接方法是用 Microsoft.Jet.OLEDB.4.0
                     //若連接的資料庫是2007須改成 Microsoft.ACE.OLEDB.12.0;
                     conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
-                    conn.Open(); //開啟資料庫
                     try
                     {
+                        conn.Open(); //開啟資料庫
                         OleDbCommand command = new OleDbCommand();
                         command.CommandType = CommandType.Text;
                         command.Connection = conn;
@@ -655,7 +667,7 @@ namespace WindowsFormsApplication2
 
                                                 command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
-                                                         " AND month(pdutime) =" + month + " ORDER BY pdutime DESC";
+                                                         " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else//daily
                                             {
@@ -676,8 +688,10 @@ namespace WindowsFormsApplication2
                                             // lv3name narrows the rows to one name under this ip.
                                             // A null value binds as an empty string.
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
                                             sda4.Fill(dt3);
+                                            cj.Close();
                                             // Binding a new DataSource regenerates the grid
                                             // columns, so headers and widths must be set after
                                             // this assignment or they are lost.
@@ -718,7 +732,7 @@ namespace WindowsFormsApplication2
 
                                                 command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
-                                                         " AND month(pdutime) =" + month + " ORDER BY pdutime DESC";
+                                                         " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else//daily
                                             {
@@ -735,8 +749,10 @@ namespace WindowsFormsApplication2
                                             MySqlDataAdapter sda4 = new MySqlDataAdapter(command3, cj);
                                             sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
                                             sda4.Fill(dt3);
+                                            cj.Close();
                                             dataGridView4.DataSource = dt3;
 
                                             dataGridView4.Columns[0].HeaderText = "Name";
@@ -796,7 +812,7 @@ namespace WindowsFormsApplication2
 
                                                 command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
-                                                         " AND month(pdutime) =" + month + " ORDER BY pdutime DESC";
+                                                         " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else
                                             {
@@ -815,8 +831,10 @@ namespace WindowsFormsApplication2
                                             SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
                                             sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
                                             sda4.Fill(dt3);
+                                            cj.Close();
                                             dataGridView4.DataSource = dt3;
 
 
@@ -846,7 +864,7 @@ namespace WindowsFormsApplication2
 
                                                 command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
-                                                         " AND month(pdutime) =" + month + " ORDER BY pdutime DESC";
+                                                         " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else//daily
                                             {
@@ -865,8 +883,10 @@ namespace WindowsFormsApplication2
                                             SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
                                             sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
                                             sda4.Fill(dt3);
+                                            cj.Close();
                                             dataGridView4.DataSource = dt3;
 
 
@@ -926,7 +946,7 @@ namespace WindowsFormsApplication2
                                     // The rows of the picked month or range for this ip and name,
                                     // newest first, with the same bounds as the other branches.
                                     // Its curent column is the one headed VA below.
-                                    command3 = "Select pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" + " AND pduname=?" + (radioButton5.Checked ? " AND month(pdutime) = ?" : " AND pdutime BETWEEN ? AND ?") + " ORDER BY pdutime DESC";
+                                    command3 = "Select pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" + " AND pduname=?" + (radioButton5.Checked ? " AND month(pdutime) = ? AND year(pdutime) = ?" : " AND pdutime BETWEEN ? AND ?") + " ORDER BY pdutime DESC";
                                    
 
 
@@ -941,6 +961,7 @@ namespace WindowsFormsApplication2
                                     if (radioButton5.Checked)
                                     {
                                         cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Month);
+                                        cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
                                     }
                                     else
                                     {
@@ -1041,11 +1062,11 @@ namespace WindowsFormsApplication2
                                         DateTime datetime1 = dateTimePicker7.Value;
                                         var month = datetime1.ToString("MM");
 
-                                        // Placeholder order here is ip then pduname, matching the
-                                        // order of the two parameters added below.
+                                        // Placeholder order here is ip, pduname, year, matching the
+                                        // order of the parameters added below.
                                         command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" +
                                                  " AND pduname=?" +
-                                                 " AND month(pdutime) =" + month + " ORDER BY pdutime DESC";
+                                                 " AND month(pdutime) =" + month + " AND year(pdutime) = ? ORDER BY pdutime DESC";
                                     }
                                     else//daily
                                     {
@@ -1065,6 +1086,8 @@ namespace WindowsFormsApplication2
                                     OleDbCommand cmd = new OleDbCommand(command3, conn2);
                                     cmd.Parameters.AddWithValue("?", deviceid ?? "");
                                     cmd.Parameters.AddWithValue("?", lv3name ?? "");
+                                    if (radioButton5.Checked)
+                                        cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
                                     conn2.Open();
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
@@ -1099,7 +1122,7 @@ namespace WindowsFormsApplication2
 
                                         command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= ?" +
                                                  " AND pduname=?" +
-                                                 " AND month(pdutime) =" + month + " ORDER BY pdutime DESC";
+                                                 " AND month(pdutime) =" + month + " AND year(pdutime) = ? ORDER BY pdutime DESC";
                                     }                                            
                                     else//daily
                                     {
@@ -1116,9 +1139,12 @@ namespace WindowsFormsApplication2
 
                                     OleDbConnection conn2 = new OleDbConnection(connectionString);
                                     OleDbCommand cmd = new OleDbCommand(command3, conn2);
-                                    // Added in placeholder order: the ip first, then the name.
+                                    // Added in placeholder order: the ip first, then the name, then
+                                    // in month mode the year.
                                     cmd.Parameters.AddWithValue("?", deviceid ?? "");
                                     cmd.Parameters.AddWithValue("?", lv3name ?? "");
+                                    if (radioButton5.Checked)
+                                        cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
                                     conn2.Open();
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
@@ -1143,6 +1169,7 @@ namespace WindowsFormsApplication2
                     }
                     catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
                     finally
                     {

@@ -42,16 +42,14 @@ namespace WindowsFormsApplication2
                     //這裡是採用 2003的連接方法是用 Microsoft.Jet.OLEDB.4.0
                     //若連接的資料庫是2007須改成 Microsoft.ACE.OLEDB.12.0;
                     conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
-                    // Open sits outside the try, so a missing or locked C:\pdu.mdb propagates out
-                    // of the click handler instead of reaching the catch below. The same holds for
-                    // the unit and outlet levels.
-                    conn.Open(); //開啟資料庫
-                    // The inner catches cover only the MySQL and MS SQL blocks. Anything else
-                    // thrown here, including every failure in the Access branch, ends in the empty
-                    // catch at the end, with nothing shown and no message. The finally closes conn
-                    // in every case.
+                    // Open is in the try, so a missing or locked C:\pdu.mdb is shown by the catch
+                    // at the end, as at the unit and outlet levels. The inner catches cover only the
+                    // MySQL and MS SQL blocks. Anything else thrown here, including every failure in
+                    // the Access branch, ends in that catch, which shows its message. The finally
+                    // closes conn in every case.
                     try
                     {
+                        conn.Open(); //開啟資料庫
                         OleDbCommand command = new OleDbCommand();
                         command.CommandType = CommandType.Text;
                         command.Connection = conn;
@@ -106,11 +104,10 @@ namespace WindowsFormsApplication2
                                                 DateTime datetime1 = dateTimePicker7.Value;
                                                 // "MM" gives a two-digit month such as "03", which
                                                 // the SQL reads as the number 3. month() ignores the
-                                                // year, so this matches that month in every year
-                                                // stored in groupinfo. The month pickers below
-                                                // follow the same rule.
+                                                // year, so year() narrows it to the picker's year. The
+                                                // month pickers below follow the same rule.
                                                 var month = datetime1.ToString("MM");
-                                                command3 = "Select * from groupinfo where month(grouptime) =" + month +" ORDER BY grouptime DESC";
+                                                command3 = "Select * from groupinfo where month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
                                             }
                                             else//daily
                                             {
@@ -144,7 +141,7 @@ namespace WindowsFormsApplication2
                                             {
                                                 DateTime datetime1 = dateTimePicker7.Value;
                                                 var month = datetime1.ToString("MM");
-                                                command3 = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" ORDER BY grouptime DESC";
+                                                command3 = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
                                             }
                                             else//daily
                                             {
@@ -166,9 +163,11 @@ namespace WindowsFormsApplication2
                                         // placeholder for it. A null groupname passes the
                                         // emptiness check above and binds as an empty string.
                                         sda4.SelectCommand.Parameters.AddWithValue("@groupname", groupname ?? "");
+                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
                                         sda4.Fill(dt3);
+                                        cj.Close();
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -218,7 +217,7 @@ namespace WindowsFormsApplication2
                                                 DateTime datetime1 = dateTimePicker7.Value;
                                                 var month = datetime1.ToString("MM");
 
-                                                command3 = "Select * from groupinfo where month(grouptime) =" + month +" ORDER BY grouptime ";
+                                                command3 = "Select * from groupinfo where month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime ";
                                             }
                                             else//daily
                                             {
@@ -239,7 +238,7 @@ namespace WindowsFormsApplication2
                                             {
                                                 DateTime datetime1 = dateTimePicker7.Value;
                                                 var month = datetime1.ToString("MM");                                                
-                                                command3 = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" ORDER BY grouptime DESC";
+                                                command3 = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
                                             }
                                             else//daily
                                             {
@@ -259,9 +258,11 @@ namespace WindowsFormsApplication2
                                         
                                         SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
                                         sda4.SelectCommand.Parameters.AddWithValue("@groupname", groupname ?? "");
+                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
                                         sda4.Fill(dt3);
+                                        cj.Close();
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -297,7 +298,7 @@ namespace WindowsFormsApplication2
                                     {
                                         DateTime datetime1 = dateTimePicker7.Value;
                                         var month = datetime1.ToString("MM");                                        
-                                        command3 = "Select * from groupinfo where  month(grouptime) =" + month +" ORDER BY grouptime DESC";
+                                        command3 = "Select * from groupinfo where  month(grouptime) =" + month +" AND year(grouptime) = ? ORDER BY grouptime DESC";
                                     }
                                     else//daily
                                     {
@@ -318,7 +319,7 @@ namespace WindowsFormsApplication2
                                     {
                                         DateTime datetime1 = dateTimePicker7.Value;
                                         var month = datetime1.ToString("MM");                                        
-                                        command3 = "Select * from groupinfo where groupname= ?" + " AND month(grouptime) =" + month +" ORDER BY grouptime DESC";
+                                        command3 = "Select * from groupinfo where groupname= ?" + " AND month(grouptime) =" + month +" AND year(grouptime) = ? ORDER BY grouptime DESC";
                                     }
                                     else//daily
                                     {
@@ -338,10 +339,13 @@ namespace WindowsFormsApplication2
 
                                 OleDbConnection conn2 = new OleDbConnection(connectionString);
                                 OleDbCommand cmd = new OleDbCommand(command3, conn2);
-                                // OleDb binds by position, so the parameter is added only when the
-                                // query text contains a '?'. The "All Device" queries have none.
+                                // OleDb binds by position, so each parameter is added only when the
+                                // query text has its '?': the group's unless "All Device", then the
+                                // year's in month mode.
                                 if (groupname != "All Device")
                                     cmd.Parameters.AddWithValue("?", groupname ?? "");
+                                if (radioButton5.Checked)
+                                    cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
                                 // Fill leaves open a connection that was already open before it
                                 // ran. That is why conn2 is opened here and closed explicitly once
                                 // the grid is bound.
@@ -360,6 +364,7 @@ namespace WindowsFormsApplication2
                     }
                     catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
                     finally
                     {
@@ -380,9 +385,9 @@ namespace WindowsFormsApplication2
                     //這裡是採用 2003的連接方法是用 Microsoft.Jet.OLEDB.4.0
                     //若連接的資料庫是2007須改成 Microsoft.ACE.OLEDB.12.0;
                     conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
-                    conn.Open(); //開啟資料庫
                     try
                     {
+                        conn.Open(); //開啟資料庫
                         OleDbCommand command = new OleDbCommand();
                         command.CommandType = CommandType.Text;
                         command.Connection = conn;
@@ -424,7 +429,7 @@ namespace WindowsFormsApplication2
                                             var month = datetime1.ToString("MM");
 
                                             command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity  from pduinfo where ip= @ip" +
-                                                     " AND month(pdudate) =" + month+ " ORDER BY pdudate DESC";
+                                                     " AND month(pdudate) =" + month+ " AND year(pdudate) = @year ORDER BY pdudate DESC";
                                         }
                                         else//daily
                                         {
@@ -441,9 +446,11 @@ namespace WindowsFormsApplication2
 
                                         MySqlDataAdapter sda4 = new MySqlDataAdapter(command3, cj);
                                         sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
                                         sda4.Fill(dt3);
+                                        cj.Close();
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -483,7 +490,7 @@ namespace WindowsFormsApplication2
                                             var month = datetime1.ToString("MM");
 
                                             command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip" +
-                                                     " AND month(pdudate) =" + month+ " ORDER BY pdudate DESC";
+                                                     " AND month(pdudate) =" + month+ " AND year(pdudate) = @year ORDER BY pdudate DESC";
                                         }
                                         else//daily
                                         {
@@ -500,9 +507,11 @@ namespace WindowsFormsApplication2
                                        
                                         SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
                                         sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
                                         sda4.Fill(dt3);
+                                        cj.Close();
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -537,7 +546,7 @@ namespace WindowsFormsApplication2
                                     var month = datetime1.ToString("MM");
 
                                     command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ?" +
-                                                     " AND month(pdudate) =" + month + " ORDER BY pdudate DESC";
+                                                     " AND month(pdudate) =" + month + " AND year(pdudate) = ? ORDER BY pdudate DESC";
                                 }
                                 else//daily
                                 {
@@ -555,8 +564,10 @@ namespace WindowsFormsApplication2
 
                                 OleDbConnection conn2 = new OleDbConnection(connectionString);
                                 OleDbCommand cmd = new OleDbCommand(command3, conn2);
-                                // A single '?' here, so one parameter, the ip, fills it.
+                                // The ip fills the first '?', and in month mode the year the last.
                                 cmd.Parameters.AddWithValue("?", deviceid ?? "");
+                                if (radioButton5.Checked)
+                                    cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
                                 conn2.Open();
                                 cmd.CommandType = CommandType.Text;
                                 OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
@@ -570,6 +581,7 @@ namespace WindowsFormsApplication2
                     }
                     catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
                     finally
                     {
@@ -592,9 +604,9 @@ namespace WindowsFormsApplication2
                     //這裡是採用 2003的連接方法是用 Microsoft.Jet.OLEDB.4.0
                     //若連接的資料庫是2007須改成 Microsoft.ACE.OLEDB.12.0;
                     conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
-                    conn.Open(); //開啟資料庫
                     try
                     {
+                        conn.Open(); //開啟資料庫
                         OleDbCommand command = new OleDbCommand();
                         command.CommandType = CommandType.Text;
                         command.Connection = conn;
@@ -644,7 +656,7 @@ namespace WindowsFormsApplication2
 
                                                 command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
-                                                         " AND month(pdutime) =" + month + " ORDER BY pdutime DESC";
+                                                         " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else//daily
                                             {
@@ -665,8 +677,10 @@ namespace WindowsFormsApplication2
                                             // lv3name narrows the rows to one name under this ip.
                                             // A null value binds as an empty string.
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
                                             sda4.Fill(dt3);
+                                            cj.Close();
                                             // Binding a new DataSource regenerates the grid
                                             // columns, so headers and widths must be set after
                                             // this assignment or they are lost.
@@ -707,7 +721,7 @@ namespace WindowsFormsApplication2
 
                                                 command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
-                                                         " AND month(pdutime) =" + month + " ORDER BY pdutime DESC";
+                                                         " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else//daily
                                             {
@@ -724,8 +738,10 @@ namespace WindowsFormsApplication2
                                             MySqlDataAdapter sda4 = new MySqlDataAdapter(command3, cj);
                                             sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
                                             sda4.Fill(dt3);
+                                            cj.Close();
                                             dataGridView4.DataSource = dt3;
 
                                             dataGridView4.Columns[0].HeaderText = "Name";
@@ -785,7 +801,7 @@ namespace WindowsFormsApplication2
 
                                                 command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
-                                                         " AND month(pdutime) =" + month + " ORDER BY pdutime DESC";
+                                                         " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else
                                             {
@@ -804,8 +820,10 @@ namespace WindowsFormsApplication2
                                             SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
                                             sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
                                             sda4.Fill(dt3);
+                                            cj.Close();
                                             dataGridView4.DataSource = dt3;
 
 
@@ -835,7 +853,7 @@ namespace WindowsFormsApplication2
 
                                                 command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
-                                                         " AND month(pdutime) =" + month + " ORDER BY pdutime DESC";
+                                                         " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else//daily
                                             {
@@ -854,8 +872,10 @@ namespace WindowsFormsApplication2
                                             SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
                                             sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
                                             sda4.Fill(dt3);
+                                            cj.Close();
                                             dataGridView4.DataSource = dt3;
 
 
@@ -915,7 +935,7 @@ namespace WindowsFormsApplication2
                                     // The rows of the picked month or range for this ip and name,
                                     // newest first, with the same bounds as the other branches.
                                     // Its curent column is the one headed VA below.
-                                    command3 = "Select pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" + " AND pduname=?" + (radioButton5.Checked ? " AND month(pdutime) = ?" : " AND pdutime BETWEEN ? AND ?") + " ORDER BY pdutime DESC";
+                                    command3 = "Select pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" + " AND pduname=?" + (radioButton5.Checked ? " AND month(pdutime) = ? AND year(pdutime) = ?" : " AND pdutime BETWEEN ? AND ?") + " ORDER BY pdutime DESC";
                                    
 
 
@@ -930,6 +950,7 @@ namespace WindowsFormsApplication2
                                     if (radioButton5.Checked)
                                     {
                                         cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Month);
+                                        cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
                                     }
                                     else
                                     {
@@ -1030,11 +1051,11 @@ namespace WindowsFormsApplication2
                                         DateTime datetime1 = dateTimePicker7.Value;
                                         var month = datetime1.ToString("MM");
 
-                                        // Placeholder order here is ip then pduname, matching the
-                                        // order of the two parameters added below.
+                                        // Placeholder order here is ip, pduname, year, matching the
+                                        // order of the parameters added below.
                                         command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" +
                                                  " AND pduname=?" +
-                                                 " AND month(pdutime) =" + month + " ORDER BY pdutime DESC";
+                                                 " AND month(pdutime) =" + month + " AND year(pdutime) = ? ORDER BY pdutime DESC";
                                     }
                                     else//daily
                                     {
@@ -1054,6 +1075,8 @@ namespace WindowsFormsApplication2
                                     OleDbCommand cmd = new OleDbCommand(command3, conn2);
                                     cmd.Parameters.AddWithValue("?", deviceid ?? "");
                                     cmd.Parameters.AddWithValue("?", lv3name ?? "");
+                                    if (radioButton5.Checked)
+                                        cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
                                     conn2.Open();
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
@@ -1088,7 +1111,7 @@ namespace WindowsFormsApplication2
 
                                         command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= ?" +
                                                  " AND pduname=?" +
-                                                 " AND month(pdutime) =" + month + " ORDER BY pdutime DESC";
+                                                 " AND month(pdutime) =" + month + " AND year(pdutime) = ? ORDER BY pdutime DESC";
                                     }                                            
                                     else//daily
                                     {
@@ -1105,9 +1128,12 @@ namespace WindowsFormsApplication2
 
                                     OleDbConnection conn2 = new OleDbConnection(connectionString);
                                     OleDbCommand cmd = new OleDbCommand(command3, conn2);
-                                    // Added in placeholder order: the ip first, then the name.
+                                    // Added in placeholder order: the ip first, then the name, then
+                                    // in month mode the year.
                                     cmd.Parameters.AddWithValue("?", deviceid ?? "");
                                     cmd.Parameters.AddWithValue("?", lv3name ?? "");
+                                    if (radioButton5.Checked)
+                                        cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
                                     conn2.Open();
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
@@ -1132,6 +1158,7 @@ namespace WindowsFormsApplication2
                     }
                     catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
                     finally
                     {
@@ -1170,12 +1197,12 @@ namespace WindowsFormsApplication2
             treeView1.Nodes.Clear();
             treeView1.Nodes.Add("All Device");
             OleDbConnection oleDbConnection = new OleDbConnection();
-            // The connection opens outside the try, so a missing or locked database is not
-            // reported by the message box below.
+            // The connection opens inside the try, so a missing or locked database is reported
+            // by the message box below and the reload still runs.
             oleDbConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
-            oleDbConnection.Open();
             try
             {
+                oleDbConnection.Open();
                 // Index of the current group node. It only advances for non-empty group names,
                 // matching the nodes actually added.
                 int num2 = 1;
@@ -1304,9 +1331,9 @@ namespace WindowsFormsApplication2
             string date222 = "";
             OleDbConnection Conn = new OleDbConnection();
             Conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";
-            Conn.Open();
             try
             {
+                Conn.Open();
                 OleDbCommand cmd = new OleDbCommand();
                 cmd.CommandType = CommandType.Text;
                 cmd.Connection = Conn;
@@ -1339,10 +1366,10 @@ namespace WindowsFormsApplication2
                                 {
                                     DateTime time = dateTimePicker10.Value;
                                     // "MM" gives two digits and int.Parse drops the zero, so March
-                                    // becomes 3. Only the month is compared, so matching months of
-                                    // every year are returned.
+                                    // becomes 3. The year is compared too, so only that month of the
+                                    // picker's year is returned.
                                     date11 = (time.ToString("MM"));
-                                    MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' ORDER BY eventtime DESC ";
+                                    MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' AND year(eventtime) = @year ORDER BY eventtime DESC ";
                                 }
                                 else
                                 {
@@ -1361,8 +1388,10 @@ namespace WindowsFormsApplication2
                                     MyConString1 = "Select * from events where  eventtime BETWEEN '" + date11 + "' AND '" + date222 + "' ORDER BY eventtime DESC";
                                 }
                                 MySqlDataAdapter dataAdapter = new MySqlDataAdapter(MyConString1, connection);
+                                dataAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker10.Value.Year);
                                 DataTable dataTable = new DataTable("log");
                                 dataAdapter.Fill(dataTable);
+                                connection.Close();
                                 dataGridView5.DataSource = dataTable;  //绑定数据源显示数据
                             }
                             catch (Exception ee)
@@ -1397,7 +1426,7 @@ namespace WindowsFormsApplication2
                                 {
                                     DateTime time = dateTimePicker10.Value;
                                     date11 = (time.ToString("MM"));
-                                    MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' ORDER BY eventtime DESC";
+                                    MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' AND year(eventtime) = @year ORDER BY eventtime DESC";
                                 }
                                 else
                                 {
@@ -1410,8 +1439,10 @@ namespace WindowsFormsApplication2
                                     MyConString1 = "Select * from events where  eventtime BETWEEN '" + date11 + "' AND '" + date222 + "' ORDER BY eventtime DESC";
                                 }
                                 SqlDataAdapter dataAdapter = new SqlDataAdapter(MyConString1, connection);
+                                dataAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker10.Value.Year);
                                 DataTable dataTable = new DataTable("log");
                                 dataAdapter.Fill(dataTable);
+                                connection.Close();
                                 dataGridView5.DataSource = dataTable;  //绑定数据源显示数据
                             }
                             catch (Exception ee)
@@ -1442,7 +1473,7 @@ namespace WindowsFormsApplication2
                         {
                             DateTime time = dateTimePicker10.Value;
                             date11 = (time.ToString("MM"));
-                            MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' ORDER BY eventtime DESC";
+                            MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' AND year(eventtime) = ? ORDER BY eventtime DESC";
                         }
                         else
                         {
@@ -1456,6 +1487,8 @@ namespace WindowsFormsApplication2
                         }
                         OleDbConnection connection = new OleDbConnection(ConnectionString);
                         OleDbCommand command = new OleDbCommand(MyConString1, connection);
+                        if (radioButton7.Checked == true)
+                            command.Parameters.AddWithValue("?", dateTimePicker10.Value.Year);
                         connection.Open();
                         command.CommandType = CommandType.Text;
                         OleDbDataAdapter dataAdapter = new OleDbDataAdapter(command);
@@ -1468,8 +1501,9 @@ namespace WindowsFormsApplication2
             }
             catch (Exception e1)
             {
- 
+                MessageBox.Show(e1.Message);
             }
+            Conn.Close();
         }
 
         /// <summary>

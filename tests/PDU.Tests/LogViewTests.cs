@@ -158,6 +158,13 @@ namespace PDU.Tests
                 F<Button>(w, "button12").PerformClick();
             });
             Assert.EndsWith(" " + Run(n, half + 1), Shown(app, w));
+            // April of another year: none of these rows.
+            app.Do(() =>
+            {
+                F<DateTimePicker>(w, "dateTimePicker7").Value = new DateTime(2023, 4, 1);
+                F<Button>(w, "button12").PerformClick();
+            });
+            Assert.Equal(0, app.Get(() => F<DataGridView>(w, "dataGridView4").Rows.Count));
             app.Do(() =>
             {
                 F<RadioButton>(w, "radioButton4").Checked = true;
@@ -323,6 +330,67 @@ namespace PDU.Tests
                 F<System.Windows.Forms.Timer>(w, "timer2").Enabled = false;
             });
             Env.WaitFor(() => app.Get(() => F<Thread>(w, "threadpduinfo") == null || !F<Thread>(w, "threadpduinfo").IsAlive), 30, "the device poll");
+        }
+
+        [Fact]
+        public void the_data_log_query_leaves_no_connection_to_MySQL_or_SQL_Server_open()
+        {
+            foreach (bool mysql in new[] { true, false })
+            {
+                if (mysql) MySql(3); else MsSql(3);
+                using (AppRun app = new AppRun(() => new form1()))
+                {
+                    form1 w = (form1)app.Main;
+                    foreach (Func<TreeNode, TreeNode> node in new Func<TreeNode, TreeNode>[] { g => g, Device, OutletNode })
+                    {
+                        Open(app, w, node, 2);
+                        Settle(app, w);
+                        int before = Env.OpenConnections();
+                        app.Do(() =>
+                        {
+                            F<RadioButton>(w, "radioButton5").Checked = true;
+                            F<DateTimePicker>(w, "dateTimePicker7").Value = new DateTime(2024, 4, 1);
+                            F<Button>(w, "button12").PerformClick();
+                        });
+                        Assert.EndsWith(" 3 2", Shown(app, w));
+                        Assert.InRange(Env.OpenConnections(), 0, before);
+                    }
+                    Assert.Empty(app.Messages);
+                }
+            }
+        }
+
+        [Fact]
+        public void a_data_log_query_that_fails_says_why()
+        {
+            Access(3);
+            using (AppRun app = new AppRun(() => new form1()))
+            {
+                form1 w = (form1)app.Main;
+                string[] tables = { "groupinfo", "pduinfo", "pduinfo2" };
+                Func<TreeNode, TreeNode>[] nodes = { g => g, Device, OutletNode };
+                for (int k = 0; k < tables.Length; k++)
+                {
+                    Open(app, w, nodes[k], 2);
+                    Settle(app, w);
+                    Env.Sql("drop table " + tables[k]);
+                    app.Post(() => F<Button>(w, "button12").PerformClick());
+                    Env.WaitFor(() => app.Messages.Length == k + 1, 30, "the message of the query");
+                    Assert.Contains("no such table: " + tables[k], app.Messages[k]);
+                }
+                // Without the database file.
+                File.Move(Env.DbFile, Env.DbFile + ".away");
+                try
+                {
+                    app.Post(() => F<Button>(w, "button12").PerformClick());
+                    Env.WaitFor(() => app.Messages.Length == 4, 30, "the message of the query");
+                    Assert.StartsWith("Could not find file", app.Messages[3]);
+                }
+                finally
+                {
+                    File.Move(Env.DbFile + ".away", Env.DbFile);
+                }
+            }
         }
 
         [Fact]

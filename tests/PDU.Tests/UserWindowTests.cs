@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -272,6 +273,13 @@ namespace PDU.Tests
                 F<Button>(w, events ? "button11" : "button12").PerformClick();
             });
             Assert.EndsWith(" " + Run(n, half + 1), Shown(app, w, column));
+            // April of another year: none of these rows.
+            app.Do(() =>
+            {
+                F<DateTimePicker>(w, events ? "dateTimePicker10" : "dateTimePicker7").Value = new DateTime(2023, 4, 1);
+                F<Button>(w, events ? "button11" : "button12").PerformClick();
+            });
+            Assert.Equal(0, app.Get(() => F<DataGridView>(w, events ? "dataGridView5" : "dataGridView4").Rows.Count));
         }
 
         static TreeNode Device(TreeNode group)
@@ -344,6 +352,74 @@ namespace PDU.Tests
             {
                 Logs(app, LogIn(app), 25);
                 Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void the_data_log_and_event_queries_leave_no_connection_to_MySQL_or_SQL_Server_open()
+        {
+            foreach (bool mysql in new[] { true, false })
+            {
+                Env.Call(typeof(LogViewTests), mysql ? "MySql" : "MsSql", 3);
+                Alice("0");
+                using (AppRun app = new AppRun(() => new login()))
+                {
+                    Form3 w = LogIn(app);
+                    // The data log of the group, the device and the outlet, then the events: April 2024.
+                    Func<TreeNode, TreeNode>[] nodes = { g => g, Device, OutletNode, g => g };
+                    string[] columns = { "curent", "pducurrent", "curent", "event" };
+                    for (int k = 0; k < nodes.Length; k++)
+                    {
+                        bool events = columns[k] == "event";
+                        Open(app, w, nodes[k], events ? 3 : 2);
+                        int before = Env.OpenConnections();
+                        app.Do(() =>
+                        {
+                            F<RadioButton>(w, events ? "radioButton7" : "radioButton5").Checked = true;
+                            F<DateTimePicker>(w, events ? "dateTimePicker10" : "dateTimePicker7").Value = new DateTime(2024, 4, 1);
+                            F<Button>(w, events ? "button11" : "button12").PerformClick();
+                        });
+                        Assert.EndsWith(" 3 2", Shown(app, w, columns[k]));
+                        Assert.InRange(Env.OpenConnections(), 0, before);
+                    }
+                    Assert.Empty(app.Messages);
+                }
+            }
+        }
+
+        [Fact]
+        public void without_the_database_file_the_tree_rebuild_and_the_queries_say_so()
+        {
+            Users("0");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                // Each step runs without the file and says why.
+                Action<Action> withoutFile = step =>
+                {
+                    int count = app.Messages.Length + 1;
+                    File.Move(Env.DbFile, Env.DbFile + ".away");
+                    try
+                    {
+                        step();
+                        Env.WaitFor(() => app.Messages.Length == count, 30, "the message");
+                        Assert.StartsWith("Could not find file", app.Messages[count - 1]);
+                    }
+                    finally
+                    {
+                        File.Move(Env.DbFile + ".away", Env.DbFile);
+                    }
+                };
+                Open(app, w, g => g, 2);
+                withoutFile(() => app.Post(() => F<Button>(w, "button12").PerformClick()));
+                Open(app, w, g => g, 3);
+                withoutFile(() => app.Post(() => F<Button>(w, "button11").PerformClick()));
+                withoutFile(() => Menu(app, w, "changeDeviceNameToolStripMenuItem"));
+                StopTimers(app, w);
+                // With the file back the rebuild lists the group again.
+                Menu(app, w, "changeDeviceNameToolStripMenuItem");
+                Env.WaitFor(() => app.Get(() => F<TreeView>(w, "treeView1").Nodes.Cast<TreeNode>().Any(n => n.Text == "group")), 60, "the rebuilt tree");
+                StopTimers(app, w);
             }
         }
 
