@@ -361,23 +361,26 @@ namespace PDU.Tests
             foreach (bool mysql in new[] { true, false })
             {
                 Env.Call(typeof(LogViewTests), mysql ? "MySql" : "MsSql", 3);
-                Alice("0");
-                using (AppRun app = new AppRun(() => new login()))
+                // The window over the logged-in groups of the database (admin's).
+                using (AppRun app = new AppRun(() => new Form3()))
                 {
-                    Form3 w = LogIn(app);
+                    Form3 w = (Form3)app.Main;
+                    StopTimers(app, w);
                     // The data log of the group, the device and the outlet, then the events: April 2024.
                     Func<TreeNode, TreeNode>[] nodes = { g => g, Device, OutletNode, g => g };
                     string[] columns = { "curent", "pducurrent", "curent", "event" };
                     for (int k = 0; k < nodes.Length; k++)
                     {
                         bool events = columns[k] == "event";
-                        Open(app, w, nodes[k], events ? 3 : 2);
+                        // The Query handlers alone, on the first tab (opening a log tab runs
+                        // that tab's own queries).
+                        Open(app, w, nodes[k], 0);
                         int before = Env.OpenConnections();
                         app.Do(() =>
                         {
                             F<RadioButton>(w, events ? "radioButton7" : "radioButton5").Checked = true;
                             F<DateTimePicker>(w, events ? "dateTimePicker10" : "dateTimePicker7").Value = new DateTime(2024, 4, 1);
-                            F<Button>(w, events ? "button11" : "button12").PerformClick();
+                            Env.Call(w, events ? "button11_Click" : "button12_Click", null, EventArgs.Empty);
                         });
                         Assert.EndsWith(" 3 2", Shown(app, w, columns[k]));
                         Assert.InRange(Env.OpenConnections(), 0, before);
