@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.IO;
@@ -159,6 +160,13 @@ namespace PDU.Tests
                 F<Button>(w, "button12").PerformClick();
             });
             Assert.EndsWith(" " + Run(n, half + 1), Shown(app, w));
+            // April of another year: none of these rows.
+            app.Do(() =>
+            {
+                F<DateTimePicker>(w, "dateTimePicker7").Value = new DateTime(2023, 4, 1);
+                F<Button>(w, "button12").PerformClick();
+            });
+            Assert.Equal(0, app.Get(() => F<DataGridView>(w, "dataGridView4").Rows.Count));
             app.Do(() =>
             {
                 F<RadioButton>(w, "radioButton4").Checked = true;
@@ -452,6 +460,112 @@ namespace PDU.Tests
                 AssertEvents(app, w, n);
                 Assert.Empty(app.Messages);
             }
+        }
+
+        /// <summary>Stops the window's timers and waits for the device poll of the selection.</summary>
+        static void Settle(AppRun app, form1 w)
+        {
+            app.Do(() =>
+            {
+                F<System.Windows.Forms.Timer>(w, "timer1").Enabled = false;
+                F<System.Windows.Forms.Timer>(w, "timer2").Enabled = false;
+            });
+            Env.WaitFor(() => app.Get(() => F<Thread>(w, "threadpduinfo") == null || !F<Thread>(w, "threadpduinfo").IsAlive), 30, "the device poll");
+        }
+
+        [Fact]
+        public void the_data_log_query_leaves_no_connection_to_MySQL_or_SQL_Server_open()
+        {
+            foreach (bool mysql in new[] { true, false })
+            {
+                if (mysql) MySql(3); else MsSql(3);
+                using (AppRun app = new AppRun(() => new form1()))
+                {
+                    form1 w = (form1)app.Main;
+                    foreach (Func<TreeNode, TreeNode> node in new Func<TreeNode, TreeNode>[] { g => g, Device, OutletNode })
+                    {
+                        Open(app, w, node, 2);
+                        Settle(app, w);
+                        int before = Env.OpenConnections();
+                        app.Do(() =>
+                        {
+                            F<RadioButton>(w, "radioButton5").Checked = true;
+                            F<DateTimePicker>(w, "dateTimePicker7").Value = new DateTime(2024, 4, 1);
+                            F<Button>(w, "button12").PerformClick();
+                        });
+                        Assert.EndsWith(" 3 2", Shown(app, w));
+                        Assert.InRange(Env.OpenConnections(), 0, before);
+                    }
+                    Assert.Empty(app.Messages);
+                }
+            }
+        }
+
+        [Fact]
+        public void a_data_log_query_that_fails_says_why()
+        {
+            Access(3);
+            using (AppRun app = new AppRun(() => new form1()))
+            {
+                form1 w = (form1)app.Main;
+                string[] tables = { "groupinfo", "pduinfo", "pduinfo2" };
+                Func<TreeNode, TreeNode>[] nodes = { g => g, Device, OutletNode };
+                for (int k = 0; k < tables.Length; k++)
+                {
+                    Open(app, w, nodes[k], 2);
+                    Settle(app, w);
+                    Env.Sql("drop table " + tables[k]);
+                    app.Post(() => F<Button>(w, "button12").PerformClick());
+                    Env.WaitFor(() => app.Messages.Length == k + 1, 30, "the message of the query");
+                    Assert.Contains("no such table: " + tables[k], app.Messages[k]);
+                }
+                // Without the database file.
+                File.Move(Env.DbFile, Env.DbFile + ".away");
+                try
+                {
+                    app.Post(() => F<Button>(w, "button12").PerformClick());
+                    Env.WaitFor(() => app.Messages.Length == 4, 30, "the message of the query");
+                    Assert.StartsWith("Could not find file", app.Messages[3]);
+                }
+                finally
+                {
+                    File.Move(Env.DbFile + ".away", Env.DbFile);
+                }
+            }
+        }
+
+        [Fact]
+        public void the_windows_event_writers_store_the_event_in_MySQL_and_SQL_Server_and_leave_no_connection_open()
+        {
+            foreach (bool mysql in new[] { true, false })
+            {
+                if (mysql) MySql(0); else MsSql(0);
+                using (AppRun app = new AppRun(() => new form1()))
+                {
+                    Settle(app, (form1)app.Main);
+                    int before = Env.OpenConnections();
+                    app.Do(() =>
+                    {
+                        Env.Call(app.Main, "evendatabase", Env.Device1, "Temperature is higher than the upper threshold");
+                        using (Form3 user = new Form3()) Env.Call(user, "evendatabase", Env.Device2, "Temperature is higher than the upper threshold");
+                    });
+                    Assert.InRange(Env.OpenConnections(), 0, before);
+                    Assert.Empty(app.Messages);
+                }
+                string sql = "select ip from events where event='Temperature is higher than the upper threshold' order by ip";
+                DataTable rows = mysql ? Env.MySql(sql) : SqlServerQuery(sql);
+                Assert.Equal(new[] { Env.Device1, Env.Device2 }, rows.Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+            }
+        }
+
+        static DataTable SqlServerQuery(string sql)
+        {
+            DataTable t = new DataTable();
+            using (SqlConnection cn = new SqlConnection(SqlServer))
+            {
+                new SqlDataAdapter(sql, cn).Fill(t);
+            }
+            return t;
         }
 
         [Fact]
