@@ -419,6 +419,7 @@ namespace WindowsFormsApplication2
             }
             catch (Exception)
             { }
+            finally { oleDbConnection1.Close(); }
         }
 
         /// <summary>
@@ -437,8 +438,8 @@ namespace WindowsFormsApplication2
                 if (pduadd2(".1.3.6.1.4.1.17420.1.2.10.7.0", ip) == "N/A" & pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) == "N/A")
                 {
                     // The first comma-separated field of the count reply is the number of readings
-                    // j. The reply read next must then hold at least j fields, or the indexing
-                    // below throws and the error leaves this method.
+                    // j. A reading the reply read next lacks, or a reply of "N/A" or "iperror",
+                    // counts as 0.
                     string[] aa = result.Split(',');
                     int j = int.Parse(aa[0]);
                     string[] currenti = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(',');
@@ -451,7 +452,7 @@ namespace WindowsFormsApplication2
                         // Readings of "-2" or "-0.2" count as 0. Other values are divided by 10,
                         // and only positive results are added, e.g. "12,0,35" with j=3 gives 1.2 +
                         // 0 + 3.5 = 4.7.
-                        if (currenti[i] != "-2" && currenti[i] != "-0.2")
+                        if (i < currenti.Length && currenti[i] != "-2" && currenti[i] != "-0.2" && currenti[i] != "N/A" && currenti[i] != "iperror")
                         {
                             current[i] = currenti[i];
                         }
@@ -485,9 +486,8 @@ namespace WindowsFormsApplication2
                         {
                             string currenti = "0";
                             string currenti2 = pduadd2(".1.3.6.1.4.1.17420.2.3." + i + ".2", ip);
-                            // Only "N/A" is mapped to "0". Any other non-numeric reply, such as
-                            // "iperror", reaches float.Parse below and throws.
-                            if (currenti2 != "N/A")
+                            // "N/A" and "iperror" are mapped to "0".
+                            if (currenti2 != "N/A" && currenti2 != "iperror")
                             {
                                 currenti = currenti2;
                             }
@@ -510,10 +510,10 @@ namespace WindowsFormsApplication2
                     {
                         num = "0";
                         // This query uses pduadd, so it gets 1000 ms and one retry, unlike the
-                        // probes above. "N/A" becomes 0 and the value is divided by 100, e.g.
-                        // "1234" gives 12.34.
+                        // probes above. "N/A" and "iperror" become 0 and the value is divided by
+                        // 100, e.g. "1234" gives 12.34.
                         num = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
-                        if (num == "N/A")
+                        if (num == "N/A" || num == "iperror")
                             num = "0";
 
                         sumcurrent = float.Parse(sumcurrent.ToString()) + float.Parse(num) / 100;
