@@ -65,6 +65,8 @@ namespace WindowsFormsApplication2
                     // Tree node 0 is the overall icon, so group nodes are numbered from 1.
                     // indexnum advances only for rows with a non-empty groupname.
                     indexnum = 1;
+                    // The worst state of all groups, for the overall icon.
+                    int allimage = 0;
 
                     OleDbCommand cmd = new OleDbCommand();
                     cmd.CommandType = CommandType.Text;
@@ -111,8 +113,9 @@ namespace WindowsFormsApplication2
 
                             bool pingweb=false;
                             // Image indexes used here: 0 normal, 1 unreachable, 2 warning, 3
-                            // critical. "image < 1" raises the value to unreachable without
-                            // lowering a higher one.
+                            // critical. image is the group's worst state: "image < 1" raises the
+                            // value to unreachable without lowering a higher one. image2 is the
+                            // state of the device just polled.
                             int image=0;
                             int image2=0;
 
@@ -208,7 +211,7 @@ namespace WindowsFormsApplication2
                                             eventhumidity[ip] == "upper" | eventhumidity2[ip] == "upper" | eventhumidity[ip] == "lower" | eventhumidity2[ip] == "lower")
                                         {
 
-                                            image = 2;
+                                            if (image < 2) image = 2;
                                             image2 = 2;
                                             warninglable.Text = (int.Parse(warninglable.Text) + 1).ToString();
 
@@ -242,11 +245,13 @@ namespace WindowsFormsApplication2
 
                             // Nodes[indexnum] must exist for each counted group. An out-of-range
                             // index is caught below and shown in a message box, which ends the
-                            // rest of this tick.
-                            this.treeView1.Nodes[0].ImageIndex = image;
-                            this.treeView1.Nodes[int.Parse(indexnum.ToString())].ImageIndex = image2;
-                            this.treeView1.Nodes[0].SelectedImageIndex = image;
-                            this.treeView1.Nodes[int.Parse(indexnum.ToString())].SelectedImageIndex = image2;
+                            // rest of this tick. The group shows its worst device and the overall
+                            // icon the worst group so far.
+                            if (allimage < image) allimage = image;
+                            this.treeView1.Nodes[0].ImageIndex = allimage;
+                            this.treeView1.Nodes[int.Parse(indexnum.ToString())].ImageIndex = image;
+                            this.treeView1.Nodes[0].SelectedImageIndex = allimage;
+                            this.treeView1.Nodes[int.Parse(indexnum.ToString())].SelectedImageIndex = image;
 
 
                      
@@ -271,6 +276,7 @@ namespace WindowsFormsApplication2
                     //Show the exception.
                     MessageBox.Show(ex.Message);
                 }
+                finally { accessconn.Close(); }
 
             }
 
