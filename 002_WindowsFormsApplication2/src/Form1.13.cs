@@ -372,6 +372,8 @@ namespace WindowsFormsApplication2
           // An empty name is the invariant culture, so the default resources load.
           System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("");
           System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("");
+          // The old timers (and menus) go with their container, so only the new ones poll.
+          this.components.Dispose();
           this.Controls.Clear();
           this.InitializeComponent();
           this.form1_Load(sender, e);//重新調用計載窗口事件函數，方法名根據你自己定義的來
@@ -390,6 +392,7 @@ namespace WindowsFormsApplication2
           // localized resources under CurrentUICulture.
           System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-TW");
           System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("zh-TW");
+          this.components.Dispose();
           this.Controls.Clear();
           this.InitializeComponent();
           this.form1_Load(sender, e);//重新調用計載窗口事件函數，方法名根據你自己定義的來
@@ -406,6 +409,7 @@ namespace WindowsFormsApplication2
           
           System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("ja");
           System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ja");
+          this.components.Dispose();
           this.Controls.Clear();
           this.InitializeComponent();
           this.form1_Load(sender, e);//重新調用計載窗口事件函數，方法名根據你自己定義的來
@@ -423,6 +427,7 @@ namespace WindowsFormsApplication2
         
           System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("ru");
           System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ru");
+          this.components.Dispose();
           this.Controls.Clear();
           this.InitializeComponent();
           this.form1_Load(sender, e);//重新調用計載窗口事件函數，方法名根據你自己定義的來

@@ -77,6 +77,12 @@ namespace PDU.Tests
             Assert.True(done.WaitOne(TimeSpan.FromSeconds(60)));
         }
 
+        /// <summary>The admin window's timer1 and timer2.</summary>
+        static System.Windows.Forms.Timer[] Timers(AppRun app)
+        {
+            return app.Get(() => new[] { AppRun.Field<System.Windows.Forms.Timer>(app.Main, "timer1"), AppRun.Field<System.Windows.Forms.Timer>(app.Main, "timer2") });
+        }
+
         static string Stored(string sql)
         {
             return string.Join("|", Env.Sql(sql).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
@@ -158,9 +164,12 @@ namespace PDU.Tests
             using (AppRun app = new AppRun(() => new form1()))
             {
                 languages language = Open<languages>(app, "languagesToolStripMenuItem_Click");
+                System.Windows.Forms.Timer[] timers = Timers(app);
                 app.Do(() => AppRun.Field<RadioButton>(language, "russianradioButton").Checked = true);
                 FromMessageLoop(app, () => AppRun.Field<Button>(language, "savebutton").PerformClick());
                 Assert.Equal("ru", Stored("select languages from stmp"));
+                // The reload's new timers poll, and the old ones no longer do.
+                Assert.Equal("False False True True", app.Get(() => string.Join(" ", timers.Concat(Timers(app)).Select(t => t.Enabled))));
 
                 FromMessageLoop(app, () => AppRun.Field<TabControl>(app.Main, "tabControl1").SelectedIndex = 3);
                 Assert.Equal("Время лога", app.Get(() => AppRun.Field<DataGridView>(app.Main, "dataGridView5").Columns[0].HeaderText));
@@ -175,8 +184,10 @@ namespace PDU.Tests
                 foreach (var choice in new[] { ("日本語ToolStripMenuItem", "デバイス"), ("languageToolStripMenuItem", "Device") })
                 {
                     // The reload creates new controls, so each menu item is read from its field again.
+                    System.Windows.Forms.Timer[] timers = Timers(app);
                     FromMessageLoop(app, () => AppRun.Field<ToolStripMenuItem>(app.Main, choice.Item1).PerformClick());
                     Assert.Equal(choice.Item2, app.Get(() => AppRun.Field<ToolStripMenuItem>(app.Main, "deviceToolStripMenuItem").Text));
+                    Assert.Equal("False False True True", app.Get(() => string.Join(" ", timers.Concat(Timers(app)).Select(t => t.Enabled))));
                 }
             }
         }
