@@ -15,7 +15,8 @@ namespace WindowsFormsApplication2
     {
         /// <summary>
         /// Below 745 x 1210 the form only scrolls. Above it, every resize also clears
-        /// dataGridView3, resets num1, num2 and level, and re-enables both timers.
+        /// dataGridView3, resets num1, num2 and level, re-enables both timers, and scales the
+        /// controls from the sizes recorded in their Tags.
         /// </summary>
         private void form1_Resize(object sender, EventArgs e)
         {
@@ -34,32 +35,33 @@ namespace WindowsFormsApplication2
                 level = "";
                 // The form and tab-page Tags hold "Height|Width", and control Tags hold
                 // "Top|Left|Height|Width". The loops below read them by these indexes, so the
-                // order must not change.
-                this.Tag = this.Height + "|" + this.Width;
+                // order must not change. The form and control sizes are recorded only where
+                // form1_Load has not recorded them, so the scaling below starts from them.
+                if (this.Tag == null) this.Tag = this.Height + "|" + this.Width;
                 foreach (Control ctrl in this.Controls)
                 {
-                    // This overwrites any other use of Tag on these controls.
-                    ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
+                    // Tag on these controls serves the layout only.
+                    if (ctrl.Tag == null) ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
                 }
                 tabPage1.Tag = tabPage1.Height + "|" + tabPage1.Width;
                 foreach (Control ctrl in tabPage1.Controls)
                 {
-                    ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
+                    if (ctrl.Tag == null) ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
                 }
                 tabPage2.Tag = tabPage2.Height + "|" + tabPage2.Width;
                 foreach (Control ctrl in tabPage2.Controls)
                 {
-                    ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
+                    if (ctrl.Tag == null) ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
                 }
                 tabPage3.Tag = tabPage3.Height + "|" + tabPage3.Width;
                 foreach (Control ctrl in tabPage3.Controls)
                 {
-                    ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
+                    if (ctrl.Tag == null) ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
                 }
                 tabPage4.Tag = tabPage4.Height + "|" + tabPage4.Width;
                 foreach (Control ctrl in tabPage4.Controls)
                 {
-                    ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
+                    if (ctrl.Tag == null) ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
                 }
             }
             if (this.Height <= 745 | this.Width <= 1210)
