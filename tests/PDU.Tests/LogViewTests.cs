@@ -47,7 +47,7 @@ namespace PDU.Tests
                 yield return "insert into groupinfo(groupname,grouptime,curent) values ('group','" + t + "','" + i + "')";
                 yield return "insert into groupinfo(groupname,grouptime,curent) values ('other','" + later + "','" + (100 + i) + "')";
                 yield return "insert into pduinfo(ip,pduname,pdu,mac,description,groupname,allcurrent,pdudate,pducurrent,pdukwh,pduv,pduva,pdupf,pdufreq,pdutemp,pduhumidity) values ('"
-                    + Env.Device1 + "','PDU-A1','PDU','','done','group','0','" + t + "','" + i + "','','','','','','" + (20 + i) + "/" + (40 + i) + "','50/60')";
+                    + Env.Device1 + "','PDU-A1','PDU','','done','group','0','" + t + "','" + i + "','','230/231/232','','','','" + (20 + i) + "/" + (40 + i) + "','50/60')";
                 yield return "insert into pduinfo(ip,pduname,pdu,mac,description,groupname,allcurrent,pdudate,pducurrent,pdukwh,pduv,pduva,pdupf,pdufreq,pdutemp,pduhumidity) values ('"
                     + Env.Device2 + "','PDU-B2','PDU','','done','group','0','" + later + "','" + (100 + i) + "','','','','','','20/40','50/60')";
                 yield return "insert into pduinfo2(ip,pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf) values ('" + Env.Device1 + "','" + Outlet + "','" + t + "','" + i + "','0.5','1.5','230','" + i / 10.0 + "','0.9')";
@@ -251,6 +251,8 @@ namespace PDU.Tests
                 Assert.Equal("Temp(°C): Temp1 04/04=31 04/05=32 04/06=33 04/07=34 04/08=35 | Temp2 04/04=51 04/05=52 04/06=53 04/07=54 04/08=55", chart());
                 app.Do(() => F<ComboBox>(w, "comboBox1").SelectedItem = "Current");
                 Assert.Equal("Current(Amp): Current 04/04=11 04/05=12 04/06=13 04/07=14 04/08=15 | Current2  | Current3 ", chart());
+                app.Do(() => F<ComboBox>(w, "comboBox1").SelectedItem = "Voltage");
+                Assert.Equal("Voltage(V): " + string.Join(" | ", new[] { "", "2", "3" }.Select((n, k) => "Voltage" + n + " " + string.Join(" ", Enumerable.Range(4, 5).Select(d => "04/0" + d + "=" + (230 + k))))), chart());
 
                 // An outlet of this model: the quantities of its columns.
                 Open(app, w, OutletNode, 2);

@@ -87,11 +87,37 @@ namespace PDU.Tests
         static void Tick2(AppRun app)
         {
             app.Do(() => Env.Call(app.Main, "timer2_Tick", null, EventArgs.Empty));
+            WaitForStatus(app);
+        }
+
+        /// <summary>
+        /// A timer2 tick whose status threads wait until what the tick itself did is read, and
+        /// then run.
+        /// </summary>
+        static T Tick2Alone<T>(AppRun app, Func<T> read)
+        {
+            T result;
+            lock (typeof(form1).GetField("_sendemailLock", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null))
+            {
+                app.Do(() => Env.Call(app.Main, "timer2_Tick", null, EventArgs.Empty));
+                result = read();
+            }
+            WaitForStatus(app);
+            return result;
+        }
+
+        static void WaitForStatus(AppRun app)
+        {
             for (int k = 0; k < 2; k++)
             {
                 Thread.Sleep(1000);
                 Env.WaitFor(() => app.Get(() => !F<bool>(app, "_runmailThread") && !F<Thread>(app, "starsendemail").IsAlive), 30, "the status threads");
             }
+        }
+
+        static System.Windows.Forms.Timer[] Timers(AppRun app)
+        {
+            return app.Get(() => new[] { F<System.Windows.Forms.Timer>(app, "timer1"), F<System.Windows.Forms.Timer>(app, "timer2") });
         }
 
         static string Counters(AppRun app)
@@ -307,6 +333,84 @@ namespace PDU.Tests
                 app.Post(() => Env.Call(app.Main, "editPDUConfigToolStripMenuItem_Click", null, EventArgs.Empty));
                 app.WaitForForm<deviceeditpdu>();
                 Assert.Equal("False False", app.Get(() => F<System.Windows.Forms.Timer>(app, "timer1").Enabled + " " + F<System.Windows.Forms.Timer>(app, "timer2").Enabled));
+            }
+        }
+
+        [Fact]
+        public void the_group_icon_shows_its_worst_device_and_the_root_the_worst_group()
+        {
+            // group: the overloaded Device2, then Device1 over its temperature limit (warning);
+            // group2: Device1 alone.
+            Env.Sql("update userinfo set devicename=? where groupname='group'", Env.Device2 + "," + Env.Device1);
+            Env.Sql("insert into userinfo values ('1','admin','','group2',?,'1','')", Env.Device1);
+            Set(Env.Device1, E + ".1.2.7.2.0", "45");
+            Set(Env.Device1, E + ".1.2.7.0", "45");
+            using (AppRun app = Open())
+            {
+                TreeView tree = F<TreeView>(app, "treeView1");
+                Tick2(app);
+                // The icons the tick sets from the recorded states, before its status threads mark any node.
+                Assert.Equal("All Device=3 group=3 group2=2", Tick2Alone(app, () => app.Get(() => string.Join(" ", tree.Nodes.Cast<TreeNode>().Select(n => n.Text + "=" + n.ImageIndex)))));
+            }
+        }
+
+        [Fact]
+        public void a_status_tick_that_fails_shows_why_and_leaves_no_connection_open()
+        {
+            using (AppRun app = Open())
+            {
+                // A group added after the tree was built has no node in it yet.
+                Env.Sql("insert into userinfo values ('1','admin','','group2',?,'1','')", Env.Device1);
+                int before = Env.OpenConnections();
+                Assert.Equal(before, Tick2Alone(app, Env.OpenConnections));
+                Assert.Single(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void a_device_with_fewer_readings_than_outlets_still_counts_in_the_stored_group_total()
+        {
+            Set(Env.Device1, E + ".1.2.6.0", "12,8");
+            using (form1 w = new form1 { TextBoxMsg = "admin" })
+            {
+                int before = Env.OpenConnections();
+                // timer1 runs this on a thread of its own.
+                Env.Call(w, "savegroupdata");
+                Assert.Equal(before, Env.OpenConnections());
+            }
+            DataRow row = Env.Sql("select * from groupinfo").Rows.Cast<DataRow>().Single();
+            Assert.Equal((double)(Total(Env.Device1) + Total(Env.Device2)), double.Parse(row["curent"].ToString()), 3);
+        }
+
+        [Fact]
+        public void a_window_smaller_than_its_layout_polls_again_when_a_settings_window_closes()
+        {
+            using (AppRun app = Open())
+            {
+                app.Do(() => app.Main.Size = new System.Drawing.Size(1000, 700));
+                app.Do(() => Env.Call(app.Main, "generalSettingToolStripMenuItem_Click", null, EventArgs.Empty));
+                generalsetting settings = app.WaitForForm<generalsetting>();
+                Assert.Equal(new[] { false, false }, app.Get(() => Timers(app).Select(t => t.Enabled).ToArray()));
+                app.Do(() => settings.Close());
+                Assert.Equal(new[] { true, true }, app.Get(() => Timers(app).Select(t => t.Enabled).ToArray()));
+            }
+        }
+
+        [Fact]
+        public void enlarging_the_window_scales_its_controls()
+        {
+            using (AppRun app = Open())
+            {
+                Control tree = F<Control>(app, "treeView1"), box = F<Control>(app, "groupBox1");
+                // As the window recorded them when it loaded: its "Height|Width", and each
+                // control's "Top|Left|Height|Width".
+                Func<object, double[]> tag = t => t.ToString().Split('|').Select(double.Parse).ToArray();
+                double[] form = tag(app.Get(() => app.Main.Tag)), treeWas = tag(app.Get(() => tree.Tag)), boxWas = tag(app.Get(() => box.Tag));
+                app.Do(() => app.Main.Size = new System.Drawing.Size((int)form[1] + 200, (int)form[0] + 100));
+                double h = app.Get(() => app.Main.Height) / form[0], w = app.Get(() => app.Main.Width) / form[1];
+                Assert.True(w > 1);
+                Assert.Equal((int)(treeWas[3] * w), app.Get(() => tree.Width));
+                Assert.Equal(new System.Drawing.Rectangle((int)(boxWas[1] * w), (int)(boxWas[0] * h), (int)(boxWas[3] * w), (int)(boxWas[2] * h)), app.Get(() => box.Bounds));
             }
         }
     }
