@@ -15,7 +15,8 @@ namespace WindowsFormsApplication2
     {
         /// <summary>
         /// Below 745 x 1210 the form only scrolls. Above it, every resize also clears
-        /// dataGridView3, resets num1, num2 and level, and re-enables both timers.
+        /// dataGridView3, resets num1, num2 and level, re-enables both timers, and scales the
+        /// controls from the sizes recorded in their Tags.
         /// </summary>
         private void form1_Resize(object sender, EventArgs e)
         {
@@ -34,32 +35,33 @@ namespace WindowsFormsApplication2
                 level = "";
                 // The form and tab-page Tags hold "Height|Width", and control Tags hold
                 // "Top|Left|Height|Width". The loops below read them by these indexes, so the
-                // order must not change.
-                this.Tag = this.Height + "|" + this.Width;
+                // order must not change. The form and control sizes are recorded only where
+                // form1_Load has not recorded them, so the scaling below starts from them.
+                if (this.Tag == null) this.Tag = this.Height + "|" + this.Width;
                 foreach (Control ctrl in this.Controls)
                 {
-                    // This overwrites any other use of Tag on these controls.
-                    ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
+                    // Tag on these controls serves the layout only.
+                    if (ctrl.Tag == null) ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
                 }
                 tabPage1.Tag = tabPage1.Height + "|" + tabPage1.Width;
                 foreach (Control ctrl in tabPage1.Controls)
                 {
-                    ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
+                    if (ctrl.Tag == null) ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
                 }
                 tabPage2.Tag = tabPage2.Height + "|" + tabPage2.Width;
                 foreach (Control ctrl in tabPage2.Controls)
                 {
-                    ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
+                    if (ctrl.Tag == null) ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
                 }
                 tabPage3.Tag = tabPage3.Height + "|" + tabPage3.Width;
                 foreach (Control ctrl in tabPage3.Controls)
                 {
-                    ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
+                    if (ctrl.Tag == null) ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
                 }
                 tabPage4.Tag = tabPage4.Height + "|" + tabPage4.Width;
                 foreach (Control ctrl in tabPage4.Controls)
                 {
-                    ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
+                    if (ctrl.Tag == null) ctrl.Tag = ctrl.Top + "|" + ctrl.Left + "|" + ctrl.Height + "|" + ctrl.Width;
                 }
             }
             if (this.Height <= 745 | this.Width <= 1210)
@@ -419,6 +421,7 @@ namespace WindowsFormsApplication2
             }
             catch (Exception)
             { }
+            finally { oleDbConnection1.Close(); }
         }
 
         /// <summary>
@@ -437,8 +440,8 @@ namespace WindowsFormsApplication2
                 if (pduadd2(".1.3.6.1.4.1.17420.1.2.10.7.0", ip) == "N/A" & pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) == "N/A")
                 {
                     // The first comma-separated field of the count reply is the number of readings
-                    // j. The reply read next must then hold at least j fields, or the indexing
-                    // below throws and the error leaves this method.
+                    // j. A reading the reply read next lacks, or a reply of "N/A" or "iperror",
+                    // counts as 0.
                     string[] aa = result.Split(',');
                     int j = int.Parse(aa[0]);
                     string[] currenti = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(',');
@@ -451,7 +454,7 @@ namespace WindowsFormsApplication2
                         // Readings of "-2" or "-0.2" count as 0. Other values are divided by 10,
                         // and only positive results are added, e.g. "12,0,35" with j=3 gives 1.2 +
                         // 0 + 3.5 = 4.7.
-                        if (currenti[i] != "-2" && currenti[i] != "-0.2")
+                        if (i < currenti.Length && currenti[i] != "-2" && currenti[i] != "-0.2" && currenti[i] != "N/A" && currenti[i] != "iperror")
                         {
                             current[i] = currenti[i];
                         }
@@ -485,9 +488,8 @@ namespace WindowsFormsApplication2
                         {
                             string currenti = "0";
                             string currenti2 = pduadd2(".1.3.6.1.4.1.17420.2.3." + i + ".2", ip);
-                            // Only "N/A" is mapped to "0". Any other non-numeric reply, such as
-                            // "iperror", reaches float.Parse below and throws.
-                            if (currenti2 != "N/A")
+                            // "N/A" and "iperror" are mapped to "0".
+                            if (currenti2 != "N/A" && currenti2 != "iperror")
                             {
                                 currenti = currenti2;
                             }
@@ -510,10 +512,10 @@ namespace WindowsFormsApplication2
                     {
                         num = "0";
                         // This query uses pduadd, so it gets 1000 ms and one retry, unlike the
-                        // probes above. "N/A" becomes 0 and the value is divided by 100, e.g.
-                        // "1234" gives 12.34.
+                        // probes above. "N/A" and "iperror" become 0 and the value is divided by
+                        // 100, e.g. "1234" gives 12.34.
                         num = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
-                        if (num == "N/A")
+                        if (num == "N/A" || num == "iperror")
                             num = "0";
 
                         sumcurrent = float.Parse(sumcurrent.ToString()) + float.Parse(num) / 100;
