@@ -24,33 +24,44 @@ namespace WindowsFormsApplication2
             {
                 using (MailMessage mail = new MailMessage())
                 {
-                    // An empty or malformed address throws here, outside the try, so it faults the
-                    // returned Task and never sets a status text.
-                    mail.From = new MailAddress(txt_txtmailsend.Text);
-                    mail.To.Add(Less_mail.Text);
+                    // The text boxes and the status label belong to the UI thread, so they are read
+                    // and written through Invoke; the send itself stays on this thread.
+                    // The status goes back to its idle text for the new send. An empty or malformed
+                    // address throws here, outside the try, so it faults the returned Task and never
+                    // sets the sent or error text.
+                    Invoke((MethodInvoker)delegate
+                    {
+                        Better_count.Text = "sendEMail";
+                        mail.From = new MailAddress(txt_txtmailsend.Text);
+                        mail.To.Add(Less_mail.Text);
+                    });
                     mail.Subject = "Counterfeit Packages Report";
                     mail.Body = puttext;
                     SmtpClient SmtpServer = new SmtpClient("smtp.gmail.com");
                     SmtpServer.Port = 587;
                     // The sender address also serves as the login name.
-                    SmtpServer.Credentials = new System.Net.NetworkCredential(txt_txtmailsend.Text, txt_txtpasswordsend.Text);
+                    Invoke((MethodInvoker)delegate
+                    {
+                        SmtpServer.Credentials = new System.Net.NetworkCredential(txt_txtmailsend.Text, txt_txtpasswordsend.Text);
+                    });
                     // With port 587, EnableSsl upgrades the connection through STARTTLS before the
                     // credentials go out.
                     SmtpServer.EnableSsl = true;
                     try
                     {
                         SmtpServer.Send(mail);
-                        Better_count.Text = "mail has been sent";
+                        Invoke((MethodInvoker)delegate
+                        {
+                            Better_count.Text = "mail has been sent";
+                        });
                     }
 
                     catch (Exception)
                     {
-                        Better_count.Text = "error in send email";
-                    }
-                    finally
-                    {
-                        Better_count.Text = "sendEMail";
-
+                        Invoke((MethodInvoker)delegate
+                        {
+                            Better_count.Text = "error in send email";
+                        });
                     }
                 }
             });
