@@ -26,6 +26,7 @@ namespace WindowsFormsApplication2
             // Runs are serialised so that polls of different units do not interleave their writes
             // to the shared state dictionaries and controls.
             lock (_sendemailLock)
+            try
             {
                 _runmailThread = true;
                 Control.CheckForIllegalCrossThreadCalls = false;
@@ -144,291 +145,302 @@ namespace WindowsFormsApplication2
                         getsensor[12] = pduadd(".1.3.6.1.4.1.17420.1.2.8.2.0", devid);
                     }
 
+                    // The checks that update the gauges, the grid and the tree run on the UI thread,
+                    // which owns those controls; the SNMP reads stay on this thread.
                     // Sensor pair 1 is checked only when both readings and all four limits were
                     // read. A humidity reading of "0" counts as no sensor fitted and skips the
                     // whole pair.
-                    if (getsensor[11].ToString() != "N/A" && getsensor[11].ToString() != "iperror" && getsensor[12].ToString() != "0" && getsensor[12].ToString() != "N/A" && getsensor[12].ToString() != "iperror" && temp1min != "iperror" && temp1min != "N/A" && temp1max != "iperror" && temp1max != "N/A" && Humidity1min != "iperror" && Humidity1min != "N/A" && Humidity1max != "N/A" && Humidity1max != "iperror")//temp1
+                    Invoke((MethodInvoker)delegate
                     {
-                        // Readings are parsed as float but limits as int, so a limit must be a
-                        // whole number or int.Parse throws.
-                        if (float.Parse(getsensor[11].ToString()) < int.Parse(temp1min) || float.Parse(getsensor[11].ToString()) > int.Parse(temp1max))
+                        if (getsensor[11].ToString() != "N/A" && getsensor[11].ToString() != "iperror" && getsensor[12].ToString() != "0" && getsensor[12].ToString() != "N/A" && getsensor[12].ToString() != "iperror" && temp1min != "iperror" && temp1min != "N/A" && temp1max != "iperror" && temp1max != "N/A" && Humidity1min != "iperror" && Humidity1min != "N/A" && Humidity1max != "N/A" && Humidity1max != "iperror")//temp1
                         {
-                            if (float.Parse(getsensor[11].ToString()) < int.Parse(temp1min))
+                            // Readings are parsed as float but limits as int, so a limit must be a
+                            // whole number or int.Parse throws.
+                            if (float.Parse(getsensor[11].ToString()) < int.Parse(temp1min) || float.Parse(getsensor[11].ToString()) > int.Parse(temp1max))
                             {
-                                // The stored state, gauge and colour change only on a transition.
-                                // A reading that moves within the same state leaves the gauge
-                                // height as it was.
-                                if (eventtemp[devid] != "lower")
+                                if (float.Parse(getsensor[11].ToString()) < int.Parse(temp1min))
                                 {
-                                    // Gauges belong to the unit currently on screen (deviceid).
-                                    // Other units only have their stored state updated.
+                                    // The stored state, gauge and colour change only on a transition.
+                                    // A reading that moves within the same state leaves the gauge
+                                    // height as it was.
+                                    if (eventtemp[devid] != "lower")
+                                    {
+                                        // Gauges belong to the unit currently on screen (deviceid).
+                                        // Other units only have their stored state updated.
+                                        if (devid == deviceid)
+                                        {
+                                            // The bar height counts down from 90 as the reading
+                                            // approaches the upper limit, using integer division. For
+                                            // example, a reading of 30 against a limit of 60 gives 90
+                                            // - 2700/60 = 45.
+                                            temp1.Height = 90 - ((90 * int.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
+                                            temp1pic.BackColor = Color.Yellow;
+                                        }
+                                        // Remove then Add replaces the stored state, whereas Add alone
+                                        // would throw on the existing key.
+                                        eventtemp.Remove(devid);
+                                        eventtemp.Add(devid, "lower");
+                                    }
+                                }
+                                if (float.Parse(getsensor[11].ToString()) > int.Parse(temp1max))
+                                {
+                                    if (eventtemp[devid] != "upper")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            temp1.Height = 90 - ((90 * int.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
+                                            temp1pic.BackColor = Color.Yellow;
+                                        }
+                                        eventtemp.Remove(devid);
+                                        eventtemp.Add(devid, "upper");
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                if (eventtemp[devid] != "normal")
+                                {
                                     if (devid == deviceid)
                                     {
-                                        // The bar height counts down from 90 as the reading
-                                        // approaches the upper limit, using integer division. For
-                                        // example, a reading of 30 against a limit of 60 gives 90
-                                        // - 2700/60 = 45.
                                         temp1.Height = 90 - ((90 * int.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
-                                        temp1pic.BackColor = Color.Yellow;
+                                        temp1pic.BackColor = Color.Green;
                                     }
-                                    // Remove then Add replaces the stored state, whereas Add alone
-                                    // would throw on the existing key.
                                     eventtemp.Remove(devid);
-                                    eventtemp.Add(devid, "lower");
+                                    eventtemp.Add(devid, "normal");
                                 }
+
                             }
-                            if (float.Parse(getsensor[11].ToString()) > int.Parse(temp1max))
+                            if (float.Parse(getsensor[12].ToString()) < int.Parse(Humidity1min) || float.Parse(getsensor[12].ToString()) > int.Parse(Humidity1max))
                             {
-                                if (eventtemp[devid] != "upper")
+
+                                if (float.Parse(getsensor[12].ToString()) < int.Parse(Humidity1min))
                                 {
-                                    if (devid == deviceid)
+                                    if (eventhumidity[devid] != "lower")
                                     {
-                                        temp1.Height = 90 - ((90 * int.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
-                                        temp1pic.BackColor = Color.Yellow;
+                                        if (devid == deviceid)
+                                        {
+                                            Humidity1.Height = 90 - ((90 * int.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
+                                            humiditi1pic.BackColor = Color.Yellow;
+                                        }
+                                        eventhumidity.Remove(devid);
+                                        eventhumidity.Add(devid, "lower");
                                     }
-                                    eventtemp.Remove(devid);
-                                    eventtemp.Add(devid, "upper");
                                 }
-                            }
-                        }
-                        else
-                        {
-                            if (eventtemp[devid] != "normal")
-                            {
-                                if (devid == deviceid)
+                                if (float.Parse(getsensor[12].ToString()) > int.Parse(Humidity1max))
                                 {
-                                    temp1.Height = 90 - ((90 * int.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
-                                    temp1pic.BackColor = Color.Green;
+                                    if (eventhumidity[devid] != "upper")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            Humidity1.Height = 90 - ((90 * int.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
+                                            humiditi1pic.BackColor = Color.Yellow;
+                                        }
+                                        eventhumidity.Remove(devid);
+                                        eventhumidity.Add(devid, "upper");
+                                    }
                                 }
-                                eventtemp.Remove(devid);
-                                eventtemp.Add(devid, "normal");
                             }
-
-                        }
-                        if (float.Parse(getsensor[12].ToString()) < int.Parse(Humidity1min) || float.Parse(getsensor[12].ToString()) > int.Parse(Humidity1max))
-                        {
-
-                            if (float.Parse(getsensor[12].ToString()) < int.Parse(Humidity1min))
+                            else
                             {
-                                if (eventhumidity[devid] != "lower")
+                                if (eventhumidity[devid] != "normal")
                                 {
                                     if (devid == deviceid)
                                     {
                                         Humidity1.Height = 90 - ((90 * int.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
-                                        humiditi1pic.BackColor = Color.Yellow;
+                                        humiditi1pic.BackColor = Color.Green;
                                     }
                                     eventhumidity.Remove(devid);
-                                    eventhumidity.Add(devid, "lower");
-                                }
-                            }
-                            if (float.Parse(getsensor[12].ToString()) > int.Parse(Humidity1max))
-                            {
-                                if (eventhumidity[devid] != "upper")
-                                {
-                                    if (devid == deviceid)
-                                    {
-                                        Humidity1.Height = 90 - ((90 * int.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
-                                        humiditi1pic.BackColor = Color.Yellow;
-                                    }
-                                    eventhumidity.Remove(devid);
-                                    eventhumidity.Add(devid, "upper");
+                                    eventhumidity.Add(devid, "normal");
                                 }
                             }
                         }
-                        else
-                        {
-                            if (eventhumidity[devid] != "normal")
-                            {
-                                if (devid == deviceid)
-                                {
-                                    Humidity1.Height = 90 - ((90 * int.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
-                                    humiditi1pic.BackColor = Color.Green;
-                                }
-                                eventhumidity.Remove(devid);
-                                eventhumidity.Add(devid, "normal");
-                            }
-                        }
-                    }
+                    });
                     // Sensor pair 2 from the main readings, checked against the pair-2 limits. A
                     // humidity reading of "0" skips it.
-                    if (maintempext != "N/A" && maintempext != "0" && maintempext != "iperror" && maintemp != "N/A" && maintemp != "iperror" && Temp2min != "N/A" && Temp2min != "iperror" && Temp2max != "N/A" && Temp2max != "iperror" && Humidity2min != "N/A" && Humidity2min != "iperror" && Humidity2max != "N/A" && Humidity2max != "iperror")
+                    Invoke((MethodInvoker)delegate
                     {
-                        if (float.Parse(maintemp) < int.Parse(Temp2min) || float.Parse(maintemp) > int.Parse(Temp2max))
+                        if (maintempext != "N/A" && maintempext != "0" && maintempext != "iperror" && maintemp != "N/A" && maintemp != "iperror" && Temp2min != "N/A" && Temp2min != "iperror" && Temp2max != "N/A" && Temp2max != "iperror" && Humidity2min != "N/A" && Humidity2min != "iperror" && Humidity2max != "N/A" && Humidity2max != "iperror")
                         {
-                            if (float.Parse(maintemp) < int.Parse(Temp2min))
+                            if (float.Parse(maintemp) < int.Parse(Temp2min) || float.Parse(maintemp) > int.Parse(Temp2max))
                             {
+                                if (float.Parse(maintemp) < int.Parse(Temp2min))
+                                {
 
-                                if (eventtemp2[devid] != "lower")
+                                    if (eventtemp2[devid] != "lower")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            temp2.Height = 90 - ((90 * int.Parse(maintemp)) / int.Parse(Temp2max));
+                                            temp2pic.BackColor = Color.Yellow;
+                                        }
+                                        eventtemp2.Remove(devid);
+                                        eventtemp2.Add(devid, "lower");
+                                    }
+                                }
+                                if (float.Parse(maintemp) > int.Parse(Temp2max))
+                                {
+                                    if (eventtemp2[devid] != "upper")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            temp2.Height = 90 - ((90 * int.Parse(maintemp)) / int.Parse(Temp2max));
+                                            temp2pic.BackColor = Color.Yellow;
+                                        }
+                                        eventtemp2.Remove(devid);  
+                                        eventtemp2.Add(devid, "upper");    
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                if (eventtemp2[devid] != "normal")
                                 {
                                     if (devid == deviceid)
                                     {
                                         temp2.Height = 90 - ((90 * int.Parse(maintemp)) / int.Parse(Temp2max));
-                                        temp2pic.BackColor = Color.Yellow;
+                                        temp2pic.BackColor = Color.Green;
                                     }
                                     eventtemp2.Remove(devid);
-                                    eventtemp2.Add(devid, "lower");
+                                    eventtemp2.Add(devid, "normal"); 
                                 }
-                            }
-                            if (float.Parse(maintemp) > int.Parse(Temp2max))
+                             }
+                            if (float.Parse(maintempext) < int.Parse(Humidity2min) || float.Parse(maintempext) > int.Parse(Humidity2max))
                             {
-                                if (eventtemp2[devid] != "upper")
+                                if (float.Parse(maintempext) < int.Parse(Humidity2min))
                                 {
-                                    if (devid == deviceid)
+                                    if (eventhumidity2[devid] != "lower")
                                     {
-                                        temp2.Height = 90 - ((90 * int.Parse(maintemp)) / int.Parse(Temp2max));
-                                        temp2pic.BackColor = Color.Yellow;
+                                        if (devid == deviceid)
+                                        {
+                                            Humidity2.Height = 90 - ((90 * int.Parse(maintempext)) / int.Parse(Humidity2max));
+                                            humiditi2pic.BackColor = Color.Yellow;
+                                        }
+                                        eventhumidity2.Remove(devid);
+                                        eventhumidity2.Add(devid, "lower");
                                     }
-                                    eventtemp2.Remove(devid);  
-                                    eventtemp2.Add(devid, "upper");    
                                 }
-                            }
-                        }
-                        else
-                        {
-                            if (eventtemp2[devid] != "normal")
-                            {
-                                if (devid == deviceid)
+                                if (float.Parse(maintempext) > int.Parse(Humidity2max))
                                 {
-                                    temp2.Height = 90 - ((90 * int.Parse(maintemp)) / int.Parse(Temp2max));
-                                    temp2pic.BackColor = Color.Green;
-                                }
-                                eventtemp2.Remove(devid);
-                                eventtemp2.Add(devid, "normal"); 
-                            }
-                         }
-                        if (float.Parse(maintempext) < int.Parse(Humidity2min) || float.Parse(maintempext) > int.Parse(Humidity2max))
-                        {
-                            if (float.Parse(maintempext) < int.Parse(Humidity2min))
-                            {
-                                if (eventhumidity2[devid] != "lower")
-                                {
-                                    if (devid == deviceid)
+                                    if (eventhumidity2[devid] != "upper")
                                     {
-                                        Humidity2.Height = 90 - ((90 * int.Parse(maintempext)) / int.Parse(Humidity2max));
-                                        humiditi2pic.BackColor = Color.Yellow;
+                                        if (devid == deviceid)
+                                        {
+                                            Humidity2.Height = 90 - ((90 * int.Parse(maintempext)) / int.Parse(Humidity2max));
+                                            humiditi2pic.BackColor = Color.Yellow;
+                                        }
+                                        eventhumidity2.Remove(devid);
+                                        eventhumidity2.Add(devid, "upper");
                                     }
-                                    eventhumidity2.Remove(devid);
-                                    eventhumidity2.Add(devid, "lower");
                                 }
                             }
-                            if (float.Parse(maintempext) > int.Parse(Humidity2max))
+                            else
                             {
-                                if (eventhumidity2[devid] != "upper")
+                                if (eventhumidity2[devid] != "normal")
                                 {
                                     if (devid == deviceid)
                                     {
                                         Humidity2.Height = 90 - ((90 * int.Parse(maintempext)) / int.Parse(Humidity2max));
-                                        humiditi2pic.BackColor = Color.Yellow;
+                                        humiditi2pic.BackColor = Color.Green;
                                     }
                                     eventhumidity2.Remove(devid);
-                                    eventhumidity2.Add(devid, "upper");
+                                    eventhumidity2.Add(devid, "normal");
                                 }
                             }
                         }
-                        else
-                        {
-                            if (eventhumidity2[devid] != "normal")
-                            {
-                                if (devid == deviceid)
-                                {
-                                    Humidity2.Height = 90 - ((90 * int.Parse(maintempext)) / int.Parse(Humidity2max));
-                                    humiditi2pic.BackColor = Color.Green;
-                                }
-                                eventhumidity2.Remove(devid);
-                                eventhumidity2.Add(devid, "normal");
-                            }
-                        }
-                    }
+                    });
                     // The same pair-2 limits are applied to slots 6 and 7. This block runs after
                     // the one above and writes the same eventtemp2 and eventhumidity2 entries, so
                     // when both pass, these readings decide the stored state.
-                    if (getsensor[7].ToString() != "0" && getsensor[7].ToString() != "N/A" && getsensor[7].ToString() != "iperror" && Temp2min != "N/A" && Temp2min != "iperror" && Temp2max != "N/A" && Temp2max != "iperror" && Humidity2min != "N/A" && Humidity2min != "iperror" && Humidity2max != "N/A" && Humidity2max != "iperror")
+                    Invoke((MethodInvoker)delegate
                     {
-                        if (float.Parse(getsensor[6].ToString()) < int.Parse(Temp2min) || float.Parse(getsensor[6].ToString()) > int.Parse(Temp2max))
+                        if (getsensor[6].ToString() != "N/A" && getsensor[6].ToString() != "iperror" && getsensor[7].ToString() != "0" && getsensor[7].ToString() != "N/A" && getsensor[7].ToString() != "iperror" && Temp2min != "N/A" && Temp2min != "iperror" && Temp2max != "N/A" && Temp2max != "iperror" && Humidity2min != "N/A" && Humidity2min != "iperror" && Humidity2max != "N/A" && Humidity2max != "iperror")
                         {
-                            if (float.Parse(getsensor[6].ToString()) < int.Parse(Temp2min))
+                            if (float.Parse(getsensor[6].ToString()) < int.Parse(Temp2min) || float.Parse(getsensor[6].ToString()) > int.Parse(Temp2max))
                             {
-                                if (eventtemp2[devid] != "lower")
+                                if (float.Parse(getsensor[6].ToString()) < int.Parse(Temp2min))
+                                {
+                                    if (eventtemp2[devid] != "lower")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            temp2.Height = 90 - ((90 * int.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
+                                            temp2pic.BackColor = Color.Yellow;
+                                        }
+                                        eventtemp2.Remove(devid);
+                                        eventtemp2.Add(devid, "lower");
+                                    }
+                                }
+                                if (float.Parse(getsensor[6].ToString()) > int.Parse(Temp2max))
+                                {
+                                    if (eventtemp2[devid] != "upper")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            temp2.Height = 90 - ((90 * int.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
+                                            temp2pic.BackColor = Color.Yellow;
+                                        }
+                                        eventtemp2.Remove(devid);
+                                        eventtemp2.Add(devid, "upper");
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                if (eventtemp2[devid] != "normal")
                                 {
                                     if (devid == deviceid)
                                     {
                                         temp2.Height = 90 - ((90 * int.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
-                                        temp2pic.BackColor = Color.Yellow;
+                                        temp2pic.BackColor = Color.Green;
                                     }
                                     eventtemp2.Remove(devid);
-                                    eventtemp2.Add(devid, "lower");
+                                    eventtemp2.Add(devid, "normal");
                                 }
                             }
-                            if (float.Parse(getsensor[6].ToString()) > int.Parse(Temp2max))
+                            if (float.Parse(getsensor[7].ToString()) < int.Parse(Humidity2min) || float.Parse(getsensor[7].ToString()) > int.Parse(Humidity2max))
                             {
-                                if (eventtemp2[devid] != "upper")
+                                if (float.Parse(getsensor[7].ToString()) < int.Parse(Humidity2min))
                                 {
-                                    if (devid == deviceid)
+                                    if (eventhumidity2[devid] != "lower")
                                     {
-                                        temp2.Height = 90 - ((90 * int.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
-                                        temp2pic.BackColor = Color.Yellow;
+                                        if (devid == deviceid)
+                                        {
+                                            Humidity2.Height = 90 - ((90 * int.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
+                                            humiditi2pic.BackColor = Color.Yellow;
+                                        }
+                                        eventhumidity2.Remove(devid);
+                                        eventhumidity2.Add(devid, "lower");
                                     }
-                                    eventtemp2.Remove(devid);
-                                    eventtemp2.Add(devid, "upper");
                                 }
-                            }
-                        }
-                        else
-                        {
-                            if (eventtemp2[devid] != "normal")
-                            {
-                                if (devid == deviceid)
+                                if (float.Parse(getsensor[7].ToString()) > int.Parse(Humidity2max))
                                 {
-                                    temp2.Height = 90 - ((90 * int.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
-                                    temp2pic.BackColor = Color.Green;
+                                    if (eventhumidity2[devid] != "upper")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            Humidity2.Height = 90 - ((90 * int.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
+                                            humiditi2pic.BackColor = Color.Yellow;
+                                        }
+                                        eventhumidity2.Remove(devid);
+                                        eventhumidity2.Add(devid, "upper");
+                                    }
                                 }
-                                eventtemp2.Remove(devid);
-                                eventtemp2.Add(devid, "normal");
                             }
-                        }
-                        if (float.Parse(getsensor[7].ToString()) < int.Parse(Humidity2min) || float.Parse(getsensor[7].ToString()) > int.Parse(Humidity2max))
-                        {
-                            if (float.Parse(getsensor[7].ToString()) < int.Parse(Humidity2min))
+                            else
                             {
-                                if (eventhumidity2[devid] != "lower")
+                                if (eventhumidity2[devid] != "normal")
                                 {
                                     if (devid == deviceid)
                                     {
                                         Humidity2.Height = 90 - ((90 * int.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
-                                        humiditi2pic.BackColor = Color.Yellow;
+                                        humiditi2pic.BackColor = Color.Green;
                                     }
                                     eventhumidity2.Remove(devid);
-                                    eventhumidity2.Add(devid, "lower");
-                                }
-                            }
-                            if (float.Parse(getsensor[7].ToString()) > int.Parse(Humidity2max))
-                            {
-                                if (eventhumidity2[devid] != "upper")
-                                {
-                                    if (devid == deviceid)
-                                    {
-                                        Humidity2.Height = 90 - ((90 * int.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
-                                        humiditi2pic.BackColor = Color.Yellow;
-                                    }
-                                    eventhumidity2.Remove(devid);
-                                    eventhumidity2.Add(devid, "upper");
+                                    eventhumidity2.Add(devid, "normal");
                                 }
                             }
                         }
-                        else
-                        {
-                            if (eventhumidity2[devid] != "normal")
-                            {
-                                if (devid == deviceid)
-                                {
-                                    Humidity2.Height = 90 - ((90 * int.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
-                                    humiditi2pic.BackColor = Color.Green;
-                                }
-                                eventhumidity2.Remove(devid);
-                                eventhumidity2.Add(devid, "normal");
-                            }
-                        }
-                    }
+                    });
 
                     // The first comma-separated field of this reply is the branch count.
                     string NumberOfBranch = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", devid);
@@ -473,78 +485,81 @@ namespace WindowsFormsApplication2
                             // + 1.
                             string branchlowvalue = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1) + ".15.0", devid);
                             string branchhighvalue = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1) + ".16.0", devid);
-                            if (currentvalue[i].ToString() != "N/A" && currentvalue[i].ToString() != "iperror" && branchlowvalue != "N/A" && branchhighvalue != "N/A" && branchlowvalue != "iperror" && branchhighvalue != "iperror")
+                            Invoke((MethodInvoker)delegate
                             {
-                                // Branches are classified in this order: a negative current is
-                                // critical, above the high limit is overload, above the low limit
-                                // is warning, and anything else is normal. Child i of each of the
-                                // unit's two tree nodes and row i of dataGridView1 stand for
-                                // branch i.
-                                if (currentvalue[i] < 0)
+                                if (currentvalue[i].ToString() != "N/A" && currentvalue[i].ToString() != "iperror" && branchlowvalue != "N/A" && branchhighvalue != "N/A" && branchlowvalue != "iperror" && branchhighvalue != "iperror")
                                 {
-                                    criticaldevice += 1;
-                                    // Tree image indices used throughout: 0 normal, 1 unreachable,
-                                    // 2 warning, 3 overload or critical.
-                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 3;
-                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 3;
-                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 3;
-                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 3;
-                                    if (devid == deviceid)
+                                    // Branches are classified in this order: a negative current is
+                                    // critical, above the high limit is overload, above the low limit
+                                    // is warning, and anything else is normal. Child i of each of the
+                                    // unit's two tree nodes and row i of dataGridView1 stand for
+                                    // branch i.
+                                    if (currentvalue[i] < 0)
                                     {
-                                        dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Red;
-                                        dataGridView1.Rows[i].Cells[2].Value = "Critical";
-                                        dataGridView1.Rows[i].Cells[3].Value = "N/A";
-                                    }
-
-                                }
-                                else if (currentvalue[i] > int.Parse(branchhighvalue))
-                                {
-                                    overloaddevice += 1;
-                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 3;
-                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 3;
-                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 3;
-                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 3;
-                                    if (devid == deviceid)
-                                    {
-                                        dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Red;
-                                        dataGridView1.Rows[i].Cells[2].Value = "Overload";
-                                    }
-                                }
-                                else if (currentvalue[i] > int.Parse(branchlowvalue))
-                                {
-                                    warningdevice += 1;
-                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 2;
-                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 2;
-                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 2;
-                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 2;
-                                    if (devid == deviceid)
-                                    {
-                                        dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Orange;
-                                        dataGridView1.Rows[i].Cells[2].Value = "Warning";
-                                    }
-                                }
-                                else if (currentvalue[i] <= int.Parse(branchlowvalue))
-                                {
-                                    // A normal branch is repainted, and counted in normaldevice,
-                                    // only while the unit's stored branch state is not yet
-                                    // "normal".
-                                    if (eventpercurrent[devid] != "normal")
-                                    {
-                                        normaldevice += 1;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 0;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 0;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 0;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 0;
+                                        criticaldevice += 1;
+                                        // Tree image indices used throughout: 0 normal, 1 unreachable,
+                                        // 2 warning, 3 overload or critical.
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 3;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 3;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 3;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 3;
                                         if (devid == deviceid)
                                         {
-                                            dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.White;
-                                            dataGridView1.Rows[i].Cells[2].Value = "Normal";
+                                            dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Red;
+                                            dataGridView1.Rows[i].Cells[2].Value = "Critical";
+                                            dataGridView1.Rows[i].Cells[3].Value = "N/A";
+                                        }
+
+                                    }
+                                    else if (currentvalue[i] > int.Parse(branchhighvalue))
+                                    {
+                                        overloaddevice += 1;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 3;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 3;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 3;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 3;
+                                        if (devid == deviceid)
+                                        {
+                                            dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Red;
+                                            dataGridView1.Rows[i].Cells[2].Value = "Overload";
                                         }
                                     }
+                                    else if (currentvalue[i] > int.Parse(branchlowvalue))
+                                    {
+                                        warningdevice += 1;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 2;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 2;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 2;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 2;
+                                        if (devid == deviceid)
+                                        {
+                                            dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Orange;
+                                            dataGridView1.Rows[i].Cells[2].Value = "Warning";
+                                        }
+                                    }
+                                    else if (currentvalue[i] <= int.Parse(branchlowvalue))
+                                    {
+                                        // A normal branch is repainted, and counted in normaldevice,
+                                        // only while the unit's stored branch state is not yet
+                                        // "normal".
+                                        if (eventpercurrent[devid] != "normal")
+                                        {
+                                            normaldevice += 1;
+                                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 0;
+                                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 0;
+                                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 0;
+                                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 0;
+                                            if (devid == deviceid)
+                                            {
+                                                dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.White;
+                                                dataGridView1.Rows[i].Cells[2].Value = "Normal";
+                                            }
+                                        }
 
 
+                                    }
                                 }
-                            }
+                            });
                         }
                         // The worst branch wins: critical, then overload, then warning. "normal"
                         // is stored only when every branch was counted normal; otherwise the
@@ -598,40 +613,189 @@ namespace WindowsFormsApplication2
                     // the summed branch current.
                     if (getsensor[8].ToString() != "N/A" && getsensor[8].ToString() != "iperror")
                     {
-                        if (powerdetectvalue[0] != "N/A" && powerdetectvalue[0] != "iperror")
+                        if (powerdetectvalue[0] != "N/A" && powerdetectvalue[0] != "iperror" && powerdetectvalue[1] != "N/A")
                         {
                             // Limits are scaled back up by 100 after the cut by ten. A limit slot
                             // of 165 gives 16 and a threshold of 1600, so its last digit is
                             // dropped.
-                            if (float.Parse(getsensor[8].ToString()) > ((int.Parse(powerdetectvalue[1]) * 100)))
+                            Invoke((MethodInvoker)delegate
+                            {
+                                if (float.Parse(getsensor[8].ToString()) > ((int.Parse(powerdetectvalue[1]) * 100)))
+                                {
+                                    if (eventcurrent[devid] != "overload")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            // For example, a reading of 800 against an overload slot
+                                            // of 16 gives 85 - (68000/16)/100 = 85 - 42 = 43.
+                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(powerdetectvalue[1]) / 100);
+                                            pictureBox10.BackColor = Color.Red;
+                                        }
+                                        eventcurrent.Remove(devid);
+                                        eventcurrent.Add(devid, "overload");
+                                    }
+
+                                }
+                                else if (float.Parse(getsensor[8].ToString()) > (int.Parse(powerdetectvalue[0]) * 100))
+                                {
+                                    if (eventcurrent[devid] != "warning")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(powerdetectvalue[1]) / 100);
+                                            pictureBox10.BackColor = Color.Yellow;
+                                        }
+                                        eventcurrent.Remove(devid);
+                                        eventcurrent.Add(devid, "warning");
+                                    }
+
+                                }
+                                else
+                                {
+                                    if (eventcurrent[devid] != "normal")
+                                    {
+                                        if (devid == deviceid)
+                                        {
+                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(powerdetectvalue[1]) / 100);
+                                            pictureBox10.BackColor = Color.Green;
+                                        }
+                                        eventcurrent.Remove(devid);
+                                        eventcurrent.Add(devid, "normal");
+
+
+                                    }
+                                }
+                            });
+                        }
+                        else
+                        {
+                            string currentwarningvalue = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.10.0", devid);
+                            string currentoverloadvalue = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.10.0", devid);
+                            Invoke((MethodInvoker)delegate
+                            {
+                                if (currentoverloadvalue != "N/A" && currentoverloadvalue != "iperror" && currentwarningvalue != "N/A" && currentwarningvalue != "iperror")
+                                {
+                                    // These limits are in whole units and the reading is in tenths, so
+                                    // a limit of 16 trips above 160.
+                                    if (int.Parse(getsensor[8].ToString()) > int.Parse(currentoverloadvalue) * 10)
+                                    {
+                                        if (eventcurrent[devid] != "overload")
+                                        {
+                                            if (devid == deviceid)
+                                            {
+                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue));
+                                                pictureBox10.BackColor = Color.Red;
+                                            }
+                                            eventcurrent.Remove(devid);
+                                            eventcurrent.Add(devid, "overload");
+                                        }
+                                    }
+                                    else if (int.Parse(getsensor[8].ToString()) > int.Parse(currentwarningvalue) * 10)
+                                    {
+                                        if (eventcurrent[devid] != "warning")
+                                        {
+                                            if (devid == deviceid)
+                                            {
+                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue));
+                                                pictureBox10.BackColor = Color.Yellow;
+                                            }
+                                            eventcurrent.Remove(devid);
+                                            eventcurrent.Add(devid, "warning");
+                                        }
+                                    }
+                                    else
+                                    {
+                                        if (eventcurrent[devid] != "normal")
+                                        {
+                                            if (devid == deviceid)
+                                            {
+                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue));
+                                                pictureBox10.BackColor = Color.Green;
+                                            }
+                                            eventcurrent.Remove(devid);
+                                            eventcurrent.Add(devid, "normal");
+                                        }
+                                    }
+                                }
+                                else if (trunkcurrentmin != "N/A" && trunkcurrentmin != "iperror" && trunkcurrentmax != "N/A" && trunkcurrentmax != "iperror")
+                                {
+                                    // The summed branch current is scaled back by ten before the
+                                    // comparison. A total of 16.8 becomes 168 and is compared directly
+                                    // with the trunk limits.
+                                    if (TotalCurrent * 10 > int.Parse(trunkcurrentmax))
+                                    {
+                                        if (eventcurrent[devid] != "overload")
+                                        {
+                                            if (devid == deviceid)
+                                            {
+                                                TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(TotalCurrent * 10)) / int.Parse(trunkcurrentmax));
+                                                pictureBox10.BackColor = Color.Red;
+                                            }
+                                            eventcurrent.Remove(devid);
+                                            eventcurrent.Add(devid, "overload");
+                                        }
+                                    }
+                                    else if (TotalCurrent * 10 > int.Parse(trunkcurrentmin))
+                                    {
+                                        if (eventcurrent[devid] != "warning")
+                                        {
+                                            if (devid == deviceid)
+                                            {
+                                                TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(TotalCurrent * 10)) / int.Parse(trunkcurrentmax));
+                                                pictureBox10.BackColor = Color.Yellow;
+                                            }
+                                            eventcurrent.Remove(devid);
+                                            eventcurrent.Add(devid, "warning");
+                                        }
+                                    }
+                                    else
+                                    {
+                                        if (eventcurrent[devid] != "normal")
+                                        {
+                                            if (devid == deviceid)
+                                            {
+                                                TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(TotalCurrent * 10)) / int.Parse(trunkcurrentmax));
+                                                pictureBox10.BackColor = Color.Green;
+                                            }
+                                            eventcurrent.Remove(devid);
+                                            eventcurrent.Add(devid, "normal");
+                                        }
+                                    }
+                                }
+                            });
+                        }
+                    }
+                    else if (trunkcurrentmin != "N/A" && trunkcurrentmin != "iperror" && trunkcurrentmax != "N/A" && trunkcurrentmax != "iperror")
+                    {
+                        // When the phase 1 reading is missing, the unit's current state comes from
+                        // the summed branch current against the trunk limits.
+                        Invoke((MethodInvoker)delegate
+                        {
+                            if (TotalCurrent * 10 > int.Parse(trunkcurrentmax))
                             {
                                 if (eventcurrent[devid] != "overload")
                                 {
                                     if (devid == deviceid)
                                     {
-                                        // For example, a reading of 800 against an overload slot
-                                        // of 16 gives 85 - (68000/16)/100 = 85 - 42 = 43.
-                                        TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(powerdetectvalue[1]) / 100);
+                                        TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(TotalCurrent * 10)) / int.Parse(trunkcurrentmax));
                                         pictureBox10.BackColor = Color.Red;
                                     }
                                     eventcurrent.Remove(devid);
                                     eventcurrent.Add(devid, "overload");
                                 }
-
                             }
-                            else if (float.Parse(getsensor[8].ToString()) > (int.Parse(powerdetectvalue[0]) * 100))
+                            else if (TotalCurrent * 10 > int.Parse(trunkcurrentmin))
                             {
                                 if (eventcurrent[devid] != "warning")
                                 {
                                     if (devid == deviceid)
                                     {
-                                        TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(powerdetectvalue[1]) / 100);
+                                        TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(TotalCurrent * 10)) / int.Parse(trunkcurrentmax));
                                         pictureBox10.BackColor = Color.Yellow;
                                     }
                                     eventcurrent.Remove(devid);
                                     eventcurrent.Add(devid, "warning");
                                 }
-
                             }
                             else
                             {
@@ -639,243 +803,109 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(powerdetectvalue[1]) / 100);
+                                        TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(TotalCurrent * 10)) / int.Parse(trunkcurrentmax));
                                         pictureBox10.BackColor = Color.Green;
                                     }
                                     eventcurrent.Remove(devid);
                                     eventcurrent.Add(devid, "normal");
-
-
                                 }
                             }
-                        }
-                        else
-                        {
-                            string currentwarningvalue = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.10.0", devid);
-                            string currentoverloadvalue = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.10.0", devid);
-                            if (currentoverloadvalue != "N/A" && currentoverloadvalue != "iperror" && currentwarningvalue != "N/A" && currentwarningvalue != "iperror")
-                            {
-                                // These limits are in whole units and the reading is in tenths, so
-                                // a limit of 16 trips above 160.
-                                if (int.Parse(getsensor[8].ToString()) > int.Parse(currentoverloadvalue) * 10)
-                                {
-                                    if (eventcurrent[devid] != "overload")
-                                    {
-                                        if (devid == deviceid)
-                                        {
-                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue));
-                                            pictureBox10.BackColor = Color.Red;
-                                        }
-                                        eventcurrent.Remove(devid);
-                                        eventcurrent.Add(devid, "overload");
-                                    }
-                                }
-                                else if (int.Parse(getsensor[8].ToString()) > int.Parse(currentwarningvalue) * 10)
-                                {
-                                    if (eventcurrent[devid] != "warning")
-                                    {
-                                        if (devid == deviceid)
-                                        {
-                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue));
-                                            pictureBox10.BackColor = Color.Yellow;
-                                        }
-                                        eventcurrent.Remove(devid);
-                                        eventcurrent.Add(devid, "warning");
-                                    }
-                                }
-                                else
-                                {
-                                    if (eventcurrent[devid] != "normal")
-                                    {
-                                        if (devid == deviceid)
-                                        {
-                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue));
-                                            pictureBox10.BackColor = Color.Green;
-                                        }
-                                        eventcurrent.Remove(devid);
-                                        eventcurrent.Add(devid, "normal");
-                                    }
-                                }
-                            }
-                            else if (trunkcurrentmin != "N/A" && trunkcurrentmin != "iperror" && trunkcurrentmax != "N/A" && trunkcurrentmax != "iperror")
-                            {
-                                // The summed branch current is scaled back by ten before the
-                                // comparison. A total of 16.8 becomes 168 and is compared directly
-                                // with the trunk limits.
-                                if (TotalCurrent * 10 > int.Parse(trunkcurrentmax))
-                                {
-                                    if (eventcurrent[devid] != "overload")
-                                    {
-                                        if (devid == deviceid)
-                                        {
-                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse((TotalCurrent * 10).ToString())) / int.Parse(trunkcurrentmax));
-                                            pictureBox10.BackColor = Color.Red;
-                                        }
-                                        eventcurrent.Remove(devid);
-                                        eventcurrent.Add(devid, "overload");
-                                    }
-                                }
-                                else if (TotalCurrent * 10 > int.Parse(trunkcurrentmin))
-                                {
-                                    if (eventcurrent[devid] != "warning")
-                                    {
-                                        if (devid == deviceid)
-                                        {
-                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse((TotalCurrent * 10).ToString())) / int.Parse(trunkcurrentmax));
-                                            pictureBox10.BackColor = Color.Yellow;
-                                        }
-                                        eventcurrent.Remove(devid);
-                                        eventcurrent.Add(devid, "warning");
-                                    }
-                                }
-                                else
-                                {
-                                    if (eventcurrent[devid] != "normal")
-                                    {
-                                        if (devid == deviceid)
-                                        {
-                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse((TotalCurrent * 10).ToString())) / int.Parse(trunkcurrentmax));
-                                            pictureBox10.BackColor = Color.Green;
-                                        }
-                                        eventcurrent.Remove(devid);
-                                        eventcurrent.Add(devid, "normal");
-                                    }
-                                }
-                            }
-                        }
-                    }
-                    else if (trunkcurrentmin != "N/A" && trunkcurrentmin != "iperror" && trunkcurrentmax != "N/A" && trunkcurrentmax != "iperror")
-                    {
-                        // When the phase 1 reading is missing, the unit's current state comes from
-                        // the summed branch current against the trunk limits.
-                        if (TotalCurrent * 10 > int.Parse(trunkcurrentmax))
-                        {
-                            if (eventcurrent[devid] != "overload")
-                            {
-                                if (devid == deviceid)
-                                {
-                                    TotalCurrent1image.Height = 85 - ((85 * int.Parse((TotalCurrent * 10).ToString())) / int.Parse(trunkcurrentmax));
-                                    pictureBox10.BackColor = Color.Red;
-                                }
-                                eventcurrent.Remove(devid);
-                                eventcurrent.Add(devid, "overload");
-                            }
-                        }
-                        else if (TotalCurrent * 10 > int.Parse(trunkcurrentmin))
-                        {
-                            if (eventcurrent[devid] != "warning")
-                            {
-                                if (devid == deviceid)
-                                {
-                                    TotalCurrent1image.Height = 85 - ((85 * int.Parse((TotalCurrent * 10).ToString())) / int.Parse(trunkcurrentmax));
-                                    pictureBox10.BackColor = Color.Yellow;
-                                }
-                                eventcurrent.Remove(devid);
-                                eventcurrent.Add(devid, "warning");
-                            }
-                        }
-                        else
-                        {
-                            if (eventcurrent[devid] != "normal")
-                            {
-                                if (devid == deviceid)
-                                {
-                                    TotalCurrent1image.Height = 85 - ((85 * int.Parse((TotalCurrent * 10).ToString())) / int.Parse(trunkcurrentmax));
-                                    pictureBox10.BackColor = Color.Green;
-                                }
-                                eventcurrent.Remove(devid);
-                                eventcurrent.Add(devid, "normal");
-                            }
-                        }
+                        });
                     }
 
                     // Phases 2 and 3 write the same eventcurrent entry as phase 1, in that order.
-                    // The last phase with a valid reading therefore decides the stored state, and
-                    // a normal later phase replaces an earlier overload.
-                    if (getsensor[9].ToString() != "N/A" && getsensor[9].ToString() != "iperror")
+                    // The last phase with a valid reading and limits therefore decides the stored
+                    // state, and a normal later phase replaces an earlier overload.
+                    Invoke((MethodInvoker)delegate
                     {
-                        if (float.Parse(getsensor[9].ToString()) > ((int.Parse(powerdetectvalue[3]) * 100)))
+                        if (getsensor[9].ToString() != "N/A" && getsensor[9].ToString() != "iperror" && powerdetectvalue[2] != "N/A" && powerdetectvalue[3] != "N/A")
                         {
-                            if (eventcurrent[devid] != "overload")
+                            if (float.Parse(getsensor[9].ToString()) > ((int.Parse(powerdetectvalue[3]) * 100)))
                             {
-                                if (devid == deviceid)
+                                if (eventcurrent[devid] != "overload")
                                 {
-                                    TotalCurrent2image.Height = 85 - ((85 * int.Parse(getsensor[9].ToString())) / int.Parse(powerdetectvalue[3]) / 100);
-                                    pictureBox11.BackColor = Color.Red;
+                                    if (devid == deviceid)
+                                    {
+                                        TotalCurrent2image.Height = 85 - ((85 * int.Parse(getsensor[9].ToString())) / int.Parse(powerdetectvalue[3]) / 100);
+                                        pictureBox11.BackColor = Color.Red;
+                                    }
+                                    eventcurrent.Remove(devid);
+                                    eventcurrent.Add(devid, "overload");
                                 }
-                                eventcurrent.Remove(devid);
-                                eventcurrent.Add(devid, "overload");
+                            }
+                            else if (float.Parse(getsensor[9].ToString()) > (int.Parse(powerdetectvalue[2]) * 100))
+                            {
+                                if (eventcurrent[devid] != "warning")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        TotalCurrent2image.Height = 85 - ((85 * int.Parse(getsensor[9].ToString())) / int.Parse(powerdetectvalue[3]) / 100);
+                                        pictureBox11.BackColor = Color.Yellow;
+                                    }
+                                    eventcurrent.Remove(devid);
+                                    eventcurrent.Add(devid, "warning");
+                                }
+                            }
+                            else
+                            {
+                                if (eventcurrent[devid] != "normal")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        TotalCurrent2image.Height = 85 - ((85 * int.Parse(getsensor[9].ToString())) / int.Parse(powerdetectvalue[3]) / 100);
+                                        pictureBox11.BackColor = Color.Green;
+                                    }
+                                    eventcurrent.Remove(devid);
+                                    eventcurrent.Add(devid, "normal");
+                                }
                             }
                         }
-                        else if (float.Parse(getsensor[9].ToString()) > (int.Parse(powerdetectvalue[2]) * 100))
-                        {
-                            if (eventcurrent[devid] != "warning")
-                            {
-                                if (devid == deviceid)
-                                {
-                                    TotalCurrent2image.Height = 85 - ((85 * int.Parse(getsensor[9].ToString())) / int.Parse(powerdetectvalue[3]) / 100);
-                                    pictureBox11.BackColor = Color.Yellow;
-                                }
-                                eventcurrent.Remove(devid);
-                                eventcurrent.Add(devid, "warning");
-                            }
-                        }
-                        else
-                        {
-                            if (eventcurrent[devid] != "normal")
-                            {
-                                if (devid == deviceid)
-                                {
-                                    TotalCurrent2image.Height = 85 - ((85 * int.Parse(getsensor[9].ToString())) / int.Parse(powerdetectvalue[3]) / 100);
-                                    pictureBox11.BackColor = Color.Green;
-                                }
-                                eventcurrent.Remove(devid);
-                                eventcurrent.Add(devid, "normal");
-                            }
-                        }
-                    }
-                    if (getsensor[10].ToString() != "N/A" && getsensor[10].ToString() != "iperror")
+                    });
+                    Invoke((MethodInvoker)delegate
                     {
-                        if (float.Parse(getsensor[10].ToString()) > ((int.Parse(powerdetectvalue[5]) * 100)))
+                        if (getsensor[10].ToString() != "N/A" && getsensor[10].ToString() != "iperror" && powerdetectvalue[4] != "N/A" && powerdetectvalue[5] != "N/A")
                         {
-                            if (eventcurrent[devid] != "overload")
+                            if (float.Parse(getsensor[10].ToString()) > ((int.Parse(powerdetectvalue[5]) * 100)))
                             {
-                                if (devid == deviceid)
+                                if (eventcurrent[devid] != "overload")
                                 {
-                                    TotalCurrent3image.Height = 85 - ((85 * int.Parse(getsensor[10].ToString())) / int.Parse(powerdetectvalue[5]) / 100);
-                                    pictureBox12.BackColor = Color.Red;
+                                    if (devid == deviceid)
+                                    {
+                                        TotalCurrent3image.Height = 85 - ((85 * int.Parse(getsensor[10].ToString())) / int.Parse(powerdetectvalue[5]) / 100);
+                                        pictureBox12.BackColor = Color.Red;
+                                    }
+                                    eventcurrent.Remove(devid);
+                                    eventcurrent.Add(devid, "overload");
                                 }
-                                eventcurrent.Remove(devid);
-                                eventcurrent.Add(devid, "overload");
+                            }
+                            else if (float.Parse(getsensor[10].ToString()) > (int.Parse(powerdetectvalue[4]) * 100))
+                            {
+                                if (eventcurrent[devid] != "warning")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        TotalCurrent3image.Height = 85 - ((85 * int.Parse(getsensor[10].ToString())) / int.Parse(powerdetectvalue[5]) / 100);
+                                        pictureBox12.BackColor = Color.Yellow;
+                                    }
+                                    eventcurrent.Remove(devid);
+                                    eventcurrent.Add(devid, "warning");
+                                }
+                            }
+                            else
+                            {
+                                if (eventcurrent[devid] != "normal")
+                                {
+                                    if (devid == deviceid)
+                                    {
+                                        TotalCurrent3image.Height = 85 - ((85 * int.Parse(getsensor[10].ToString())) / int.Parse(powerdetectvalue[5]) / 100);
+                                        pictureBox12.BackColor = Color.Green;
+                                    }
+                                    eventcurrent.Remove(devid);
+                                    eventcurrent.Add(devid, "normal");
+                                }
                             }
                         }
-                        else if (float.Parse(getsensor[10].ToString()) > (int.Parse(powerdetectvalue[4]) * 100))
-                        {
-                            if (eventcurrent[devid] != "warning")
-                            {
-                                if (devid == deviceid)
-                                {
-                                    TotalCurrent3image.Height = 85 - ((85 * int.Parse(getsensor[10].ToString())) / int.Parse(powerdetectvalue[5]) / 100);
-                                    pictureBox12.BackColor = Color.Yellow;
-                                }
-                                eventcurrent.Remove(devid);
-                                eventcurrent.Add(devid, "warning");
-                            }
-                        }
-                        else
-                        {
-                            if (eventcurrent[devid] != "normal")
-                            {
-                                if (devid == deviceid)
-                                {
-                                    TotalCurrent3image.Height = 85 - ((85 * int.Parse(getsensor[10].ToString())) / int.Parse(powerdetectvalue[5]) / 100);
-                                    pictureBox12.BackColor = Color.Green;
-                                }
-                                eventcurrent.Remove(devid);
-                                eventcurrent.Add(devid, "normal");
-                            }
-                        }
-                    }
+                    });
                     int branchcounterror = 0;
                     int branchcountwarning = 0;
                     int normalbranchcount = 0;
@@ -893,53 +923,56 @@ namespace WindowsFormsApplication2
                             string curvalue = pduadd(".1.3.6.1.4.1.17420.2.3." + i + ".2", devid);
                             string rackmincurrent = pduadd(".1.3.6.1.4.1.17420.2.2.10." + i, devid);
                             string rackmaxcurrent = pduadd(".1.3.6.1.4.1.17420.2.2.11." + i, devid);
-                            if (curvalue != "N/A" && curvalue != "iperror" && rackmincurrent != "N/A" && rackmaxcurrent != "N/A" && rackmincurrent != "iperror" && rackmaxcurrent != "iperror")
+                            Invoke((MethodInvoker)delegate
                             {
-                                // Readings are in tenths and limits in whole units, so 175 is 17.5
-                                // and exceeds a limit of 17.
-                                if ((float.Parse(curvalue) / 10) > int.Parse(rackmaxcurrent))
+                                if (curvalue != "N/A" && curvalue != "iperror" && rackmincurrent != "N/A" && rackmaxcurrent != "N/A" && rackmincurrent != "iperror" && rackmaxcurrent != "iperror")
                                 {
-                                    branchcounterror += 1;
-                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i-1].ImageIndex = 3;
-                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i-1].SelectedImageIndex = 3;
-                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i-1].ImageIndex = 3;
-                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i-1].SelectedImageIndex = 3;
-                                    if (devid == deviceid)
+                                    // Readings are in tenths and limits in whole units, so 175 is 17.5
+                                    // and exceeds a limit of 17.
+                                    if ((float.Parse(curvalue) / 10) > int.Parse(rackmaxcurrent))
                                     {
-                                        dataGridView1.Rows[i-1].DefaultCellStyle.BackColor = Color.Red;
-                                        dataGridView1.Rows[i-1].Cells[8].Value = "Overload";
+                                        branchcounterror += 1;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i-1].ImageIndex = 3;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i-1].SelectedImageIndex = 3;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i-1].ImageIndex = 3;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i-1].SelectedImageIndex = 3;
+                                        if (devid == deviceid)
+                                        {
+                                            dataGridView1.Rows[i-1].DefaultCellStyle.BackColor = Color.Red;
+                                            dataGridView1.Rows[i-1].Cells[8].Value = "Overload";
+                                        }
                                     }
-                                }
-                                else if ((float.Parse(curvalue) / 10) > int.Parse(rackmincurrent))
-                                {
-                                    branchcountwarning += 1;
-                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].ImageIndex = 2;
-                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].SelectedImageIndex = 2;
-                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].ImageIndex = 2;
-                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].SelectedImageIndex = 2;
-                                    if (devid == deviceid)
+                                    else if ((float.Parse(curvalue) / 10) > int.Parse(rackmincurrent))
                                     {
-                                        dataGridView1.Rows[i - 1].DefaultCellStyle.BackColor = Color.Orange;
-                                        dataGridView1.Rows[i - 1].Cells[8].Value = "Warning";
+                                        branchcountwarning += 1;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].ImageIndex = 2;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].SelectedImageIndex = 2;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].ImageIndex = 2;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].SelectedImageIndex = 2;
+                                        if (devid == deviceid)
+                                        {
+                                            dataGridView1.Rows[i - 1].DefaultCellStyle.BackColor = Color.Orange;
+                                            dataGridView1.Rows[i - 1].Cells[8].Value = "Warning";
+                                        }
                                     }
-                                }
-                                else if (eventpercurrent[devid] != "normal")
-                                {
-                                    // As with branches, a normal slot is repainted and counted
-                                    // only while the stored branch state is not "normal".
-                                    normalbranchcount += 1;
-                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].ImageIndex = 0;
-                                    treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].SelectedImageIndex = 0;
-                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].ImageIndex = 0;
-                                    treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].SelectedImageIndex = 0;
-                                    if (devid == deviceid)
+                                    else if (eventpercurrent[devid] != "normal")
                                     {
-                                        dataGridView1.Rows[i - 1].DefaultCellStyle.BackColor = Color.White;
-                                        dataGridView1.Rows[i - 1].Cells[8].Value = "Normal";
+                                        // As with branches, a normal slot is repainted and counted
+                                        // only while the stored branch state is not "normal".
+                                        normalbranchcount += 1;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].ImageIndex = 0;
+                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].SelectedImageIndex = 0;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].ImageIndex = 0;
+                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].SelectedImageIndex = 0;
+                                        if (devid == deviceid)
+                                        {
+                                            dataGridView1.Rows[i - 1].DefaultCellStyle.BackColor = Color.White;
+                                            dataGridView1.Rows[i - 1].Cells[8].Value = "Normal";
+                                        }
                                     }
-                                }
 
-                            }
+                                }
+                            });
                         }
                         // The same worst-wins rule as for branches applies here, without a
                         // critical level. "normal" needs all 12 slots counted normal. This runs
@@ -972,46 +1005,25 @@ namespace WindowsFormsApplication2
                     }
                     //===========================================get event for treeview==================
 
-                    if (eventcurrent[devid] == "critical" || eventpercurrent[devid] == "critical")
+                    Invoke((MethodInvoker)delegate
                     {
-                        // Overall status for the unit, in order: critical, then overload, then
-                        // warning from any current or climate entry, then normal. The unit's row
-                        // in dataGridView3 is matched by the id in column 2. The status text in
-                        // column 3 keeps its leading space.
-                        foreach (DataGridViewRow item in this.dataGridView3.Rows)
+                        if (eventcurrent[devid] == "critical" || eventpercurrent[devid] == "critical")
                         {
-                            if (devid == item.Cells[2].Value.ToString())
-                            {
-                                item.Cells[3].Value = " Critical";
-                                item.Cells[0].Value = Properties.Resources.verload;
-                                item.DefaultCellStyle.BackColor = Color.Red;
-                            }
-                        }
-                        // Critical and overload paint the root, the group and both unit nodes with
-                        // image 3, regardless of what other units set.
-                        treeView1.Nodes[0].ImageIndex = 3;
-                        treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 3;
-                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 3;
-                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 3;
-                        treeView1.Nodes[0].SelectedImageIndex = 3;
-                        treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 3;
-                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 3;
-                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 3;
-                    }
-                    else
-                    {
-                        if (eventcurrent[devid] == "overload" || eventpercurrent[devid] == "overload")
-                        {
+                            // Overall status for the unit, in order: critical, then overload, then
+                            // warning from any current or climate entry, then normal. The unit's row
+                            // in dataGridView3 is matched by the id in column 2. The status text in
+                            // column 3 keeps its leading space.
                             foreach (DataGridViewRow item in this.dataGridView3.Rows)
                             {
                                 if (devid == item.Cells[2].Value.ToString())
                                 {
-
-                                    item.Cells[3].Value = " Overload";
+                                    item.Cells[3].Value = " Critical";
                                     item.Cells[0].Value = Properties.Resources.verload;
                                     item.DefaultCellStyle.BackColor = Color.Red;
                                 }
                             }
+                            // Critical and overload paint the root, the group and both unit nodes with
+                            // image 3, regardless of what other units set.
                             treeView1.Nodes[0].ImageIndex = 3;
                             treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 3;
                             treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 3;
@@ -1021,72 +1033,96 @@ namespace WindowsFormsApplication2
                             treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 3;
                             treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 3;
                         }
-                        else if (eventpercurrent[devid] == "warning" || eventcurrent[devid] == "warning" || eventtemp[devid] == "upper" || eventtemp2[devid] == "upper" || eventtemp[devid] == "lower" || eventtemp2[devid] == "lower" || eventhumidity[devid] == "upper" || eventhumidity2[devid] == "upper" || eventhumidity[devid] == "lower" || eventhumidity2[devid] == "lower")
+                        else
                         {
-                            foreach (DataGridViewRow item in this.dataGridView3.Rows)
+                            if (eventcurrent[devid] == "overload" || eventpercurrent[devid] == "overload")
                             {
-                                if (devid == item.Cells[2].Value.ToString())
+                                foreach (DataGridViewRow item in this.dataGridView3.Rows)
                                 {
-
-                                    item.Cells[3].Value = " Warning";
-                                    item.Cells[0].Value = Properties.Resources.warning;
-                                    item.DefaultCellStyle.BackColor = Color.Orange;
-                                }
-                            }
-                            // The unit's own nodes show the warning. The root and group take it
-                            // only when the root does not already show 3, so one unit's warning
-                            // never downgrades another unit's overload on the root.
-                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 2;
-                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 2;
-                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 2;
-                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 2;
-                            if (!(treeView1.Nodes[0].ImageIndex == 3) && !(treeView1.Nodes[0].SelectedImageIndex == 3))
-                            {
-                                treeView1.Nodes[0].ImageIndex = 2;
-                                treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 2;
-                                treeView1.Nodes[0].SelectedImageIndex = 2;
-                                treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 2;
-                            }
-
-                        }
-                        else if (eventpercurrent[devid] == "normal" || eventcurrent[devid] == "normal" || eventtemp[devid] == "normal" || eventtemp2[devid] == "normal" || eventhumidity[devid] == "normal" || eventhumidity2[devid] == "normal")
-                        {
-                            foreach (DataGridViewRow item in this.dataGridView3.Rows)
-                            {
-                                if (devid == item.Cells[2].Value.ToString())
-                                {
-
-                                    item.Cells[3].Value = " Normal";
-                                    item.Cells[0].Value = Properties.Resources.normal;
-                                    item.DefaultCellStyle.BackColor = Color.White;
-                                }
-                            }
-                            // Only the unit's own nodes are repainted here, whatever the root shows;
-                            // the root and group follow every unit's state in timer2_Tick.
-                            {
-                                // Keeps the index taken from the argument within the children of
-                                // Nodes[0].
-                                if (treeView1.Nodes[0].Nodes.Count > int.Parse(secmail[3]))
-                                {
-                                    if (eventpercurrent[devid] == "warning" || eventcurrent[devid] == "warning" || eventtemp[devid] == "upper" || eventtemp2[devid] == "upper" || eventtemp[devid] == "lower" || eventtemp2[devid] == "lower" || eventhumidity[devid] == "upper" || eventhumidity2[devid] == "upper" || eventhumidity[devid] == "lower" || eventhumidity2[devid] == "lower")
+                                    if (devid == item.Cells[2].Value.ToString())
                                     {
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 2;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 2;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 2;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 2;
-                                    }
-                                    else
-                                    {
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 0;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 0;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 0;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 0;
+
+                                        item.Cells[3].Value = " Overload";
+                                        item.Cells[0].Value = Properties.Resources.verload;
+                                        item.DefaultCellStyle.BackColor = Color.Red;
                                     }
                                 }
+                                treeView1.Nodes[0].ImageIndex = 3;
+                                treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 3;
+                                treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 3;
+                                treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 3;
+                                treeView1.Nodes[0].SelectedImageIndex = 3;
+                                treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 3;
+                                treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 3;
+                                treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 3;
                             }
+                            else if (eventpercurrent[devid] == "warning" || eventcurrent[devid] == "warning" || eventtemp[devid] == "upper" || eventtemp2[devid] == "upper" || eventtemp[devid] == "lower" || eventtemp2[devid] == "lower" || eventhumidity[devid] == "upper" || eventhumidity2[devid] == "upper" || eventhumidity[devid] == "lower" || eventhumidity2[devid] == "lower")
+                            {
+                                foreach (DataGridViewRow item in this.dataGridView3.Rows)
+                                {
+                                    if (devid == item.Cells[2].Value.ToString())
+                                    {
 
+                                        item.Cells[3].Value = " Warning";
+                                        item.Cells[0].Value = Properties.Resources.warning;
+                                        item.DefaultCellStyle.BackColor = Color.Orange;
+                                    }
+                                }
+                                // The unit's own nodes show the warning. The root and group take it
+                                // only when the root does not already show 3, so one unit's warning
+                                // never downgrades another unit's overload on the root.
+                                treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 2;
+                                treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 2;
+                                treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 2;
+                                treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 2;
+                                if (!(treeView1.Nodes[0].ImageIndex == 3) && !(treeView1.Nodes[0].SelectedImageIndex == 3))
+                                {
+                                    treeView1.Nodes[0].ImageIndex = 2;
+                                    treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 2;
+                                    treeView1.Nodes[0].SelectedImageIndex = 2;
+                                    treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 2;
+                                }
+
+                            }
+                            else if (eventpercurrent[devid] == "normal" || eventcurrent[devid] == "normal" || eventtemp[devid] == "normal" || eventtemp2[devid] == "normal" || eventhumidity[devid] == "normal" || eventhumidity2[devid] == "normal")
+                            {
+                                foreach (DataGridViewRow item in this.dataGridView3.Rows)
+                                {
+                                    if (devid == item.Cells[2].Value.ToString())
+                                    {
+
+                                        item.Cells[3].Value = " Normal";
+                                        item.Cells[0].Value = Properties.Resources.normal;
+                                        item.DefaultCellStyle.BackColor = Color.White;
+                                    }
+                                }
+                                // Only the unit's own nodes are repainted here, whatever the root shows;
+                                // the root and group follow every unit's state in timer2_Tick.
+                                {
+                                    // Keeps the index taken from the argument within the children of
+                                    // Nodes[0].
+                                    if (treeView1.Nodes[0].Nodes.Count > int.Parse(secmail[3]))
+                                    {
+                                        if (eventpercurrent[devid] == "warning" || eventcurrent[devid] == "warning" || eventtemp[devid] == "upper" || eventtemp2[devid] == "upper" || eventtemp[devid] == "lower" || eventtemp2[devid] == "lower" || eventhumidity[devid] == "upper" || eventhumidity2[devid] == "upper" || eventhumidity[devid] == "lower" || eventhumidity2[devid] == "lower")
+                                        {
+                                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 2;
+                                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 2;
+                                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 2;
+                                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 2;
+                                        }
+                                        else
+                                        {
+                                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 0;
+                                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 0;
+                                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 0;
+                                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 0;
+                                        }
+                                    }
+                                }
+
+                            }
                         }
-                    }
+                    });
                 }
                 else
                 {
@@ -1094,31 +1130,34 @@ namespace WindowsFormsApplication2
                     // without throwing.
                     try
                     {
-                        foreach (DataGridViewRow item in this.dataGridView3.Rows)
+                        Invoke((MethodInvoker)delegate
                         {
-                            if (devid == item.Cells[2].Value.ToString())
+                            foreach (DataGridViewRow item in this.dataGridView3.Rows)
                             {
+                                if (devid == item.Cells[2].Value.ToString())
+                                {
 
-                                item.Cells[0].Value = Properties.Resources.unreachable;
+                                    item.Cells[0].Value = Properties.Resources.unreachable;
+                                }
                             }
-                        }
 
 
 
-                        // An unreachable unit gets image 1 on both of its nodes.
-                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 1;
-                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 1;
-                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 1;
-                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 1;
-                        // The root and group take image 1 only when the root is not already
-                        // showing a warning or overload.
-                        if (!(treeView1.Nodes[0].ImageIndex == 3) && !(treeView1.Nodes[0].ImageIndex == 2) && !(treeView1.Nodes[0].SelectedImageIndex == 3) && !(treeView1.Nodes[0].SelectedImageIndex == 2))
-                        {
-                            treeView1.Nodes[0].ImageIndex = 1;
-                            treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 1;
-                            treeView1.Nodes[0].SelectedImageIndex = 1;
-                            treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 1;
-                        }
+                            // An unreachable unit gets image 1 on both of its nodes.
+                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 1;
+                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 1;
+                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 1;
+                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 1;
+                            // The root and group take image 1 only when the root is not already
+                            // showing a warning or overload.
+                            if (!(treeView1.Nodes[0].ImageIndex == 3) && !(treeView1.Nodes[0].ImageIndex == 2) && !(treeView1.Nodes[0].SelectedImageIndex == 3) && !(treeView1.Nodes[0].SelectedImageIndex == 2))
+                            {
+                                treeView1.Nodes[0].ImageIndex = 1;
+                                treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 1;
+                                treeView1.Nodes[0].SelectedImageIndex = 1;
+                                treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 1;
+                            }
+                        });
 
                     }
                     catch (Exception)
@@ -1127,6 +1166,19 @@ namespace WindowsFormsApplication2
                     }
                     
                 }
+            }
+            catch (InvalidOperationException)
+            {
+                // Invoke throws once the window has closed and its handle is gone: the run then
+                // has nothing left to show.
+                if (IsHandleCreated)
+                {
+                    throw;
+                }
+            }
+            finally
+            {
+                // Cleared however the run ends, so that timer2 starts the next status pass.
                 _runmailThread = false;
             }
         }

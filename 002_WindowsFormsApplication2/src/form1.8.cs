@@ -38,9 +38,9 @@ namespace WindowsFormsApplication2
                     // _runPduinfothread is cleared at the end of this block, and by the outer
                     // handler when the poll ends with an exception or is aborted.
                     _runPduinfothread = true;
-                    // This method runs on a worker thread and writes control properties directly.
-                    // Turning the check off stops Windows Forms from throwing
-                    // InvalidOperationException on those writes.
+                    // This method runs on a worker thread: its control reads and writes go to the UI
+                    // thread through Invoke, while the SNMP and database reads stay here. The check
+                    // is process-wide and stays off for the window's other threads.
                     CheckForIllegalCrossThreadCalls = false;
 
                     string ipaddress, result;
@@ -94,18 +94,21 @@ namespace WindowsFormsApplication2
 
                     // These labels are built with += further down, so they must be emptied first
                     // or each poll would append to the previous one.
-                    label13.Text = "";
-                    label14.Text = "";
-                    label6.Text = "";
-                    label7.Text = "";
-                    label11.Text = "";
-                    label12.Text = "";
-                    label15.Text = "";
-                    label5.Text = "";
-                    powerinfo.Text = "";
-                    phase1.Text = "Phase 1    ";
-                    phase2.Text = "Phase 2    ";
-                    phase3.Text = "Phase 3    ";
+                    Invoke((MethodInvoker)delegate
+                    {
+                        label13.Text = "";
+                        label14.Text = "";
+                        label6.Text = "";
+                        label7.Text = "";
+                        label11.Text = "";
+                        label12.Text = "";
+                        label15.Text = "";
+                        label5.Text = "";
+                        powerinfo.Text = "";
+                        phase1.Text = "Phase 1    ";
+                        phase2.Text = "Phase 2    ";
+                        phase3.Text = "Phase 3    ";
+                    });
 
                     OctetString community = new OctetString("public");
                     AgentParameters param = new AgentParameters(community);
@@ -169,29 +172,35 @@ namespace WindowsFormsApplication2
                             {
                                 string groupcurrent = pduadd(".1.3.6.1.4.1.17420.1.3.31." + (i + 1).ToString() + ".7.0", deviceid);
                                 string[] current11 = groupcurrent.Split(',');
-                                for (int j = 0; j < 8; j++)
+                                Invoke((MethodInvoker)delegate
                                 {
-                                    // Row index within the grid: group 2 (i = 1), position 3 gives
-                                    // row 11.
-                                    int row1 = i * 8 + j;
-                                    double currentvalue = 0;
-
-
-                                    // A field that does not parse leaves the cell untouched. The
-                                    // group list must have at least eight fields, or the index
-                                    // goes out of range.
-                                    if (double.TryParse(current11[j], out currentvalue))
+                                    for (int j = 0; j < 8; j++)
                                     {
-                                        // Raw group readings are in hundredths: 1234 shows as
-                                        // 12.34.
-                                        dataGridView1.Rows[row1].Cells[3].Value = currentvalue / 100;
+                                        // Row index within the grid: group 2 (i = 1), position 3 gives
+                                        // row 11.
+                                        int row1 = i * 8 + j;
+                                        double currentvalue = 0;
+
+
+                                        // A field that does not parse leaves the cell untouched. The
+                                        // group list must have at least eight fields, or the index
+                                        // goes out of range.
+                                        if (double.TryParse(current11[j], out currentvalue))
+                                        {
+                                            // Raw group readings are in hundredths: 1234 shows as
+                                            // 12.34.
+                                            dataGridView1.Rows[row1].Cells[3].Value = currentvalue / 100;
+                                        }
                                     }
-                                }
+                                });
 
                             }
-                            phase1.Visible = false;
-                            phase2.Visible = false;
-                            phase3.Visible = false;
+                            Invoke((MethodInvoker)delegate
+                            {
+                                phase1.Visible = false;
+                                phase2.Visible = false;
+                                phase3.Visible = false;
+                            });
 
                         }
 
@@ -207,20 +216,27 @@ namespace WindowsFormsApplication2
                             {
                                 // Outlet j fills grid row j - 1, and the grid must already have
                                 // totalidd rows. The raw value is in hundredths.
-                                dataGridView1.Rows[j - 1].Cells[6].Value = (float.Parse(pduadd(".1.3.6.1.4.1.17420.2.3." + j + ".2", deviceid)) / 100).ToString();
+                                string linecurrent = pduadd(".1.3.6.1.4.1.17420.2.3." + j + ".2", deviceid);
+                                Invoke((MethodInvoker)delegate
+                                {
+                                    dataGridView1.Rows[j - 1].Cells[6].Value = (float.Parse(linecurrent) / 100).ToString();
+                                });
                             }
-                            phase1.Visible = false;
-                            phase2.Visible = false;
-                            phase3.Visible = false;
-                            totalCurrent1.Visible = false;
-                            totalCurrent2.Visible = false;
-                            totalCurrent3.Visible = false;
-                            TotalCurrent1image.Visible = false;
-                            TotalCurrent2image.Visible = false;
-                            TotalCurrent3image.Visible = false;
-                            pictureBox10.Visible = false;
-                            pictureBox11.Visible = false;
-                            pictureBox12.Visible = false;
+                            Invoke((MethodInvoker)delegate
+                            {
+                                phase1.Visible = false;
+                                phase2.Visible = false;
+                                phase3.Visible = false;
+                                totalCurrent1.Visible = false;
+                                totalCurrent2.Visible = false;
+                                totalCurrent3.Visible = false;
+                                TotalCurrent1image.Visible = false;
+                                TotalCurrent2image.Visible = false;
+                                TotalCurrent3image.Visible = false;
+                                pictureBox10.Visible = false;
+                                pictureBox11.Visible = false;
+                                pictureBox12.Visible = false;
+                            });
 
                         }
                         else //OldGen
@@ -315,15 +331,18 @@ namespace WindowsFormsApplication2
                                     k3 = arrList[i + totaloutlet * 2].ToString();
                                 }
                                
-                                // A negative reading is shown as "N/A" instead of the number.
-                                if ((double.Parse(k1) * 10) < (0))
+                                // An unreadable or negative reading is shown as "N/A" instead of the number.
+                                Invoke((MethodInvoker)delegate
                                 {
-                                    dataGridView1.Rows[i - 5].Cells[3].Value = ("N/A");
-                                }
-                                else//nor
-                                {
-                                    dataGridView1.Rows[i - 5].Cells[3].Value = (k1);
-                                }
+                                    if (k1 == "N/A" || (double.Parse(k1) * 10) < (0))
+                                    {
+                                        dataGridView1.Rows[i - 5].Cells[3].Value = ("N/A");
+                                    }
+                                    else//nor
+                                    {
+                                        dataGridView1.Rows[i - 5].Cells[3].Value = (k1);
+                                    }
+                                });
 
                                 pduname = arrList[4].ToString();
 
@@ -352,8 +371,11 @@ namespace WindowsFormsApplication2
 
                                 // arrList3 entries 5 and 6 are placed in swapped order, so .1.5.0
                                 // is shown before .1.4.0.
-                                this.deviceinfo.Text = string.Format("{0}\n\n{1}\n\n{2}\n\n\n\n{3}\n\n{4}\n\n{5}\n\n{6}\n\n{7}",
-                    arrList3[1].ToString(), arrList3[2].ToString(), arrList3[3].ToString(), arrList3[4].ToString(), arrList3[6].ToString(), arrList3[5].ToString(), arrList3[7].ToString(), (float.Parse(xx3[treeView1.SelectedNode.Index]) / 10).ToString());
+                                Invoke((MethodInvoker)delegate
+                                {
+                                    this.deviceinfo.Text = string.Format("{0}\n\n{1}\n\n{2}\n\n\n\n{3}\n\n{4}\n\n{5}\n\n{6}\n\n{7}",
+                        arrList3[1].ToString(), arrList3[2].ToString(), arrList3[3].ToString(), arrList3[4].ToString(), arrList3[6].ToString(), arrList3[5].ToString(), arrList3[7].ToString(), (float.Parse(xx3[treeView1.SelectedNode.Index]) / 10).ToString());
+                                });
                             }
                             catch
                             {
@@ -493,148 +515,151 @@ namespace WindowsFormsApplication2
                         // 5 and 6 share one.
                         string[] m2 = { " V", " Hz", "", " W", " VA", " kWz", " kWz" };
                         string[] XX = new string[8];
-                        if (typ == "3")
+                        Invoke((MethodInvoker)delegate
                         {
-                            // Outlet-group units show "N/A" for the first five power lines. XX
-                            // takes outlet 0's values from each mylist row.
-                            for (int i = 0; i < 5; i++)
+                            if (typ == "3")
                             {
-                                powerinfo.Text = powerinfo.Text + "N/A\n\n";
-                                XX[i] = mylist[i, 0];   //	voltage
-
-                            }
-                            for (int i = 5; i < 7; i++)
-                            {
-                                // Needs a selected tree node whose index is below the outlet
-                                // count. Otherwise the outer catch ends the poll. Values are
-                                // divided by 1000.
-                                powerinfo.Text = powerinfo.Text + float.Parse(mylist[i, treeView1.SelectedNode.Index]) / 1000 + m2[i] + "\n\n";
-                                XX[i] = mylist[i, 0];   //	voltage
-
-                            }
-
-                        }
-
-                        else
-                        {
-                            // arrList4[k] holds the reading at .1.3.(k+1).0, so offsets 0, 10 and
-                            // 20 give three readings of one quantity. Quantity 1 uses .1.3.1,
-                            // .1.3.11 and .1.3.21. Each line shows them as a/b/c, in hundredths,
-                            // with the unit from m2.
-                            for (int i = 1; i <= 5; i++)
-                            {
-                                string k1 = "N/A";  //current record
-                                string k2 = "N/A";   //max
-                                string k3 = "N/A";    //min
-                                if ((arrList4[i - 1].ToString() != "N/A") & (arrList4[i - 1].ToString() != "iperror"))
+                                // Outlet-group units show "N/A" for the first five power lines. XX
+                                // takes outlet 0's values from each mylist row.
+                                for (int i = 0; i < 5; i++)
                                 {
-                                    k1 = (float.Parse(arrList4[i - 1].ToString()) / 100).ToString();
-                                    powerinfo.Text = powerinfo.Text + k1;
+                                    powerinfo.Text = powerinfo.Text + "N/A\n\n";
+                                    XX[i] = mylist[i, 0];   //	voltage
+
+                                }
+                                for (int i = 5; i < 7; i++)
+                                {
+                                    // Needs a selected tree node whose index is below the outlet
+                                    // count. Otherwise the outer catch ends the poll. Values are
+                                    // divided by 1000.
+                                    powerinfo.Text = powerinfo.Text + float.Parse(mylist[i, treeView1.SelectedNode.Index]) / 1000 + m2[i] + "\n\n";
+                                    XX[i] = mylist[i, 0];   //	voltage
+
+                                }
+
+                            }
+
+                            else
+                            {
+                                // arrList4[k] holds the reading at .1.3.(k+1).0, so offsets 0, 10 and
+                                // 20 give three readings of one quantity. Quantity 1 uses .1.3.1,
+                                // .1.3.11 and .1.3.21. Each line shows them as a/b/c, in hundredths,
+                                // with the unit from m2.
+                                for (int i = 1; i <= 5; i++)
+                                {
+                                    string k1 = "N/A";  //current record
+                                    string k2 = "N/A";   //max
+                                    string k3 = "N/A";    //min
+                                    if ((arrList4[i - 1].ToString() != "N/A") & (arrList4[i - 1].ToString() != "iperror"))
+                                    {
+                                        k1 = (float.Parse(arrList4[i - 1].ToString()) / 100).ToString();
+                                        powerinfo.Text = powerinfo.Text + k1;
+                                    }
+                                    else
+                                    {
+                                        powerinfo.Text = powerinfo.Text + k1;
+                                    }
+
+
+                                    if ((arrList4[i + 9].ToString() != "N/A") & (arrList4[i + 9].ToString() != "iperror"))
+                                    {
+                                        k2 = (float.Parse(arrList4[i + 9].ToString()) / 100).ToString();
+                                        powerinfo.Text = powerinfo.Text + "/" + k2;
+                                    }
+                                    if ((arrList4[i + 19].ToString() != "N/A") & (arrList4[i + 19].ToString() != "iperror"))
+                                    {
+                                        k3 = (float.Parse(arrList4[i + 19].ToString()) / 100).ToString();
+                                        powerinfo.Text = powerinfo.Text + "/" + k3;
+
+                                    }
+                                    powerinfo.Text = powerinfo.Text + m2[i - 1] + "\n\n";
+                                }
+                                string k11 = "N/A";  //current record
+                              string k22 = "N/A";   //max
+                              string k33 = "N/A";    //min
+                                string k44 = "N/A";
+                                string k55 = "N/A";
+                                string k66 = "N/A";
+                                // Indices 5, 15 and 25 are divided by 1000, not 100, and share the
+                                // m2[5] unit.
+                                if (arrList4[5].ToString() != "N/A")
+                                {
+                                    k11 = (float.Parse(arrList4[5].ToString()) / 1000).ToString();
+                                    powerinfo.Text = powerinfo.Text + k11;
                                 }
                                 else
                                 {
-                                    powerinfo.Text = powerinfo.Text + k1;
+                                    powerinfo.Text = powerinfo.Text + k11;
                                 }
 
 
-                                if ((arrList4[i + 9].ToString() != "N/A") & (arrList4[i + 9].ToString() != "iperror"))
+                                if (arrList4[15].ToString() != "N/A")
                                 {
-                                    k2 = (float.Parse(arrList4[i + 9].ToString()) / 100).ToString();
-                                    powerinfo.Text = powerinfo.Text + "/" + k2;
+                                    k22 = (float.Parse(arrList4[15].ToString()) / 1000).ToString();
+                                    powerinfo.Text = powerinfo.Text + "/" + k22;
                                 }
-                                if ((arrList4[i + 19].ToString() != "N/A") & (arrList4[i + 19].ToString() != "iperror"))
+                                if (arrList4[25].ToString() != "N/A")
                                 {
-                                    k3 = (float.Parse(arrList4[i + 19].ToString()) / 100).ToString();
-                                    powerinfo.Text = powerinfo.Text + "/" + k3;
+                                    k33 = (float.Parse(arrList4[25].ToString()) / 1000).ToString();
+                                    powerinfo.Text = powerinfo.Text + "/" + k33;
 
                                 }
-                                powerinfo.Text = powerinfo.Text + m2[i - 1] + "\n\n";
-                            }
-                            string k11 = "N/A";  //current record
-                          string k22 = "N/A";   //max
-                          string k33 = "N/A";    //min
-                            string k44 = "N/A";
-                            string k55 = "N/A";
-                            string k66 = "N/A";
-                            // Indices 5, 15 and 25 are divided by 1000, not 100, and share the
-                            // m2[5] unit.
-                            if (arrList4[5].ToString() != "N/A")
-                            {
-                                k11 = (float.Parse(arrList4[5].ToString()) / 1000).ToString();
-                                powerinfo.Text = powerinfo.Text + k11;
-                            }
-                            else
-                            {
-                                powerinfo.Text = powerinfo.Text + k11;
-                            }
 
-
-                            if (arrList4[15].ToString() != "N/A")
-                            {
-                                k22 = (float.Parse(arrList4[15].ToString()) / 1000).ToString();
-                                powerinfo.Text = powerinfo.Text + "/" + k22;
-                            }
-                            if (arrList4[25].ToString() != "N/A")
-                            {
-                                k33 = (float.Parse(arrList4[25].ToString()) / 1000).ToString();
-                                powerinfo.Text = powerinfo.Text + "/" + k33;
-
-                            }
-
-                            powerinfo.Text = powerinfo.Text + m2[5] + "\n\n";
+                                powerinfo.Text = powerinfo.Text + m2[5] + "\n\n";
 
 
 
 
-                            // Indices 7, 17 and 27 are also divided by 1000, but here they are
-                            // appended with no "/" between them.
-                            if (arrList4[7].ToString() != "N/A")
-                            {
-
-                                k44 = (float.Parse(arrList4[7].ToString()) / 1000).ToString();
-                                powerinfo.Text = powerinfo.Text + k44;
-                            }
-                            else
-                            {
-                                powerinfo.Text = powerinfo.Text + k44;
-                            }
-
-
-                            if (arrList4[17].ToString() != "N/A")
-                            {
-
-                                k55 = (float.Parse(arrList4[17].ToString()) / 1000).ToString();
-                                powerinfo.Text = powerinfo.Text + k55;
-                            }
-
-                            if (arrList4[27].ToString() != "N/A")
-                            {
-                                k66 = (float.Parse(arrList4[27].ToString()) / 1000).ToString();
-                                powerinfo.Text = powerinfo.Text + k66;
-
-                            }
-                            powerinfo.Text = powerinfo.Text + m2[6] + "\n\n";
-
-
-                            // Integer division by 10 drops the fraction: "253" becomes 25. Each
-                            // pair of XX values is later used as a phase's warning/alarm limits.
-                            for (int i = 0; i <= 7; i++)
-                            {
-                                XX[i] = "N/A";   //	voltage
-                                if ((arrList2[i].ToString() != "N/A") & (arrList2[i].ToString() != "iperror"))
+                                // Indices 7, 17 and 27 are also divided by 1000, but here they are
+                                // appended with no "/" between them.
+                                if (arrList4[7].ToString() != "N/A")
                                 {
-                                    XX[i] = (int.Parse(arrList2[i].ToString()) / 10).ToString();
+
+                                    k44 = (float.Parse(arrList4[7].ToString()) / 1000).ToString();
+                                    powerinfo.Text = powerinfo.Text + k44;
+                                }
+                                else
+                                {
+                                    powerinfo.Text = powerinfo.Text + k44;
+                                }
+
+
+                                if (arrList4[17].ToString() != "N/A")
+                                {
+
+                                    k55 = (float.Parse(arrList4[17].ToString()) / 1000).ToString();
+                                    powerinfo.Text = powerinfo.Text + k55;
+                                }
+
+                                if (arrList4[27].ToString() != "N/A")
+                                {
+                                    k66 = (float.Parse(arrList4[27].ToString()) / 1000).ToString();
+                                    powerinfo.Text = powerinfo.Text + k66;
+
+                                }
+                                powerinfo.Text = powerinfo.Text + m2[6] + "\n\n";
+
+
+                                // Integer division by 10 drops the fraction: "253" becomes 25. Each
+                                // pair of XX values is later used as a phase's warning/alarm limits.
+                                for (int i = 0; i <= 7; i++)
+                                {
+                                    XX[i] = "N/A";   //	voltage
+                                    if ((arrList2[i].ToString() != "N/A") & (arrList2[i].ToString() != "iperror"))
+                                    {
+                                        XX[i] = (int.Parse(arrList2[i].ToString()) / 10).ToString();
+                                    }
                                 }
                             }
-                        }
 
-                        // Each phase label shows its two limits from XX: phase 1 uses 0/1, phase 2
-                        // uses 2/3, phase 3 uses 4/5.
-                        phase1.Text = phase1.Text + string.Format("{0}/{1} \r\n", XX[0], XX[1]);
+                            // Each phase label shows its two limits from XX: phase 1 uses 0/1, phase 2
+                            // uses 2/3, phase 3 uses 4/5.
+                            phase1.Text = phase1.Text + string.Format("{0}/{1} \r\n", XX[0], XX[1]);
 
-                        phase2.Text = phase2.Text + string.Format("{0}/{1} \r\n", XX[2], XX[3]);
+                            phase2.Text = phase2.Text + string.Format("{0}/{1} \r\n", XX[2], XX[3]);
 
-                        phase3.Text = phase3.Text + string.Format("{0}/{1} \r\n", XX[4], XX[5]);
+                            phase3.Text = phase3.Text + string.Format("{0}/{1} \r\n", XX[4], XX[5]);
+                        });
 
 
                         // Each v/x pair is the low/high limit for one sensor reading, in the order
@@ -667,16 +692,19 @@ namespace WindowsFormsApplication2
                         {
                             // A readable .10.7.0 value turns on the power and transfer-switch
                             // panels. It is read again further down before being used for text.
-                            if (ats3 != "N/A")
+                            Invoke((MethodInvoker)delegate
                             {
-                                powerinfoname.Visible = true;  //PDU info
-                           powerinfo.Visible = true;  //info
-                           atsinfoname.Visible = true;//atsinfo
-                         atsinfo.Visible = true;//atsinfo
+                                if (ats3 != "N/A")
+                                {
+                                    powerinfoname.Visible = true;  //PDU info
+                               powerinfo.Visible = true;  //info
+                               atsinfoname.Visible = true;//atsinfo
+                             atsinfo.Visible = true;//atsinfo
 
 
 
-                             }
+                                 }
+                            });
                          
 
                            
@@ -685,11 +713,14 @@ namespace WindowsFormsApplication2
 
 
 
-                        label11.Text = label11.Text + string.Format("Temp.1   {0}/{1} \r\n", v3, x3);
-                        label12.Text = label12.Text + string.Format("Humidity.1   {0}/{1} \r\n", v4, x4);
+                        Invoke((MethodInvoker)delegate
+                        {
+                            label11.Text = label11.Text + string.Format("Temp.1   {0}/{1} \r\n", v3, x3);
+                            label12.Text = label12.Text + string.Format("Humidity.1   {0}/{1} \r\n", v4, x4);
 
-                        label15.Text = label15.Text + string.Format("Temp.2   {0}/{1} \r\n", v5, x5);
-                        label5.Text = label5.Text + string.Format("Humidity.2   {0}/{1} \r\n", v6, x6);
+                            label15.Text = label15.Text + string.Format("Temp.2   {0}/{1} \r\n", v5, x5);
+                            label5.Text = label5.Text + string.Format("Humidity.2   {0}/{1} \r\n", v6, x6);
+                        });
 
 
 
@@ -703,90 +734,99 @@ namespace WindowsFormsApplication2
 
                         // Sensor 1 counts as present when its humidity entry is neither "0" nor
                         // "N/A". Only then is its temperature at index 11 used.
-                        if (arrList2[12].ToString() != "0" & arrList2[12].ToString() != "N/A")////temp1, humid1
+                        if (arrList2[12].ToString() != "0" & arrList2[12].ToString() != "N/A" & arrList2[11].ToString() != "N/A")////temp1, humid1
                         {
-                            temp1pic.BackColor = System.Drawing.Color.Green;
-                            humiditi1pic.BackColor = System.Drawing.Color.Green;
-                            // Bar height falls as the reading approaches the high limit x3.
-                            // Reading 25 with x3 = 50 gives 90 - 2250 / 50 = 45.
-                            temp1.Height = 90 - (90 * (int.Parse(arrList2[11].ToString())) / (int.Parse(x3))); //temp
-                            // A reading below the low limit v3 or above the high limit x3 is a
-                            // warning: the box turns yellow and num3 grows. num3 and num4 are only
-                            // ever incremented in this method, never reset.
-                            if ((float.Parse(arrList2[11].ToString()) < int.Parse(v3) || (float.Parse(arrList2[11].ToString()) > int.Parse(x3))))
+                            Invoke((MethodInvoker)delegate
                             {
-                                temp1pic.BackColor = Color.Yellow;
-                                num3 = num3 + 1;
-                            }
+                                temp1pic.BackColor = System.Drawing.Color.Green;
+                                humiditi1pic.BackColor = System.Drawing.Color.Green;
+                                // Bar height falls as the reading approaches the high limit x3.
+                                // Reading 25 with x3 = 50 gives 90 - 2250 / 50 = 45.
+                                temp1.Height = 90 - (90 * (int.Parse(arrList2[11].ToString())) / (int.Parse(x3))); //temp
+                                // A reading below the low limit v3 or above the high limit x3 is a
+                                // warning: the box turns yellow and num3 grows. num3 and num4 are only
+                                // ever incremented in this method, never reset.
+                                if ((float.Parse(arrList2[11].ToString()) < int.Parse(v3) || (float.Parse(arrList2[11].ToString()) > int.Parse(x3))))
+                                {
+                                    temp1pic.BackColor = Color.Yellow;
+                                    num3 = num3 + 1;
+                                }
 
-                            Humidity1.Height = 90 - (90 * (int.Parse(arrList2[12].ToString())) / (int.Parse(x4))); //humidity
-                            if ((float.Parse(arrList2[12].ToString()) < int.Parse(v4) || (float.Parse(arrList2[12].ToString()) > int.Parse(x4))))
-                            {
-                                humiditi1pic.BackColor = Color.Yellow;
-                                num3 = num3 + 1;
-                            }
+                                Humidity1.Height = 90 - (90 * (int.Parse(arrList2[12].ToString())) / (int.Parse(x4))); //humidity
+                                if ((float.Parse(arrList2[12].ToString()) < int.Parse(v4) || (float.Parse(arrList2[12].ToString()) > int.Parse(x4))))
+                                {
+                                    humiditi1pic.BackColor = Color.Yellow;
+                                    num3 = num3 + 1;
+                                }
+                            });
                             string pri = pduadd(".1.3.6.1.4.1.17420.1.4.30.0", deviceid);
                             // pri is the device-side unit. "N/A" and "C" are treated as Celsius
                             // and anything else as Fahrenheit. result is the unit read from the
                             // local database. The conversions use integer arithmetic that
                             // truncates: 23 °C becomes 207 / 5 + 32 = 73 °F.
-                            if (pri == "N/A")
+                            Invoke((MethodInvoker)delegate
                             {
-                                // Unless the local unit is exactly "f", the Celsius value is shown
-                                // as is.
-                                if (result == "f")
+                                if (pri == "N/A")
                                 {
-                                    label13.Text = label13.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[11].ToString()) * 9 / 5 + 32).ToString());
-                                }
-                                else
-                                {
-                                    label13.Text = label13.Text + string.Format("{0}°C \r\n", arrList2[11]);
-                                }
-
-                            }
-                            else if (pri == "C")
-                                {
-
-
-                                if (result == "f")
-                                {
-                                    label13.Text = label13.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[11].ToString()) * 9 / 5 + 32).ToString());
-                                }
-                                else
-                                {
-                                    label13.Text = label13.Text + string.Format("{0}°C \r\n", arrList2[11]);
-                                }
-
-                              }
-                            else
-                                {
-                                // A Fahrenheit device value is shown unchanged unless the local
-                                // unit is "c". In that case 70 °F becomes 38 * 5 / 9 = 21 °C. Any
-                                // other stored unit, including the empty string left by a failed
-                                // query, shows °F.
-                                if (result == "f")
-                                {
-                                    label13.Text = label13.Text + string.Format("{0}°F \r\n", arrList2[11]);
-                                }
-                                else if (result == "c")
+                                    // Unless the local unit is exactly "f", the Celsius value is shown
+                                    // as is.
+                                    if (result == "f")
                                     {
-                                    label13.Text = label13.Text + string.Format("{0}°C \r\n", ((int.Parse(arrList2[11].ToString()) - 32) * 5 / 9).ToString());
+                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[11].ToString()) * 9 / 5 + 32).ToString());
                                     }
-                                else 
-                                {
-                                    label13.Text = label13.Text + string.Format("{0}°F \r\n", arrList2[11]);
-                                }
+                                    else
+                                    {
+                                        label13.Text = label13.Text + string.Format("{0}°C \r\n", arrList2[11]);
+                                    }
 
-                            }
+                                }
+                                else if (pri == "C")
+                                    {
+
+
+                                    if (result == "f")
+                                    {
+                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[11].ToString()) * 9 / 5 + 32).ToString());
+                                    }
+                                    else
+                                    {
+                                        label13.Text = label13.Text + string.Format("{0}°C \r\n", arrList2[11]);
+                                    }
+
+                                  }
+                                else
+                                    {
+                                    // A Fahrenheit device value is shown unchanged unless the local
+                                    // unit is "c". In that case 70 °F becomes 38 * 5 / 9 = 21 °C. Any
+                                    // other stored unit, including the empty string left by a failed
+                                    // query, shows °F.
+                                    if (result == "f")
+                                    {
+                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", arrList2[11]);
+                                    }
+                                    else if (result == "c")
+                                        {
+                                        label13.Text = label13.Text + string.Format("{0}°C \r\n", ((int.Parse(arrList2[11].ToString()) - 32) * 5 / 9).ToString());
+                                        }
+                                    else 
+                                    {
+                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", arrList2[11]);
+                                    }
+
+                                }
                            
-                            label14.Text = label14.Text + string.Format("{0}%\r\n", arrList2[12]);//humidity
+                                label14.Text = label14.Text + string.Format("{0}%\r\n", arrList2[12]);//humidity
+                            });
                         }
                         else
                         {
-                            temp1.BackColor = System.Drawing.Color.LightGray;
-                            Humidity1.BackColor = System.Drawing.Color.LightGray;
-                            label13.Text = "N/A";
-                            label14.Text = "N/A";
+                            Invoke((MethodInvoker)delegate
+                            {
+                                temp1.BackColor = System.Drawing.Color.LightGray;
+                                Humidity1.BackColor = System.Drawing.Color.LightGray;
+                                label13.Text = "N/A";
+                                label14.Text = "N/A";
+                            });
                         }
 
 
@@ -796,7 +836,11 @@ namespace WindowsFormsApplication2
                         // above.
                         if (typ == "3")
                         {
-                            label14.Text = (pduadd(".1.3.6.1.4.1.17420.1.2.8.2.0", deviceid)) + "%\r\n";//humidity
+                            string humidity1 = pduadd(".1.3.6.1.4.1.17420.1.2.8.2.0", deviceid);
+                            Invoke((MethodInvoker)delegate
+                            {
+                                label14.Text = (humidity1) + "%\r\n";//humidity
+                            });
                         }
 
 
@@ -813,138 +857,153 @@ namespace WindowsFormsApplication2
 
                         // The arrList2 sensor 2 values are used only when version is "N/A". Other
                         // units take the ats/ats2 readings in the next branch.
-                        if (arrList2[7].ToString() != "0" & arrList2[7].ToString() != "N/A" & version == "N/A")////temp2, humid2
+                        if (arrList2[7].ToString() != "0" & arrList2[7].ToString() != "N/A" & arrList2[6].ToString() != "N/A" & version == "N/A")////temp2, humid2
                         {
 
-                            temp2pic.BackColor = System.Drawing.Color.Green;
-                            humiditi2pic.BackColor = Color.Green;
-                            // Same scaling as sensor 1, with a 90-pixel bar: 30 with x5 = 60
-                            // gives 90 - 2700 / 60 = 45.
-                            temp2.Height = 90 - (90 * (int.Parse(arrList2[6].ToString())) / (int.Parse(x5))); //temp current
-                            if ((float.Parse(arrList2[6].ToString()) < int.Parse(v5) || (float.Parse(arrList2[6].ToString()) > int.Parse(x5))))
+                            Invoke((MethodInvoker)delegate
                             {
-                                temp2pic.BackColor = Color.Yellow;
-                                num3 = num3 + 1;
-                            }
+                                temp2pic.BackColor = System.Drawing.Color.Green;
+                                humiditi2pic.BackColor = Color.Green;
+                                // Same scaling as sensor 1, with a 90-pixel bar: 30 with x5 = 60
+                                // gives 90 - 2700 / 60 = 45.
+                                temp2.Height = 90 - (90 * (int.Parse(arrList2[6].ToString())) / (int.Parse(x5))); //temp current
+                                if ((float.Parse(arrList2[6].ToString()) < int.Parse(v5) || (float.Parse(arrList2[6].ToString()) > int.Parse(x5))))
+                                {
+                                    temp2pic.BackColor = Color.Yellow;
+                                    num3 = num3 + 1;
+                                }
 
-                            Humidity2.Height = 90 - (90 * (int.Parse(arrList2[7].ToString())) / (int.Parse(x6))); //humidity current
-                            if ((float.Parse(arrList2[7].ToString()) < int.Parse(v6) || (float.Parse(arrList2[7].ToString()) > int.Parse(x6))))
-                            {
-                                humiditi2pic.BackColor = Color.Yellow;
-                                num3 = num3 + 1;
-                            }
+                                Humidity2.Height = 90 - (90 * (int.Parse(arrList2[7].ToString())) / (int.Parse(x6))); //humidity current
+                                if ((float.Parse(arrList2[7].ToString()) < int.Parse(v6) || (float.Parse(arrList2[7].ToString()) > int.Parse(x6))))
+                                {
+                                    humiditi2pic.BackColor = Color.Yellow;
+                                    num3 = num3 + 1;
+                                }
+                            });
                           
                             string pri = pduadd(".1.3.6.1.4.1.17420.1.4.30.0", deviceid);
-                            if (pri == "N/A")
+                            Invoke((MethodInvoker)delegate
                             {
-                                if (result == "f")
+                                if (pri == "N/A")
                                 {
-                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[6].ToString()) * 9 / 5 + 32).ToString());
+                                    if (result == "f")
+                                    {
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[6].ToString()) * 9 / 5 + 32).ToString());
+                                    }
+                                    else
+                                    {
+                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", arrList2[6]);
+                                    }
                                 }
-                                else
+                                    else if (pri == "C")
                                 {
-                                    label6.Text = label6.Text + string.Format("{0}°C \r\n", arrList2[6]);
-                                }
-                            }
-                                else if (pri == "C")
-                            {
 
-                                if (result == "f")
-                                {
-                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[6].ToString()) * 9 / 5 + 32).ToString());
+                                    if (result == "f")
+                                    {
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[6].ToString()) * 9 / 5 + 32).ToString());
+                                    }
+                                    else
+                                    {
+                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", arrList2[6]);
+                                    }
                                 }
                                 else
                                 {
-                                    label6.Text = label6.Text + string.Format("{0}°C \r\n", arrList2[6]);
+                                    if (result == "f")
+                                    {
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", arrList2[6]);
+                                    }
+                                    else if (result == "c")
+                                    {
+                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", ((int.Parse(arrList2[6].ToString()) - 32) * 5 / 9).ToString());
+                                    }
+                                    else
+                                    {
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", arrList2[6]);
+                                    }
                                 }
-                            }
-                            else
-                            {
-                                if (result == "f")
-                                {
-                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", arrList2[6]);
-                                }
-                                else if (result == "c")
-                                {
-                                    label6.Text = label6.Text + string.Format("{0}°C \r\n", ((int.Parse(arrList2[6].ToString()) - 32) * 5 / 9).ToString());
-                                }
-                                else
-                                {
-                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", arrList2[6]);
-                                }
-                            }
                         
-                            label7.Text = label7.Text + string.Format("{0}%\r\n", arrList2[7]);
+                                label7.Text = label7.Text + string.Format("{0}%\r\n", arrList2[7]);
+                            });
                         }
                         else if (version != "N/A")
                         {
                            
-                            temp2pic.BackColor = System.Drawing.Color.Green;
-                            humiditi2pic.BackColor = Color.Green;
-                            // ats is sensor 2 temperature and ats2 its humidity here, checked
-                            // against the same v5/x5 and v6/x6 limits.
-                            temp2.Height = 90 - (90 * (int.Parse(ats.ToString())) / (int.Parse(x5))); //temp current
-                            if ((float.Parse(ats.ToString()) < int.Parse(v5) || (float.Parse(ats.ToString()) > int.Parse(x5))))
+                            Invoke((MethodInvoker)delegate
                             {
-                                temp2pic.BackColor = Color.Yellow;
-                                num3 = num3 + 1;
-                            }
+                                temp2pic.BackColor = System.Drawing.Color.Green;
+                                humiditi2pic.BackColor = Color.Green;
+                                // ats is sensor 2 temperature and ats2 its humidity here, checked
+                                // against the same v5/x5 and v6/x6 limits.
+                                temp2.Height = 90 - (90 * (int.Parse(ats.ToString())) / (int.Parse(x5))); //temp current
+                                if ((float.Parse(ats.ToString()) < int.Parse(v5) || (float.Parse(ats.ToString()) > int.Parse(x5))))
+                                {
+                                    temp2pic.BackColor = Color.Yellow;
+                                    num3 = num3 + 1;
+                                }
 
-                            Humidity2.Height = 90 - (90 * (int.Parse(ats2.ToString())) / (int.Parse(x6))); //humidity current
-                            if ((float.Parse(ats2.ToString()) < int.Parse(v6) || (float.Parse(ats2) > int.Parse(x6))))
-                            {
-                                humiditi2pic.BackColor = Color.Yellow;
-                                num3 = num3 + 1;
-                            }
+                                Humidity2.Height = 90 - (90 * (int.Parse(ats2.ToString())) / (int.Parse(x6))); //humidity current
+                                if ((float.Parse(ats2.ToString()) < int.Parse(v6) || (float.Parse(ats2) > int.Parse(x6))))
+                                {
+                                    humiditi2pic.BackColor = Color.Yellow;
+                                    num3 = num3 + 1;
+                                }
+                            });
                             string pri = pduadd(".1.3.6.1.4.1.17420.1.4.30.0", deviceid);
-                            if (pri == "N/A")
+                            Invoke((MethodInvoker)delegate
                             {
-                                if (result == "f")
+                                if (pri == "N/A")
                                 {
-                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(ats.ToString()) * 9 / 5 + 32).ToString());
-                                }
-                                else
-                                {
-                                    label6.Text = label6.Text + string.Format("{0}°C \r\n", ats);
-                                }
+                                    if (result == "f")
+                                    {
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(ats.ToString()) * 9 / 5 + 32).ToString());
+                                    }
+                                    else
+                                    {
+                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", ats);
+                                    }
 
-                            }
-                            else if (pri == "C")
-                            {
-                                if (result == "f")
-                                {
-                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(ats.ToString()) * 9 / 5 + 32).ToString());
                                 }
-                                else
+                                else if (pri == "C")
                                 {
-                                    label6.Text = label6.Text + string.Format("{0}°C \r\n", ats);
-                                }
+                                    if (result == "f")
+                                    {
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(ats.ToString()) * 9 / 5 + 32).ToString());
+                                    }
+                                    else
+                                    {
+                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", ats);
+                                    }
 
-                            }
-                            else
-                            {
-                                if (result == "f")
-                                {
-                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", ats);
-                                }
-                                else if (result == "c")
-                                {
-                                    label6.Text = label6.Text + string.Format("{0}°C \r\n", ((int.Parse(ats.ToString()) - 32) * 5 / 9).ToString());
                                 }
                                 else
                                 {
-                                    label6.Text = label6.Text + string.Format("{0}°F \r\n", ats);
+                                    if (result == "f")
+                                    {
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ats);
+                                    }
+                                    else if (result == "c")
+                                    {
+                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", ((int.Parse(ats.ToString()) - 32) * 5 / 9).ToString());
+                                    }
+                                    else
+                                    {
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ats);
+                                    }
                                 }
-                            }
                           
-                            label7.Text = label7.Text + string.Format("{0}%\r\n", ats2);
+                                label7.Text = label7.Text + string.Format("{0}%\r\n", ats2);
+                            });
                         }
                         else
                         {
-                            temp2.BackColor = System.Drawing.Color.LightGray;
-                            Humidity2.BackColor = System.Drawing.Color.LightGray;
-                            label6.Text = "N/A";
-                            label7.Text = "N/A";
+                            Invoke((MethodInvoker)delegate
+                            {
+                                temp2.BackColor = System.Drawing.Color.LightGray;
+                                Humidity2.BackColor = System.Drawing.Color.LightGray;
+                                label6.Text = "N/A";
+                                label7.Text = "N/A";
+                            });
                         }
 
 
@@ -961,29 +1020,35 @@ namespace WindowsFormsApplication2
                             // The phase 1 total is raw hundredths, shown in amps.
                             if (arrList2[8].ToString() != "N/A")//PDU 
                             {
-                                totalCurrent1.Text = (float.Parse(arrList2[8].ToString()) / 100).ToString() + " A";
-                                if (XX[0] != "N/A")
+                                Invoke((MethodInvoker)delegate
                                 {
-                                    // Bar height shrinks as the phase total nears the high limit
-                                    // XX[1], in whole amps, while arrList2[8] is in hundredths.
-                                    // Integer arithmetic runs left to right: raw 1000 (10 A) with
-                                    // XX[1] = 20 gives 85000 / 20 / 100 = 42, so the height is 43.
-                                    TotalCurrent1image.Height = 85 - (85 * (int.Parse(arrList2[8].ToString())) / (int.Parse(XX[1])) / 100);
-                                    // XX[0] is the warning limit and XX[1] the alarm limit, both
-                                    // in whole amps, so they are scaled by 100 to match the raw
-                                    // reading. With limits 16/20, raw 1700 turns yellow and raw
-                                    // 2100 turns red. Yellow always adds to num3. Red also adds to
-                                    // num4, so an alarm counts once in each.
-                                    if (float.Parse(arrList2[8].ToString()) > (int.Parse(XX[0])) * 100)
+                                    totalCurrent1.Text = (float.Parse(arrList2[8].ToString()) / 100).ToString() + " A";
+                                });
+                                if (XX[0] != "N/A" && XX[1] != "N/A")
+                                {
+                                    Invoke((MethodInvoker)delegate
                                     {
-                                        pictureBox10.BackColor = Color.Yellow;
-                                        num3 = num3 + 1;
-                                        if (float.Parse(arrList2[8].ToString()) > (int.Parse(XX[1])) * 100)
+                                        // Bar height shrinks as the phase total nears the high limit
+                                        // XX[1], in whole amps, while arrList2[8] is in hundredths.
+                                        // Integer arithmetic runs left to right: raw 1000 (10 A) with
+                                        // XX[1] = 20 gives 85000 / 20 / 100 = 42, so the height is 43.
+                                        TotalCurrent1image.Height = 85 - (85 * (int.Parse(arrList2[8].ToString())) / (int.Parse(XX[1])) / 100);
+                                        // XX[0] is the warning limit and XX[1] the alarm limit, both
+                                        // in whole amps, so they are scaled by 100 to match the raw
+                                        // reading. With limits 16/20, raw 1700 turns yellow and raw
+                                        // 2100 turns red. Yellow always adds to num3. Red also adds to
+                                        // num4, so an alarm counts once in each.
+                                        if (float.Parse(arrList2[8].ToString()) > (int.Parse(XX[0])) * 100)
                                         {
-                                            pictureBox10.BackColor = Color.Red;
-                                            num4 = num4 + 1;
+                                            pictureBox10.BackColor = Color.Yellow;
+                                            num3 = num3 + 1;
+                                            if (float.Parse(arrList2[8].ToString()) > (int.Parse(XX[1])) * 100)
+                                            {
+                                                pictureBox10.BackColor = Color.Red;
+                                                num4 = num4 + 1;
+                                            }
                                         }
-                                    }
+                                    });
 
 
                                 }
@@ -992,33 +1057,72 @@ namespace WindowsFormsApplication2
                                     //pdu max current , pdu min current
                                     string pdu3 = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.10.0", deviceid);
                                     string pdu4 = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.10.0", deviceid);
-                                    if (pdu4 != "N/A")
+                                    Invoke((MethodInvoker)delegate
                                     {
-                                        phase2.Visible = false;
-                                        phase3.Visible = false;
-                                        totalCurrent2.Visible = false;
-                                        totalCurrent3.Visible = false;
-                                        TotalCurrent2image.Visible = false;
-                                        TotalCurrent3image.Visible = false;
-                                        pictureBox11.Visible = false;
-                                        pictureBox12.Visible = false;
-                                        phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(pdu3) / 10).ToString(), (int.Parse(pdu4) / 10).ToString());
-                                        // pdu3/pdu4 are in tenths of the raw current's hundredths
-                                        // scale, hence * 10. Limit 160 means a raw value of 1600.
-                                        TotalCurrent1image.Height = 85 - (85 * (int.Parse(arrList2[8].ToString())) / (int.Parse(pdu4)) / 10);
-                                        if ((int.Parse(arrList2[8].ToString()) > (int.Parse(pdu3)) * 10))
+                                        if (pdu4 != "N/A")
                                         {
-                                            pictureBox10.BackColor = Color.Yellow;
-                                            num3 = num3 + 1;
-                                            if (int.Parse(arrList2[8].ToString()) > (int.Parse(pdu4)) * 10)
+                                            phase2.Visible = false;
+                                            phase3.Visible = false;
+                                            totalCurrent2.Visible = false;
+                                            totalCurrent3.Visible = false;
+                                            TotalCurrent2image.Visible = false;
+                                            TotalCurrent3image.Visible = false;
+                                            pictureBox11.Visible = false;
+                                            pictureBox12.Visible = false;
+                                            phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(pdu3) / 10).ToString(), (int.Parse(pdu4) / 10).ToString());
+                                            // pdu3/pdu4 are in tenths of the raw current's hundredths
+                                            // scale, hence * 10. Limit 160 means a raw value of 1600.
+                                            TotalCurrent1image.Height = 85 - (85 * (int.Parse(arrList2[8].ToString())) / (int.Parse(pdu4)) / 10);
+                                            if ((int.Parse(arrList2[8].ToString()) > (int.Parse(pdu3)) * 10))
                                             {
-                                                pictureBox10.BackColor = Color.Red;
-                                                num4 = num4 + 1;
+                                                pictureBox10.BackColor = Color.Yellow;
+                                                num3 = num3 + 1;
+                                                if (int.Parse(arrList2[8].ToString()) > (int.Parse(pdu4)) * 10)
+                                                {
+                                                    pictureBox10.BackColor = Color.Red;
+                                                    num4 = num4 + 1;
+                                                }
+                                            }
+
+                                        }
+                                        else if (pu != "N/A")
+                                        {
+                                            phase2.Visible = false;
+                                            phase3.Visible = false;
+                                            totalCurrent2.Visible = false;
+                                            totalCurrent3.Visible = false;
+                                            TotalCurrent2image.Visible = false;
+                                            TotalCurrent3image.Visible = false;
+                                            pictureBox11.Visible = false;
+                                            pictureBox12.Visible = false;
+                                            phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(pu) / 10).ToString(), (int.Parse(pu2) / 10).ToString());
+
+                                            // With only pu/pu2 available, the total is the sum of
+                                            // positive outlet readings collected in the old-generation
+                                            // loop, and 0 if that loop did not run.
+                                            totalCurrent1.Text = current.ToString() + " A";
+                                            TotalCurrent1image.Height = 85 - (85 * ((int)Math.Round(current * 10)) / (int.Parse(pu2)));
+                                            if (current * 10 > (int.Parse(pu)))
+                                            {
+                                                pictureBox10.BackColor = Color.Yellow;
+                                                num3 = num3 + 1;
+                                                if (current * 10 > (int.Parse(pu2)))
+                                                {
+                                                    pictureBox10.BackColor = Color.Red;
+                                                    num4 = num4 + 1;
+                                                }
                                             }
                                         }
+                                    });
+                                }
 
-                                    }
-                                    else if (pu != "N/A")
+
+                            }
+                            else
+                            {
+                                Invoke((MethodInvoker)delegate
+                                {
+                                    if (pu != "N/A")
                                     {
                                         phase2.Visible = false;
                                         phase3.Visible = false;
@@ -1030,119 +1134,95 @@ namespace WindowsFormsApplication2
                                         pictureBox12.Visible = false;
                                         phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(pu) / 10).ToString(), (int.Parse(pu2) / 10).ToString());
 
-                                        // With only pu/pu2 available, the total is the sum of
-                                        // positive outlet readings collected in the old-generation
-                                        // loop, and 0 if that loop did not run.
                                         totalCurrent1.Text = current.ToString() + " A";
-                                        TotalCurrent1image.Height = 85 - (85 * (int.Parse((current * 10).ToString())) / (int.Parse(pu2)));
+                                        TotalCurrent1image.Height = 85 - (85 * ((int)Math.Round(current * 10)) / (int.Parse(pu2)));
                                         if (current * 10 > (int.Parse(pu)))
                                         {
                                             pictureBox10.BackColor = Color.Yellow;
                                             num3 = num3 + 1;
+
                                             if (current * 10 > (int.Parse(pu2)))
                                             {
+                                                num4 = num4 + 1;
                                                 pictureBox10.BackColor = Color.Red;
+                                            }
+                                        }
+
+                                    }
+
+                                    else
+                                    {
+                                        totalCurrent1.Text = "N/A";
+                                    }
+                                });
+                            }
+                        }
+
+                        Invoke((MethodInvoker)delegate
+                        {
+                            if (typ == "3")
+                            {
+
+                            }
+                            else
+                            {
+                                if (arrList2[9].ToString() != "N/A")
+                                {
+                                    totalCurrent2.Text = (float.Parse(arrList2[9].ToString()) / 100).ToString() + " A";
+                                    // The same limit scheme as phase 1, using XX[2]/XX[3] for phase 2.
+                                    if (XX[2] != "N/A" && XX[3] != "N/A")
+                                    {
+                                        TotalCurrent2image.Height = 85 - (85 * (int.Parse(arrList2[9].ToString())) / (int.Parse(XX[3])) / 100);
+                                        if (float.Parse(arrList2[9].ToString()) > (int.Parse(XX[2])) * 100)
+                                        {
+                                            pictureBox11.BackColor = Color.Yellow;
+                                            num3 = num3 + 1;
+                                            if (float.Parse(arrList2[9].ToString()) > (int.Parse(XX[3])) * 100)
+                                            {
+                                                pictureBox11.BackColor = Color.Red;
                                                 num4 = num4 + 1;
                                             }
                                         }
                                     }
                                 }
-
-
-                            }
-                            else
-                            {
-                                if (pu != "N/A")
-                                {
-                                    phase2.Visible = false;
-                                    phase3.Visible = false;
-                                    totalCurrent2.Visible = false;
-                                    totalCurrent3.Visible = false;
-                                    TotalCurrent2image.Visible = false;
-                                    TotalCurrent3image.Visible = false;
-                                    pictureBox11.Visible = false;
-                                    pictureBox12.Visible = false;
-                                    phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(pu) / 10).ToString(), (int.Parse(pu2) / 10).ToString());
-
-                                    totalCurrent1.Text = current.ToString() + " A";
-                                    TotalCurrent1image.Height = 85 - (85 * (int.Parse((current * 10).ToString())) / (int.Parse(pu2)));
-                                    if (current * 10 > (int.Parse(pu)))
-                                    {
-                                        pictureBox10.BackColor = Color.Yellow;
-                                        num3 = num3 + 1;
-
-                                        if (current * 10 > (int.Parse(pu2)))
-                                        {
-                                            num4 = num4 + 1;
-                                            pictureBox10.BackColor = Color.Red;
-                                        }
-                                    }
-
-                                }
-
                                 else
                                 {
-                                    totalCurrent1.Text = "N/A";
+                                    totalCurrent2.Text = "N/A";
                                 }
                             }
-                        }
 
-                        if (typ == "3")
-                        {
-
-                        }
-                        else
-                        {
-                            if (arrList2[9].ToString() != "N/A")
+                            if (typ == "3")
                             {
-                                totalCurrent2.Text = (float.Parse(arrList2[9].ToString()) / 100).ToString() + " A";
-                                // The same limit scheme as phase 1, using XX[2]/XX[3] for phase 2.
-                                TotalCurrent2image.Height = 85 - (85 * (int.Parse(arrList2[9].ToString())) / (int.Parse(XX[3])) / 100);
-                                if (float.Parse(arrList2[9].ToString()) > (int.Parse(XX[2])) * 100)
-                                {
-                                    pictureBox11.BackColor = Color.Yellow;
-                                    num3 = num3 + 1;
-                                    if (float.Parse(arrList2[9].ToString()) > (int.Parse(XX[3])) * 100)
-                                    {
-                                        pictureBox11.BackColor = Color.Red;
-                                        num4 = num4 + 1;
-                                    }
-                                }
+
                             }
                             else
                             {
-                                totalCurrent2.Text = "N/A";
-                            }
-                        }
-
-                        if (typ == "3")
-                        {
-
-                        }
-                        else
-                        {
-                            if (arrList2[10].ToString() != "N/A")
-                            {
-                                totalCurrent3.Text = (float.Parse(arrList2[10].ToString()) / 100).ToString() + " A";
-                                // The same limit scheme as phase 1, using XX[4]/XX[5] for phase 3.
-                                TotalCurrent3image.Height = 85 - (85 * (int.Parse(arrList2[10].ToString())) / (int.Parse(XX[5])) / 100);
-                                if (float.Parse(arrList2[10].ToString()) > (int.Parse(XX[4])) * 100)
+                                if (arrList2[10].ToString() != "N/A")
                                 {
-                                    pictureBox12.BackColor = Color.Yellow;
-                                    num3 = num3 + 1;
-                                    if (float.Parse(arrList2[10].ToString()) > (int.Parse(XX[5])) * 100)
+                                    totalCurrent3.Text = (float.Parse(arrList2[10].ToString()) / 100).ToString() + " A";
+                                    // The same limit scheme as phase 1, using XX[4]/XX[5] for phase 3.
+                                    if (XX[4] != "N/A" && XX[5] != "N/A")
                                     {
-                                        pictureBox12.BackColor = Color.Red;
-                                        num4 = num4 + 1;
-                                    }
+                                        TotalCurrent3image.Height = 85 - (85 * (int.Parse(arrList2[10].ToString())) / (int.Parse(XX[5])) / 100);
+                                        if (float.Parse(arrList2[10].ToString()) > (int.Parse(XX[4])) * 100)
+                                        {
+                                            pictureBox12.BackColor = Color.Yellow;
+                                            num3 = num3 + 1;
+                                            if (float.Parse(arrList2[10].ToString()) > (int.Parse(XX[5])) * 100)
+                                            {
+                                                pictureBox12.BackColor = Color.Red;
+                                                num4 = num4 + 1;
+                                            }
 
+                                        }
+                                    }
+                                }
+                                else
+                                {
+                                    totalCurrent3.Text = "N/A";
                                 }
                             }
-                            else
-                            {
-                                totalCurrent3.Text = "N/A";
-                            }
-                        }
+                        });
 
                         ats3 = pduadd(".1.3.6.1.4.1.17420.1.2.10.7.0", deviceid);
                         // Transfer-switch units show a single device: phases 2 and 3 are hidden
@@ -1150,27 +1230,38 @@ namespace WindowsFormsApplication2
                         if (ats3 != "N/A" && typ != "3")
                         {
                             string ats4 = pduadd(".1.3.6.1.4.1.17420.1.2.10.8.0", deviceid);
-                            phase2.Visible = false;
-                            phase3.Visible = false;
-                            totalCurrent2.Visible = false;
-                            totalCurrent3.Visible = false;
-                            TotalCurrent2image.Visible = false;
-                            TotalCurrent3image.Visible = false;
-                            pictureBox11.Visible = false;
-                            pictureBox12.Visible = false;
-                            label43.Visible = true;
-                            atsinfoname.Visible = true;//atsinfo
-                            atsinfo.Visible = true;//atsinfo
+                            Invoke((MethodInvoker)delegate
+                            {
+                                phase2.Visible = false;
+                                phase3.Visible = false;
+                                totalCurrent2.Visible = false;
+                                totalCurrent3.Visible = false;
+                                TotalCurrent2image.Visible = false;
+                                TotalCurrent3image.Visible = false;
+                                pictureBox11.Visible = false;
+                                pictureBox12.Visible = false;
+                                label43.Visible = true;
+                                atsinfoname.Visible = true;//atsinfo
+                                atsinfo.Visible = true;//atsinfo
 
-                            pictureBox19.Visible = true;
-                            this.deviceinfo.Text = "";
+                                pictureBox19.Visible = true;
+                                this.deviceinfo.Text = "";
+                            });
                             try
                             {
                                 // Any failed read or parse here is caught, which leaves deviceinfo
                                 // empty and phase1 unchanged.
-                                this.deviceinfo.Text = string.Format("{0}\n\n{1}\n\n{2}\n\n\n\n{3}\n\n{4}\n\n{5}\n\n{6}",
-                    ats3, ats4.ToString(), arrList3[3].ToString(), arrList3[4].ToString(), arrList3[6], arrList3[5], arrList3[7]);
-                                phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(pduadd(".1.3.6.1.4.1.17420.1.2.10.5.0", deviceid)) / 10).ToString(), (int.Parse(pduadd(".1.3.6.1.4.1.17420.1.2.10.6.0", deviceid)) / 10).ToString());
+                                Invoke((MethodInvoker)delegate
+                                {
+                                    this.deviceinfo.Text = string.Format("{0}\n\n{1}\n\n{2}\n\n\n\n{3}\n\n{4}\n\n{5}\n\n{6}",
+                        ats3, ats4.ToString(), arrList3[3].ToString(), arrList3[4].ToString(), arrList3[6], arrList3[5], arrList3[7]);
+                                });
+                                string ats5 = pduadd(".1.3.6.1.4.1.17420.1.2.10.5.0", deviceid);
+                                string ats6 = pduadd(".1.3.6.1.4.1.17420.1.2.10.6.0", deviceid);
+                                Invoke((MethodInvoker)delegate
+                                {
+                                    phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(ats5) / 10).ToString(), (int.Parse(ats6) / 10).ToString());
+                                });
 
                             }
                             catch
@@ -1187,31 +1278,34 @@ namespace WindowsFormsApplication2
                             char[] charArr = st1.ToCharArray();
                             // Always true here, because the enclosing condition already requires
                             // typ != "3".
-                            if (typ != "3") 
+                            Invoke((MethodInvoker)delegate
                             {
-                                if (charArr[2] == '1')
+                                if (typ != "3") 
                                 {
-                                    if (charArr[1] == '0' && charArr[0] == '1')
+                                    if (charArr[2] == '1')
                                     {
-                                        atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(Active)", "ATS-B(n/a)");
+                                        if (charArr[1] == '0' && charArr[0] == '1')
+                                        {
+                                            atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(Active)", "ATS-B(n/a)");
+                                        }
+                                        else if (charArr[1] == '1' && charArr[0] == '1')
+                                        {
+                                            atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(Active)", "ATS-B(Standby)");
+                                        }
                                     }
-                                    else if (charArr[1] == '1' && charArr[0] == '1')
+                                    else
                                     {
-                                        atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(Active)", "ATS-B(Standby)");
+                                        if (charArr[1] == '1' && charArr[0] == '1')
+                                        {
+                                            atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(Standby)", "ATS-B(Active)");
+                                        }
+                                        else if (charArr[1] == '1' && charArr[0] == '0')
+                                        {
+                                            atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(n/a)", "ATS-B(Active)");
+                                        }
                                     }
                                 }
-                                else
-                                {
-                                    if (charArr[1] == '1' && charArr[0] == '1')
-                                    {
-                                        atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(Standby)", "ATS-B(Active)");
-                                    }
-                                    else if (charArr[1] == '1' && charArr[0] == '0')
-                                    {
-                                        atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(n/a)", "ATS-B(Active)");
-                                    }
-                                }
-                            }
+                            });
                         }
 
                         if (typ != null && typ == "3")
@@ -1232,8 +1326,11 @@ namespace WindowsFormsApplication2
                                 if (phaseValue == 1)
                                 {
                                     //圖的部分
-                                    TotalCurrent1image.Visible = true;
-                                    totalCurrent1.Visible = true;
+                                    Invoke((MethodInvoker)delegate
+                                    {
+                                        TotalCurrent1image.Visible = true;
+                                        totalCurrent1.Visible = true;
+                                    });
 
                                     //文字總和　current A
                                     string currentBankCurrent = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", deviceid).ToString();  //當前電流
@@ -1246,18 +1343,24 @@ namespace WindowsFormsApplication2
                                         phase1_curreunt = phase1_curreunt + Double.Parse(currentBankCurrentArr[i].ToString());
                                     }
                               
-                                    totalCurrent1.Text = (phase1_curreunt / 10).ToString() + " A";
+                                    Invoke((MethodInvoker)delegate
+                                    {
+                                        totalCurrent1.Text = (phase1_curreunt / 10).ToString() + " A";
+                                    });
 
                                 }
                                 else if (phaseValue == 3)
                                 {
-                                    TotalCurrent1image.Visible = true;
-                                    TotalCurrent2image.Visible = true;
-                                    TotalCurrent3image.Visible = true;
+                                    Invoke((MethodInvoker)delegate
+                                    {
+                                        TotalCurrent1image.Visible = true;
+                                        TotalCurrent2image.Visible = true;
+                                        TotalCurrent3image.Visible = true;
 
-                                    totalCurrent1.Visible = true;
-                                    totalCurrent2.Visible = true;
-                                    totalCurrent3.Visible = true;
+                                        totalCurrent1.Visible = true;
+                                        totalCurrent2.Visible = true;
+                                        totalCurrent3.Visible = true;
+                                    });
 
                                     string currentBankCurrent1 = pduadd(".1.3.6.1.4.1.17420.1.3.31.1.7.0", deviceid).ToString();  //當前電流
                                     string[] currentBankCurrentArr1 = currentBankCurrent1.Split(',');
@@ -1277,33 +1380,39 @@ namespace WindowsFormsApplication2
 
                                     // The bank readings are in hundredths, as in the outlet rows
                                     // above: "120,80" gives 2 A.
-                                    totalCurrent1.Text = (phase1_curreunt / 100).ToString() + " A";
-                                    totalCurrent2.Text = (phase2_curreunt / 100).ToString() + " A";
-                                    totalCurrent3.Text = (phase3_curreunt / 100).ToString() + " A";
+                                    Invoke((MethodInvoker)delegate
+                                    {
+                                        totalCurrent1.Text = (phase1_curreunt / 100).ToString() + " A";
+                                        totalCurrent2.Text = (phase2_curreunt / 100).ToString() + " A";
+                                        totalCurrent3.Text = (phase3_curreunt / 100).ToString() + " A";
+                                    });
                                 }
 
-                                if (XX[0] != "N/A")
+                                Invoke((MethodInvoker)delegate
                                 {
+                                    if (XX[0] != "N/A")
+                                    {
 
-                                    // The bar is updated only when the alarm limit is non-zero.
-                                    if (int.Parse(XX[1]) != 0)
-                                    {
-                                        TotalCurrent1image.Height = 85 - (85 * (int.Parse((phase1_curreunt * 10).ToString())) / (int.Parse(XX[1])) / 100);
-                                    }
-                                    // The summed raw total is multiplied by 10 before the * 100
-                                    // limit comparison. A sum of 170 becomes 1700, which is over a
-                                    // warning limit of 16.
-                                    if (float.Parse((phase1_curreunt * 10).ToString()) > (int.Parse(XX[0])) * 100)
-                                    {
-                                        pictureBox10.BackColor = Color.Yellow;
-                                        num3 = num3 + 1;
-                                        if (float.Parse((phase1_curreunt * 10).ToString()) > (int.Parse(XX[1])) * 100)
+                                        // The bar is updated only when the alarm limit is non-zero.
+                                        if (int.Parse(XX[1]) != 0)
                                         {
-                                            pictureBox10.BackColor = Color.Red;
-                                            num4 = num4 + 1;
+                                            TotalCurrent1image.Height = 85 - (85 * (int.Parse((phase1_curreunt * 10).ToString())) / (int.Parse(XX[1])) / 100);
+                                        }
+                                        // The summed raw total is multiplied by 10 before the * 100
+                                        // limit comparison. A sum of 170 becomes 1700, which is over a
+                                        // warning limit of 16.
+                                        if (float.Parse((phase1_curreunt * 10).ToString()) > (int.Parse(XX[0])) * 100)
+                                        {
+                                            pictureBox10.BackColor = Color.Yellow;
+                                            num3 = num3 + 1;
+                                            if (float.Parse((phase1_curreunt * 10).ToString()) > (int.Parse(XX[1])) * 100)
+                                            {
+                                                pictureBox10.BackColor = Color.Red;
+                                                num4 = num4 + 1;
+                                            }
                                         }
                                     }
-                                }
+                                });
                             }
                         }
 

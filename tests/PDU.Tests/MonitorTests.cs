@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -18,6 +20,7 @@ namespace PDU.Tests
     {
         const string E = ".1.3.6.1.4.1.17420";
         readonly Dictionary<Tuple<string, string>, string> saved = new Dictionary<Tuple<string, string>, string>();
+        readonly Dictionary<string, string[]> files = new Dictionary<string, string[]>();
 
         public MonitorTests()
         {
@@ -26,6 +29,7 @@ namespace PDU.Tests
 
         public void Dispose()
         {
+            foreach (var kv in files) File.WriteAllLines(kv.Key, kv.Value);
             foreach (var kv in saved) Env.SetValue(kv.Key.Item1, kv.Key.Item2, kv.Value);
         }
 
@@ -34,6 +38,15 @@ namespace PDU.Tests
             var key = Tuple.Create(ip, oid);
             if (!saved.ContainsKey(key)) saved[key] = Env.Value(ip, oid);
             Env.SetValue(ip, oid, value);
+        }
+
+        /// <summary>Takes objects out of a device's data file: the device answers noSuchName ("N/A") for them.</summary>
+        void Drop(string ip, params string[] oids)
+        {
+            string file = Path.Combine(Env.DeviceData, ip + ".txt");
+            string[] lines = File.ReadAllLines(file);
+            if (!files.ContainsKey(file)) files[file] = lines;
+            File.WriteAllLines(file, lines.Where(l => !oids.Any(o => l.StartsWith(o + " "))).ToArray());
         }
 
         static T F<T>(AppRun app, string name)
@@ -290,6 +303,111 @@ namespace PDU.Tests
                 Assert.False(app.Get(() => F<bool>(app, "_runPduinfothread")));
                 Tick1(app);
                 Env.WaitFor(() => Env.Sql("select * from groupinfo").Rows.Count == 1, 30, "the groupinfo row");
+            }
+        }
+
+        [Fact]
+        public void an_older_unit_shows_what_it_does_not_answer_as_na_and_the_rest_of_its_readings()
+        {
+            string ip = Env.Device1;
+            // An older unit (not the outlet-group model) whose outlet 4 current, sensor 2
+            // temperature and phase limits (overload of phase 1, both of phases 2 and 3) answer N/A.
+            string outlets = "5,4,8,N/A,6,6,6,0,7,5,4,2,1,5,2,0,1,3,8,8,4,1,4,6";
+            Set(ip, E + ".1.2.1.0", "1");
+            Drop(ip, E + ".1.2.7.1.0", E + ".1.2.12.2.7.0", E + ".1.2.12.1.8.0", E + ".1.2.12.2.8.0", E + ".1.2.12.1.9.0", E + ".1.2.12.2.9.0");
+            using (AppRun app = Open())
+            {
+                // Once the window has listed its groups, whose totals need every outlet's current.
+                Set(ip, E + ".1.2.6.0", outlets);
+                Select(app, t => Group(t).Nodes[0]);
+                DataGridView grid = F<DataGridView>(app, "dataGridView1");
+                Assert.Equal(outlets.Split(',').Select(v => v == "N/A" ? v : (float.Parse(v) / 10).ToString()), app.Get(() => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value).ToArray()));
+                Assert.Equal(Env.Value(ip, E + ".1.2.7.0") + "°C", Text(app, "label13"));
+                Assert.Equal("N/A", Text(app, "label6"));
+                // Without the phase 1 overload limit the unit's own limits (.12.x.10.0) apply.
+                Assert.Equal("Device 32/40", Text(app, "phase1"));
+                Assert.Equal(int.Parse(Env.Value(ip, E + ".1.3.7.0")) / 100.0 + " A", Text(app, "totalCurrent1"));
+                Assert.Equal("0 A|0 A", Text(app, "totalCurrent2") + "|" + Text(app, "totalCurrent3"));
+                // The poll ran to its end, where it takes the unit's MAC address.
+                Assert.Equal(Env.Value(ip, E + ".1.2.3.0"), app.Get(() => F<string>(app, "mac")));
+
+                // Without the phase 1 reading the total is the outlets' sum (9.6 A) against the
+                // first outlet's limits (8/10 A): a warning, and the bar masks all but 96 of 100.
+                Drop(ip, E + ".1.3.7.0");
+                Tick1(app);
+                Assert.Equal("Device 8/10", Text(app, "phase1"));
+                Assert.Equal(85 - 85 * 96 / 100, app.Get(() => F<Control>(app, "TotalCurrent1image").Height));
+                Assert.Equal(Color.Yellow, app.Get(() => F<Control>(app, "pictureBox10").BackColor));
+            }
+        }
+
+        [Fact]
+        public void the_status_pass_checks_what_a_unit_answers_and_skips_what_it_does_not()
+        {
+            // Device1: no phase readings, so its outlets' sum (9.6 A) is checked against the first
+            // outlet's limits (8/10 A). Device2: no phase 1 overload limit, no phase 2 and 3
+            // limits, and no sensor 2 temperature.
+            Set(Env.Device1, E + ".1.2.6.0", "5,4,8,0,6,6,6,0,7,5,4,2,1,5,2,0,1,3,8,8,4,1,4,6");
+            Drop(Env.Device1, E + ".1.3.7.0", E + ".1.3.17.0", E + ".1.3.27.0");
+            Drop(Env.Device2, E + ".1.2.12.2.7.0", E + ".1.2.12.1.8.0", E + ".1.2.12.2.8.0", E + ".1.2.12.1.9.0", E + ".1.2.12.2.9.0", E + ".1.2.7.3.0");
+            using (AppRun app = Open())
+            {
+                DataGridView summary = F<DataGridView>(app, "dataGridView3");
+                Select(app, t => Group(t).Nodes[0]);
+                Select(app, t => Group(t));
+                Tick2(app);
+                Tick2(app);
+                Assert.Equal(Env.Device1 + " Warning|" + Env.Device2 + " Overload", app.Get(() => string.Join("|", summary.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + r.Cells[3].Value.ToString()))));
+                // Device1 is the device on screen: its bar masks all but 96 of 100.
+                Assert.Equal(85 - 85 * 96 / 100, app.Get(() => F<Control>(app, "TotalCurrent1image").Height));
+                Assert.Equal(Color.Yellow, app.Get(() => F<Control>(app, "pictureBox10").BackColor));
+            }
+        }
+
+        [Fact]
+        public void a_status_pass_stopped_midway_leaves_the_next_status_tick_free_to_run()
+        {
+            using (AppRun app = Open())
+            {
+                Tick2(app);
+                Thread run = new Thread(() =>
+                {
+                    try
+                    {
+                        Env.Call(app.Main, "sendemail", Env.Device2 + ",1,1,1");
+                    }
+                    catch (ThreadAbortException)
+                    {
+                        Thread.ResetAbort();
+                    }
+                });
+                run.Start();
+                while (!F<bool>(app, "_runmailThread")) Thread.Sleep(1);
+                run.Abort();
+                run.Join();
+                Assert.False(app.Get(() => F<bool>(app, "_runmailThread")));
+            }
+        }
+
+        [Fact]
+        public void the_device_poll_and_the_status_pass_change_the_window_on_its_own_thread()
+        {
+            using (AppRun app = Open())
+            {
+                HashSet<int> threads = new HashSet<int>();
+                EventHandler note = (s, e) => { lock (threads) threads.Add(Thread.CurrentThread.ManagedThreadId); };
+                int ui = app.Get(() =>
+                {
+                    F<Label>(app, "label13").TextChanged += note;
+                    F<Control>(app, "temp1pic").BackColorChanged += note;
+                    F<DataGridView>(app, "dataGridView1").CellValueChanged += (s, e) => note(s, e);
+                    F<DataGridView>(app, "dataGridView3").CellValueChanged += (s, e) => note(s, e);
+                    return Thread.CurrentThread.ManagedThreadId;
+                });
+                Select(app, t => Group(t).Nodes[1]);
+                Tick2(app);
+                Tick2(app);
+                lock (threads) Assert.Equal(new[] { ui }, threads.ToArray());
             }
         }
 
