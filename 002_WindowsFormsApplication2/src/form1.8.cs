@@ -733,7 +733,7 @@ namespace WindowsFormsApplication2
                         }
 
                         // Sensor 1 counts as present when its humidity entry is neither "0" nor
-                        // "N/A". Only then is its temperature at index 11 used.
+                        // "N/A" and its temperature at index 11 was read; only then are both used.
                         if (arrList2[12].ToString() != "0" & arrList2[12].ToString() != "N/A" & arrList2[11].ToString() != "N/A")////temp1, humid1
                         {
                             Invoke((MethodInvoker)delegate
@@ -855,8 +855,9 @@ namespace WindowsFormsApplication2
 
 
 
-                        // The arrList2 sensor 2 values are used only when version is "N/A". Other
-                        // units take the ats/ats2 readings in the next branch.
+                        // The arrList2 sensor 2 values are used only when version is "N/A", and
+                        // only when both were read. Other units take the ats/ats2 readings in the
+                        // next branch.
                         if (arrList2[7].ToString() != "0" & arrList2[7].ToString() != "N/A" & arrList2[6].ToString() != "N/A" & version == "N/A")////temp2, humid2
                         {
 

@@ -331,10 +331,12 @@ namespace PDU.Tests
                 // The poll ran to its end, where it takes the unit's MAC address.
                 Assert.Equal(Env.Value(ip, E + ".1.2.3.0"), app.Get(() => F<string>(app, "mac")));
 
-                // Without the phase 1 reading the total is the outlets' sum (9.6 A) against the
-                // first outlet's limits (8/10 A): a warning, and the bar masks all but 96 of 100.
-                Drop(ip, E + ".1.3.7.0");
+                // Without the sensor 1 temperature, sensor 1 shows N/A. Without the phase 1 reading
+                // the total is the outlets' sum (9.6 A) against the first outlet's limits (8/10 A):
+                // a warning, and the bar masks all but 96 of 100.
+                Drop(ip, E + ".1.2.7.0", E + ".1.3.7.0");
                 Tick1(app);
+                Assert.Equal("N/A|N/A", Text(app, "label13") + "|" + Text(app, "label14"));
                 Assert.Equal("Device 8/10", Text(app, "phase1"));
                 Assert.Equal(85 - 85 * 96 / 100, app.Get(() => F<Control>(app, "TotalCurrent1image").Height));
                 Assert.Equal(Color.Yellow, app.Get(() => F<Control>(app, "pictureBox10").BackColor));
