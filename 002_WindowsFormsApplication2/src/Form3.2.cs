@@ -362,7 +362,9 @@ namespace WindowsFormsApplication2
 
                             foreach (string device in devicelist)
                             {
-                                ip = device;
+                                // A local, so a status tick that sets the form's ip while
+                                // this runs does not change the device being summed.
+                                string ip = device;
                                 OctetString community = new OctetString("public");
                                 AgentParameters param = new AgentParameters(community);
                                 param.Version = SnmpVersion.Ver2;
@@ -393,11 +395,10 @@ namespace WindowsFormsApplication2
                                         for (int i2 = 1; i2 <= inputs; i2++)
                                         {
                                             // Readings on this unit type are in tenths, so a raw
-                                            // "123" adds 12.3. A reading of "N/A" or "iperror"
-                                            // makes float.Parse throw. That ends the whole pass in
-                                            // the outer catch, and later groups are not saved this
-                                            // round.
-                                            groupsum = groupsum + float.Parse(currenta[i2-1].ToString())/10;
+                                            // "123" adds 12.3. An input that reads "N/A" or
+                                            // "iperror" adds nothing.
+                                            if (currenta[i2-1] != "N/A" & currenta[i2-1] != "iperror")
+                                                groupsum = groupsum + float.Parse(currenta[i2-1].ToString())/10;
                                         }
                                     }
                                     else if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "N/A")
@@ -433,6 +434,10 @@ namespace WindowsFormsApplication2
                                         /*-----单个计量点-----*/
                                         current = "0";
                                         current = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
+                                        // The meter reads in hundredths, so a raw "2140" adds
+                                        // 21.4. A meter that reads "N/A" or "iperror" adds nothing.
+                                        if (current != "N/A" & current != "iperror")
+                                            groupsum = groupsum + float.Parse(current) / 100;
                                     }
                                 }
 

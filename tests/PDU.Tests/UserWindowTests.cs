@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -19,10 +20,25 @@ namespace PDU.Tests
     {
         const string E = ".1.3.6.1.4.1.17420";
         readonly Dictionary<Tuple<string, string>, string> saved = new Dictionary<Tuple<string, string>, string>();
+        readonly Dictionary<string, string[]> files = new Dictionary<string, string[]>();
 
         public void Dispose()
         {
+            foreach (var kv in files) File.WriteAllLines(kv.Key, kv.Value);
             foreach (var kv in saved) Env.SetValue(kv.Key.Item1, kv.Key.Item2, kv.Value);
+        }
+
+        /// <summary>
+        /// Gives one of a device's OIDs a type and value, adding the line if the device has none;
+        /// a null value removes it, and the device then answers "N/A" (noSuchName).
+        /// </summary>
+        void Answer(string ip, string oid, string type, string value)
+        {
+            string file = Path.Combine(Env.DeviceData, ip + ".txt");
+            if (!files.ContainsKey(file)) files[file] = File.ReadAllLines(file);
+            List<string> lines = File.ReadAllLines(file).Where(l => !l.StartsWith(oid + " ")).ToList();
+            if (value != null) lines.Add(oid + " " + type + " " + value);
+            File.WriteAllLines(file, lines);
         }
 
         void Set(string ip, string oid, string value)
@@ -195,6 +211,35 @@ namespace PDU.Tests
                 // The ticks leave the selection as it was: the data log opens on "All Device".
                 app.Do(() => F<TabControl>(w, "tabControl1").SelectedIndex = 2);
                 Assert.Equal("Hotname:         All Device", Text(app, w, "label32"));
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void the_group_total_counts_a_transfer_switchs_meter_and_skips_an_outlet_that_does_not_answer()
+        {
+            Users("0");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                // Device2 answers as a transfer switch, whose current is its meter's (hundredths);
+                // Device1's outlet 5 (1.5 A) does not answer.
+                Answer(Env.Device2, E + ".1.2.10.7.0", "string", "ATS-1");
+                Answer(Env.Device1, E + ".1.2.9.5.11.0", "integer", null);
+                app.Do(() => Env.Call(w, "timer1_Tick", null, EventArgs.Empty));
+                Env.WaitFor(() => Env.Sql("select * from groupinfo").Rows.Count == 1, 30, "the groupinfo row");
+                double meter = double.Parse(Env.Value(Env.Device2, E + ".1.3.7.0")) / 100;
+                double total = (double)(Total(Env.Device1) - 1.5m) + meter;
+                Assert.Equal(total, double.Parse(Env.Sql("select curent from groupinfo").Rows[0][0].ToString()), 3);
+
+                // When the two timers meet, the status tick leaves the total as it is.
+                app.Do(() =>
+                {
+                    Env.Call(w, "timer1_Tick", null, EventArgs.Empty);
+                    Env.Call(w, "timer2_Tick", null, EventArgs.Empty);
+                });
+                Env.WaitFor(() => Env.Sql("select * from groupinfo").Rows.Count == 2, 30, "the second groupinfo row");
+                Assert.Equal(total, double.Parse(Env.Sql("select curent from groupinfo order by rowid").Rows[1][0].ToString()), 3);
                 Assert.Empty(app.Messages);
             }
         }
