@@ -26,8 +26,8 @@ namespace WindowsFormsApplication2
         private void sendemail(object o)
         {
             // This property is static, so setting it turns off the cross-thread check for every
-            // control in the process, not only those touched here. The UI writes below then raise
-            // no InvalidOperationException, whichever thread runs this method.
+            // control in the process, not only those touched here. This method itself reads and
+            // writes the controls only through ui(), on the UI thread.
             Control.CheckForIllegalCrossThreadCalls = false;
 
             //初始化邮件相关配置信息变量
@@ -159,15 +159,15 @@ namespace WindowsFormsApplication2
                             {
                                 // deviceid holds the unit whose details are on screen; for other
                                 // units only the state is recorded.
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
                                     // Gauge height is 90 minus the reading scaled to the upper
                                     // limit, in integer arithmetic. Example: reading 27, upper
                                     // limit 36: 90 * 27 = 2430, and 2430 / 36 = 67, so the height
                                     // is 23.
-                                    this.temp1.Height = 90 - 90 * int.Parse(ES[11].ToString()) / int.Parse(supperowidl);
+                                    this.temp1.Height = 90 - 90 * (int)float.Parse(ES[11].ToString()) / int.Parse(supperowidl);
                                     temp1pic.BackColor = Color.Yellow;
-                                }
+                                });
                                 // Remove then Add replaces the stored state. The key is known to
                                 // exist because the indexer read above succeeded.
                                 eventtemp.Remove(deviceipaddress);
@@ -178,11 +178,11 @@ namespace WindowsFormsApplication2
                         {
                             if (eventtemp[deviceipaddress] != "upper")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    this.temp1.Height = 90 - 90 * int.Parse(ES[11].ToString()) / int.Parse(supperowidl);
+                                    this.temp1.Height = 90 - 90 * (int)float.Parse(ES[11].ToString()) / int.Parse(supperowidl);
                                     temp1pic.BackColor = Color.Yellow;
-                                }
+                                });
                                 eventtemp.Remove(deviceipaddress);
                                 eventtemp.Add(deviceipaddress, "upper");
                             }
@@ -191,11 +191,11 @@ namespace WindowsFormsApplication2
                     else
                         if (eventtemp[deviceipaddress] != "normal")
                     {
-                        if (deviceipaddress == deviceid)
+                        if (deviceipaddress == deviceid) ui(delegate
                         {
-                            this.temp1.Height = 90 - 90 * int.Parse(ES[11].ToString()) / int.Parse(supperowidl);
+                            this.temp1.Height = 90 - 90 * (int)float.Parse(ES[11].ToString()) / int.Parse(supperowidl);
                             temp1pic.BackColor = Color.Green;
-                        }
+                        });
                         eventtemp.Remove(deviceipaddress);
                         eventtemp.Add(deviceipaddress, "normal");
                     }
@@ -207,11 +207,11 @@ namespace WindowsFormsApplication2
                         {
                             if (eventhumidity[deviceipaddress] != "lower")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    Humidity1.Height = 90 - 90 * int.Parse(ES[12].ToString()) / int.Parse(supperolwidl);
+                                    Humidity1.Height = 90 - 90 * (int)float.Parse(ES[12].ToString()) / int.Parse(supperolwidl);
                                     humiditi1pic.BackColor = Color.Yellow;
-                                }
+                                });
                                 eventhumidity.Remove(deviceipaddress);
                                 eventhumidity.Add(deviceipaddress, "lower");
                             }
@@ -220,11 +220,11 @@ namespace WindowsFormsApplication2
                         {
                             if (eventhumidity[deviceipaddress] != "upper")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    Humidity1.Height = 90 - 90 * int.Parse(ES[12].ToString()) / int.Parse(supperolwidl);
+                                    Humidity1.Height = 90 - 90 * (int)float.Parse(ES[12].ToString()) / int.Parse(supperolwidl);
                                     humiditi1pic.BackColor = Color.Yellow;
-                                }
+                                });
                                 eventhumidity.Remove(deviceipaddress);
                                 eventhumidity.Add(deviceipaddress, "upper");
                             }
@@ -233,11 +233,11 @@ namespace WindowsFormsApplication2
                     else
                         if (eventhumidity[deviceipaddress] != "normal")
                     {
-                        if (deviceipaddress == deviceid)
+                        if (deviceipaddress == deviceid) ui(delegate
                         {
-                            Humidity1.Height = 90 - 90 * int.Parse(ES[12].ToString()) / int.Parse(supperolwidl);
+                            Humidity1.Height = 90 - 90 * (int)float.Parse(ES[12].ToString()) / int.Parse(supperolwidl);
                             humiditi1pic.BackColor = Color.Green;
-                        }
+                        });
                         eventhumidity.Remove(deviceipaddress);
                         eventhumidity.Add(deviceipaddress, "normal");
                     }
@@ -245,7 +245,7 @@ namespace WindowsFormsApplication2
                 // Sensor one's temperature is tested against supperohumidh and supperohumidl, and
                 // its humidity against supperolhumidh and supperolhumidl. Results go to
                 // eventtemp2, eventhumidity2 and the second pair of gauges.
-                if (humiditi1 != "N/A" & humiditi1 != "0" & humiditi1 != "iperror" & temp1 != "N/A" & temp1 != "iperror" & supperohumidh != "N/A" & supperohumidh != "iperror" & supperohumidl != "N/A" & supperohumidl != "iperror" & supperolhumidl != "N/A" & supperolhumidh != "iperror" & supperolhumidl != "N/A" & supperolhumidl != "iperror")
+                if (humiditi1 != "N/A" & humiditi1 != "0" & humiditi1 != "iperror" & temp1 != "N/A" & temp1 != "iperror" & supperohumidh != "N/A" & supperohumidh != "iperror" & supperohumidl != "N/A" & supperohumidl != "iperror" & supperolhumidh != "N/A" & supperolhumidh != "iperror" & supperolhumidl != "N/A" & supperolhumidl != "iperror")
                 {
                     if (float.Parse(temp1) < int.Parse(supperohumidh) | float.Parse(temp1) > int.Parse(supperohumidl))
                     {
@@ -253,11 +253,11 @@ namespace WindowsFormsApplication2
                         {
                             if (eventtemp2[deviceipaddress] != "lower")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    temp2.Height = 90 - 90 * int.Parse(temp1) / int.Parse(supperohumidl);
+                                    temp2.Height = 90 - 90 * (int)float.Parse(temp1) / int.Parse(supperohumidl);
                                     temp2pic.BackColor = Color.Yellow;
-                                }
+                                });
                                 eventtemp2.Remove(deviceipaddress);
                                 eventtemp2.Add(deviceipaddress, "lower");
                             }
@@ -266,11 +266,11 @@ namespace WindowsFormsApplication2
                         {
                             if (eventtemp2[deviceipaddress] != "upper")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    temp2.Height = 90 - 90 * int.Parse(temp1) / int.Parse(supperohumidl);
+                                    temp2.Height = 90 - 90 * (int)float.Parse(temp1) / int.Parse(supperohumidl);
                                     temp2pic.BackColor = Color.Yellow;
-                                }
+                                });
                                 eventtemp2.Remove(deviceipaddress);
                                 eventtemp2.Add(deviceipaddress, "upper");
                             }
@@ -279,11 +279,11 @@ namespace WindowsFormsApplication2
                     else
                         if (eventtemp2[deviceipaddress] != "normal")
                     {
-                        if (deviceipaddress == deviceid)
+                        if (deviceipaddress == deviceid) ui(delegate
                         {
-                            temp2.Height = 90 - 90 * int.Parse(temp1) / int.Parse(supperohumidl);
+                            temp2.Height = 90 - 90 * (int)float.Parse(temp1) / int.Parse(supperohumidl);
                             temp2pic.BackColor = Color.Green;
-                        }
+                        });
                         eventtemp2.Remove(deviceipaddress);
                         eventtemp2.Add(deviceipaddress, "normal");
                     }
@@ -294,11 +294,11 @@ namespace WindowsFormsApplication2
                         {
                             if (eventhumidity2[deviceipaddress] != "lower")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    Humidity2.Height = 90 - 90 * int.Parse(humiditi1) / int.Parse(supperolhumidl);
+                                    Humidity2.Height = 90 - 90 * (int)float.Parse(humiditi1) / int.Parse(supperolhumidl);
                                     humiditi2pic.BackColor = Color.Yellow;
-                                }
+                                });
                                 eventhumidity2.Remove(deviceipaddress);
                                 eventhumidity2.Add(deviceipaddress, "lower");
                             }
@@ -307,11 +307,11 @@ namespace WindowsFormsApplication2
                         {
                             if (eventhumidity2[deviceipaddress] != "upper")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    Humidity2.Height = 90 - 90 * int.Parse(humiditi1) / int.Parse(supperolhumidl);
+                                    Humidity2.Height = 90 - 90 * (int)float.Parse(humiditi1) / int.Parse(supperolhumidl);
                                     humiditi2pic.BackColor = Color.Yellow;
-                                }
+                                });
                                 eventhumidity2.Remove(deviceipaddress);
                                 eventhumidity2.Add(deviceipaddress, "upper");
                             }
@@ -320,11 +320,11 @@ namespace WindowsFormsApplication2
                     else
                         if (eventhumidity2[deviceipaddress] != "normal")
                     {
-                        if (deviceipaddress == deviceid)
+                        if (deviceipaddress == deviceid) ui(delegate
                         {
-                            Humidity2.Height = 90 - 90 * int.Parse(humiditi1) / int.Parse(supperolhumidl);
+                            Humidity2.Height = 90 - 90 * (int)float.Parse(humiditi1) / int.Parse(supperolhumidl);
                             humiditi2pic.BackColor = Color.Green;
-                        }
+                        });
                         eventhumidity2.Remove(deviceipaddress);
                         eventhumidity2.Add(deviceipaddress, "normal");
                     }
@@ -332,7 +332,7 @@ namespace WindowsFormsApplication2
                 // This block writes the same state entries and gauges as the previous one, using
                 // ES[6] and ES[7]. When both blocks run, the later result is the one left stored
                 // and shown.
-                if (ES[7].ToString() != "0" & ES[7].ToString() != "N/A" & ES[7].ToString() != "iperror" & supperohumidh != "N/A" & supperohumidh != "iperror" & supperohumidl != "N/A" & supperohumidl != "iperror" & supperolhumidl != "N/A" & supperolhumidh != "iperror" & supperolhumidl != "N/A" & supperolhumidl != "iperror")
+                if (ES[6].ToString() != "N/A" & ES[6].ToString() != "iperror" & ES[7].ToString() != "0" & ES[7].ToString() != "N/A" & ES[7].ToString() != "iperror" & supperohumidh != "N/A" & supperohumidh != "iperror" & supperohumidl != "N/A" & supperohumidl != "iperror" & supperolhumidh != "N/A" & supperolhumidh != "iperror" & supperolhumidl != "N/A" & supperolhumidl != "iperror")
                 {
                     if (float.Parse(ES[6].ToString()) < int.Parse(supperohumidh) | float.Parse(ES[6].ToString()) > int.Parse(supperohumidl))
                     {
@@ -340,11 +340,11 @@ namespace WindowsFormsApplication2
                         {
                             if (eventtemp2[deviceipaddress] != "lower")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    temp2.Height = 90 - 90 * int.Parse(ES[6].ToString()) / int.Parse(supperohumidl);
+                                    temp2.Height = 90 - 90 * (int)float.Parse(ES[6].ToString()) / int.Parse(supperohumidl);
                                     temp2pic.BackColor = Color.Yellow;
-                                }
+                                });
                                 eventtemp2.Remove(deviceipaddress);
                                 eventtemp2.Add(deviceipaddress, "lower");
                             }
@@ -353,11 +353,11 @@ namespace WindowsFormsApplication2
                         {
                             if (eventtemp2[deviceipaddress] != "upper")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    temp2.Height = 90 - 90 * int.Parse(ES[6].ToString()) / int.Parse(supperohumidl);
+                                    temp2.Height = 90 - 90 * (int)float.Parse(ES[6].ToString()) / int.Parse(supperohumidl);
                                     temp2pic.BackColor = Color.Yellow;
-                                }
+                                });
                                 eventtemp2.Remove(deviceipaddress);
                                 eventtemp2.Add(deviceipaddress, "upper");
                             }
@@ -366,11 +366,11 @@ namespace WindowsFormsApplication2
                     else
                         if (eventtemp2[deviceipaddress] != "normal")
                     {
-                        if (deviceipaddress == deviceid)
+                        if (deviceipaddress == deviceid) ui(delegate
                         {
-                            temp2.Height = 90 - 90 * int.Parse(ES[6].ToString()) / int.Parse(supperohumidl);
+                            temp2.Height = 90 - 90 * (int)float.Parse(ES[6].ToString()) / int.Parse(supperohumidl);
                             temp2pic.BackColor = Color.Green;
-                        }
+                        });
                         eventtemp2.Remove(deviceipaddress);
                         eventtemp2.Add(deviceipaddress, "normal");
                     }
@@ -381,11 +381,11 @@ namespace WindowsFormsApplication2
                         {
                             if (eventhumidity2[deviceipaddress] != "lower")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    Humidity2.Height = 90 - 90 * int.Parse(ES[7].ToString()) / int.Parse(supperolhumidl);
+                                    Humidity2.Height = 90 - 90 * (int)float.Parse(ES[7].ToString()) / int.Parse(supperolhumidl);
                                     humiditi2pic.BackColor = Color.Yellow;
-                                }
+                                });
                                 eventhumidity2.Remove(deviceipaddress);
                                 eventhumidity2.Add(deviceipaddress, "lower");
                             }
@@ -394,11 +394,11 @@ namespace WindowsFormsApplication2
                         {
                             if (eventhumidity2[deviceipaddress] != "upper")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    Humidity2.Height = 90 - 90 * int.Parse(ES[7].ToString()) / int.Parse(supperolhumidl);
+                                    Humidity2.Height = 90 - 90 * (int)float.Parse(ES[7].ToString()) / int.Parse(supperolhumidl);
                                     humiditi2pic.BackColor = Color.Yellow;
-                                }
+                                });
                                 eventhumidity2.Remove(deviceipaddress);
                                 eventhumidity2.Add(deviceipaddress, "upper");
                             }
@@ -407,11 +407,11 @@ namespace WindowsFormsApplication2
                     else
                         if (eventhumidity2[deviceipaddress] != "normal")
                     {
-                        if (deviceipaddress == deviceid)
+                        if (deviceipaddress == deviceid) ui(delegate
                         {
-                            Humidity2.Height = 90 - 90 * int.Parse(ES[7].ToString()) / int.Parse(supperolhumidl);
+                            Humidity2.Height = 90 - 90 * (int)float.Parse(ES[7].ToString()) / int.Parse(supperolhumidl);
                             humiditi2pic.BackColor = Color.Green;
-                        }
+                        });
                         eventhumidity2.Remove(deviceipaddress);
                         eventhumidity2.Add(deviceipaddress, "normal");
                     }
@@ -478,7 +478,7 @@ namespace WindowsFormsApplication2
                         if (nums[i].ToString() != "N/A" & nums[i].ToString() != "iperror" & supperow != "N/A" & supperol != "N/A" & supperow != "iperror" & supperol != "iperror")
                         {
                             //插孔电流不正常情况发生，界面更改设备电流栏节点图标
-                            if (nums[i] < 0)
+                            if (nums[i] < 0) ui(delegate
                             {
                                 // A negative reading is classed critical before the thresholds are
                                 // looked at. The order is critical, then overload, then warning,
@@ -499,9 +499,9 @@ namespace WindowsFormsApplication2
                                     dataGridView1.Rows[i].Cells[2].Value = "Critical";
                                     dataGridView1.Rows[i].Cells[3].Value = "N/A";
                                 }
-                            }
+                            });
                             else
-                                if (nums[i] > int.Parse(supperol))
+                                if (nums[i] > int.Parse(supperol)) ui(delegate
                             {
                                 alarmnum += 1;
                                 treeView1.Nodes[treeid1].Nodes[treeid2].Nodes[i].ImageIndex = 3;
@@ -514,9 +514,9 @@ namespace WindowsFormsApplication2
                                     dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Red;
                                     dataGridView1.Rows[i].Cells[2].Value = "Overload";
                                 }
-                            }
+                            });
                             else
-                                if (nums[i] > int.Parse(supperow))
+                                if (nums[i] > int.Parse(supperow)) ui(delegate
                             {
                                 warningnum += 1;
                                 treeView1.Nodes[treeid1].Nodes[treeid2].Nodes[i].ImageIndex = 2;
@@ -529,9 +529,9 @@ namespace WindowsFormsApplication2
                                     dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Orange;
                                     dataGridView1.Rows[i].Cells[2].Value = "Warning";
                                 }
-                            }
+                            });
                             else
-                                    if (eventpercurrent[deviceipaddress] != "normal")
+                                    if (eventpercurrent[deviceipaddress] != "normal") ui(delegate
                             {
                                 // An outlet within limits is counted and redrawn only while the
                                 // unit's stored outlet state is not "normal". Once it is "normal",
@@ -547,7 +547,7 @@ namespace WindowsFormsApplication2
                                     dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.White;
                                     dataGridView1.Rows[i].Cells[2].Value = "Normal";
                                 }
-                            }
+                            });
                         }
                     }
                     //设备电源线状态，实时刷新设备电流图标状态
@@ -597,9 +597,9 @@ namespace WindowsFormsApplication2
                 string[] fazagao = new string[8];
                 // Each raw threshold is divided by 10 in integer arithmetic, dropping the
                 // remainder. Example: "325" becomes "32", and the tests below multiply it back by
-                // 100, so phase A is overloaded above 3200. Only indices 0 to 5 are read
-                // afterwards.
-                for (int i = 0; i <= 7; i++)
+                // 100, so phase A is overloaded above 3200. Only the thresholds, indices 0 to 5,
+                // are converted; 6 and 7 are sensor readings.
+                for (int i = 0; i <= 5; i++)
                 {
                     fazagao[i] = "N/A";
                     if (ES[i].ToString() != "N/A" & ES[i].ToString() != "iperror")
@@ -612,7 +612,7 @@ namespace WindowsFormsApplication2
                 if (ES[8].ToString() != "N/A" & ES[8].ToString() != "iperror")
                 {
                     //判断界面上线路1电流状态
-                    if (fazagao[0] != "N/A" & fazagao[0] != "iperror")
+                    if (fazagao[0] != "N/A" & fazagao[0] != "iperror" & fazagao[1] != "N/A" & fazagao[1] != "iperror")
                     {
                         // fazagao[0] is phase A's warning limit and fazagao[1] its overload limit;
                         // overload is tested first.
@@ -620,14 +620,14 @@ namespace WindowsFormsApplication2
                         {
                             if (eventcurrent[deviceipaddress] != "overload")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
                                     // Example: reading 1600, overload limit 32: 85 * 1600 =
                                     // 136000, then / 32 = 4250, then / 100 = 42, so the height is
                                     // 43.
                                     TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(fazagao[1]) / 100;
                                     pictureBox10.BackColor = Color.Red;
-                                }
+                                });
                                 eventcurrent.Remove(deviceipaddress);
                                 eventcurrent.Add(deviceipaddress, "overload");
                             }
@@ -637,11 +637,11 @@ namespace WindowsFormsApplication2
                         {
                             if (eventcurrent[deviceipaddress] != "warning")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
                                     TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(fazagao[1]) / 100;
                                     pictureBox10.BackColor = Color.Yellow;
-                                }
+                                });
                                 eventcurrent.Remove(deviceipaddress);
                                 eventcurrent.Add(deviceipaddress, "warning");
                             }
@@ -649,11 +649,11 @@ namespace WindowsFormsApplication2
                         else
                                 if (eventcurrent[deviceipaddress] != "normal")
                         {
-                            if (deviceipaddress == deviceid)
+                            if (deviceipaddress == deviceid) ui(delegate
                             {
                                 TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(fazagao[1]) / 100;
                                 pictureBox10.BackColor = Color.Green;
-                            }
+                            });
                             eventcurrent.Remove(deviceipaddress);
                             eventcurrent.Add(deviceipaddress, "normal");
                         }
@@ -674,11 +674,11 @@ namespace WindowsFormsApplication2
                             {
                                 if (eventcurrent[deviceipaddress] != "overload")
                                 {
-                                    if (deviceipaddress == deviceid)
+                                    if (deviceipaddress == deviceid) ui(delegate
                                     {
-                                        TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(upcurl);
+                                        TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(upcurl) / 10;
                                         pictureBox10.BackColor = Color.Red;
-                                    }
+                                    });
                                     eventcurrent.Remove(deviceipaddress);
                                     eventcurrent.Add(deviceipaddress, "overload");
                                 }
@@ -688,11 +688,11 @@ namespace WindowsFormsApplication2
                             {
                                 if (eventcurrent[deviceipaddress] != "warning")
                                 {
-                                    if (deviceipaddress == deviceid)
+                                    if (deviceipaddress == deviceid) ui(delegate
                                     {
-                                        TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(upcurl);
+                                        TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(upcurl) / 10;
                                         pictureBox10.BackColor = Color.Yellow;
-                                    }
+                                    });
                                     eventcurrent.Remove(deviceipaddress);
                                     eventcurrent.Add(deviceipaddress, "warning");
                                 }
@@ -700,11 +700,11 @@ namespace WindowsFormsApplication2
                             else
                         if (eventcurrent[deviceipaddress] != "normal")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(upcurl);
+                                    TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(upcurl) / 10;
                                     pictureBox10.BackColor = Color.Green;
-                                }
+                                });
                                 eventcurrent.Remove(deviceipaddress);
                                 eventcurrent.Add(deviceipaddress, "normal");
                             }
@@ -721,11 +721,11 @@ namespace WindowsFormsApplication2
                             {
                                 if (eventcurrent[deviceipaddress] != "overload")
                                 {
-                                    if (deviceipaddress == deviceid)
+                                    if (deviceipaddress == deviceid) ui(delegate
                                     {
-                                        TotalCurrent1image.Height = 85 - 85 * int.Parse((tc * 10).ToString()) / int.Parse(supperocurl);
+                                        TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(tc * 10) / int.Parse(supperocurl);
                                         pictureBox10.BackColor = Color.Red;
-                                    }
+                                    });
                                     eventcurrent.Remove(deviceipaddress);
                                     eventcurrent.Add(deviceipaddress, "overload");
                                 }
@@ -735,11 +735,11 @@ namespace WindowsFormsApplication2
                             {
                                 if (eventcurrent[deviceipaddress] != "warning")
                                 {
-                                    if (deviceipaddress == deviceid)
+                                    if (deviceipaddress == deviceid) ui(delegate
                                     {
-                                        TotalCurrent1image.Height = 85 - 85 * int.Parse((tc * 10).ToString()) / int.Parse(supperocurl);
+                                        TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(tc * 10) / int.Parse(supperocurl);
                                         pictureBox10.BackColor = Color.Yellow;
-                                    }
+                                    });
                                     eventcurrent.Remove(deviceipaddress);
                                     eventcurrent.Add(deviceipaddress, "warning");
                                 }
@@ -747,11 +747,11 @@ namespace WindowsFormsApplication2
                             else
                                 if (eventcurrent[deviceipaddress] != "normal")
                             {
-                                if (deviceipaddress == deviceid)
+                                if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    TotalCurrent1image.Height = 85 - 85 * int.Parse((tc * 10).ToString()) / int.Parse(supperocurl);
+                                    TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(tc * 10) / int.Parse(supperocurl);
                                     pictureBox10.BackColor = Color.Green;
-                                }
+                                });
                                 eventcurrent.Remove(deviceipaddress);
                                 eventcurrent.Add(deviceipaddress, "normal");
                             }
@@ -768,11 +768,11 @@ namespace WindowsFormsApplication2
                     {
                         if (eventcurrent[deviceipaddress] != "overload")
                         {
-                            if (deviceipaddress == deviceid)
+                            if (deviceipaddress == deviceid) ui(delegate
                             {
-                                TotalCurrent1image.Height = 85 - 85 * int.Parse((tc * 10).ToString()) / int.Parse(supperocurl);
+                                TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(tc * 10) / int.Parse(supperocurl);
                                 pictureBox10.BackColor = Color.Red;
-                            }
+                            });
                             eventcurrent.Remove(deviceipaddress);
                             eventcurrent.Add(deviceipaddress, "overload");
                         }
@@ -782,11 +782,11 @@ namespace WindowsFormsApplication2
                     {
                         if (eventcurrent[deviceipaddress] != "warning")
                         {
-                            if (deviceipaddress == deviceid)
+                            if (deviceipaddress == deviceid) ui(delegate
                             {
-                                TotalCurrent1image.Height = 85 - 85 * int.Parse((tc * 10).ToString()) / int.Parse(supperocurl);
+                                TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(tc * 10) / int.Parse(supperocurl);
                                 pictureBox10.BackColor = Color.Yellow;
-                            }
+                            });
                             eventcurrent.Remove(deviceipaddress);
                             eventcurrent.Add(deviceipaddress, "warning");
                         }
@@ -794,18 +794,18 @@ namespace WindowsFormsApplication2
                     else
                         if (eventcurrent[deviceipaddress] != "normal")
                     {
-                        if (deviceipaddress == deviceid)
+                        if (deviceipaddress == deviceid) ui(delegate
                         {
-                            TotalCurrent1image.Height = 85 - 85 * int.Parse((tc * 10).ToString()) / int.Parse(supperocurl);
+                            TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(tc * 10) / int.Parse(supperocurl);
                             pictureBox10.BackColor = Color.Green;
-                        }
+                        });
                         eventcurrent.Remove(deviceipaddress);
                         eventcurrent.Add(deviceipaddress, "normal");
                     }
                 }
 
                 // 更改界面上B相电流状态，调节波动条上图标大小。通过阀值直接判断是否正常
-                if (ES[9].ToString() != "N/A" & ES[9].ToString() != "iperror")
+                if (ES[9].ToString() != "N/A" & ES[9].ToString() != "iperror" & fazagao[2] != "N/A" & fazagao[3] != "N/A")
                 {
                     // Phases A, B and C all write the same eventcurrent entry, so the last phase
                     // evaluated decides what is stored. For example, a normal phase C replaces an
@@ -815,11 +815,11 @@ namespace WindowsFormsApplication2
                     {
                         if (eventcurrent[deviceipaddress] != "overload")
                         {
-                            if (deviceipaddress == deviceid)
+                            if (deviceipaddress == deviceid) ui(delegate
                             {
                                 TotalCurrent2image.Height = 85 - 85 * int.Parse(ES[9].ToString()) / int.Parse(fazagao[3]) / 100;
                                 pictureBox11.BackColor = Color.Red;
-                            }
+                            });
                             eventcurrent.Remove(deviceipaddress);
                             eventcurrent.Add(deviceipaddress, "overload");
                         }
@@ -829,11 +829,11 @@ namespace WindowsFormsApplication2
                     {
                         if (eventcurrent[deviceipaddress] != "warning")
                         {
-                            if (deviceipaddress == deviceid)
+                            if (deviceipaddress == deviceid) ui(delegate
                             {
                                 TotalCurrent2image.Height = 85 - 85 * int.Parse(ES[9].ToString()) / int.Parse(fazagao[3]) / 100;
                                 pictureBox11.BackColor = Color.Yellow;
-                            }
+                            });
                             eventcurrent.Remove(deviceipaddress);
                             eventcurrent.Add(deviceipaddress, "warning");
                         }
@@ -841,29 +841,29 @@ namespace WindowsFormsApplication2
                     else
                         if (eventcurrent[deviceipaddress] != "normal")
                     {
-                        if (deviceipaddress == deviceid)
+                        if (deviceipaddress == deviceid) ui(delegate
                         {
                             TotalCurrent2image.Height = 85 - 85 * int.Parse(ES[9].ToString()) / int.Parse(fazagao[3]) / 100;
                             pictureBox11.BackColor = Color.Green;
-                        }
+                        });
                         eventcurrent.Remove(deviceipaddress);
                         eventcurrent.Add(deviceipaddress, "normal");
                     }
                 }
 
                 // 更改界面上C相电流状态，调节波动条上图标大小。通过阀值直接判断是否正常
-                if (ES[10].ToString() != "N/A" & ES[10].ToString() != "iperror")
+                if (ES[10].ToString() != "N/A" & ES[10].ToString() != "iperror" & fazagao[4] != "N/A" & fazagao[5] != "N/A")
                 {
                     // fazagao[4] and fazagao[5] are phase C's warning and overload limits.
                     if (float.Parse(ES[10].ToString()) > int.Parse(fazagao[5]) * 100)
                     {
                         if (eventcurrent[deviceipaddress] != "overload")
                         {
-                            if (deviceipaddress == deviceid)
+                            if (deviceipaddress == deviceid) ui(delegate
                             {
                                 TotalCurrent3image.Height = 85 - 85 * int.Parse(ES[10].ToString()) / int.Parse(fazagao[5]) / 100;
                                 pictureBox12.BackColor = Color.Red;
-                            }
+                            });
                             eventcurrent.Remove(deviceipaddress);
                             eventcurrent.Add(deviceipaddress, "overload");
                         }
@@ -873,11 +873,11 @@ namespace WindowsFormsApplication2
                     {
                             if (eventcurrent[deviceipaddress] != "warning")
                             {
-                            if (deviceipaddress == deviceid)
+                            if (deviceipaddress == deviceid) ui(delegate
                                 {
                                 TotalCurrent3image.Height = 85 - 85 * int.Parse(ES[10].ToString()) / int.Parse(fazagao[5]) / 100;
                                 pictureBox12.BackColor = Color.Yellow;
-                                }
+                                });
                             eventcurrent.Remove(deviceipaddress);
                                 eventcurrent.Add(deviceipaddress, "warning");
                             }
@@ -885,11 +885,11 @@ namespace WindowsFormsApplication2
                     else
                         if (eventcurrent[deviceipaddress] != "normal")
                         {
-                            if (deviceipaddress == deviceid)
+                            if (deviceipaddress == deviceid) ui(delegate
                             {
                                 TotalCurrent3image.Height = 85 - 85 * int.Parse(ES[10].ToString()) / int.Parse(fazagao[5]) / 100;
                                 pictureBox12.BackColor = Color.Green;
-                            }
+                            });
                             eventcurrent.Remove(deviceipaddress);
                             eventcurrent.Add(deviceipaddress, "normal");
                         }
@@ -919,7 +919,7 @@ namespace WindowsFormsApplication2
                         string supperol = pduadd(".1.3.6.1.4.1.17420.2.2.11." + i, deviceipaddress);
                         if (current != "N/A" & current != "iperror" & supperow != "N/A" & supperol != "N/A" & supperow != "iperror" & supperol != "iperror")
                         {
-                            if (float.Parse(current) / 10 > int.Parse(supperol))
+                            if (float.Parse(current) / 10 > int.Parse(supperol)) ui(delegate
                             {
                                 alarmpernum += 1;
                                 treeView1.Nodes[treeid1].Nodes[treeid2].Nodes[i - 1].ImageIndex = 3;
@@ -932,9 +932,9 @@ namespace WindowsFormsApplication2
                                     dataGridView1.Rows[i - 1].DefaultCellStyle.BackColor = Color.Red;
                                     dataGridView1.Rows[i - 1].Cells[8].Value = "Overload";
                                 }
-                            }
+                            });
                             else
-                                if (float.Parse(current) / 10 > int.Parse(supperow))
+                                if (float.Parse(current) / 10 > int.Parse(supperow)) ui(delegate
                             {
                                 warningpernum += 1;
                                 treeView1.Nodes[treeid1].Nodes[treeid2].Nodes[i - 1].ImageIndex = 2;
@@ -947,9 +947,9 @@ namespace WindowsFormsApplication2
                                     dataGridView1.Rows[i - 1].DefaultCellStyle.BackColor = Color.Orange;
                                     dataGridView1.Rows[i - 1].Cells[8].Value = "Warning";
                                 }
-                            }
+                            });
                             else
-                                    if (eventpercurrent[deviceipaddress] != "normal")
+                                    if (eventpercurrent[deviceipaddress] != "normal") ui(delegate
                             {
                                 // As with outlets, a line within limits is counted only while the
                                 // stored state is not "normal".
@@ -964,7 +964,7 @@ namespace WindowsFormsApplication2
                                     dataGridView1.Rows[i - 1].DefaultCellStyle.BackColor = Color.White;
                                     dataGridView1.Rows[i - 1].Cells[8].Value = "Normal";
                                 }
-                            }
+                            });
                         }
                     }
                 }
@@ -1004,7 +1004,7 @@ namespace WindowsFormsApplication2
                 // out-of-range temperature or humidity, then normal. With the non-short-circuit |,
                 // every dictionary named in a test that is reached gets read, so each needs this
                 // unit's key.
-                if (eventcurrent[deviceipaddress] == "critical" | eventpercurrent[deviceipaddress] == "critical")
+                if (eventcurrent[deviceipaddress] == "critical" | eventpercurrent[deviceipaddress] == "critical") ui(delegate
                 {
                     DataGridViewRowCollection rows = dataGridView3.Rows;
                     foreach (DataGridViewRow dr in dataGridView3.Rows)
@@ -1028,9 +1028,9 @@ namespace WindowsFormsApplication2
                     treeView1.Nodes[treeid1].SelectedImageIndex = 3;
                     treeView1.Nodes[0].Nodes[treeid3].SelectedImageIndex = 3;
                     treeView1.Nodes[treeid1].Nodes[treeid2].SelectedImageIndex = 3;
-                }
+                });
                 else
-                    if (eventcurrent[deviceipaddress] == "overload" | eventpercurrent[deviceipaddress] == "overload")
+                    if (eventcurrent[deviceipaddress] == "overload" | eventpercurrent[deviceipaddress] == "overload") ui(delegate
                 {
                     DataGridViewRowCollection rows = dataGridView3.Rows;
                     foreach (DataGridViewRow dr in dataGridView3.Rows)
@@ -1051,9 +1051,9 @@ namespace WindowsFormsApplication2
                     treeView1.Nodes[treeid1].SelectedImageIndex = 3;
                     treeView1.Nodes[0].Nodes[treeid3].SelectedImageIndex = 3;
                     treeView1.Nodes[treeid1].Nodes[treeid2].SelectedImageIndex = 3;
-                }
+                });
                 else
-                if (eventpercurrent[deviceipaddress] == "warning" | eventcurrent[deviceipaddress] == "warning" | eventtemp[deviceipaddress] == "upper" | eventtemp2[deviceipaddress] == "upper" | eventtemp[deviceipaddress] == "lower" | eventtemp2[deviceipaddress] == "lower" | eventhumidity[deviceipaddress] == "upper" | eventhumidity2[deviceipaddress] == "upper" | eventhumidity[deviceipaddress] == "lower" | eventhumidity2[deviceipaddress] == "lower")
+                if (eventpercurrent[deviceipaddress] == "warning" | eventcurrent[deviceipaddress] == "warning" | eventtemp[deviceipaddress] == "upper" | eventtemp2[deviceipaddress] == "upper" | eventtemp[deviceipaddress] == "lower" | eventtemp2[deviceipaddress] == "lower" | eventhumidity[deviceipaddress] == "upper" | eventhumidity2[deviceipaddress] == "upper" | eventhumidity[deviceipaddress] == "lower" | eventhumidity2[deviceipaddress] == "lower") ui(delegate
                 {
                     DataGridViewRowCollection rows = dataGridView3.Rows;
                     foreach (DataGridViewRow dr in dataGridView3.Rows)
@@ -1080,9 +1080,9 @@ namespace WindowsFormsApplication2
                         treeView1.Nodes[0].SelectedImageIndex = 2;
                         treeView1.Nodes[treeid1].SelectedImageIndex = 2;
                     }
-                }
+                });
                 else
-                    if (eventpercurrent[deviceipaddress] == "normal" | eventcurrent[deviceipaddress] == "normal" | eventtemp[deviceipaddress] == "normal" | eventtemp2[deviceipaddress] == "normal" | eventhumidity[deviceipaddress] == "normal" | eventhumidity2[deviceipaddress] == "normal")
+                    if (eventpercurrent[deviceipaddress] == "normal" | eventcurrent[deviceipaddress] == "normal" | eventtemp[deviceipaddress] == "normal" | eventtemp2[deviceipaddress] == "normal" | eventhumidity[deviceipaddress] == "normal" | eventhumidity2[deviceipaddress] == "normal") ui(delegate
                 {
                     // Reached only when none of the states is critical, overload, warning or out
                     // of range, and at least one is "normal".
@@ -1107,9 +1107,9 @@ namespace WindowsFormsApplication2
                         treeView1.Nodes[0].Nodes[treeid3].SelectedImageIndex = 0;
                         treeView1.Nodes[treeid1].Nodes[treeid2].SelectedImageIndex = 0;
                     }
-                }
+                });
             }
-            else
+            else ui(delegate
             {
                 // Reached when the name request fails. Only the icon column of the unit's row
                 // changes; its status text and colour keep their last values.
@@ -1135,7 +1135,7 @@ namespace WindowsFormsApplication2
                     treeView1.Nodes[0].SelectedImageIndex = 1;
                     treeView1.Nodes[treeid1].SelectedImageIndex = 1;
                 }
-            }
+            });
         }
     }
 }

@@ -215,6 +215,58 @@ namespace PDU.Tests
             }
         }
 
+        /// <summary>Selects the group's device n (0 or 1), or another node first when it is selected already, and waits for its poll.</summary>
+        static void Poll(AppRun app, Form3 w, int n)
+        {
+            if (app.Get(() => F<TreeView>(w, "treeView1").SelectedNode == Group(F<TreeView>(w, "treeView1")).Nodes[n])) Select(app, w, t => Group(t));
+            Select(app, w, t => Group(t).Nodes[n]);
+        }
+
+        static string Summary(AppRun app, Form3 w)
+        {
+            return app.Get(() => string.Join("|", F<DataGridView>(w, "dataGridView3").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + r.Cells[3].Value.ToString())));
+        }
+
+        static int Height(AppRun app, Form3 w, string control)
+        {
+            return app.Get(() => F<Control>(w, control).Height);
+        }
+
+        [Fact]
+        public void the_device_poll_and_the_live_status_change_the_window_only_on_its_own_thread()
+        {
+            Users("0");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                List<string> changes = new List<string>();
+                app.Do(() =>
+                {
+                    foreach (string name in new[] { "label13", "label6", "powerinfo", "totalCurrent1" })
+                    {
+                        Control c = F<Control>(w, name);
+                        c.TextChanged += (s, e) => { lock (changes) changes.Add(name + " " + c.InvokeRequired); };
+                    }
+                    foreach (string name in new[] { "dataGridView1", "dataGridView3" })
+                    {
+                        DataGridView grid = F<DataGridView>(w, name);
+                        grid.CellValueChanged += (s, e) => { lock (changes) changes.Add(name + " " + grid.InvokeRequired); };
+                    }
+                });
+                Select(app, w, t => Group(t).Nodes[1]);
+                Select(app, w, t => Group(t));
+                Assert.Equal("1 0 1 0", Status(app, w));
+                lock (changes)
+                {
+                    Assert.Contains("label13 False", changes);
+                    Assert.Contains("dataGridView1 False", changes);
+                    Assert.Contains("dataGridView3 False", changes);
+                    Assert.DoesNotContain(changes, c => c.EndsWith(" True"));
+                }
+                Assert.Empty(app.Messages);
+            }
+        }
+
         [Fact]
         public void the_group_total_counts_a_transfer_switchs_meter_and_skips_an_outlet_that_does_not_answer()
         {
@@ -240,6 +292,146 @@ namespace PDU.Tests
                 });
                 Env.WaitFor(() => Env.Sql("select * from groupinfo").Rows.Count == 2, 30, "the second groupinfo row");
                 Assert.Equal(total, double.Parse(Env.Sql("select curent from groupinfo order by rowid").Rows[1][0].ToString()), 3);
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void outlet_and_line_currents_that_do_not_answer_show_as_NA()
+        {
+            Users("0");
+            string ip = Env.Device1;
+            string[] currents = Env.Value(ip, E + ".1.2.6.0").Split(',');
+            currents[1] = "N/A";
+            Set(ip, E + ".1.2.6.0", string.Join(",", currents));
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                DataGridView outlets = F<DataGridView>(w, "dataGridView1");
+                Select(app, w, t => Group(t).Nodes[0]);
+                Assert.Equal(currents.Select(v => v == "N/A" ? v : (decimal.Parse(v) / 10).ToString()), app.Get(() => outlets.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value.ToString()).ToArray()));
+                Select(app, w, t => Group(t).Nodes[0].Nodes[1]);
+                Assert.EndsWith("\n\nN/A", app.Get(() => F<Control>(w, "deviceinfo").Text));
+
+                // The line model: line currents in hundredths, line 3 does not answer, and no
+                // second sensor.
+                Answer(ip, E + ".2.2.9.1", "string", "L1");
+                for (int n = 1; n <= 24; n++)
+                {
+                    if (n != 3) Answer(ip, E + ".2.3." + n + ".2", "integer", (n * 100 + 50).ToString());
+                }
+                Poll(app, w, 0);
+                Assert.Equal(Enumerable.Range(1, 24).Select(n => n == 3 ? "N/A" : (n + 0.5).ToString()), app.Get(() => outlets.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[6].Value.ToString()).ToArray()));
+                Assert.Equal("N/A|N/A", Text(app, w, "label6") + "|" + Text(app, w, "label7"));
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void a_fahrenheit_sensor_shows_in_celsius_and_fractional_sensor_readings_are_shown_and_judged()
+        {
+            Users("0");
+            string ip = Env.Device1;
+            Set(ip, E + ".1.4.30.0", "F");
+            Set(ip, E + ".1.2.7.0", "77");
+            Set(ip, E + ".1.4.43.0", "100");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                Select(app, w, t => Group(t).Nodes[0]);
+                // The stored unit is "c": 77 °F is 25 °C.
+                Assert.Equal("25°C", Text(app, w, "label13"));
+
+                // Sensor 1's humidity (low limit 10) and sensor 2's temperature with a fraction.
+                Set(ip, E + ".1.4.30.0", "C");
+                Answer(ip, E + ".1.2.8.0", "string", "5.5");
+                Answer(ip, E + ".1.2.7.1.0", "string", "26.5");
+                Poll(app, w, 0);
+                Assert.Equal("5.5%|26.5°C", Text(app, w, "label14") + "|" + Text(app, w, "label6"));
+                Assert.Equal(90 - 90 * 5 / 80, Height(app, w, "Humidity1"));
+                Assert.Equal(85 - 85 * 26 / 40, Height(app, w, "temp2"));
+                Select(app, w, t => Group(t));
+                Assert.Equal("0 1 1 0", Status(app, w));
+                Assert.Equal(ip + " Warning|" + Env.Device2 + " Overload", Summary(app, w));
+                Assert.Equal(90 - 90 * 5 / 80, Height(app, w, "Humidity1"));
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void a_sensor_reading_or_limit_that_does_not_answer_leaves_the_sensor_unjudged()
+        {
+            Users("0");
+            string ip = Env.Device1;
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                // The second sensor as the line model reports it too, and its humidity's low
+                // limit does not answer.
+                Answer(ip, E + ".1.2.7.1", "integer", Env.Value(ip, E + ".1.2.7.1.0"));
+                Answer(ip, E + ".1.2.8.1", "integer", Env.Value(ip, E + ".1.2.8.1.0"));
+                string low = Env.Value(ip, E + ".1.4.48.0");
+                Answer(ip, E + ".1.4.48.0", "integer", null);
+                Select(app, w, t => Group(t).Nodes[0]);
+                Assert.Equal("Humidity.2   N/A/80|" + Env.Value(ip, E + ".1.2.8.1.0") + "%", Text(app, w, "label5") + "|" + Text(app, w, "label7"));
+                Select(app, w, t => Group(t));
+                Assert.Equal("1 0 1 0", Status(app, w));
+
+                // The limit answers again, and the second sensor's temperature does not.
+                Answer(ip, E + ".1.4.48.0", "integer", low);
+                Answer(ip, E + ".1.2.7.1.0", "integer", null);
+                Poll(app, w, 0);
+                Assert.Equal("N/A|N/A", Text(app, w, "label6") + "|" + Text(app, w, "label7"));
+                Select(app, w, t => Group(t));
+                Assert.Equal("1 0 1 0", Status(app, w));
+                Assert.Equal(ip + " Normal|" + Env.Device2 + " Overload", Summary(app, w));
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void phase_limits_that_do_not_answer_fall_back_to_the_device_limits_or_leave_the_phase_unjudged()
+        {
+            Users("0");
+            string ip = Env.Device1;
+            // Phase 1 draws 35 A: over the device's warning limit (32 A), under its overload limit (40 A).
+            Set(ip, E + ".1.3.7.0", "3500");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                foreach (int phase in new[] { 7, 8, 9 }) Answer(ip, E + ".1.2.12.2." + phase + ".0", "integer", null);
+                Select(app, w, t => Group(t).Nodes[0]);
+                Assert.Equal("Device 32/40|35 A", Text(app, w, "phase1") + "|" + Text(app, w, "totalCurrent1"));
+                int bar = 85 - 85 * 3500 / 400 / 10;
+                Assert.Equal(bar, Height(app, w, "TotalCurrent1image"));
+                Select(app, w, t => Group(t));
+                Assert.Equal("0 1 1 0", Status(app, w));
+                Assert.Equal(ip + " Warning|" + Env.Device2 + " Overload", Summary(app, w));
+                Assert.Equal(bar, Height(app, w, "TotalCurrent1image"));
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void a_summed_outlet_current_is_judged_in_whole_tenths()
+        {
+            Users("0");
+            string ip = Env.Device1;
+            // 8.5 A in all, a sum whose float has a fraction after times ten (84.99999); with no
+            // phase warning or device overload limit the device's first outlet limits (8 A and
+            // 10 A) judge it.
+            Set(ip, E + ".1.2.6.0", "0,6,5,4,0,1,4,3,3,7,6,2,6,3,2,2,0,6,0,7,2,7,2,7");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                Answer(ip, E + ".1.2.12.1.7.0", "integer", null);
+                Answer(ip, E + ".1.2.12.2.10.0", "integer", null);
+                Select(app, w, t => Group(t).Nodes[0]);
+                Assert.Equal("Device 8/10", Text(app, w, "phase1"));
+                Assert.Equal(85 - 85 * 85 / 100, Height(app, w, "TotalCurrent1image"));
+                Select(app, w, t => Group(t));
+                Status(app, w);
+                Assert.Equal(85 - 85 * 85 / 100, Height(app, w, "TotalCurrent1image"));
                 Assert.Empty(app.Messages);
             }
         }
