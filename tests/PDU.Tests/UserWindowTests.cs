@@ -618,7 +618,7 @@ namespace PDU.Tests
         [Fact]
         public void the_data_log_and_the_events_page_and_query_SQL_Server()
         {
-            Env.Call(typeof(LogViewTests), "MsSql", 25);
+            Env.Call(typeof(LogViewTests), "MsSql", 25, false);
             Alice("0");
             using (AppRun app = new AppRun(() => new login()))
             {
@@ -632,7 +632,8 @@ namespace PDU.Tests
         {
             foreach (bool mysql in new[] { true, false })
             {
-                Env.Call(typeof(LogViewTests), mysql ? "MySql" : "MsSql", 3);
+                if (mysql) Env.Call(typeof(LogViewTests), "MySql", 3);
+                else Env.Call(typeof(LogViewTests), "MsSql", 3, false);
                 // The window over the logged-in groups of the database (admin's).
                 using (AppRun app = new AppRun(() => new Form3()))
                 {
