@@ -87,10 +87,11 @@ namespace WindowsFormsApplication2
                         {
                             if (DR[0].ToString() == "mysql")
                             {
+                                MySql.Data.MySqlClient.MySqlConnection myConnection = null;
                                 try
                                 {
                                     string myConnectionString = "server=" + DR[1].ToString() + ";uid=" + DR[3].ToString() + ";pwd=" + DR[4].ToString() + ";database=" + DR[2].ToString();
-                                    MySql.Data.MySqlClient.MySqlConnection myConnection = new MySql.Data.MySqlClient.MySqlConnection(myConnectionString);
+                                    myConnection = new MySql.Data.MySqlClient.MySqlConnection(myConnectionString);
                                     MySql.Data.MySqlClient.MySqlCommand myCommand = myConnection.CreateCommand();
                                     myConnection.Open();
                                     // MySQL puts the row count after LIMIT. SQL Server and Access
@@ -146,16 +147,21 @@ namespace WindowsFormsApplication2
 
 
                                 }
+                                finally
+                                {
+                                    if (myConnection != null) myConnection.Close();
+                                }
 
 
                             }
 
                             if (DR[0].ToString() == "mssql")
                             {
+                                SqlConnection myConnection = null;
                                 try
                                 {
                                     string myConnectionString = "server=" + DR[1].ToString() + ";uid=" + DR[3].ToString() + ";pwd=" + DR[4].ToString() + ";database=" + DR[2].ToString();
-                                    SqlConnection myConnection = new SqlConnection(myConnectionString);
+                                    myConnection = new SqlConnection(myConnectionString);
                                     SqlCommand myCommand = myConnection.CreateCommand();
                                     myConnection.Open();
                                     // SQL Server form of the first page: TOP takes the page size
@@ -204,6 +210,10 @@ namespace WindowsFormsApplication2
 
 
                                 }
+                                finally
+                                {
+                                    if (myConnection != null) myConnection.Close();
+                                }
 
 
                             }
@@ -227,6 +237,7 @@ namespace WindowsFormsApplication2
                             DataTable dt1 = new DataTable();
 
                             da.Fill(dt1);
+                            MyAccessConn.Close();
 
 
 
@@ -254,6 +265,10 @@ namespace WindowsFormsApplication2
                     // Only the message is shown for failures outside the per-engine handlers, such
                     // as reading databaseinfo or running the Access query.
                     MessageBox.Show(ex.Message);
+                }
+                finally
+                {
+                    conn.Close();
                 }
 
 
@@ -289,10 +304,11 @@ namespace WindowsFormsApplication2
                         {
                             if (DR[0].ToString() == "mysql")
                             {
+                                MySql.Data.MySqlClient.MySqlConnection myConnection = null;
                                 try
                                 {
                                     string myConnectionString = "server=" + DR[1].ToString() + ";uid=" + DR[3].ToString() + ";pwd=" + DR[4].ToString() + ";database=" + DR[2].ToString();
-                                    MySql.Data.MySqlClient.MySqlConnection myConnection = new MySql.Data.MySqlClient.MySqlConnection(myConnectionString);
+                                    myConnection = new MySql.Data.MySqlClient.MySqlConnection(myConnectionString);
                                     MySql.Data.MySqlClient.MySqlCommand myCommand = myConnection.CreateCommand();
                                     myConnection.Open();
                                     // Unlike the paged queries, "ALL" sorts the rows newest first.
@@ -340,16 +356,21 @@ namespace WindowsFormsApplication2
 
 
                                 }
+                                finally
+                                {
+                                    if (myConnection != null) myConnection.Close();
+                                }
 
 
                             }
 
                             if (DR[0].ToString() == "mssql")
                             {
+                                SqlConnection myConnection = null;
                                 try
                                 {
                                     string myConnectionString = "server=" + DR[1].ToString() + ";uid=" + DR[3].ToString() + ";pwd=" + DR[4].ToString() + ";database=" + DR[2].ToString();
-                                    SqlConnection myConnection = new SqlConnection(myConnectionString);
+                                    myConnection = new SqlConnection(myConnectionString);
                                     SqlCommand myCommand = myConnection.CreateCommand();
                                     myConnection.Open();
                                     string mysqlstring = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
@@ -396,6 +417,10 @@ namespace WindowsFormsApplication2
 
 
                                 }
+                                finally
+                                {
+                                    if (myConnection != null) myConnection.Close();
+                                }
 
                             }
                             
@@ -418,6 +443,7 @@ namespace WindowsFormsApplication2
                             DataTable dt1 = new DataTable();
 
                             da.Fill(dt1);
+                            MyAccessConn.Close();
 
 
 
@@ -444,6 +470,10 @@ namespace WindowsFormsApplication2
                 {
                     // As above, errors outside the per-engine handlers show only their message.
                     MessageBox.Show(ex.Message);
+                }
+                finally
+                {
+                    conn1.Close();
                 }
 
 
@@ -496,10 +526,11 @@ namespace WindowsFormsApplication2
                             // page2 = 3 the click is ignored.
                             if (int.Parse(page2.Text) < int.Parse(countoage2.Text))
                             {
+                                MySql.Data.MySqlClient.MySqlConnection myConnection = null;
                                 try
                                 {
                                     string myConnectionString = "server=" + DR[1].ToString() + ";uid=" + DR[3].ToString() + ";pwd=" + DR[4].ToString() + ";database=" + DR[2].ToString();
-                                    MySql.Data.MySqlClient.MySqlConnection myConnection = new MySql.Data.MySqlClient.MySqlConnection(myConnectionString);
+                                    myConnection = new MySql.Data.MySqlClient.MySqlConnection(myConnectionString);
                                     MySql.Data.MySqlClient.MySqlCommand myCommand = myConnection.CreateCommand();
                                     myConnection.Open();
                                     // MySQL takes LIMIT offset,count. With size 20 and page2 = 1
@@ -552,6 +583,10 @@ namespace WindowsFormsApplication2
 
 
                                 }
+                                finally
+                                {
+                                    if (myConnection != null) myConnection.Close();
+                                }
 
 
 
@@ -565,10 +600,11 @@ namespace WindowsFormsApplication2
                             // The same forward-only check as for MySQL.
                             if (int.Parse(page2.Text) < int.Parse(countoage2.Text))
                             {
+                                SqlConnection myConnection = null;
                                 try
                                 {
                                     string myConnectionString = "server=" + DR[1].ToString() + ";uid=" + DR[3].ToString() + ";pwd=" + DR[4].ToString() + ";database=" + DR[2].ToString();
-                                    SqlConnection myConnection = new SqlConnection(myConnectionString);
+                                    myConnection = new SqlConnection(myConnectionString);
                                     SqlCommand myCommand = myConnection.CreateCommand();
                                     myConnection.Open();
                                     // TOP takes no offset, so the rows to skip are left out with
@@ -624,6 +660,10 @@ namespace WindowsFormsApplication2
 
 
                                 }
+                                finally
+                                {
+                                    if (myConnection != null) myConnection.Close();
+                                }
 
 
 
@@ -661,6 +701,7 @@ namespace WindowsFormsApplication2
                             DataTable dt1 = new DataTable();
 
                             da.Fill(dt1);
+                            MyAccessConn.Close();
 
 
 
@@ -690,6 +731,10 @@ namespace WindowsFormsApplication2
             {
                 // Covers the settings lookup and the Access query. Only the message text is shown.
                 MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                conn.Close();
             }
         }
     }

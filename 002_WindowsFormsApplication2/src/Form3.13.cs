@@ -83,12 +83,13 @@ namespace WindowsFormsApplication2
                                         sql = "Select  eventtime,ip,pdu,event from events LIMIT " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + "," + comboBox3.SelectedItem.ToString();
                                     }
 
+                                    MySqlConnection conn = null;
                                     try
                                     {
                                         // Columns of databaseinfo by position: 1 server, 2
                                         // database, 3 user, 4 password.
                                         string connStr = "server=" + datareader[1].ToString() + ";uid=" + datareader[3].ToString() + ";pwd=" + datareader[4].ToString() + ";database=" + datareader[2].ToString();
-                                        MySqlConnection conn = new MySqlConnection(connStr);
+                                        conn = new MySqlConnection(connStr);
                                         MySqlCommand cmd1 = conn.CreateCommand();
                                         conn.Open();
                                         MySqlDataAdapter adma = new MySqlDataAdapter(sql, conn);
@@ -123,6 +124,10 @@ namespace WindowsFormsApplication2
                                             this.Close();
                                         }
                                     }
+                                    finally
+                                    {
+                                        if (conn != null) conn.Close();
+                                    }
 
                                 }
                             }
@@ -144,10 +149,11 @@ namespace WindowsFormsApplication2
                                         sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events  where [eventtime]NOT IN" +
                                         " (Select TOP " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + " [eventtime] from events  ORDER BY [eventtime] )";
                                     }
+                                    SqlConnection conn = null;
                                     try
                                     {
                                         string connStr = "server=" + datareader[1].ToString() + ";uid=" + datareader[3].ToString() + ";pwd=" + datareader[4].ToString() + ";database=" + datareader[2].ToString();
-                                        SqlConnection conn = new SqlConnection(connStr);
+                                        conn = new SqlConnection(connStr);
                                         SqlCommand cmd1 = conn.CreateCommand();
                                         conn.Open();
                                         SqlDataAdapter adma = new SqlDataAdapter(sql, conn);
@@ -181,6 +187,10 @@ namespace WindowsFormsApplication2
                                             this.Close();
                                         }
                                     }
+                                    finally
+                                    {
+                                        if (conn != null) conn.Close();
+                                    }
 
 
                                 }
@@ -212,6 +222,7 @@ namespace WindowsFormsApplication2
                                 OleDbDataAdapter adma = new OleDbDataAdapter(oleDbCommand);
                                 DataTable dtt = new DataTable();
                                 adma.Fill(dtt);
+                                conn.Close();
                                 dataGridView5.DataSource = dtt;
 
                                 //set the column name
@@ -237,6 +248,10 @@ namespace WindowsFormsApplication2
                     // Also catches a non-numeric page label or no selected page size, since
                     // int.Parse and SelectedItem run inside this try.
                     MessageBox.Show(ee.Message);
+                }
+                finally
+                {
+                    conn1.Close();
                 }
             }
         }

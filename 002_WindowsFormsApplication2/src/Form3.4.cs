@@ -73,12 +73,13 @@ namespace WindowsFormsApplication2
                                     // nothing.
                                     if (reader[0].ToString() == "mysql")
                                     {
+                                        MySqlConnection myConnection = null;
                                         try
                                         {
                                             // The connection keys are filled from databaseinfo
                                             // columns 1, 3, 4 and 2, in that order.
                                             String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                            MySqlConnection myConnection = new MySqlConnection(connStr);
+                                            myConnection = new MySqlConnection(connStr);
                                             MySqlCommand myCommand = myConnection.CreateCommand();
                                             myConnection.Open();
                                             string selectStr = "";
@@ -166,6 +167,10 @@ namespace WindowsFormsApplication2
                                             }
 
                                         }
+                                        finally
+                                        {
+                                            if (myConnection != null) myConnection.Close();
+                                        }
 
                                     }
                                     else if (reader[0].ToString() == "mssql")
@@ -173,10 +178,11 @@ namespace WindowsFormsApplication2
                                         // This follows the same flow as the MySQL branch, using
                                         // SqlClient. SqlConnection accepts uid and pwd as synonyms
                                         // for the user and password keys.
+                                        System.Data.SqlClient.SqlConnection myConnection = null;
                                         try
                                         {
                                             String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                            System.Data.SqlClient.SqlConnection myConnection = new System.Data.SqlClient.SqlConnection(connStr);
+                                            myConnection = new System.Data.SqlClient.SqlConnection(connStr);
                                             System.Data.SqlClient.SqlCommand myCommand = myConnection.CreateCommand();
                                             myConnection.Open();
                                             string selectStr = "";
@@ -237,6 +243,10 @@ namespace WindowsFormsApplication2
                                             }
 
                                         }
+                                        finally
+                                        {
+                                            if (myConnection != null) myConnection.Close();
+                                        }
 
                                     }
 
@@ -271,6 +281,7 @@ namespace WindowsFormsApplication2
                                     OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
                                     DataTable data = new DataTable();
                                     myda.Fill(data);
+                                    objConn.Close();
                                     // The local branch uses the same headers and widths as the
                                     // server branches, so every source renders alike.
                                     dataGridView4.DataSource = data;
@@ -308,6 +319,10 @@ namespace WindowsFormsApplication2
                             // This catch also receives failures from reading databaseinfo and from
                             // the local-file branch.
                             MessageBox.Show(ex.Message);
+                        }
+                        finally
+                        {
+                            conn.Close();
                         }
 
 
@@ -348,12 +363,13 @@ namespace WindowsFormsApplication2
                                 {
                                     if (reader[0].ToString() == "mysql")
                                     {
+                                        MySqlConnection myConnection = null;
                                         try
                                         {
 
 
                                             String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                            MySqlConnection myConnection = new MySqlConnection(connStr);
+                                            myConnection = new MySqlConnection(connStr);
                                             MySqlCommand myCommand = myConnection.CreateCommand();
                                             myConnection.Open();
              
@@ -434,16 +450,21 @@ namespace WindowsFormsApplication2
                                             }
 
                                         }
+                                        finally
+                                        {
+                                            if (myConnection != null) myConnection.Close();
+                                        }
 
                                     }
                                     else if (reader[0].ToString() == "mssql")
                                     {
                                         // This is the same device query through SqlClient, with
                                         // @ip bound by name.
+                                        System.Data.SqlClient.SqlConnection myConnection = null;
                                         try
                                         {
                                             String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                            System.Data.SqlClient.SqlConnection myConnection = new System.Data.SqlClient.SqlConnection(connStr);
+                                            myConnection = new System.Data.SqlClient.SqlConnection(connStr);
                                             System.Data.SqlClient.SqlCommand myCommand = myConnection.CreateCommand();
                                             myConnection.Open();
                                                 // The column order must match the MySQL branch,
@@ -512,6 +533,10 @@ namespace WindowsFormsApplication2
                                             }
 
                                         }
+                                        finally
+                                        {
+                                            if (myConnection != null) myConnection.Close();
+                                        }
 
                                     }
 
@@ -537,6 +562,7 @@ namespace WindowsFormsApplication2
                                     OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
                                     DataTable data = new DataTable();
                                     myda.Fill(data);
+                                    objConn.Close();
                                     // The headers and widths match the server branches, so the
                                     // view looks the same whichever source is used.
                                     dataGridView4.DataSource = data;
@@ -589,6 +615,10 @@ namespace WindowsFormsApplication2
                             // here as well.
                             MessageBox.Show(ex.Message);
                         }
+                        finally
+                        {
+                            conn.Close();
+                        }
 
 
                     }
@@ -627,10 +657,11 @@ namespace WindowsFormsApplication2
                                 {
                                     if (reader[0].ToString() == "mysql")
                                     {
+                                        MySqlConnection myConnection = null;
                                         try
                                         {
                                             String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                            MySqlConnection myConnection = new MySqlConnection(connStr);
+                                            myConnection = new MySqlConnection(connStr);
                                             MySqlCommand myCommand = myConnection.CreateCommand();
                                             myConnection.Open();
                                             // The result of pduadd for this OID and deviceid picks
@@ -753,14 +784,19 @@ namespace WindowsFormsApplication2
                                             }
 
                                         }
+                                        finally
+                                        {
+                                            if (myConnection != null) myConnection.Close();
+                                        }
 
                                     }
                                     else if (reader[0].ToString() == "mssql")
                                     {
+                                        System.Data.SqlClient.SqlConnection myConnection = null;
                                         try
                                         {
                                             String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                            System.Data.SqlClient.SqlConnection myConnection = new System.Data.SqlClient.SqlConnection(connStr);
+                                            myConnection = new System.Data.SqlClient.SqlConnection(connStr);
                                             System.Data.SqlClient.SqlCommand myCommand = myConnection.CreateCommand();
                                             myConnection.Open();
                                             // The same pduadd test as in the MySQL branch chooses
@@ -873,6 +909,10 @@ namespace WindowsFormsApplication2
                                             }
 
                                         }
+                                        finally
+                                        {
+                                            if (myConnection != null) myConnection.Close();
+                                        }
 
                                     }
 
@@ -900,6 +940,7 @@ namespace WindowsFormsApplication2
                                         OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
                                         DataTable data = new DataTable();
                                         myda.Fill(data);
+                                        objConn.Close();
                                         dataGridView4.DataSource = data;
                                         dataGridView4.Columns[0].HeaderText = "Name";
                                         dataGridView4.Columns[1].HeaderText = "Time";
@@ -954,6 +995,7 @@ namespace WindowsFormsApplication2
                                         OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
                                         DataTable data = new DataTable();
                                         myda.Fill(data);
+                                        objConn.Close();
                                         dataGridView4.DataSource = data;
                                         dataGridView4.Columns[0].HeaderText = "Name";
                                         dataGridView4.Columns[1].HeaderText = "Time";
@@ -990,6 +1032,10 @@ namespace WindowsFormsApplication2
                             // Only the message is shown. This also covers failures in the
                             // local-file branches and in pduadd.
                             MessageBox.Show(ex.Message);
+                        }
+                        finally
+                        {
+                            conn.Close();
                         }
 
 
@@ -1031,6 +1077,7 @@ namespace WindowsFormsApplication2
                         {
                             if (reader[0].ToString() == "mysql")
                             {
+                                MySqlConnection myConnection = null;
                                 try
                                 {
                                     // There is no filter, so the whole events table is loaded on
@@ -1039,7 +1086,7 @@ namespace WindowsFormsApplication2
 
 
                                     String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                    MySqlConnection myConnection = new MySqlConnection(connStr);
+                                    myConnection = new MySqlConnection(connStr);
                                     MySqlCommand myCommand = myConnection.CreateCommand();
                                     myConnection.Open();
                                     MySqlDataAdapter myda = new MySqlDataAdapter(selectStr, myConnection);
@@ -1094,10 +1141,15 @@ namespace WindowsFormsApplication2
                                     }
 
                                 }
+                                finally
+                                {
+                                    if (myConnection != null) myConnection.Close();
+                                }
 
                             }
                             else if (reader[0].ToString() == "mssql")
                             {
+                                System.Data.SqlClient.SqlConnection myConnection = null;
                                 try
                                 {
                                     // This is the same query text as the MySQL branch, so the
@@ -1107,7 +1159,7 @@ namespace WindowsFormsApplication2
 
 
                                     String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                    System.Data.SqlClient.SqlConnection myConnection = new System.Data.SqlClient.SqlConnection(connStr);
+                                    myConnection = new System.Data.SqlClient.SqlConnection(connStr);
                                     System.Data.SqlClient.SqlCommand myCommand = myConnection.CreateCommand();
 
                                     myConnection.Open();
@@ -1159,6 +1211,10 @@ namespace WindowsFormsApplication2
                                     }
 
                                 }
+                                finally
+                                {
+                                    if (myConnection != null) myConnection.Close();
+                                }
 
                             }
 
@@ -1179,6 +1235,7 @@ namespace WindowsFormsApplication2
                             OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
                             DataTable data = new DataTable();
                             myda.Fill(data);
+                            objConn.Close();
                             dataGridView5.DataSource = data;
                             dataGridView5.Columns[0].HeaderText = "Time";
                             dataGridView5.Columns[1].HeaderText = "IP";
@@ -1216,6 +1273,10 @@ namespace WindowsFormsApplication2
                     // Only the message is shown. Failures in the local-file branch and in reading
                     // databaseinfo arrive here too.
                     MessageBox.Show(ex.Message);
+                }
+                finally
+                {
+                    conn.Close();
                 }
 
             }

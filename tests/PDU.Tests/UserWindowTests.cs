@@ -347,6 +347,74 @@ namespace PDU.Tests
             }
         }
 
+        /// <summary>Runs a SQL statement on the database the source names (Access, MySql or MsSql).</summary>
+        static void RunSql(string source, string sql)
+        {
+            if (source == "Access") Env.Sql(sql);
+            else if (source == "MySql") Env.MySql(sql);
+            else Env.Call(typeof(LogViewTests), "SqlServerRun", sql);
+        }
+
+        /// <summary>
+        /// Does the action on the window as a click does, and asserts it left no connection open.
+        /// The count can rise once for another reason (another thread of the program, or SQLite
+        /// keeping a closed handle while another connection locks the file): the action then runs
+        /// again from the new count, and a connection it leaves open shows again.
+        /// </summary>
+        static void AssertNoneLeftOpen(AppRun app, string what, Action action)
+        {
+            for (int run = 1; ; run++)
+            {
+                int before = Env.OpenConnections();
+                app.Do(action);
+                int after = Env.OpenConnections();
+                if (after <= before) return;
+                Assert.True(run < 2, what + ": " + before + " connections open before, " + after + " after");
+            }
+        }
+
+        /// <summary>The data log of the group, a device and an outlet, then the events and their pages.</summary>
+        static void AssertViewsClose(AppRun app, Form3 w, string what)
+        {
+            TabControl tabs = F<TabControl>(w, "tabControl1");
+            ComboBox size = F<ComboBox>(w, "comboBox3");
+            foreach (Func<TreeNode, TreeNode> pick in new Func<TreeNode, TreeNode>[] { g => g, Device, OutletNode })
+            {
+                Open(app, w, pick, 0);
+                AssertNoneLeftOpen(app, what + ", data log of level " + app.Get(() => F<string>(w, "level")), () => { tabs.SelectedIndex = 0; tabs.SelectedIndex = 2; });
+            }
+            AssertNoneLeftOpen(app, what + ", events", () => { tabs.SelectedIndex = 0; tabs.SelectedIndex = 3; });
+            AssertNoneLeftOpen(app, what + ", event page size", () => { size.SelectedItem = "ALL"; size.SelectedItem = "10"; });
+            AssertNoneLeftOpen(app, what + ", next event page", () => F<Button>(w, "button14").PerformClick());
+            // On to the last page, so that both runs have a page to go back to.
+            app.Do(() => F<Button>(w, "button14").PerformClick());
+            AssertNoneLeftOpen(app, what + ", previous event page", () => F<Button>(w, "button15").PerformClick());
+            AssertNoneLeftOpen(app, what + ", all events", () => { size.SelectedItem = "10"; size.SelectedItem = "ALL"; });
+        }
+
+        [Theory]
+        [InlineData("Access")]
+        [InlineData("MySql")]
+        [InlineData("MsSql")]
+        public void the_data_log_and_the_events_leave_no_connection_open(string source)
+        {
+            Env.Call(typeof(LogViewTests), source, 25);
+            Alice("0");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                AssertViewsClose(app, w, source);
+                Assert.Empty(app.Messages);
+                if (source == "Access") return;
+                // A server database without the log tables: every view fails and offers the
+                // database settings, which Yes opens.
+                foreach (string table in new[] { "groupinfo", "pduinfo", "pduinfo2", "events" }) RunSql(source, "DROP TABLE " + table);
+                app.Answer = DialogResult.Yes;
+                AssertViewsClose(app, w, source + " without the log tables");
+                Assert.Contains(app.Messages, m => m.EndsWith("Do you want to modify database settings?"));
+            }
+        }
+
         /// <summary>Clicks one of the window's menu items (Post: some open a modal window).</summary>
         static void Menu(AppRun app, Form3 w, string item)
         {
