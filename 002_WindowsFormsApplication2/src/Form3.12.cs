@@ -96,7 +96,7 @@ namespace WindowsFormsApplication2
                                     myConnection.Open();
                                     // MySQL puts the row count after LIMIT. SQL Server and Access
                                     // get the same first page with TOP.
-                                    string mysqlstring = "Select eventtime,ip,pdu,event from events LIMIT " + comboBox3.SelectedItem.ToString();
+                                    string mysqlstring = "Select eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT " + comboBox3.SelectedItem.ToString();
                                     MySql.Data.MySqlClient.MySqlDataAdapter adp = new MySql.Data.MySqlClient.MySqlDataAdapter(mysqlstring, myConnection);
                                     DataTable dt1 = new DataTable("log");
                                     adp.Fill(dt1);
@@ -166,7 +166,7 @@ namespace WindowsFormsApplication2
                                     myConnection.Open();
                                     // SQL Server form of the first page: TOP takes the page size
                                     // in place of LIMIT.
-                                    string mysqlstring = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events ";
+                                    string mysqlstring = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events ORDER BY eventtime";
                                     SqlDataAdapter adp = new SqlDataAdapter(mysqlstring, myConnection);
                                     DataTable dt1 = new DataTable("log");
                                     adp.Fill(dt1);
@@ -225,7 +225,7 @@ namespace WindowsFormsApplication2
                             string strAccessConn = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                             // With the flag not set, the events table in the same C:\pdu.mdb file
                             // is read, using TOP like SQL Server.
-                            string strAccessSelect = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events ";
+                            string strAccessSelect = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events ORDER BY eventtime";
                             OleDbConnection MyAccessConn = new OleDbConnection(strAccessConn);
                             OleDbCommand MyAccessCommand = new OleDbCommand(strAccessSelect, MyAccessConn);
 
@@ -536,7 +536,7 @@ namespace WindowsFormsApplication2
                                     // MySQL takes LIMIT offset,count. With size 20 and page2 = 1
                                     // the offset is 20, which gives rows 21–40, and page2 then
                                     // becomes 2.
-                                    string mysqlstring = "Select  eventtime,ip,pdu,event from events LIMIT " + (int.Parse(comboBox3.SelectedItem.ToString()) * int.Parse(page2.Text)).ToString() + "," + comboBox3.SelectedItem.ToString();
+                                    string mysqlstring = "Select  eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT " + (int.Parse(comboBox3.SelectedItem.ToString()) * int.Parse(page2.Text)).ToString() + "," + comboBox3.SelectedItem.ToString();
                                     MySql.Data.MySqlClient.MySqlDataAdapter adp = new MySql.Data.MySqlClient.MySqlDataAdapter(mysqlstring, myConnection);
                                     DataTable dt1 = new DataTable("log");
                                     adp.Fill(dt1);
@@ -615,7 +615,7 @@ namespace WindowsFormsApplication2
                                     string mysqlstring = "Select TOP " + comboBox3.SelectedItem.ToString()
                         + " eventtime,ip,pdu,event from events where [eventtime]NOT IN (Select TOP "
                         + (int.Parse(comboBox3.SelectedItem.ToString()) * int.Parse(page2.Text)).ToString()
-                        + " [eventtime] from events  ORDER BY [eventtime] )";
+                        + " [eventtime] from events  ORDER BY [eventtime] ) ORDER BY [eventtime]";
                                     SqlDataAdapter adp = new SqlDataAdapter(mysqlstring, myConnection);
                                     DataTable dt1 = new DataTable("log");
                                     adp.Fill(dt1);
@@ -688,7 +688,7 @@ namespace WindowsFormsApplication2
                             string strAccessSelect = "Select TOP " + comboBox3.SelectedItem.ToString()
                          + " eventtime,ip,pdu,event from events where [eventtime]NOT IN (Select TOP "
                          + (int.Parse(comboBox3.SelectedItem.ToString()) * int.Parse(page2.Text)).ToString()
-                         + " [eventtime] from events  ORDER BY [eventtime] )";
+                         + " [eventtime] from events  ORDER BY [eventtime] ) ORDER BY [eventtime]";
 
                             OleDbConnection MyAccessConn = new OleDbConnection(strAccessConn);
                             OleDbCommand MyAccessCommand = new OleDbCommand(strAccessSelect, MyAccessConn);

@@ -70,7 +70,7 @@ namespace WindowsFormsApplication2
                                 {
                                     // Default query for landing on page 1: the first page-size
                                     // rows.
-                                    string sql = "Select eventtime,ip,pdu,event from events LIMIT " + comboBox3.SelectedItem.ToString();
+                                    string sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT " + comboBox3.SelectedItem.ToString();
                                     page2.Text = (int.Parse(page2.Text) - 1).ToString();
                                     if (page2.Text == "1")
                                     {
@@ -80,7 +80,7 @@ namespace WindowsFormsApplication2
                                     {
                                         // Example: page size 20, page 3 becomes 2, giving LIMIT
                                         // 20,20.
-                                        sql = "Select  eventtime,ip,pdu,event from events LIMIT " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + "," + comboBox3.SelectedItem.ToString();
+                                        sql = "Select  eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + "," + comboBox3.SelectedItem.ToString();
                                     }
 
                                     MySqlConnection conn = null;
@@ -135,7 +135,7 @@ namespace WindowsFormsApplication2
                             {
                                 if (int.Parse(page2.Text) > 1)
                                 {
-                                    string sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events ";
+                                    string sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events ORDER BY eventtime";
                                     page2.Text = (int.Parse(page2.Text) - 1).ToString();
                                     if (page2.Text == "1")
                                     {
@@ -147,7 +147,7 @@ namespace WindowsFormsApplication2
                                         // in ascending order. Rows sharing an excluded eventtime
                                         // are all left out together.
                                         sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events  where [eventtime]NOT IN" +
-                                        " (Select TOP " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + " [eventtime] from events  ORDER BY [eventtime] )";
+                                        " (Select TOP " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + " [eventtime] from events  ORDER BY [eventtime] ) ORDER BY [eventtime]";
                                     }
                                     SqlConnection conn = null;
                                     try
@@ -201,7 +201,7 @@ namespace WindowsFormsApplication2
                             if (int.Parse(page2.Text) > 1)
                             {
                                 string strCon = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
-                                string sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events";
+                                string sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events ORDER BY eventtime";
                                 page2.Text = (int.Parse(page2.Text) - 1).ToString();
                                 if (page2.Text == "1")
                                 {
@@ -213,7 +213,7 @@ namespace WindowsFormsApplication2
                                     // Same paging as the SQL Server branch, run against the local
                                     // Access file: the pages before the new one are skipped.
                                     sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events where [eventtime]NOT IN" +
-                                     " (Select TOP " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + " [eventtime] from events  ORDER BY [eventtime] )";
+                                     " (Select TOP " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + " [eventtime] from events  ORDER BY [eventtime] ) ORDER BY [eventtime]";
                                 }
                                 OleDbConnection conn = new OleDbConnection(strCon);
                                 OleDbCommand oleDbCommand = new OleDbCommand(sql, conn);

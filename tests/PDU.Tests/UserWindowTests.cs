@@ -355,6 +355,26 @@ namespace PDU.Tests
             else Env.Call(typeof(LogViewTests), "SqlServerRun", sql);
         }
 
+        [Theory]
+        [InlineData("Access")]
+        [InlineData("MySql")]
+        [InlineData("MsSql")]
+        public void the_event_pages_follow_the_event_time_whatever_order_the_events_were_written_in(string source)
+        {
+            Env.Call(typeof(LogViewTests), source, 25);
+            Alice("0");
+            // The same events, written newest first.
+            RunSql(source, "delete from events");
+            foreach (string sql in Rows(25).Where(s => s.StartsWith("insert into events")).Reverse()) RunSql(source, sql);
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                Open(app, w, g => g, 3);
+                AssertLog(app, w, 25, "event");
+                Assert.Empty(app.Messages);
+            }
+        }
+
         /// <summary>
         /// Does the action on the window as a click does, and asserts it left no connection open.
         /// The count can rise once for another reason (another thread of the program, or SQLite
