@@ -70,7 +70,7 @@ namespace WindowsFormsApplication2
                                 {
                                     // Default query for landing on page 1: the first page-size
                                     // rows.
-                                    string sql = "Select eventtime,ip,pdu,event from events LIMIT " + comboBox3.SelectedItem.ToString();
+                                    string sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT " + comboBox3.SelectedItem.ToString();
                                     page2.Text = (int.Parse(page2.Text) - 1).ToString();
                                     if (page2.Text == "1")
                                     {
@@ -80,15 +80,16 @@ namespace WindowsFormsApplication2
                                     {
                                         // Example: page size 20, page 3 becomes 2, giving LIMIT
                                         // 20,20.
-                                        sql = "Select  eventtime,ip,pdu,event from events LIMIT " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + "," + comboBox3.SelectedItem.ToString();
+                                        sql = "Select  eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + "," + comboBox3.SelectedItem.ToString();
                                     }
 
+                                    MySqlConnection conn = null;
                                     try
                                     {
                                         // Columns of databaseinfo by position: 1 server, 2
                                         // database, 3 user, 4 password.
                                         string connStr = "server=" + datareader[1].ToString() + ";uid=" + datareader[3].ToString() + ";pwd=" + datareader[4].ToString() + ";database=" + datareader[2].ToString();
-                                        MySqlConnection conn = new MySqlConnection(connStr);
+                                        conn = new MySqlConnection(connStr);
                                         MySqlCommand cmd1 = conn.CreateCommand();
                                         conn.Open();
                                         MySqlDataAdapter adma = new MySqlDataAdapter(sql, conn);
@@ -123,6 +124,10 @@ namespace WindowsFormsApplication2
                                             this.Close();
                                         }
                                     }
+                                    finally
+                                    {
+                                        if (conn != null) conn.Close();
+                                    }
 
                                 }
                             }
@@ -130,7 +135,7 @@ namespace WindowsFormsApplication2
                             {
                                 if (int.Parse(page2.Text) > 1)
                                 {
-                                    string sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events ";
+                                    string sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events ORDER BY eventtime";
                                     page2.Text = (int.Parse(page2.Text) - 1).ToString();
                                     if (page2.Text == "1")
                                     {
@@ -142,12 +147,13 @@ namespace WindowsFormsApplication2
                                         // in ascending order. Rows sharing an excluded eventtime
                                         // are all left out together.
                                         sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events  where [eventtime]NOT IN" +
-                                        " (Select TOP " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + " [eventtime] from events  ORDER BY [eventtime] )";
+                                        " (Select TOP " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + " [eventtime] from events  ORDER BY [eventtime] ) ORDER BY [eventtime]";
                                     }
+                                    SqlConnection conn = null;
                                     try
                                     {
                                         string connStr = "server=" + datareader[1].ToString() + ";uid=" + datareader[3].ToString() + ";pwd=" + datareader[4].ToString() + ";database=" + datareader[2].ToString();
-                                        SqlConnection conn = new SqlConnection(connStr);
+                                        conn = new SqlConnection(connStr);
                                         SqlCommand cmd1 = conn.CreateCommand();
                                         conn.Open();
                                         SqlDataAdapter adma = new SqlDataAdapter(sql, conn);
@@ -181,6 +187,10 @@ namespace WindowsFormsApplication2
                                             this.Close();
                                         }
                                     }
+                                    finally
+                                    {
+                                        if (conn != null) conn.Close();
+                                    }
 
 
                                 }
@@ -191,7 +201,7 @@ namespace WindowsFormsApplication2
                             if (int.Parse(page2.Text) > 1)
                             {
                                 string strCon = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
-                                string sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events";
+                                string sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events ORDER BY eventtime";
                                 page2.Text = (int.Parse(page2.Text) - 1).ToString();
                                 if (page2.Text == "1")
                                 {
@@ -203,7 +213,7 @@ namespace WindowsFormsApplication2
                                     // Same paging as the SQL Server branch, run against the local
                                     // Access file: the pages before the new one are skipped.
                                     sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events where [eventtime]NOT IN" +
-                                     " (Select TOP " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + " [eventtime] from events  ORDER BY [eventtime] )";
+                                     " (Select TOP " + (int.Parse(comboBox3.SelectedItem.ToString()) * (int.Parse(page2.Text) - 1)).ToString() + " [eventtime] from events  ORDER BY [eventtime] ) ORDER BY [eventtime]";
                                 }
                                 OleDbConnection conn = new OleDbConnection(strCon);
                                 OleDbCommand oleDbCommand = new OleDbCommand(sql, conn);
@@ -212,6 +222,7 @@ namespace WindowsFormsApplication2
                                 OleDbDataAdapter adma = new OleDbDataAdapter(oleDbCommand);
                                 DataTable dtt = new DataTable();
                                 adma.Fill(dtt);
+                                conn.Close();
                                 dataGridView5.DataSource = dtt;
 
                                 //set the column name
@@ -237,6 +248,10 @@ namespace WindowsFormsApplication2
                     // Also catches a non-numeric page label or no selected page size, since
                     // int.Parse and SelectedItem run inside this try.
                     MessageBox.Show(ee.Message);
+                }
+                finally
+                {
+                    conn1.Close();
                 }
             }
         }

@@ -230,10 +230,10 @@ namespace PDU.Tests
         {
             Type type = target as Type ?? target.GetType();
             MethodInfo m = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
-                .First(x => x.Name == method && x.GetParameters().Length == args.Length);
+                .First(x => x.Name == method && x.GetParameters().Length >= args.Length && x.GetParameters().Skip(args.Length).All(p => p.IsOptional));
             try
             {
-                return m.Invoke(target is Type ? null : target, args);
+                return m.Invoke(target is Type ? null : target, args.Concat(m.GetParameters().Skip(args.Length).Select(p => p.DefaultValue)).ToArray());
             }
             catch (TargetInvocationException e)
             {
