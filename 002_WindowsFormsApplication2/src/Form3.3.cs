@@ -283,11 +283,11 @@ namespace WindowsFormsApplication2
                     string[] splitip = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(',');//variable
                     pdu2 = new Pdu(PduType.Get);
                     outipget = new string[ipnumber];
-                    // Takes the first ipnumber values. The reply must hold at least that many
-                    // entries, or an IndexOutOfRangeException is thrown.
+                    // Takes the first ipnumber values. A value the reply lacks, or one that reads
+                    // "N/A" or "iperror", counts as 0.
                     for (int sd = 0; sd <= ipnumber - 1; sd++)
                     {
-                        outipget[sd] = splitip[sd];
+                        outipget[sd] = sd < splitip.Length && splitip[sd] != "N/A" && splitip[sd] != "iperror" ? splitip[sd] : "0";
                     }
                     DataGridViewRowCollection aaa = dataGridView3.Rows;
                     sum = "0";
@@ -319,13 +319,13 @@ namespace WindowsFormsApplication2
                     ipnumber = int.Parse(splitip2[0]);
                     pdu2 = new Pdu(PduType.Get);
                     outipget = new string[ipnumber];
-                    // Readings are fetched one per 1-based index. A "N/A" reply is stored as "0",
-                    // so it adds nothing to either total.
+                    // Readings are fetched one per 1-based index. A "N/A" or "iperror" reply is
+                    // stored as "0", so it adds nothing to either total.
                     for (int sd = 1; sd <= ipnumber; sd++)
                     {
                         String id3 = "0";
                         String id2 = pduadd(".1.3.6.1.4.1.17420.2.3." + sd + ".2", ip);
-                        if (id2 != "N/A")
+                        if (id2 != "N/A" && id2 != "iperror")
                         {
                             id3 = id2;
                         }

@@ -307,17 +307,17 @@ namespace WindowsFormsApplication2
                     int num;
                     char[] chArray = new char[] { ',' };
                     string[] strArray = strOid.Split(chArray);
-                    // The first field of the reply is the outlet count. The reading list below
-                    // must have at least that many fields, or indexing throws.
+                    // The first field of the reply is the outlet count. A reading the list below
+                    // lacks, or one that reads "N/A" or "iperror", counts as 0.
                     int num3 = int.Parse(strArray[0]);
                     char[] chArray2 = new char[] { ',' };
                     string[] strArray2 = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(chArray2);
                     string[] strArray3 = new string[num3];
                     for (num = 0; num <= (num3 - 1); num++)
                     {
-                        // Both comparisons use !=, so the reading is always copied as it stands;
+                        // Both comparisons use !=, so any other reading is copied as it stands;
                         // values not above zero are dropped later by the > 0 test.
-                        if ((strArray2[num] != "-2") || (strArray2[num] != "-0.2"))
+                        if (num < strArray2.Length && strArray2[num] != "N/A" && strArray2[num] != "iperror" && ((strArray2[num] != "-2") || (strArray2[num] != "-0.2")))
                         {
                             strArray3[num] = strArray2[num];
                         }
@@ -353,8 +353,8 @@ namespace WindowsFormsApplication2
                         string str;
                         string str3 = "0";
                         // Per-outlet OIDs are built from a 1-based index: outlet 3 reads
-                        // .1.3.6.1.4.1.17420.2.3.3.2. "N/A" counts as 0.
-                        if ((str = pduadd2(".1.3.6.1.4.1.17420.2.3." + num4 + ".2", ip)) != "N/A")
+                        // .1.3.6.1.4.1.17420.2.3.3.2. "N/A" and "iperror" count as 0.
+                        if ((str = pduadd2(".1.3.6.1.4.1.17420.2.3." + num4 + ".2", ip)) != "N/A" && str != "iperror")
                         {
                             str3 = str;
                         }
@@ -377,10 +377,10 @@ namespace WindowsFormsApplication2
                 {
                     str5 = "0";
                     DataGridViewRowCollection rows3 = this.dataGridView3.Rows;
-                    // This reply is a single total already in hundredths, so "N/A" becomes 0
-                    // before parsing.
+                    // This reply is a single total already in hundredths, so "N/A" and "iperror"
+                    // become 0 before parsing.
                     str5 = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
-                    if (str5 == "N/A")
+                    if (str5 == "N/A" || str5 == "iperror")
                     {
                         str5 = "0";
                     }

@@ -312,6 +312,9 @@ namespace PDU.Tests
                 Assert.Equal(currents.Select(v => v == "N/A" ? v : (decimal.Parse(v) / 10).ToString()), app.Get(() => outlets.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value.ToString()).ToArray()));
                 Select(app, w, t => Group(t).Nodes[0].Nodes[1]);
                 Assert.EndsWith("\n\nN/A", app.Get(() => F<Control>(w, "deviceinfo").Text));
+                // The group lists the device with the outlet currents it answers.
+                Select(app, w, t => Group(t));
+                Assert.Equal((double)currents.Where(v => v != "N/A").Sum(v => decimal.Parse(v)) / 10, double.Parse(app.Get(() => F<DataGridView>(w, "dataGridView3").Rows[0].Cells[4].Value.ToString())), 3);
 
                 // The line model: line currents in hundredths, line 3 does not answer, and no
                 // second sensor.
