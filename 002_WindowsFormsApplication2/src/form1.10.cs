@@ -173,7 +173,7 @@ namespace WindowsFormsApplication2
                                             // approaches the upper limit, using integer division. For
                                             // example, a reading of 30 against a limit of 60 gives 90
                                             // - 2700/60 = 45.
-                                            temp1.Height = 90 - ((90 * int.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
+                                            temp1.Height = 90 - ((90 * (int)float.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
                                             temp1pic.BackColor = Color.Yellow;
                                         }
                                         // Remove then Add replaces the stored state, whereas Add alone
@@ -188,7 +188,7 @@ namespace WindowsFormsApplication2
                                     {
                                         if (devid == deviceid)
                                         {
-                                            temp1.Height = 90 - ((90 * int.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
+                                            temp1.Height = 90 - ((90 * (int)float.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
                                             temp1pic.BackColor = Color.Yellow;
                                         }
                                         eventtemp.Remove(devid);
@@ -202,7 +202,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        temp1.Height = 90 - ((90 * int.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
+                                        temp1.Height = 90 - ((90 * (int)float.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
                                         temp1pic.BackColor = Color.Green;
                                     }
                                     eventtemp.Remove(devid);
@@ -219,7 +219,7 @@ namespace WindowsFormsApplication2
                                     {
                                         if (devid == deviceid)
                                         {
-                                            Humidity1.Height = 90 - ((90 * int.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
+                                            Humidity1.Height = 90 - ((90 * (int)float.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
                                             humiditi1pic.BackColor = Color.Yellow;
                                         }
                                         eventhumidity.Remove(devid);
@@ -232,7 +232,7 @@ namespace WindowsFormsApplication2
                                     {
                                         if (devid == deviceid)
                                         {
-                                            Humidity1.Height = 90 - ((90 * int.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
+                                            Humidity1.Height = 90 - ((90 * (int)float.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
                                             humiditi1pic.BackColor = Color.Yellow;
                                         }
                                         eventhumidity.Remove(devid);
@@ -246,7 +246,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        Humidity1.Height = 90 - ((90 * int.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
+                                        Humidity1.Height = 90 - ((90 * (int)float.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
                                         humiditi1pic.BackColor = Color.Green;
                                     }
                                     eventhumidity.Remove(devid);
@@ -270,7 +270,7 @@ namespace WindowsFormsApplication2
                                     {
                                         if (devid == deviceid)
                                         {
-                                            temp2.Height = 90 - ((90 * int.Parse(maintemp)) / int.Parse(Temp2max));
+                                            temp2.Height = 90 - ((90 * (int)float.Parse(maintemp)) / int.Parse(Temp2max));
                                             temp2pic.BackColor = Color.Yellow;
                                         }
                                         eventtemp2.Remove(devid);
@@ -283,7 +283,7 @@ namespace WindowsFormsApplication2
                                     {
                                         if (devid == deviceid)
                                         {
-                                            temp2.Height = 90 - ((90 * int.Parse(maintemp)) / int.Parse(Temp2max));
+                                            temp2.Height = 90 - ((90 * (int)float.Parse(maintemp)) / int.Parse(Temp2max));
                                             temp2pic.BackColor = Color.Yellow;
                                         }
                                         eventtemp2.Remove(devid);  
@@ -297,7 +297,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        temp2.Height = 90 - ((90 * int.Parse(maintemp)) / int.Parse(Temp2max));
+                                        temp2.Height = 90 - ((90 * (int)float.Parse(maintemp)) / int.Parse(Temp2max));
                                         temp2pic.BackColor = Color.Green;
                                     }
                                     eventtemp2.Remove(devid);
@@ -312,7 +312,7 @@ namespace WindowsFormsApplication2
                                     {
                                         if (devid == deviceid)
                                         {
-                                            Humidity2.Height = 90 - ((90 * int.Parse(maintempext)) / int.Parse(Humidity2max));
+                                            Humidity2.Height = 90 - ((90 * (int)float.Parse(maintempext)) / int.Parse(Humidity2max));
                                             humiditi2pic.BackColor = Color.Yellow;
                                         }
                                         eventhumidity2.Remove(devid);
@@ -325,7 +325,7 @@ namespace WindowsFormsApplication2
                                     {
                                         if (devid == deviceid)
                                         {
-                                            Humidity2.Height = 90 - ((90 * int.Parse(maintempext)) / int.Parse(Humidity2max));
+                                            Humidity2.Height = 90 - ((90 * (int)float.Parse(maintempext)) / int.Parse(Humidity2max));
                                             humiditi2pic.BackColor = Color.Yellow;
                                         }
                                         eventhumidity2.Remove(devid);
@@ -339,7 +339,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        Humidity2.Height = 90 - ((90 * int.Parse(maintempext)) / int.Parse(Humidity2max));
+                                        Humidity2.Height = 90 - ((90 * (int)float.Parse(maintempext)) / int.Parse(Humidity2max));
                                         humiditi2pic.BackColor = Color.Green;
                                     }
                                     eventhumidity2.Remove(devid);
@@ -363,7 +363,7 @@ namespace WindowsFormsApplication2
                                     {
                                         if (devid == deviceid)
                                         {
-                                            temp2.Height = 90 - ((90 * int.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
+                                            temp2.Height = 90 - ((90 * (int)float.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
                                             temp2pic.BackColor = Color.Yellow;
                                         }
                                         eventtemp2.Remove(devid);
@@ -376,7 +376,7 @@ namespace WindowsFormsApplication2
                                     {
                                         if (devid == deviceid)
                                         {
-                                            temp2.Height = 90 - ((90 * int.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
+                                            temp2.Height = 90 - ((90 * (int)float.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
                                             temp2pic.BackColor = Color.Yellow;
                                         }
                                         eventtemp2.Remove(devid);
@@ -390,7 +390,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        temp2.Height = 90 - ((90 * int.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
+                                        temp2.Height = 90 - ((90 * (int)float.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
                                         temp2pic.BackColor = Color.Green;
                                     }
                                     eventtemp2.Remove(devid);
@@ -405,7 +405,7 @@ namespace WindowsFormsApplication2
                                     {
                                         if (devid == deviceid)
                                         {
-                                            Humidity2.Height = 90 - ((90 * int.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
+                                            Humidity2.Height = 90 - ((90 * (int)float.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
                                             humiditi2pic.BackColor = Color.Yellow;
                                         }
                                         eventhumidity2.Remove(devid);
@@ -418,7 +418,7 @@ namespace WindowsFormsApplication2
                                     {
                                         if (devid == deviceid)
                                         {
-                                            Humidity2.Height = 90 - ((90 * int.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
+                                            Humidity2.Height = 90 - ((90 * (int)float.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
                                             humiditi2pic.BackColor = Color.Yellow;
                                         }
                                         eventhumidity2.Remove(devid);
@@ -432,7 +432,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        Humidity2.Height = 90 - ((90 * int.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
+                                        Humidity2.Height = 90 - ((90 * (int)float.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
                                         humiditi2pic.BackColor = Color.Green;
                                     }
                                     eventhumidity2.Remove(devid);
@@ -451,12 +451,11 @@ namespace WindowsFormsApplication2
                     int normaldevice = 0;
                     if (NumberOfBranch != "N/A" && NumberOfBranch != "iperror")
                     {
-                        // The branch currents come back as one comma list in branch order, and it
-                        // must have at least num entries.
+                        // The branch currents come back as one comma list in branch order.
                         string[] snr = NumberOfBranch.Split(',');
                         int num = int.Parse(snr[0]);
-                        // Entries that are never filled (read as "N/A" or "iperror") stay 0 and
-                        // therefore classify as normal below.
+                        // Entries that are never filled (read as "N/A" or "iperror", or missing from a
+                        // list shorter than num) stay 0 and therefore classify as normal below.
                         int[] currentvalue = new int[num];
                         string[] getcurrent = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", devid).Split(',');
 
@@ -465,7 +464,7 @@ namespace WindowsFormsApplication2
                         // Negative values are kept in currentvalue but not added to the total.
                         for (int i = 5; i <= (num + 4); i++)
                         {
-                            if (getcurrent[i - 5].ToString() != "N/A" && getcurrent[i - 5].ToString() != "iperror")
+                            if (i - 5 < getcurrent.Length && getcurrent[i - 5].ToString() != "N/A" && getcurrent[i - 5].ToString() != "iperror")
                             {
                                 currentvalue[i - 5] = int.Parse(getcurrent[i - 5].ToString());
                                 float TotalCurrent2 = float.Parse(getcurrent[i - 5].ToString());
@@ -597,10 +596,10 @@ namespace WindowsFormsApplication2
                             }
                         }
                     }
-                    // Slots 0 to 7 are scaled down by ten with integer division, so "165" becomes
-                    // "16". Slots that were not read stay "N/A".
+                    // The limit slots 0 to 5 are scaled down by ten with integer division, so "165"
+                    // becomes "16"; 6 and 7 are sensor readings. Slots that were not read stay "N/A".
                     string[] powerdetectvalue = new string[8];
-                    for (int i = 0; i <= 7; i++)
+                    for (int i = 0; i <= 5; i++)
                     {
                         powerdetectvalue[i] = "N/A";
                         if (getsensor[i].ToString() != "N/A" && getsensor[i].ToString() != "iperror")
@@ -683,7 +682,7 @@ namespace WindowsFormsApplication2
                                         {
                                             if (devid == deviceid)
                                             {
-                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue));
+                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue) / 10);
                                                 pictureBox10.BackColor = Color.Red;
                                             }
                                             eventcurrent.Remove(devid);
@@ -696,7 +695,7 @@ namespace WindowsFormsApplication2
                                         {
                                             if (devid == deviceid)
                                             {
-                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue));
+                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue) / 10);
                                                 pictureBox10.BackColor = Color.Yellow;
                                             }
                                             eventcurrent.Remove(devid);
@@ -709,7 +708,7 @@ namespace WindowsFormsApplication2
                                         {
                                             if (devid == deviceid)
                                             {
-                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue));
+                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue) / 10);
                                                 pictureBox10.BackColor = Color.Green;
                                             }
                                             eventcurrent.Remove(devid);

@@ -215,11 +215,12 @@ namespace WindowsFormsApplication2
                             for (int j = 1; j <= totalidd; j++)
                             {
                                 // Outlet j fills grid row j - 1, and the grid must already have
-                                // totalidd rows. The raw value is in hundredths.
+                                // totalidd rows. The raw value is in hundredths; one that reads
+                                // "N/A" shows "N/A".
                                 string linecurrent = pduadd(".1.3.6.1.4.1.17420.2.3." + j + ".2", deviceid);
                                 Invoke((MethodInvoker)delegate
                                 {
-                                    dataGridView1.Rows[j - 1].Cells[6].Value = (float.Parse(linecurrent) / 100).ToString();
+                                    dataGridView1.Rows[j - 1].Cells[6].Value = linecurrent != "N/A" ? (float.Parse(linecurrent) / 100).ToString() : linecurrent;
                                 });
                             }
                             Invoke((MethodInvoker)delegate
@@ -281,14 +282,15 @@ namespace WindowsFormsApplication2
                             // at 5 makes arrList[i], arrList[i + totaloutlet] and arrList[i +
                             // totaloutlet * 2] the three readings of outlet i - 4. With 8 outlets,
                             // outlet 1 uses indices 5, 13 and 21. xx2[i - 5] is the same outlet's
-                            // field in the comma list read before these blocks.
+                            // field in the comma list read before these blocks; an outlet the list
+                            // lacks shows "N/A".
                             for (int i = 5; i <= totaloutlet + 4; i++)
                             {
                                 string k1 = "N/A";  //current record
                                 string k2 = "N/A";   //max
                                 string k3 = "N/A";    //min
                                 string k4 = "N/A";
-                                if (xx2[i - 5].ToString() != "N/A")
+                                if (i - 5 < xx2.Length && xx2[i - 5].ToString() != "N/A")
                                 {
                                     k1 = (float.Parse(xx2[i - 5].ToString()) / 10).ToString();
                                     if (float.Parse(xx2[i - 5].ToString()) > 0)
@@ -301,7 +303,7 @@ namespace WindowsFormsApplication2
                                         current = current + (float.Parse(xx2[i - 5].ToString()) / 10);
                                     }
                                 }
-                                else
+                                else if (i - 5 < xx2.Length)
                                 {
                                     k1 = (xx2[i - 5].ToString());
                                 }
@@ -370,11 +372,13 @@ namespace WindowsFormsApplication2
                                 string[] xx3 = v2.Split(',');
 
                                 // arrList3 entries 5 and 6 are placed in swapped order, so .1.5.0
-                                // is shown before .1.4.0.
+                                // is shown before .1.4.0. An outlet current that reads "N/A" shows
+                                // "N/A".
                                 Invoke((MethodInvoker)delegate
                                 {
+                                    string outletcurrent = xx3[treeView1.SelectedNode.Index];
                                     this.deviceinfo.Text = string.Format("{0}\n\n{1}\n\n{2}\n\n\n\n{3}\n\n{4}\n\n{5}\n\n{6}\n\n{7}",
-                        arrList3[1].ToString(), arrList3[2].ToString(), arrList3[3].ToString(), arrList3[4].ToString(), arrList3[6].ToString(), arrList3[5].ToString(), arrList3[7].ToString(), (float.Parse(xx3[treeView1.SelectedNode.Index]) / 10).ToString());
+                        arrList3[1].ToString(), arrList3[2].ToString(), arrList3[3].ToString(), arrList3[4].ToString(), arrList3[6].ToString(), arrList3[5].ToString(), arrList3[7].ToString(), outletcurrent != "N/A" ? (float.Parse(outletcurrent) / 10).ToString() : outletcurrent);
                                 });
                             }
                             catch
@@ -642,7 +646,8 @@ namespace WindowsFormsApplication2
 
                                 // Integer division by 10 drops the fraction: "253" becomes 25. Each
                                 // pair of XX values is later used as a phase's warning/alarm limits.
-                                for (int i = 0; i <= 7; i++)
+                                // Only these limits, 0-5, are converted; 6 and 7 are sensor readings.
+                                for (int i = 0; i <= 5; i++)
                                 {
                                     XX[i] = "N/A";   //	voltage
                                     if ((arrList2[i].ToString() != "N/A") & (arrList2[i].ToString() != "iperror"))
@@ -742,7 +747,7 @@ namespace WindowsFormsApplication2
                                 humiditi1pic.BackColor = System.Drawing.Color.Green;
                                 // Bar height falls as the reading approaches the high limit x3.
                                 // Reading 25 with x3 = 50 gives 90 - 2250 / 50 = 45.
-                                temp1.Height = 90 - (90 * (int.Parse(arrList2[11].ToString())) / (int.Parse(x3))); //temp
+                                temp1.Height = 90 - (90 * ((int)float.Parse(arrList2[11].ToString())) / (int.Parse(x3))); //temp
                                 // A reading below the low limit v3 or above the high limit x3 is a
                                 // warning: the box turns yellow and num3 grows. num3 and num4 are only
                                 // ever incremented in this method, never reset.
@@ -752,7 +757,7 @@ namespace WindowsFormsApplication2
                                     num3 = num3 + 1;
                                 }
 
-                                Humidity1.Height = 90 - (90 * (int.Parse(arrList2[12].ToString())) / (int.Parse(x4))); //humidity
+                                Humidity1.Height = 90 - (90 * ((int)float.Parse(arrList2[12].ToString())) / (int.Parse(x4))); //humidity
                                 if ((float.Parse(arrList2[12].ToString()) < int.Parse(v4) || (float.Parse(arrList2[12].ToString()) > int.Parse(x4))))
                                 {
                                     humiditi1pic.BackColor = Color.Yellow;
@@ -772,7 +777,7 @@ namespace WindowsFormsApplication2
                                     // as is.
                                     if (result == "f")
                                     {
-                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[11].ToString()) * 9 / 5 + 32).ToString());
+                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", ((int)float.Parse(arrList2[11].ToString()) * 9 / 5 + 32).ToString());
                                     }
                                     else
                                     {
@@ -786,7 +791,7 @@ namespace WindowsFormsApplication2
 
                                     if (result == "f")
                                     {
-                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[11].ToString()) * 9 / 5 + 32).ToString());
+                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", ((int)float.Parse(arrList2[11].ToString()) * 9 / 5 + 32).ToString());
                                     }
                                     else
                                     {
@@ -806,7 +811,7 @@ namespace WindowsFormsApplication2
                                     }
                                     else if (result == "c")
                                         {
-                                        label13.Text = label13.Text + string.Format("{0}°C \r\n", ((int.Parse(arrList2[11].ToString()) - 32) * 5 / 9).ToString());
+                                        label13.Text = label13.Text + string.Format("{0}°C \r\n", (((int)float.Parse(arrList2[11].ToString()) - 32) * 5 / 9).ToString());
                                         }
                                     else 
                                     {
@@ -857,7 +862,7 @@ namespace WindowsFormsApplication2
 
                         // The arrList2 sensor 2 values are used only when version is "N/A", and
                         // only when both were read. Other units take the ats/ats2 readings in the
-                        // next branch.
+                        // next branch, also only when both were read.
                         if (arrList2[7].ToString() != "0" & arrList2[7].ToString() != "N/A" & arrList2[6].ToString() != "N/A" & version == "N/A")////temp2, humid2
                         {
 
@@ -867,15 +872,16 @@ namespace WindowsFormsApplication2
                                 humiditi2pic.BackColor = Color.Green;
                                 // Same scaling as sensor 1, with a 90-pixel bar: 30 with x5 = 60
                                 // gives 90 - 2700 / 60 = 45.
-                                temp2.Height = 90 - (90 * (int.Parse(arrList2[6].ToString())) / (int.Parse(x5))); //temp current
+                                temp2.Height = 90 - (90 * ((int)float.Parse(arrList2[6].ToString())) / (int.Parse(x5))); //temp current
                                 if ((float.Parse(arrList2[6].ToString()) < int.Parse(v5) || (float.Parse(arrList2[6].ToString()) > int.Parse(x5))))
                                 {
                                     temp2pic.BackColor = Color.Yellow;
                                     num3 = num3 + 1;
                                 }
 
-                                Humidity2.Height = 90 - (90 * (int.Parse(arrList2[7].ToString())) / (int.Parse(x6))); //humidity current
-                                if ((float.Parse(arrList2[7].ToString()) < int.Parse(v6) || (float.Parse(arrList2[7].ToString()) > int.Parse(x6))))
+                                Humidity2.Height = 90 - (90 * ((int)float.Parse(arrList2[7].ToString())) / (int.Parse(x6))); //humidity current
+                                // An unreadable low limit leaves the humidity unchecked.
+                                if (v6 != "N/A" && (float.Parse(arrList2[7].ToString()) < int.Parse(v6) || (float.Parse(arrList2[7].ToString()) > int.Parse(x6))))
                                 {
                                     humiditi2pic.BackColor = Color.Yellow;
                                     num3 = num3 + 1;
@@ -889,7 +895,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (result == "f")
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[6].ToString()) * 9 / 5 + 32).ToString());
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ((int)float.Parse(arrList2[6].ToString()) * 9 / 5 + 32).ToString());
                                     }
                                     else
                                     {
@@ -901,7 +907,7 @@ namespace WindowsFormsApplication2
 
                                     if (result == "f")
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(arrList2[6].ToString()) * 9 / 5 + 32).ToString());
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ((int)float.Parse(arrList2[6].ToString()) * 9 / 5 + 32).ToString());
                                     }
                                     else
                                     {
@@ -916,7 +922,7 @@ namespace WindowsFormsApplication2
                                     }
                                     else if (result == "c")
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", ((int.Parse(arrList2[6].ToString()) - 32) * 5 / 9).ToString());
+                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", (((int)float.Parse(arrList2[6].ToString()) - 32) * 5 / 9).ToString());
                                     }
                                     else
                                     {
@@ -927,7 +933,7 @@ namespace WindowsFormsApplication2
                                 label7.Text = label7.Text + string.Format("{0}%\r\n", arrList2[7]);
                             });
                         }
-                        else if (version != "N/A")
+                        else if (version != "N/A" & ats2 != "N/A" & ats != "N/A")
                         {
                            
                             Invoke((MethodInvoker)delegate
@@ -936,15 +942,15 @@ namespace WindowsFormsApplication2
                                 humiditi2pic.BackColor = Color.Green;
                                 // ats is sensor 2 temperature and ats2 its humidity here, checked
                                 // against the same v5/x5 and v6/x6 limits.
-                                temp2.Height = 90 - (90 * (int.Parse(ats.ToString())) / (int.Parse(x5))); //temp current
+                                temp2.Height = 90 - (90 * ((int)float.Parse(ats.ToString())) / (int.Parse(x5))); //temp current
                                 if ((float.Parse(ats.ToString()) < int.Parse(v5) || (float.Parse(ats.ToString()) > int.Parse(x5))))
                                 {
                                     temp2pic.BackColor = Color.Yellow;
                                     num3 = num3 + 1;
                                 }
 
-                                Humidity2.Height = 90 - (90 * (int.Parse(ats2.ToString())) / (int.Parse(x6))); //humidity current
-                                if ((float.Parse(ats2.ToString()) < int.Parse(v6) || (float.Parse(ats2) > int.Parse(x6))))
+                                Humidity2.Height = 90 - (90 * ((int)float.Parse(ats2.ToString())) / (int.Parse(x6))); //humidity current
+                                if (v6 != "N/A" && (float.Parse(ats2.ToString()) < int.Parse(v6) || (float.Parse(ats2) > int.Parse(x6))))
                                 {
                                     humiditi2pic.BackColor = Color.Yellow;
                                     num3 = num3 + 1;
@@ -957,7 +963,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (result == "f")
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(ats.ToString()) * 9 / 5 + 32).ToString());
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ((int)float.Parse(ats.ToString()) * 9 / 5 + 32).ToString());
                                     }
                                     else
                                     {
@@ -969,7 +975,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (result == "f")
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", (int.Parse(ats.ToString()) * 9 / 5 + 32).ToString());
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ((int)float.Parse(ats.ToString()) * 9 / 5 + 32).ToString());
                                     }
                                     else
                                     {
@@ -985,7 +991,7 @@ namespace WindowsFormsApplication2
                                     }
                                     else if (result == "c")
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", ((int.Parse(ats.ToString()) - 32) * 5 / 9).ToString());
+                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", (((int)float.Parse(ats.ToString()) - 32) * 5 / 9).ToString());
                                     }
                                     else
                                     {
@@ -1340,8 +1346,11 @@ namespace WindowsFormsApplication2
                                     for (int i = 0; i < currentBankCurrentArr.Length; i++)
                                     {
                                         // The phase 1 total adds every field and divides by 10:
-                                        // "12,30,8" gives 5 A.
-                                        phase1_curreunt = phase1_curreunt + Double.Parse(currentBankCurrentArr[i].ToString());
+                                        // "12,30,8" gives 5 A. A field that reads "N/A" adds nothing.
+                                        if (currentBankCurrentArr[i] != "N/A")
+                                        {
+                                            phase1_curreunt = phase1_curreunt + Double.Parse(currentBankCurrentArr[i].ToString());
+                                        }
                                     }
                               
                                     Invoke((MethodInvoker)delegate
@@ -1391,7 +1400,7 @@ namespace WindowsFormsApplication2
 
                                 Invoke((MethodInvoker)delegate
                                 {
-                                    if (XX[0] != "N/A")
+                                    if (XX[0] != "N/A" && XX[1] != "N/A")
                                     {
 
                                         // The bar is updated only when the alarm limit is non-zero.

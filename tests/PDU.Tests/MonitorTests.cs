@@ -49,6 +49,19 @@ namespace PDU.Tests
             File.WriteAllLines(file, lines.Where(l => !oids.Any(o => l.StartsWith(o + " "))).ToArray());
         }
 
+        /// <summary>
+        /// Gives one of a device's OIDs a type and value, adding the line if the device has none;
+        /// a null value removes it, and the device then answers "N/A" (noSuchName).
+        /// </summary>
+        void Answer(string ip, string oid, string type, string value)
+        {
+            string file = Path.Combine(Env.DeviceData, ip + ".txt");
+            if (!files.ContainsKey(file)) files[file] = File.ReadAllLines(file);
+            List<string> lines = File.ReadAllLines(file).Where(l => !l.StartsWith(oid + " ")).ToList();
+            if (value != null) lines.Add(oid + " " + type + " " + value);
+            File.WriteAllLines(file, lines);
+        }
+
         static T F<T>(AppRun app, string name)
         {
             return AppRun.Field<T>(app.Main, name);
@@ -216,6 +229,8 @@ namespace PDU.Tests
         {
             string ip = Env.Device1;
             Set(ip, E + ".1.2.14.0", "3,8,8");
+            // The first outlet's breaker rating, which the bar takes as its limit, does not answer.
+            Set(ip, E + ".1.3.31.1.2.0", "N/A,32,32,32,32,32,32,32");
             using (AppRun app = Open())
             {
                 Select(app, t => Group(t).Nodes[0]);
@@ -224,6 +239,8 @@ namespace PDU.Tests
                     double sum = Env.Value(ip, E + ".1.3.31." + bank + ".7.0").Split(',').Sum(v => double.Parse(v));
                     Assert.Equal((sum / 100) + " A", Text(app, "totalCurrent" + bank));
                 }
+                // The poll ran to its end, where it takes the unit's MAC address.
+                Assert.Equal(Env.Value(ip, E + ".1.2.3.0"), app.Get(() => F<string>(app, "mac")));
             }
         }
 
@@ -315,6 +332,18 @@ namespace PDU.Tests
                 Tick2(app);
                 Assert.Equal("0|All Device", app.Get(() => F<string>(app, "level") + "|" + F<string>(app, "groupname")));
                 Assert.Equal(2, app.Get(() => F<DataGridView>(app, "dataGridView3").Rows.Count));
+
+                // A device with fewer readings than outlets, one of which does not answer, is
+                // listed with the current it has (1.2 A + 8.5 A), and the status pass checks it:
+                // outlet 3 is over its warning limit (8 A).
+                Set(Env.Device1, E + ".1.2.6.0", "12,N/A,85");
+                Select(app, t => Group(t));
+                Assert.Equal(new[] { Env.Device1 + " 9.7", Env.Device2 + " " + Total(Env.Device2) },
+                    app.Get(() => F<DataGridView>(app, "dataGridView3").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + " " + r.Cells[4].Value).ToArray()));
+                Assert.Equal(9.7 + (double)Total(Env.Device2), double.Parse(Text(app, "label19")), 3);
+                Tick2(app);
+                Tick2(app);
+                Assert.Equal("0 1 1 0", Counters(app));
             }
         }
 
@@ -337,14 +366,15 @@ namespace PDU.Tests
         {
             string ip = Env.Device1;
             // An older unit (not the outlet-group model) whose outlet 4 current, sensor 2
-            // temperature and phase limits (overload of phase 1, both of phases 2 and 3) answer N/A.
+            // temperature and phase limits (overload of phase 1, both of phases 2 and 3) answer N/A,
+            // and whose sensor 2 humidity has a fraction.
             string outlets = "5,4,8,N/A,6,6,6,0,7,5,4,2,1,5,2,0,1,3,8,8,4,1,4,6";
             Set(ip, E + ".1.2.1.0", "1");
+            Answer(ip, E + ".1.2.8.1.0", "string", "40.5");
             Drop(ip, E + ".1.2.7.1.0", E + ".1.2.12.2.7.0", E + ".1.2.12.1.8.0", E + ".1.2.12.2.8.0", E + ".1.2.12.1.9.0", E + ".1.2.12.2.9.0");
+            Set(ip, E + ".1.2.6.0", outlets);
             using (AppRun app = Open())
             {
-                // Once the window has listed its groups, whose totals need every outlet's current.
-                Set(ip, E + ".1.2.6.0", outlets);
                 Select(app, t => Group(t).Nodes[0]);
                 DataGridView grid = F<DataGridView>(app, "dataGridView1");
                 Assert.Equal(outlets.Split(',').Select(v => v == "N/A" ? v : (float.Parse(v) / 10).ToString()), app.Get(() => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value).ToArray()));
@@ -366,6 +396,78 @@ namespace PDU.Tests
                 Assert.Equal("Device 8/10", Text(app, "phase1"));
                 Assert.Equal(85 - 85 * 96 / 100, app.Get(() => F<Control>(app, "TotalCurrent1image").Height));
                 Assert.Equal(Color.Yellow, app.Get(() => F<Control>(app, "pictureBox10").BackColor));
+
+                // A reading list shorter than the outlets: the outlets it lacks show N/A.
+                Set(ip, E + ".1.2.6.0", "5,4,8");
+                Tick1(app);
+                Assert.Equal(new[] { "0.5", "0.4", "0.8" }.Concat(Enumerable.Repeat("N/A", 21)), app.Get(() => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value.ToString()).ToArray()));
+            }
+        }
+
+        [Fact]
+        public void an_outlet_current_that_does_not_answer_shows_as_na_and_the_unit_total_counts_the_rest()
+        {
+            string ip = Env.Device1;
+            string[] currents = Env.Value(ip, E + ".1.2.6.0").Split(',');
+            currents[1] = "N/A";
+            Set(ip, E + ".1.2.6.0", string.Join(",", currents));
+            using (AppRun app = Open())
+            {
+                Select(app, t => Group(t).Nodes[0]);
+                Assert.Equal(currents.Where(v => v != "N/A").Sum(v => decimal.Parse(v)) / 10 + " A", Text(app, "totalCurrent1"));
+                Select(app, t => Group(t).Nodes[0].Nodes[1]);
+                Assert.EndsWith("\n\nN/A", app.Get(() => F<Control>(app, "deviceinfo").Text));
+            }
+        }
+
+        [Fact]
+        public void a_line_model_unit_shows_a_line_current_that_does_not_answer_as_na_and_the_rest_of_its_readings()
+        {
+            string ip = Env.Device1;
+            // The line model: line currents in hundredths, line 3 does not answer, and no second
+            // sensor.
+            Set(ip, E + ".1.2.1.0", "1");
+            Answer(ip, E + ".2.2.9.1", "string", "L1");
+            for (int n = 1; n <= 24; n++)
+            {
+                if (n != 3) Answer(ip, E + ".2.3." + n + ".2", "integer", (n * 100 + 50).ToString());
+            }
+            using (AppRun app = Open())
+            {
+                Select(app, t => Group(t).Nodes[0]);
+                DataGridView grid = F<DataGridView>(app, "dataGridView1");
+                Assert.Equal(Enumerable.Range(1, 24).Select(n => n == 3 ? "N/A" : (n + 0.5).ToString()), app.Get(() => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[6].Value.ToString()).ToArray()));
+                Assert.Equal("N/A|N/A", Text(app, "label6") + "|" + Text(app, "label7"));
+                Assert.Equal(Env.Value(ip, E + ".1.2.3.0"), app.Get(() => F<string>(app, "mac")));
+            }
+        }
+
+        [Fact]
+        public void fractional_sensor_readings_are_shown_and_judged_and_an_unreadable_limit_leaves_its_sensor_unjudged()
+        {
+            string ip = Env.Device1;
+            // Sensor 1's humidity (low limit 10) and sensor 2's temperature with a fraction.
+            Answer(ip, E + ".1.2.8.2.0", "string", "5.5");
+            Answer(ip, E + ".1.2.8.0", "string", "5.5");
+            Answer(ip, E + ".1.2.7.3.0", "string", "26.5");
+            using (AppRun app = Open())
+            {
+                DataGridView summary = F<DataGridView>(app, "dataGridView3");
+                Select(app, t => Group(t).Nodes[0]);
+                Assert.Equal("5.5%|26.5°C", Text(app, "label14") + "|" + Text(app, "label6"));
+                Assert.Equal(90 - 90 * 5 / 80, app.Get(() => F<Control>(app, "Humidity1").Height));
+                Assert.Equal(90 - 90 * 26 / 40, app.Get(() => F<Control>(app, "temp2").Height));
+                Select(app, t => Group(t));
+                Tick2(app);
+                Tick2(app);
+                Assert.Equal("0 1 1 0", Counters(app));
+                Assert.Equal(Env.Device1 + " Warning|" + Env.Device2 + " Overload", app.Get(() => string.Join("|", summary.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + r.Cells[3].Value.ToString()))));
+                Assert.Equal(90 - 90 * 5 / 80, app.Get(() => F<Control>(app, "Humidity1").Height));
+
+                // Sensor 2's humidity low limit does not answer: the humidity is shown unchecked.
+                Answer(ip, E + ".1.4.48.0", "integer", null);
+                Select(app, t => Group(t).Nodes[0]);
+                Assert.Equal("Humidity.2   N/A/80|" + Env.Value(ip, E + ".1.2.8.3.0") + "%", Text(app, "label5") + "|" + Text(app, "label7"));
             }
         }
 
@@ -388,6 +490,15 @@ namespace PDU.Tests
                 Assert.Equal(Env.Device1 + " Warning|" + Env.Device2 + " Overload", app.Get(() => string.Join("|", summary.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + r.Cells[3].Value.ToString()))));
                 // Device1 is the device on screen: its bar masks all but 96 of 100.
                 Assert.Equal(85 - 85 * 96 / 100, app.Get(() => F<Control>(app, "TotalCurrent1image").Height));
+                Assert.Equal(Color.Yellow, app.Get(() => F<Control>(app, "pictureBox10").BackColor));
+
+                // Device2 on screen draws 35 A on phase 1, over its own warning limit (32 A) and
+                // under its overload limit (40 A): its bar masks all but 35 of 40.
+                Set(Env.Device2, E + ".1.3.7.0", "3500");
+                Select(app, t => Group(t).Nodes[1]);
+                Tick2(app);
+                Tick2(app);
+                Assert.Equal(85 - 85 * 3500 / 400 / 10, app.Get(() => F<Control>(app, "TotalCurrent1image").Height));
                 Assert.Equal(Color.Yellow, app.Get(() => F<Control>(app, "pictureBox10").BackColor));
             }
         }
