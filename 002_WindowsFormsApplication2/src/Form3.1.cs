@@ -111,8 +111,10 @@ namespace WindowsFormsApplication2
                             deviceid = "";
                             // Changing the thread culture alone does not relabel existing
                             // controls. Clearing them and running InitializeComponent again
-                            // rebuilds every control under the new culture. If the table has
-                            // several rows, each matching row repeats this and the last one wins.
+                            // rebuilds every control under the new culture; the old timers go
+                            // with their container first, so only the new ones poll. If the table
+                            // has several rows, each matching row repeats this and the last one wins.
+                            this.components.Dispose();
                             this.Controls.Clear();
                             this.InitializeComponent();
 
@@ -123,6 +125,7 @@ namespace WindowsFormsApplication2
                             Thread.CurrentThread.CurrentUICulture = new CultureInfo("zh-TW");
                             Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-TW");
                             deviceid = "";
+                            this.components.Dispose();
                             this.Controls.Clear();
                             this.InitializeComponent();
                         }
@@ -131,6 +134,7 @@ namespace WindowsFormsApplication2
                             System.Threading.Thread.CurrentThread.CurrentUICulture = new CultureInfo("ru");
                             System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("ru");
                             deviceid = "";
+                            this.components.Dispose();
                             this.Controls.Clear();
                             this.InitializeComponent();
 
@@ -141,6 +145,7 @@ namespace WindowsFormsApplication2
                             System.Threading.Thread.CurrentThread.CurrentUICulture = new CultureInfo("zh-Hans");
                             System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-Hans");
                             deviceid = "";
+                            this.components.Dispose();
                             this.Controls.Clear();
                             this.InitializeComponent();
                         }
@@ -149,6 +154,7 @@ namespace WindowsFormsApplication2
                             System.Threading.Thread.CurrentThread.CurrentUICulture = new CultureInfo("ja");
                             System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("ja");
                             deviceid = "";
+                            this.components.Dispose();
                             this.Controls.Clear();
                             this.InitializeComponent();
                         }
@@ -200,9 +206,12 @@ namespace WindowsFormsApplication2
 
 
 
-                // The bitwise | evaluates both sides. Only when the form is taller than 745 and
-                // wider than 1210 are the timers enabled, the counters reset and the layout tags
-                // recorded. Otherwise all of these keep whatever state they had before.
+                // The timers run at any size, so polling resumes when a window that stopped it
+                // closes. The bitwise | evaluates both sides. Only when the form is taller than 745
+                // and wider than 1210 are the counters reset and the layout tags recorded.
+                // Otherwise these keep whatever state they had before.
+                timer1.Enabled = true;
+                timer2.Enabled = true;
                 if (this.Height <= 745 | this.Width <= 1210)
                 {
 
@@ -213,8 +222,6 @@ namespace WindowsFormsApplication2
                     this.AutoScroll = false;
                     //用来记录窗口原来的大小
                     dataGridView3.Rows.Clear();
-                    timer1.Enabled = true;
-                    timer2.Enabled = true;
 
                     num1 = 0; num2 = 0;
                     level = "";

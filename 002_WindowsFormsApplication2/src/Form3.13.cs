@@ -500,8 +500,9 @@ namespace WindowsFormsApplication2
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en");
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en");
             // Clearing and re-running InitializeComponent rebuilds every control under the new
-            // culture so the localized resources are loaded again. form1_Load then fills them
-            // again.
+            // culture so the localized resources are loaded again; the old timers go with their
+            // container first, so only the new ones poll. form1_Load then fills them again.
+            this.components.Dispose();
             this.Controls.Clear();
             this.InitializeComponent();
             form1_Load(sender, e);
@@ -511,6 +512,7 @@ namespace WindowsFormsApplication2
         {
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-TW");
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("zh-TW");
+            this.components.Dispose();
             this.Controls.Clear();
             this.InitializeComponent();
             form1_Load(sender, e);
@@ -520,6 +522,7 @@ namespace WindowsFormsApplication2
         {
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("ru");
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ru");
+            this.components.Dispose();
             this.Controls.Clear();
             this.InitializeComponent();
             form1_Load(sender, e);

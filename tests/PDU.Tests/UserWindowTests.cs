@@ -786,6 +786,61 @@ namespace PDU.Tests
             }
         }
 
+        static string Running(AppRun app, System.Windows.Forms.Timer[] timers)
+        {
+            return app.Get(() => string.Join(" ", timers.Select(t => t.Enabled)));
+        }
+
+        static System.Windows.Forms.Timer[] Timers(AppRun app, Form3 w)
+        {
+            return app.Get(() => new[] { F<System.Windows.Forms.Timer>(w, "timer1"), F<System.Windows.Forms.Timer>(w, "timer2") });
+        }
+
+        [Fact]
+        public void a_change_of_language_relabels_the_user_window_and_only_its_new_timers_poll()
+        {
+            Users("0");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                // The Language menu's items, then the language settings, which store the choice.
+                foreach (var choice in new[] { ("rUSSIANToolStripMenuItem", "Устройство"), ("englishToolStripMenuItem", "Device"), ("languagesToolStripMenuItem", "Устройство") })
+                {
+                    // The timers run, as the window's load leaves them; the reload creates new ones.
+                    System.Windows.Forms.Timer[] timers = Timers(app, w);
+                    app.Do(() => { foreach (System.Windows.Forms.Timer t in timers) t.Enabled = true; });
+                    Menu(app, w, choice.Item1);
+                    if (choice.Item1 == "languagesToolStripMenuItem")
+                    {
+                        languages language = app.WaitForForm<languages>();
+                        app.Do(() => AppRun.Field<RadioButton>(language, "russianradioButton").Checked = true);
+                        app.Post(() => AppRun.Field<Button>(language, "savebutton").PerformClick());
+                    }
+                    Env.WaitFor(() => app.Get(() => F<ToolStripMenuItem>(w, "deviceToolStripMenuItem").Text) == choice.Item2, 60, "the window in " + choice.Item2);
+                    Assert.Equal("False False True True", Running(app, timers.Concat(Timers(app, w)).ToArray()));
+                    StopTimers(app, w);
+                }
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void a_user_window_smaller_than_its_layout_polls_again_when_a_device_window_closes()
+        {
+            Users("1");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                app.Do(() => w.Size = new System.Drawing.Size(1000, 700));
+                Menu(app, w, "addDeviceToolStripMenuItem");
+                deviceadddevice add = app.WaitForForm<deviceadddevice>();
+                Assert.Equal("False False", Running(app, Timers(app, w)));
+                app.Do(() => add.Close());
+                Assert.Equal("True True", Running(app, Timers(app, w)));
+                StopTimers(app, w);
+            }
+        }
+
         /// <summary>Clicks one of the window's menu items (Post: some open a modal window).</summary>
         static void Menu(AppRun app, Form3 w, string item)
         {
