@@ -450,6 +450,7 @@ namespace WindowsFormsApplication2
             {
                 MessageBox.Show(ee.Message);
             }
+            finally { conn.Close(); }
 
 
         }

@@ -414,9 +414,8 @@ namespace WindowsFormsApplication2
 
                                             String sv = "0";
                                             string string1 = pduadd(".1.3.6.1.4.1.17420.2.3." + i1 + ".2", ip);
-                                            // A missing input counts as 0 here, unlike the tenths
-                                            // branch above.
-                                            if (string1 != "N/A") { sv = string1; }
+                                            // An input that reads "N/A" or "iperror" counts as 0.
+                                            if (string1 != "N/A" & string1 != "iperror") { sv = string1; }
                                             currenta[i1 - 1] = sv;
 
                                         }
@@ -459,6 +458,7 @@ namespace WindowsFormsApplication2
             {
                 MessageBox.Show("savegroup"+k.Message);
             }
+            finally { conn.Close(); }
 
         }
         private void savegroupdatabase(string groupname,string current)

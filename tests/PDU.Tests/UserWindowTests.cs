@@ -293,6 +293,13 @@ namespace PDU.Tests
                 Env.WaitFor(() => Env.Sql("select * from groupinfo").Rows.Count == 2, 30, "the second groupinfo row");
                 Assert.Equal(total, double.Parse(Env.Sql("select curent from groupinfo order by rowid").Rows[1][0].ToString()), 3);
                 Assert.Empty(app.Messages);
+
+                // A save that fails (here Device1 does not answer its input count) leaves no
+                // connection open.
+                Answer(Env.Device1, E + ".1.2.5.0", "string", null);
+                int before = Env.OpenConnections();
+                app.Do(() => Env.Call(w, "savegroupdata"));
+                Assert.Equal(before, Env.OpenConnections());
             }
         }
 
