@@ -494,10 +494,11 @@ namespace WindowsFormsApplication2
                         if (MyDataReader[0].ToString() == "mysql")
                         {
                             /*------------mysql-------------------*/
+                            MySqlConnection myConnection1 = null;
                             try
                             {
                                 string strcon1 = "server=" + MyDataReader[1].ToString() + ";uid=" + MyDataReader[3].ToString() + ";pwd=" + MyDataReader[4].ToString() + ";database=" + MyDataReader[2].ToString() + "";
-                                MySqlConnection myConnection1 = new MySqlConnection(strcon1);
+                                myConnection1 = new MySqlConnection(strcon1);
                                 MySqlCommand cmdMySql1 = myConnection1.CreateCommand();
                                 myConnection1.Open();
                                 cmdMySql1.CommandText = "insert into groupinfo(groupname,grouptime,curent) values (@groupname,@grouptime,@curent)";
@@ -527,15 +528,20 @@ namespace WindowsFormsApplication2
                                 }
 
                             }
+                            finally
+                            {
+                                if (myConnection1 != null) myConnection1.Close();
+                            }
                             /*------------mysql-------------------*/
                         }
                         else if (MyDataReader[0].ToString() == "mssql")
                         {
                             /*------------mssql-------------------*/
+                            SqlConnection myConnection = null;
                             try
                             {
                                 string strcon = "server=" + MyDataReader[1].ToString() + ";uid=" + MyDataReader[3].ToString() + ";pwd=" + MyDataReader[4].ToString() + ";database=" + MyDataReader[2].ToString() + "";
-                                SqlConnection myConnection = new SqlConnection(strcon);
+                                myConnection = new SqlConnection(strcon);
                                 SqlCommand cmdMySql = myConnection.CreateCommand();
                                 myConnection.Open();
                                 cmdMySql.CommandText = "insert into groupinfo(groupname,grouptime,curent)  values (@groupname,@grouptime,@curent)";
@@ -562,6 +568,10 @@ namespace WindowsFormsApplication2
                                     Close();
                                 }
 
+                            }
+                            finally
+                            {
+                                if (myConnection != null) myConnection.Close();
                             }
                             /*------------mssql-------------------*/
                         }

@@ -303,6 +303,27 @@ namespace PDU.Tests
             }
         }
 
+        [Theory]
+        [InlineData("MySql")]
+        [InlineData("MsSql")]
+        public void the_group_total_is_stored_on_MySQL_or_SQL_Server_and_leaves_no_connection_open(string source)
+        {
+            Env.Call(typeof(LogViewTests), source, 0);
+            Alice("0");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                int before = Env.OpenConnections();
+                // timer1 runs this on a thread of its own.
+                app.Do(() => Env.Call(w, "savegroupdata"));
+                Assert.Equal(before, Env.OpenConnections());
+                DataTable stored = source == "MySql" ? Env.MySql("select groupname, curent from groupinfo") : (DataTable)Env.Call(typeof(DataDialogTests), "SqlServer", "select groupname, curent from groupinfo", new string[0]);
+                Assert.Equal("group", stored.Rows.Cast<DataRow>().Single()[0]);
+                Assert.Equal((double)(Total(Env.Device1) + Total(Env.Device2)), double.Parse(stored.Rows[0][1].ToString()), 3);
+                Assert.Empty(app.Messages);
+            }
+        }
+
         [Fact]
         public void outlet_and_line_currents_that_do_not_answer_show_as_NA()
         {
