@@ -414,9 +414,8 @@ namespace WindowsFormsApplication2
 
                                             String sv = "0";
                                             string string1 = pduadd(".1.3.6.1.4.1.17420.2.3." + i1 + ".2", ip);
-                                            // A missing input counts as 0 here, unlike the tenths
-                                            // branch above.
-                                            if (string1 != "N/A") { sv = string1; }
+                                            // An input that reads "N/A" or "iperror" counts as 0.
+                                            if (string1 != "N/A" & string1 != "iperror") { sv = string1; }
                                             currenta[i1 - 1] = sv;
 
                                         }
@@ -459,6 +458,7 @@ namespace WindowsFormsApplication2
             {
                 MessageBox.Show("savegroup"+k.Message);
             }
+            finally { conn.Close(); }
 
         }
         private void savegroupdatabase(string groupname,string current)
@@ -494,10 +494,11 @@ namespace WindowsFormsApplication2
                         if (MyDataReader[0].ToString() == "mysql")
                         {
                             /*------------mysql-------------------*/
+                            MySqlConnection myConnection1 = null;
                             try
                             {
                                 string strcon1 = "server=" + MyDataReader[1].ToString() + ";uid=" + MyDataReader[3].ToString() + ";pwd=" + MyDataReader[4].ToString() + ";database=" + MyDataReader[2].ToString() + "";
-                                MySqlConnection myConnection1 = new MySqlConnection(strcon1);
+                                myConnection1 = new MySqlConnection(strcon1);
                                 MySqlCommand cmdMySql1 = myConnection1.CreateCommand();
                                 myConnection1.Open();
                                 cmdMySql1.CommandText = "insert into groupinfo(groupname,grouptime,curent) values (@groupname,@grouptime,@curent)";
@@ -527,15 +528,20 @@ namespace WindowsFormsApplication2
                                 }
 
                             }
+                            finally
+                            {
+                                if (myConnection1 != null) myConnection1.Close();
+                            }
                             /*------------mysql-------------------*/
                         }
                         else if (MyDataReader[0].ToString() == "mssql")
                         {
                             /*------------mssql-------------------*/
+                            SqlConnection myConnection = null;
                             try
                             {
                                 string strcon = "server=" + MyDataReader[1].ToString() + ";uid=" + MyDataReader[3].ToString() + ";pwd=" + MyDataReader[4].ToString() + ";database=" + MyDataReader[2].ToString() + "";
-                                SqlConnection myConnection = new SqlConnection(strcon);
+                                myConnection = new SqlConnection(strcon);
                                 SqlCommand cmdMySql = myConnection.CreateCommand();
                                 myConnection.Open();
                                 cmdMySql.CommandText = "insert into groupinfo(groupname,grouptime,curent)  values (@groupname,@grouptime,@curent)";
@@ -562,6 +568,10 @@ namespace WindowsFormsApplication2
                                     Close();
                                 }
 
+                            }
+                            finally
+                            {
+                                if (myConnection != null) myConnection.Close();
                             }
                             /*------------mssql-------------------*/
                         }

@@ -293,6 +293,34 @@ namespace PDU.Tests
                 Env.WaitFor(() => Env.Sql("select * from groupinfo").Rows.Count == 2, 30, "the second groupinfo row");
                 Assert.Equal(total, double.Parse(Env.Sql("select curent from groupinfo order by rowid").Rows[1][0].ToString()), 3);
                 Assert.Empty(app.Messages);
+
+                // A save that fails (here Device1 does not answer its input count) leaves no
+                // connection open.
+                Answer(Env.Device1, E + ".1.2.5.0", "string", null);
+                int before = Env.OpenConnections();
+                app.Do(() => Env.Call(w, "savegroupdata"));
+                Assert.Equal(before, Env.OpenConnections());
+            }
+        }
+
+        [Theory]
+        [InlineData("MySql")]
+        [InlineData("MsSql")]
+        public void the_group_total_is_stored_on_MySQL_or_SQL_Server_and_leaves_no_connection_open(string source)
+        {
+            Env.Call(typeof(LogViewTests), source, 0);
+            Alice("0");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                int before = Env.OpenConnections();
+                // timer1 runs this on a thread of its own.
+                app.Do(() => Env.Call(w, "savegroupdata"));
+                Assert.Equal(before, Env.OpenConnections());
+                DataTable stored = source == "MySql" ? Env.MySql("select groupname, curent from groupinfo") : (DataTable)Env.Call(typeof(DataDialogTests), "SqlServer", "select groupname, curent from groupinfo", new string[0]);
+                Assert.Equal("group", stored.Rows.Cast<DataRow>().Single()[0]);
+                Assert.Equal((double)(Total(Env.Device1) + Total(Env.Device2)), double.Parse(stored.Rows[0][1].ToString()), 3);
+                Assert.Empty(app.Messages);
             }
         }
 
@@ -786,6 +814,61 @@ namespace PDU.Tests
                 app.Answer = DialogResult.Yes;
                 AssertViewsClose(app, w, source + " without the log tables");
                 Assert.Contains(app.Messages, m => m.EndsWith("Do you want to modify database settings?"));
+            }
+        }
+
+        static string Running(AppRun app, System.Windows.Forms.Timer[] timers)
+        {
+            return app.Get(() => string.Join(" ", timers.Select(t => t.Enabled)));
+        }
+
+        static System.Windows.Forms.Timer[] Timers(AppRun app, Form3 w)
+        {
+            return app.Get(() => new[] { F<System.Windows.Forms.Timer>(w, "timer1"), F<System.Windows.Forms.Timer>(w, "timer2") });
+        }
+
+        [Fact]
+        public void a_change_of_language_relabels_the_user_window_and_only_its_new_timers_poll()
+        {
+            Users("0");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                // The Language menu's items, then the language settings, which store the choice.
+                foreach (var choice in new[] { ("rUSSIANToolStripMenuItem", "Устройство"), ("englishToolStripMenuItem", "Device"), ("languagesToolStripMenuItem", "Устройство") })
+                {
+                    // The timers run, as the window's load leaves them; the reload creates new ones.
+                    System.Windows.Forms.Timer[] timers = Timers(app, w);
+                    app.Do(() => { foreach (System.Windows.Forms.Timer t in timers) t.Enabled = true; });
+                    Menu(app, w, choice.Item1);
+                    if (choice.Item1 == "languagesToolStripMenuItem")
+                    {
+                        languages language = app.WaitForForm<languages>();
+                        app.Do(() => AppRun.Field<RadioButton>(language, "russianradioButton").Checked = true);
+                        app.Post(() => AppRun.Field<Button>(language, "savebutton").PerformClick());
+                    }
+                    Env.WaitFor(() => app.Get(() => F<ToolStripMenuItem>(w, "deviceToolStripMenuItem").Text) == choice.Item2, 60, "the window in " + choice.Item2);
+                    Assert.Equal("False False True True", Running(app, timers.Concat(Timers(app, w)).ToArray()));
+                    StopTimers(app, w);
+                }
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void a_user_window_smaller_than_its_layout_polls_again_when_a_device_window_closes()
+        {
+            Users("1");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                app.Do(() => w.Size = new System.Drawing.Size(1000, 700));
+                Menu(app, w, "addDeviceToolStripMenuItem");
+                deviceadddevice add = app.WaitForForm<deviceadddevice>();
+                Assert.Equal("False False", Running(app, Timers(app, w)));
+                app.Do(() => add.Close());
+                Assert.Equal("True True", Running(app, Timers(app, w)));
+                StopTimers(app, w);
             }
         }
 
