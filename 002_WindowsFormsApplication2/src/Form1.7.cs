@@ -49,11 +49,11 @@ namespace WindowsFormsApplication2
             treeView1.Nodes.Add("All Device");
             OleDbConnection Conn = new OleDbConnection();
             Conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";
-            // The open is outside the try, so a missing or locked pdu.mdb throws out of the
-            // handler. After that, the tree is left holding only "All Device".
-            Conn.Open();
+            // The open is inside the try, so a missing or locked pdu.mdb is reported by the
+            // message box below and the reload still runs.
             try
             {
+                Conn.Open();
                 // Group nodes start at index 1 because node 0 is "All Device". This counter must
                 // track the index of the group node just added.
                 int loginfo = 1;
@@ -174,9 +174,10 @@ namespace WindowsFormsApplication2
                 Conn.Close();
   
             }
-            catch(Exception e1){}
+            catch(Exception e1){ MessageBox.Show(e1.Message); }
+            finally { Conn.Close(); }
             // Runs the load routine whether or not the rebuild succeeded, because the catch above
-            // swallows all errors.
+            // only reports the error.
             form1_Load(sender, e);
         }
 
@@ -202,9 +203,9 @@ namespace WindowsFormsApplication2
             string date222 = "";
             OleDbConnection Conn = new OleDbConnection();
             Conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";
-            Conn.Open();
             try
             {
+                Conn.Open();
                 OleDbCommand cmd = new OleDbCommand();
                 cmd.CommandType = CommandType.Text;
                 cmd.Connection = Conn;
@@ -238,10 +239,10 @@ namespace WindowsFormsApplication2
                                 {
                                     DateTime time = dateTimePicker10.Value;
                                     // "MM" gives two digits and int.Parse drops the zero, so March
-                                    // becomes 3. Only the month is compared, so matching months of
-                                    // every year are returned.
+                                    // becomes 3. The year is compared too, so only that month of the
+                                    // picker's year is returned.
                                     date11 = (time.ToString("MM"));
-                                    MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' ORDER BY eventtime DESC ";
+                                    MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' AND year(eventtime) = @year ORDER BY eventtime DESC ";
                                 }
                                 else
                                 {
@@ -260,6 +261,7 @@ namespace WindowsFormsApplication2
                                     MyConString1 = "Select * from events where  eventtime BETWEEN '" + date11 + "' AND '" + date222 + "' ORDER BY eventtime DESC";
                                 }
                                 MySqlDataAdapter dataAdapter = new MySqlDataAdapter(MyConString1, connection);
+                                dataAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker10.Value.Year);
                                 DataTable dataTable = new DataTable("log");
                                 dataAdapter.Fill(dataTable);
                                 dataGridView5.DataSource = dataTable;  //绑定数据源显示数据
@@ -298,7 +300,7 @@ namespace WindowsFormsApplication2
                                 {
                                     DateTime time = dateTimePicker10.Value;
                                     date11 = (time.ToString("MM"));
-                                    MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' ORDER BY eventtime DESC";
+                                    MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' AND year(eventtime) = @year ORDER BY eventtime DESC";
                                 }
                                 else
                                 {
@@ -311,6 +313,7 @@ namespace WindowsFormsApplication2
                                     MyConString1 = "Select * from events where  eventtime BETWEEN '" + date11 + "' AND '" + date222 + "' ORDER BY eventtime DESC";
                                 }
                                 SqlDataAdapter dataAdapter = new SqlDataAdapter(MyConString1, connection);
+                                dataAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker10.Value.Year);
                                 DataTable dataTable = new DataTable("log");
                                 dataAdapter.Fill(dataTable);
                                 dataGridView5.DataSource = dataTable;  //绑定数据源显示数据
@@ -344,7 +347,7 @@ namespace WindowsFormsApplication2
                         {
                             DateTime time = dateTimePicker10.Value;
                             date11 = (time.ToString("MM"));
-                            MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' ORDER BY eventtime DESC";
+                            MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' AND year(eventtime) = ? ORDER BY eventtime DESC";
                         }
                         else
                         {
@@ -358,11 +361,13 @@ namespace WindowsFormsApplication2
                         }
                         OleDbConnection connection = new OleDbConnection(ConnectionString);
                         OleDbCommand command = new OleDbCommand(MyConString1, connection);
+                        if (radioButton7.Checked == true)
+                            command.Parameters.AddWithValue("?", dateTimePicker10.Value.Year);
                         connection.Open();
                         command.CommandType = CommandType.Text;
                         OleDbDataAdapter dataAdapter = new OleDbDataAdapter(command);
                         DataTable dataTable = new DataTable();
-                        dataAdapter.Fill(dataTable);
+                        try { dataAdapter.Fill(dataTable); } finally { connection.Close(); }
                         dataGridView5.DataSource = dataTable;  //绑定数据源显示数据
                         connection.Close();
                     }
@@ -370,7 +375,7 @@ namespace WindowsFormsApplication2
             }
             catch (Exception e1)
             {
- 
+                MessageBox.Show(e1.Message);
             }
             finally
             {
