@@ -71,9 +71,9 @@ namespace WindowsFormsApplication2
                     MyConnection = new OleDbConnection();
                     MyConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + @"C:\pdu.mdb";
 
-                    MyConnection.Open();
                     try
                     {
+                        MyConnection.Open();
 
                         myCommand = new OleDbCommand();
                         myCommand.CommandType = System.Data.CommandType.Text;
@@ -111,24 +111,24 @@ namespace WindowsFormsApplication2
 
                                                 if (page.Text == "1")
                                                 {
-                                                    cmd3 = "Select  * from groupinfo  LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    cmd3 = "Select  * from groupinfo  ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
 
                                                 else
                                                 {
-                                                    cmd3 = "Select  * from groupinfo    LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    cmd3 = "Select  * from groupinfo    ORDER BY grouptime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
                                             }
                                             else
                                             {
                                                 if (page.Text == "1")
                                                 {
-                                                    cmd3 = "Select  * from groupinfo  where groupname= @groupname LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    cmd3 = "Select  * from groupinfo  where groupname= @groupname ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
 
                                                 else
                                                 {
-                                                    cmd3 = "Select  * from groupinfo  where groupname= @groupname LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    cmd3 = "Select  * from groupinfo  where groupname= @groupname ORDER BY grouptime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
 
                                             }
@@ -189,11 +189,11 @@ namespace WindowsFormsApplication2
                                             string cmd3 = "";
                                             if (groupname == "All Device")
                                             {
-                                                cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] )";
+                                                cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                             }
                                             else
                                             {
-                                                cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= @groupname AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= @groupname ORDER BY [grouptime] )";
+                                                cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= @groupname AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= @groupname ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                             }
 
                                             SqlDataAdapter adapter = new SqlDataAdapter(cmd3, myConn);
@@ -247,12 +247,12 @@ namespace WindowsFormsApplication2
                                     if (groupname == "All Device")
                                     {
 
-                                        cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] )";
+                                        cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                     }
                                     else
                                     {
 
-                                        cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= ? AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= ? ORDER BY [grouptime] )";
+                                        cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= ? AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= ? ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                     }
 
                                     OleDbConnection conn = new OleDbConnection(connect);
@@ -314,9 +314,9 @@ namespace WindowsFormsApplication2
                     MyConnection = new OleDbConnection();
                     MyConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + @"C:\pdu.mdb";
 
-                    MyConnection.Open();
                     try
                     {
+                        MyConnection.Open();
 
                         myCommand = new OleDbCommand();
                         myCommand.CommandType = System.Data.CommandType.Text;
@@ -356,16 +356,16 @@ namespace WindowsFormsApplication2
                                             if (page.Text == "1")
                                             {
 
-                                                cmd3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                cmd3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid ORDER BY pdudate LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                             }
 
                                             else
                                             {
 
-                                                cmd3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                cmd3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid ORDER BY pdudate LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
                                             }
                                             if (level == "2")
-                                                cmd3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                cmd3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY pdutime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
 
                                             MySql.Data.MySqlClient.MySqlDataAdapter adapter = new MySqlDataAdapter(cmd3, myConn);
@@ -432,9 +432,9 @@ namespace WindowsFormsApplication2
                                             SqlConnection myConn = new SqlConnection(connStr);
                                             SqlCommand myCmd = myConn.CreateCommand();
                                             myConn.Open();
-                                            string cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= @deviceid ORDER BY [pdudate] )";
+                                            string cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= @deviceid ORDER BY [pdudate] ) ORDER BY [pdudate]";
                                             if (level == "2")
-                                                cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] )";
+                                                cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] ) ORDER BY [pdutime]";
 
 
 
@@ -505,7 +505,7 @@ namespace WindowsFormsApplication2
                                     }
                                     else
                                     {
-                                        cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= ? ORDER BY [pdudate] )";
+                                        cmd3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= ? ORDER BY [pdudate] ) ORDER BY [pdudate]";
                                         OleDbConnection conn = new OleDbConnection(connect);
                                         OleDbCommand cmd = new OleDbCommand(cmd3, conn);
                                         cmd.Parameters.AddWithValue("?", deviceid);

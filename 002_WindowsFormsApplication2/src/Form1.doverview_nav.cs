@@ -87,12 +87,12 @@ namespace WindowsFormsApplication2
                     if (groupname != "")
                     {
                         label32.Text = "Hotname:         " + groupname;
-                        // Opened before the try, so an exception from opening the local file is
-                        // not handled by the catch below and leaves this handler.
-                        Conn.Open();
+                        // Opened in the try, so an exception from opening the local file is
+                        // shown by the catch below.
 
                         try
                         {
+                            Conn.Open();
 
 
                             cmd = new OleDbCommand();
@@ -151,12 +151,12 @@ namespace WindowsFormsApplication2
                                             {
                                                 // MySQL takes the row cap as LIMIT at the end of the
                                                 // query. The SQL Server and Access queries put TOP n
-                                                // right after SELECT.
-                                                strCmd = "Select * from groupinfo " + "LIMIT " + comboBox2.SelectedItem.ToString();
+                                                // right after SELECT. All take the earliest rows.
+                                                strCmd = "Select * from groupinfo " + "ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString();
                                             }
                                             else
                                             {
-                                                strCmd = "Select * from groupinfo where groupname= @groupname LIMIT " + comboBox2.SelectedItem.ToString();
+                                                strCmd = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString();
                                             }
 
                                             MySqlDataAdapter sda = new MySqlDataAdapter(strCmd, conn);
@@ -338,6 +338,7 @@ namespace WindowsFormsApplication2
                         }
                         catch (Exception m)
                         {
+                            MessageBox.Show(m.Message);
                         }
                         finally
                         {
@@ -355,12 +356,12 @@ namespace WindowsFormsApplication2
                     if (deviceid != "")
                     {
                         label32.Text = "Hotname:         " + deviceid;
-                        // As at the group level, the open sits outside the try, so a failure to
-                        // open the local file is not caught by the handlers below.
-                        Conn.Open();
+                        // As at the group level, the open sits in the try, so a failure to
+                        // open the local file is shown by the catch below.
 
                         try
                         {
+                            Conn.Open();
 
 
                             cmd = new OleDbCommand();
@@ -397,9 +398,9 @@ namespace WindowsFormsApplication2
                                             // The seven selected columns set the grid's column
                                             // indexes. Date, Current, Voltage, Freq., PF, Temp.
                                             // and Humidity below follow that order.
-                                            String strCmd = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo " + "where ip= @ip LIMIT " + comboBox2.SelectedItem.ToString();
+                                            String strCmd = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo " + "where ip= @ip ORDER BY pdudate LIMIT " + comboBox2.SelectedItem.ToString();
                                             if (level == "2")
-                                                strCmd = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname LIMIT " + comboBox2.SelectedItem.ToString();
+                                                strCmd = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime LIMIT " + comboBox2.SelectedItem.ToString();
 
                                             MySqlDataAdapter sda = new MySqlDataAdapter(strCmd, conn);
                                             // MySqlClient binds parameters by name, so "@ip" here
@@ -735,10 +736,10 @@ namespace WindowsFormsApplication2
                         // The label shows the group name before any query runs, so it changes even
                         // if loading fails.
                         label32.Text = "Hotname:         " + groupname;
-                        Conn.Open();
 
                         try
                         {
+                            Conn.Open();
 
 
                             cmd = new OleDbCommand();
@@ -958,10 +959,10 @@ namespace WindowsFormsApplication2
                     {
 
                         label32.Text = "Hotname:         " + deviceid;
-                        Conn.Open();
 
                         try
                         {
+                            Conn.Open();
 
 
                             cmd = new OleDbCommand();
@@ -1187,10 +1188,10 @@ namespace WindowsFormsApplication2
                     {
 
                         label32.Text = "Hotname:         " + deviceid;
-                        Conn.Open();
 
                         try
                         {
+                            Conn.Open();
 
 
                             cmd = new OleDbCommand();

@@ -31,9 +31,9 @@ namespace WindowsFormsApplication2
                 // The Jet 4.0 OLE DB provider is only available to 32-bit processes, so opening
                 // pdu.mdb requires running as x86.
                 conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
-                conn.Open();
                 try
                 {
+                    conn.Open();
                     OleDbCommand ocmd;
                     ocmd = new OleDbCommand();
                     ocmd.CommandType = CommandType.Text;
@@ -83,7 +83,7 @@ namespace WindowsFormsApplication2
                                         {
                                             if (page.Text == "1")
                                             {
-                                                SQLString = "Select  * from groupinfo  LIMIT " + comboBox2.SelectedItem.ToString();
+                                                SQLString = "Select  * from groupinfo  ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString();
                                             }
                                             else
                                             {
@@ -91,7 +91,7 @@ namespace WindowsFormsApplication2
                                                 // × (new page − 1). With 20 per page, going from
                                                 // page 3 to 2 gives "LIMIT 20,20", rows 21–40. Page
                                                 // 1 needs no offset.
-                                                SQLString = "Select  * from groupinfo  LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," +comboBox2.SelectedItem.ToString() ;
+                                                SQLString = "Select  * from groupinfo  ORDER BY grouptime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," +comboBox2.SelectedItem.ToString() ;
                                             }
                                         }
                                         else
@@ -100,13 +100,13 @@ namespace WindowsFormsApplication2
                                             {
                                                 SQLString = "Select  * from groupinfo " +
                                                     " where " +
-                                 "groupname= @groupname LIMIT " + comboBox2.SelectedItem.ToString();
+                                 "groupname= @groupname ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString();
                                             }
                                             else
                                             {
                                                 SQLString = "Select  * from groupinfo " +
                                                     " where " +
-                                    "groupname= @groupname LIMIT " +
+                                    "groupname= @groupname ORDER BY grouptime LIMIT " +
                                    (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," +
                                    comboBox2.SelectedItem.ToString();
                                             }
@@ -216,7 +216,7 @@ namespace WindowsFormsApplication2
                                 (groupname == "All Device" ? "" : " AND") +
                                 "  [grouptime] NOT IN " +
                                 "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [grouptime] from groupinfo " + (groupname == "All Device" ? "" : "where groupname= @groupname ") +
-                                " ORDER BY [grouptime] )";
+                                " ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                         }
                                         
                                        
@@ -306,7 +306,7 @@ namespace WindowsFormsApplication2
                             (groupname == "All Device" ? "" : " AND") +
                             "  [grouptime] NOT IN " +
                             "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [grouptime] from groupinfo " + (groupname == "All Device" ? "" : "where groupname= ? ") +
-                            " ORDER BY [grouptime] )";
+                            " ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                 }
 
 
@@ -359,9 +359,9 @@ namespace WindowsFormsApplication2
 
                     OleDbConnection conn = new OleDbConnection();
                     conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
-                    conn.Open();
                     try
                     {
+                        conn.Open();
                         OleDbCommand ocmd;
                         ocmd = new OleDbCommand();
                         ocmd.CommandType = CommandType.Text;
@@ -418,7 +418,7 @@ namespace WindowsFormsApplication2
                             // Page 1 takes the first size rows. Later pages use offset size ×
                             // (page − 1), e.g. page 2 at 20 per page gives "LIMIT 20,20".
                             SQLString = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
-                            "ip= @deviceid LIMIT " + comboBox2.SelectedItem.ToString();
+                            "ip= @deviceid ORDER BY pdudate LIMIT " + comboBox2.SelectedItem.ToString();
 
 
 
@@ -426,12 +426,12 @@ namespace WindowsFormsApplication2
                                             else
                                             {
                                                 SQLString = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
-                                 "ip= @deviceid LIMIT " +
+                                 "ip= @deviceid ORDER BY pdudate LIMIT " +
                                 (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," +
                                 comboBox2.SelectedItem.ToString();
                                             }
                                             if (level == "2")
-                                                SQLString = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                SQLString = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY pdutime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
 
 
@@ -506,10 +506,10 @@ namespace WindowsFormsApplication2
 
                                             SqlCommand mymd = myconn.CreateCommand();
                                             myconn.Open();
-                                            // Page 1 form: the first size rows for this ip, with
-                                            // no NOT IN filter.
+                                            // Page 1 form: the earliest size rows for this ip,
+                                            // with no NOT IN filter.
                                             string SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
-                                          "ip= @deviceid";
+                                          "ip= @deviceid ORDER BY [pdudate]";
 
                                             page.Text = (int.Parse(page.Text) - 1).ToString();
                                             if (page.Text == "1")
@@ -527,10 +527,10 @@ namespace WindowsFormsApplication2
          "ip= @deviceid AND " +
          " [pdudate] NOT IN " +
          "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdudate] from pduinfo where ip= @deviceid " +
-         " ORDER BY [pdudate] )";
+         " ORDER BY [pdudate] ) ORDER BY [pdudate]";
                                             }
                                             if (level == "2")
-                                                SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] )";
+                                                SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] ) ORDER BY [pdutime]";
 
 
 
@@ -617,7 +617,7 @@ namespace WindowsFormsApplication2
                                         // Same paging rule as the SQL Server device branch, with
                                         // "?" placeholders for OleDb.
                                         SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
-                                      "ip= ?";
+                                      "ip= ? ORDER BY [pdudate]";
 
 
 
@@ -634,7 +634,7 @@ namespace WindowsFormsApplication2
      "ip= ? AND " +
      " [pdudate] NOT IN " +
      "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdudate] from pduinfo where ip= ? " +
-     " ORDER BY [pdudate] )";
+     " ORDER BY [pdudate] ) ORDER BY [pdudate]";
                                         }
 
 
@@ -795,12 +795,12 @@ namespace WindowsFormsApplication2
             */
 
             // Page 1 only needs its ORDER BY. On later pages this ORDER BY ends the NOT IN
-            // subquery with ")".
+            // subquery with ")", and the page itself is ordered by pdutime after it.
             if (page == "1")
             { SQLSring =SQLSring+ "  ORDER BY [pdutime]  "; 
             }
             else
-            { SQLSring = SQLSring + "  ORDER BY [pdutime])  ";
+            { SQLSring = SQLSring + "  ORDER BY [pdutime])  ORDER BY data.[pdutime]  ";
             /*
             if (radioButton4.Checked)
             {
@@ -845,8 +845,7 @@ namespace WindowsFormsApplication2
             }
             OleDbDataAdapter adapter = new OleDbDataAdapter(mymd);
             DataTable ptable = new DataTable();
-            adapter.Fill(ptable);
-            conn3.Close();
+            try { adapter.Fill(ptable); } finally { conn3.Close(); }
             dataGridView4.DataSource = ptable;
 
             // Eight headers for the eight selected columns, in SELECT order. The English set is

@@ -50,12 +50,12 @@ namespace WindowsFormsApplication2
             var OleDbConnection = new System.Data.OleDb.OleDbConnection();
             OleDbConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
                + "Data Source=C:\\pdu.mdb";
-            // The settings file is opened before the try, so a failure to open C:\pdu.mdb is not
-            // handled by the catch below.
-            OleDbConnection.Open(); 
+            // The settings file is opened in the try, so a failure to open C:\pdu.mdb is shown by
+            // the catch below.
       
             try
              {      
+                OleDbConnection.Open();
                 System.Data.OleDb.OleDbCommand cmdSelect = new System.Data.OleDb.OleDbCommand();
                 cmdSelect.CommandType = System.Data.CommandType.Text;
                 cmdSelect.Connection = OleDbConnection;
@@ -91,9 +91,9 @@ namespace WindowsFormsApplication2
 
 			//select data 
             string stringmssql;
-            // The first MySQL page takes LIMIT n in the server's own row order. The "ALL" view
-            // below sorts newest first.
-            stringmssql = "Select eventtime,ip,pdu,event from events LIMIT "+comboBox3.SelectedItem.ToString();
+            // The first MySQL page takes the n earliest events with LIMIT n, in the time order the
+            // next and previous pages skip by. The "ALL" view below sorts newest first.
+            stringmssql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT "+comboBox3.SelectedItem.ToString();
             MySqlDataAdapter adp = new MySqlDataAdapter(stringmssql,conn1);
             DataTable dt = new DataTable("log");
 			adp.Fill(dt);
@@ -194,7 +194,7 @@ namespace WindowsFormsApplication2
         cmd.CommandType = CommandType.Text;
         System.Data.OleDb.OleDbDataAdapter adp = new System.Data.OleDb.OleDbDataAdapter(cmd);
         System.Data.DataTable dt = new System.Data.DataTable();
-        adp.Fill(dt);
+        try { adp.Fill(dt); } finally { conn.Close(); }
         dataGridView5.DataSource = dt;
 
         dataGridView5.Columns[0].HeaderText  = "Time";
@@ -222,10 +222,10 @@ namespace WindowsFormsApplication2
             var OleDbConnection = new System.Data.OleDb.OleDbConnection();
             OleDbConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
              + "Data Source=C:\\pdu.mdb";
-            OleDbConnection.Open(); 
       
             try
              {      
+                OleDbConnection.Open();
                 System.Data.OleDb.OleDbCommand cmdSelect = new System.Data.OleDb.OleDbCommand();
                 cmdSelect.CommandType = System.Data.CommandType.Text;
                 cmdSelect.Connection = OleDbConnection;
@@ -355,7 +355,7 @@ namespace WindowsFormsApplication2
         cmd.CommandType = CommandType.Text;
         System.Data.OleDb.OleDbDataAdapter adp = new System.Data.OleDb.OleDbDataAdapter(cmd);
         System.Data.DataTable dt = new System.Data.DataTable();
-        adp.Fill(dt);
+        try { adp.Fill(dt); } finally { conn.Close(); }
         dataGridView5.DataSource = dt;
 
         dataGridView5.Columns[0].HeaderText  = "Time";
@@ -390,10 +390,10 @@ namespace WindowsFormsApplication2
             var OleDbConnection = new System.Data.OleDb.OleDbConnection();
             OleDbConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
                + "Data Source=C:\\pdu.mdb";
-            OleDbConnection.Open(); 
       
             try
              {      
+                OleDbConnection.Open();
                 System.Data.OleDb.OleDbCommand cmdSelect = new System.Data.OleDb.OleDbCommand();
                 cmdSelect.CommandType = System.Data.CommandType.Text;
                 cmdSelect.Connection = OleDbConnection;
@@ -430,7 +430,7 @@ namespace WindowsFormsApplication2
             string stringmssql;
             // The offset is size*page taken before page2 is incremented. From page 1 with size 20
             // this is LIMIT 20,20, which is rows 21 to 40, and page2 then reads 2.
-            stringmssql = "Select  eventtime,ip,pdu,event from events LIMIT "+(int.Parse(comboBox3.SelectedItem.ToString())*int.Parse(page2.Text)).ToString()+","+comboBox3.SelectedItem.ToString();
+            stringmssql = "Select  eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT "+(int.Parse(comboBox3.SelectedItem.ToString())*int.Parse(page2.Text)).ToString()+","+comboBox3.SelectedItem.ToString();
             MySqlDataAdapter adp = new MySqlDataAdapter(stringmssql,conn1);
             DataTable dt = new DataTable("log");
 			adp.Fill(dt);
@@ -569,7 +569,7 @@ namespace WindowsFormsApplication2
         cmd.CommandType = CommandType.Text;
         System.Data.OleDb.OleDbDataAdapter adp = new System.Data.OleDb.OleDbDataAdapter(cmd);
         System.Data.DataTable dt = new System.Data.DataTable();
-        adp.Fill(dt);
+        try { adp.Fill(dt); } finally { conn.Close(); }
         dataGridView5.DataSource = dt;
 
         dataGridView5.Columns[0].HeaderText  = "Time";
@@ -596,10 +596,10 @@ namespace WindowsFormsApplication2
             var OleDbConnection = new System.Data.OleDb.OleDbConnection();
             OleDbConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
                + "Data Source=C:\\pdu.mdb";
-            OleDbConnection.Open(); 
       
             try
              {      
+                OleDbConnection.Open();
                 System.Data.OleDb.OleDbCommand cmdSelect = new System.Data.OleDb.OleDbCommand();
                 cmdSelect.CommandType = System.Data.CommandType.Text;
                 cmdSelect.Connection = OleDbConnection;
@@ -622,7 +622,7 @@ namespace WindowsFormsApplication2
               
             // Page 1 has nothing before it, so the handler does nothing there.
             if(int.Parse(page2.Text)>1){
-            string stringmssql = "Select eventtime,ip,pdu,event from events LIMIT "+comboBox3.SelectedItem.ToString();
+            string stringmssql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT "+comboBox3.SelectedItem.ToString();
             // Unlike next page, the counter is decremented before the query runs, so a failed
             // query still leaves it one lower.
             page2.Text = (int.Parse(page2.Text)-1).ToString();
@@ -631,7 +631,7 @@ namespace WindowsFormsApplication2
 			}else{			
             // The page is decremented before this offset is built. Going back from page 3 with
             // size 20, page2 becomes 2 and the offset is 20*(2-1) = 20.
-            stringmssql = "Select  eventtime,ip,pdu,event from events LIMIT "+(int.Parse(comboBox3.SelectedItem.ToString())*(int.Parse(page2.Text)-1)).ToString()+","+comboBox3.SelectedItem.ToString();
+            stringmssql = "Select  eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT "+(int.Parse(comboBox3.SelectedItem.ToString())*(int.Parse(page2.Text)-1)).ToString()+","+comboBox3.SelectedItem.ToString();
             }
 			MySqlConnection conn1 = null;
 			try
