@@ -175,8 +175,7 @@ namespace WindowsFormsApplication2
                                         sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
-                                        sda4.Fill(dt3);
-                                        cj.Close();
+                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -270,8 +269,7 @@ namespace WindowsFormsApplication2
                                         sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
-                                        sda4.Fill(dt3);
-                                        cj.Close();
+                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -356,13 +354,13 @@ namespace WindowsFormsApplication2
                                 if (radioButton5.Checked)
                                     cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
                                 // Fill leaves open a connection that was already open before it
-                                // ran. That is why conn2 is opened here and closed explicitly once
-                                // the grid is bound.
+                                // ran. That is why conn2 is opened here and closed explicitly after
+                                // the Fill, also when it fails.
                                 conn2.Open();
                                 cmd.CommandType = CommandType.Text;
                                 OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
                                 DataTable dtt = new DataTable();
-                                ad.Fill(dtt);
+                                try { ad.Fill(dtt); } finally { conn2.Close(); }
                                 // For levels 0 and 1 no headers are set, so the grid shows the
                                 // database column names as they come back.
                                 dataGridView4.DataSource = dtt;
@@ -460,8 +458,7 @@ namespace WindowsFormsApplication2
                                         sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
-                                        sda4.Fill(dt3);
-                                        cj.Close();
+                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -521,8 +518,7 @@ namespace WindowsFormsApplication2
                                         sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
-                                        sda4.Fill(dt3);
-                                        cj.Close();
+                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -583,7 +579,7 @@ namespace WindowsFormsApplication2
                                 cmd.CommandType = CommandType.Text;
                                 OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
                                 DataTable dtt = new DataTable();
-                                ad.Fill(dtt);
+                                try { ad.Fill(dtt); } finally { conn2.Close(); }
                                 dataGridView4.DataSource = dtt;
                                 conn2.Close();
                                 #endregion
@@ -690,8 +686,7 @@ namespace WindowsFormsApplication2
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
                                             sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
-                                            sda4.Fill(dt3);
-                                            cj.Close();
+                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
                                             // Binding a new DataSource regenerates the grid
                                             // columns, so headers and widths must be set after
                                             // this assignment or they are lost.
@@ -751,8 +746,7 @@ namespace WindowsFormsApplication2
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
                                             sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
-                                            sda4.Fill(dt3);
-                                            cj.Close();
+                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
                                             dataGridView4.DataSource = dt3;
 
                                             dataGridView4.Columns[0].HeaderText = "Name";
@@ -833,8 +827,7 @@ namespace WindowsFormsApplication2
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
                                             sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
-                                            sda4.Fill(dt3);
-                                            cj.Close();
+                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
                                             dataGridView4.DataSource = dt3;
 
 
@@ -885,8 +878,7 @@ namespace WindowsFormsApplication2
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
                                             sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
-                                            sda4.Fill(dt3);
-                                            cj.Close();
+                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
                                             dataGridView4.DataSource = dt3;
 
 
@@ -972,7 +964,7 @@ namespace WindowsFormsApplication2
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
                                     DataTable dtt = new DataTable();
-                                    ad.Fill(dtt);
+                                    try { ad.Fill(dtt); } finally { conn2.Close(); }
                                     dataGridView4.DataSource = dtt;
 
                                     dataGridView4.Columns[0].HeaderText = "Name";
@@ -1092,7 +1084,7 @@ namespace WindowsFormsApplication2
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
                                     DataTable dtt = new DataTable();
-                                    ad.Fill(dtt);
+                                    try { ad.Fill(dtt); } finally { conn2.Close(); }
                                     dataGridView4.DataSource = dtt;
                                     dataGridView4.Columns[0].HeaderText = "Name";
                                     dataGridView4.Columns[1].HeaderText = "Time";
@@ -1149,7 +1141,7 @@ namespace WindowsFormsApplication2
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
                                     DataTable dtt = new DataTable();
-                                    ad.Fill(dtt);
+                                    try { ad.Fill(dtt); } finally { conn2.Close(); }
                                     dataGridView4.DataSource = dtt;
                                     dataGridView4.Columns[0].HeaderText = "Name";
                                     dataGridView4.Columns[1].HeaderText = "Time";

@@ -57,13 +57,12 @@ namespace WindowsFormsApplication2
 
                         OleDbConnection conn3 = new OleDbConnection();
                         conn3.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
-                        // The Open call sits before the try, so the finally below only covers work
-                        // done after a successful open. If the Access file cannot be opened, that
-                        // exception leaves this handler without reaching the catch.
-                        conn3.Open();
+                        // The Open call sits in the try, so a failure to open the Access file is
+                        // shown by the catch below.
 
                         try
                         {
+                            conn3.Open();
                             OleDbCommand cmd3 = new OleDbCommand();
                             cmd3.CommandType = CommandType.Text;
                             cmd3.Connection = conn3;
@@ -376,7 +375,7 @@ namespace WindowsFormsApplication2
                                         OleDbDataAdapter adapter = new
                                         OleDbDataAdapter(sqlCmd);
                                         DataTable dt = new DataTable();
-                                        adapter.Fill(dt);
+                                        try { adapter.Fill(dt); } finally { sqlCon.Close(); }
                                         // Same three-column layout as the remote branches, 880
                                         // pixels in total.
                                         dataGridView4.DataSource = dt;
@@ -427,6 +426,7 @@ namespace WindowsFormsApplication2
                             }
                             catch (Exception ex)
                             {
+                                MessageBox.Show(ex.Message);
                             }
 
                         finally
@@ -434,7 +434,7 @@ namespace WindowsFormsApplication2
                             // conn3 is closed on every path out of the try, even while
                             // objDataReader3 is still open. Exceptions that escape the inner
                             // branches, including every failure in the Access branch, are caught
-                            // above with no message, and the grid keeps what it showed before.
+                            // above and their message is shown.
                             conn3.Close();
                         }
                     }
@@ -455,12 +455,12 @@ namespace WindowsFormsApplication2
 
                         OleDbConnection conn3 = new OleDbConnection();
                         conn3.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
-                        // As at level 0, the open happens outside the try, so a failure to open
-                        // the Access file is not handled by this block.
-                        conn3.Open();
+                        // As at level 0, the open happens in the try, so a failure to open the
+                        // Access file is shown by this block.
 
                         try
                         {
+                            conn3.Open();
                             OleDbCommand cmd3 = new OleDbCommand();
                             cmd3.CommandType = CommandType.Text;
                             cmd3.Connection = conn3;
@@ -728,7 +728,7 @@ namespace WindowsFormsApplication2
                                     OleDbDataAdapter adapter = new
                                     OleDbDataAdapter(sqlCmd);
                                     DataTable dt = new DataTable();
-                                    adapter.Fill(dt);
+                                    try { adapter.Fill(dt); } finally { sqlCon.Close(); }
                                     // Same seven-column layout as the remote branches. The query
                                     // names its columns, so the indexes do not depend on the
                                     // Access table's layout.
@@ -798,6 +798,7 @@ namespace WindowsFormsApplication2
                         }
                         catch (Exception ex)
                         {
+                            MessageBox.Show(ex.Message);
                         }
 
 
@@ -824,11 +825,11 @@ namespace WindowsFormsApplication2
                         OleDbConnection conn3 = new OleDbConnection();
                         conn3.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
 
-                        // The open is again outside the try, as at levels 0 and 1.
-                        conn3.Open();
+                        // The open is again in the try, as at levels 0 and 1.
 
                         try
                         {
+                            conn3.Open();
                             OleDbCommand cmd3 = new OleDbCommand();
                             cmd3.CommandType = CommandType.Text;
                             cmd3.Connection = conn3;
@@ -1315,7 +1316,7 @@ namespace WindowsFormsApplication2
                                                 OleDbDataAdapter adapter2 = new
                                                 OleDbDataAdapter(sqlCmd2);
                                                 DataTable dt2 = new DataTable();
-                                                adapter2.Fill(dt2);
+                                                try { adapter2.Fill(dt2); } finally { sqlCon2.Close(); }
                                                 // The grid generates its columns from dt2 when
                                                 // DataSource is set, so header indexing must follow
                                                 // this assignment.
@@ -1408,7 +1409,7 @@ namespace WindowsFormsApplication2
                                                 OleDbDataAdapter adapter2 = new
                                                 OleDbDataAdapter(sqlCmd2);
                                                 DataTable dt2 = new DataTable();
-                                                adapter2.Fill(dt2);
+                                                try { adapter2.Fill(dt2); } finally { sqlCon2.Close(); }
                                                 dataGridView4.DataSource = dt2;
 
                                                 dataGridView4.Columns[0].HeaderText = "Name";
@@ -1484,7 +1485,7 @@ namespace WindowsFormsApplication2
                                                 OleDbDataAdapter adapter2 = new
                                                 OleDbDataAdapter(sqlCmd2);
                                                 DataTable dt2 = new DataTable();
-                                                adapter2.Fill(dt2);
+                                                try { adapter2.Fill(dt2); } finally { sqlCon2.Close(); }
                                                 dataGridView4.DataSource = dt2;
 
                                                 dataGridView4.Columns[0].HeaderText = "Name";
@@ -1534,6 +1535,7 @@ namespace WindowsFormsApplication2
                         }
                         catch (Exception ex)
                         {
+                            MessageBox.Show(ex.Message);
                         }
 
                         finally
@@ -1553,11 +1555,11 @@ namespace WindowsFormsApplication2
                 conn3.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
 
                 // Same arrangement as the log tab. databaseinfo is read from the local file first,
-                // each row decides the source, and the open sits outside the try.
-                conn3.Open();
+                // each row decides the source, and the open sits in the try.
 
                 try
                 {
+                    conn3.Open();
                     OleDbCommand cmd3 = new OleDbCommand();
                     cmd3.CommandType = CommandType.Text;
                     cmd3.Connection = conn3;
@@ -1764,7 +1766,7 @@ namespace WindowsFormsApplication2
                             string connectionstring2 = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
 
                             // The Access branch runs the same query as the servers. Failures here
-                            // go to the outer catch, which shows no message.
+                            // go to the outer catch, which shows their message.
                             string query = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
                             OleDbConnection sqlCon = new OleDbConnection(connectionstring2);
                             OleDbCommand sqlCmd = new
@@ -1775,7 +1777,7 @@ namespace WindowsFormsApplication2
                             OleDbDataAdapter adapter = new
                             OleDbDataAdapter(sqlCmd);
                             DataTable dt = new DataTable();
-                            adapter.Fill(dt);
+                            try { adapter.Fill(dt); } finally { sqlCon.Close(); }
                             dataGridView5.DataSource = dt;
 
                             dataGridView5.Columns[0].HeaderText = "Time";
@@ -1826,12 +1828,12 @@ namespace WindowsFormsApplication2
 
                 catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
                 finally
                 {
                     // conn3 is closed on every path out of the try. Exceptions not handled by the
-                    // inner catches are caught above with no message, and dataGridView5 keeps its
-                    // previous contents.
+                    // inner catches are caught above and their message is shown.
                     conn3.Close();
 
                 }
