@@ -63,12 +63,12 @@ namespace PDU.Tests
             foreach (string sql in newestFirst ? Rows(n).Reverse() : Rows(n)) Env.Sql(sql);
         }
 
-        static void MySql(int n)
+        static void MySql(int n, bool newestFirst = false)
         {
             Env.NewDatabase(Env.Device1 + "," + Env.Device2);
             Env.NewMySqlDatabase();
             Env.Sql("update databaseinfo set servername='mysql', server='127.0.0.1', databasename=?, userid='pdu', psw='pdu', statu='1'", Env.TestDb);
-            foreach (string sql in Rows(n)) Env.MySql(sql);
+            foreach (string sql in newestFirst ? Rows(n).Reverse() : Rows(n)) Env.MySql(sql);
         }
 
         static void SqlServerRun(string sql)
@@ -204,6 +204,13 @@ namespace PDU.Tests
                 F<Button>(w, "button11").PerformClick();
             });
             Assert.Equal("1/1 " + Run(n, half + 1), Shown(app, w, true));
+            // April of another year: none of these events.
+            app.Do(() =>
+            {
+                F<DateTimePicker>(w, "dateTimePicker10").Value = new DateTime(2023, 4, 1);
+                F<Button>(w, "button11").PerformClick();
+            });
+            Assert.Equal(0, app.Get(() => F<DataGridView>(w, "dataGridView5").Rows.Count));
             app.Do(() =>
             {
                 F<RadioButton>(w, "radioButton6").Checked = true;
@@ -352,21 +359,14 @@ namespace PDU.Tests
             }
         }
 
-        [Fact]
-        public void the_event_log_pages_events_stored_out_of_time_order_by_time()
+        [Theory]
+        [InlineData("Access")]
+        [InlineData("MySQL")]
+        [InlineData("SQL Server")]
+        public void the_data_log_and_the_event_log_page_rows_stored_out_of_time_order_by_time(string source)
         {
-            Access(15, true);
-            using (AppRun app = new AppRun(() => new form1()))
-            {
-                AssertEvents(app, (form1)app.Main, 15);
-                Assert.Empty(app.Messages);
-            }
-            MsSql(25, true);
-            using (AppRun app = new AppRun(() => new form1()))
-            {
-                AssertEvents(app, (form1)app.Main, 25);
-                Assert.Empty(app.Messages);
-            }
+            if (source == "MySQL") MySql(25, true); else if (source == "SQL Server") MsSql(25, true); else Access(15, true);
+            AssertViews(source == "Access" ? 15 : 25);
         }
 
         /// <summary>
@@ -475,6 +475,11 @@ namespace PDU.Tests
             Env.WaitFor(() => app.Get(() => F<Thread>(w, "threadpduinfo") == null || !F<Thread>(w, "threadpduinfo").IsAlive), 30, "the device poll");
         }
 
+        /// <summary>
+        /// The data log of the group, the device and the outlet and its month query leave no
+        /// connection open on MySQL and SQL Server, also when the server's tables are gone (the
+        /// load and the query then ask about the database settings).
+        /// </summary>
         [Fact]
         public void the_data_log_query_leaves_no_connection_to_MySQL_or_SQL_Server_open()
         {
@@ -484,32 +489,63 @@ namespace PDU.Tests
                 using (AppRun app = new AppRun(() => new form1()))
                 {
                     form1 w = (form1)app.Main;
-                    foreach (Func<TreeNode, TreeNode> node in new Func<TreeNode, TreeNode>[] { g => g, Device, OutletNode })
+                    app.Answer = DialogResult.Yes;
+                    foreach (bool gone in new[] { false, true })
                     {
-                        Open(app, w, node, 2);
-                        Settle(app, w);
-                        int before = Env.OpenConnections();
-                        app.Do(() =>
+                        foreach (string table in gone ? new[] { "groupinfo", "pduinfo", "pduinfo2" } : new string[0])
                         {
-                            F<RadioButton>(w, "radioButton5").Checked = true;
-                            F<DateTimePicker>(w, "dateTimePicker7").Value = new DateTime(2024, 4, 1);
-                            F<Button>(w, "button12").PerformClick();
-                        });
-                        Assert.EndsWith(" 3 2", Shown(app, w));
-                        Assert.InRange(Env.OpenConnections(), 0, before);
+                            if (mysql) Env.MySql("DROP TABLE " + table); else SqlServerRun("DROP TABLE " + table);
+                        }
+                        foreach (Func<TreeNode, TreeNode> node in new Func<TreeNode, TreeNode>[] { g => g, Device, OutletNode })
+                        {
+                            Open(app, w, node, 2);
+                            Settle(app, w);
+                            int before = Env.OpenConnections();
+                            app.Do(() =>
+                            {
+                                F<RadioButton>(w, "radioButton5").Checked = true;
+                                F<DateTimePicker>(w, "dateTimePicker7").Value = new DateTime(2024, 4, 1);
+                                F<Button>(w, "button12").PerformClick();
+                            });
+                            if (!gone) Assert.EndsWith(" 3 2", Shown(app, w));
+                            Assert.InRange(Env.OpenConnections(), 0, before);
+                        }
+                        // Gone: the load and the query of each level ask.
+                        Assert.Equal(gone ? 6 : 0, app.Messages.Count(m => m.EndsWith("Do you want to modify database settings?")));
                     }
-                    Assert.Empty(app.Messages);
+                    Assert.Equal(6, app.Messages.Length);
                 }
             }
         }
 
+        /// <summary>
+        /// A load or query of the data log or the event log whose table is gone, and each load, page,
+        /// query and the tree rebuild without the database file, says why and leaves no connection open.
+        /// </summary>
         [Fact]
-        public void a_data_log_query_that_fails_says_why()
+        public void a_log_load_page_query_or_tree_rebuild_that_fails_says_why()
         {
             Access(3);
             using (AppRun app = new AppRun(() => new form1()))
             {
                 form1 w = (form1)app.Main;
+                TabControl tabs = F<TabControl>(w, "tabControl1");
+                // Runs the step as a click does: each message it shows says why, and it leaves no
+                // connection open.
+                Action<string, Action> says = (why, step) =>
+                {
+                    int count = app.Messages.Length;
+                    int left = app.Get(() =>
+                    {
+                        int before = Env.OpenConnections();
+                        step();
+                        return Env.OpenConnections() - before;
+                    });
+                    Assert.NotEqual(count, app.Messages.Length);
+                    Assert.All(app.Messages.Skip(count), m => Assert.Contains(why, m));
+                    Assert.True(left <= 0, left + " connection(s) left open");
+                };
+                Action<int> reopen = tab => { tabs.SelectedIndex = 1; tabs.SelectedIndex = tab; };
                 string[] tables = { "groupinfo", "pduinfo", "pduinfo2" };
                 Func<TreeNode, TreeNode>[] nodes = { g => g, Device, OutletNode };
                 for (int k = 0; k < tables.Length; k++)
@@ -517,17 +553,38 @@ namespace PDU.Tests
                     Open(app, w, nodes[k], 2);
                     Settle(app, w);
                     Env.Sql("drop table " + tables[k]);
-                    app.Post(() => F<Button>(w, "button12").PerformClick());
-                    Env.WaitFor(() => app.Messages.Length == k + 1, 30, "the message of the query");
-                    Assert.Contains("no such table: " + tables[k], app.Messages[k]);
+                    says("no such table: " + tables[k], () => reopen(2));
+                    says("no such table: " + tables[k], () => F<Button>(w, "button12").PerformClick());
                 }
-                // Without the database file.
+                Open(app, w, g => g, 3);
+                Settle(app, w);
+                Env.Sql("drop table events");
+                says("no such table: events", () => reopen(3));
+                says("no such table: events", () => F<Button>(w, "button11").PerformClick());
+                says("no such table: events", () => F<ComboBox>(w, "comboBox3").SelectedItem = "10");
+                // Without the database file, at the group: the data log, the event log, the tree.
+                Open(app, w, g => g, 2);
+                Settle(app, w);
                 File.Move(Env.DbFile, Env.DbFile + ".away");
                 try
                 {
-                    app.Post(() => F<Button>(w, "button12").PerformClick());
-                    Env.WaitFor(() => app.Messages.Length == 4, 30, "the message of the query");
-                    Assert.StartsWith("Could not find file", app.Messages[3]);
+                    foreach (Action step in new Action[]
+                    {
+                        () => reopen(2),
+                        () => F<Button>(w, "button12").PerformClick(),
+                        () => F<ComboBox>(w, "comboBox2").SelectedItem = "10",
+                        () => F<Button>(w, "button8").PerformClick(),
+                        () => F<Button>(w, "button9").PerformClick(),
+                        () => reopen(3),
+                        () => F<Button>(w, "button11").PerformClick(),
+                        () => F<ComboBox>(w, "comboBox3").SelectedItem = "ALL",
+                        () => F<Button>(w, "button14").PerformClick(),
+                        () => F<Button>(w, "button15").PerformClick(),
+                        () => Env.Call(w, "changeDeviceNameToolStripMenuItem_Click", null, EventArgs.Empty),
+                    })
+                    {
+                        says("Could not find file", step);
+                    }
                 }
                 finally
                 {
