@@ -118,14 +118,14 @@ namespace WindowsFormsApplication2
                                                     // selected, SelectedItem is null and ToString
                                                     // throws, and the catch below reports it as a
                                                     // database failure. Page 2 skips page 1's rows.
-                                                    text2 = "Select  * from groupinfo  LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    text2 = "Select  * from groupinfo  ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
                                                 else
                                                 {
                                                     // This is MySQL LIMIT offset,count. For page size 10
                                                     // and page "2" it builds LIMIT 20,10: skip the 20
                                                     // rows of pages 1 and 2, return 10.
-                                                    text2 = "Select  * from groupinfo    LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    text2 = "Select  * from groupinfo    ORDER BY grouptime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
 
                                             }
@@ -133,11 +133,11 @@ namespace WindowsFormsApplication2
                                             {
                                                 if (page.Text == "1")
                                                 {
-                                                    text2 = "Select  * from groupinfo  where groupname= @groupname LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    text2 = "Select  * from groupinfo  where groupname= @groupname ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
                                                 else
                                                 {
-                                                    text2 = "Select  * from groupinfo  where groupname= @groupname LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    text2 = "Select  * from groupinfo  where groupname= @groupname ORDER BY grouptime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
                                                 }
 
@@ -215,11 +215,11 @@ namespace WindowsFormsApplication2
                                                 // For size 10 and page "2", the inner TOP is 20. All
                                                 // rows that share a skipped grouptime value are
                                                 // excluded.
-                                                text3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] )";
+                                                text3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                             }
                                             else
                                             {
-                                                text3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= @groupname AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= @groupname ORDER BY [grouptime] )";
+                                                text3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= @groupname AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= @groupname ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                             }
                                             cmd2.CommandText = text3;
                                             // The value is bound as a parameter, not pasted into
@@ -285,14 +285,14 @@ namespace WindowsFormsApplication2
                                     // same TOP and NOT IN paging as SQL Server.
                                     if (groupname == "All Device")
                                     {
-                                        text2 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] )";
+                                        text2 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                     }
 
                                     else
                                     {
                                         // "?" is a positional placeholder. OleDb ignores parameter
                                         // names and binds parameters in the order they were added.
-                                        text2 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= ? AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= ? ORDER BY [grouptime] )";
+                                        text2 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= ? AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= ? ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                     }
 
 
@@ -434,19 +434,19 @@ namespace WindowsFormsApplication2
                                                 // The seven columns are named explicitly, so header
                                                 // indices 0 to 6 below line up with them whatever
                                                 // else pduinfo holds. Page 2 skips page 1's rows.
-                                                text4 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                text4 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid ORDER BY pdudate LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                             }
                                             else
                                             {
                                                 // For page size 10 and page "3" this builds LIMIT
                                                 // 30,10: skip 30 rows, return 10.
-                                                text4 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                text4 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid ORDER BY pdudate LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
                                             }
                                             // Level "2" pages the input's rows of pduinfo2 with the
                                             // same offset.
                                             if (level == "2")
-                                                text4 = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                text4 = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY pdutime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
                                             cmd2.CommandText = text4;
                                             // deviceid is bound as a parameter, not pasted into
@@ -523,11 +523,11 @@ namespace WindowsFormsApplication2
                                             // pdudate. For page size 10 and page "1", the device's
                                             // first 10 dates in ascending order are skipped. Rows
                                             // that share a skipped date are all left out.
-                                            text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= @deviceid ORDER BY [pdudate] )";
+                                            text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= @deviceid ORDER BY [pdudate] ) ORDER BY [pdudate]";
                                             // Level "2" pages the input's rows of pduinfo2 the same
                                             // way.
                                             if (level == "2")
-                                                text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] )";
+                                                text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] ) ORDER BY [pdutime]";
 
                                             cmd2.CommandText = text5;
                                             cmd2.Parameters.AddWithValue("@deviceid", deviceid);
@@ -597,11 +597,11 @@ namespace WindowsFormsApplication2
                                     // The "?" marks are positional, and the parameters added below
                                     // fill them whatever their names: the device, then the device
                                     // of the sub-select.
-                                    string text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= ? ORDER BY [pdudate] )";
+                                    string text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= ? ORDER BY [pdudate] ) ORDER BY [pdudate]";
                                     // Level "2" pages the input's rows of pduinfo2 (ip and name,
                                     // in both the query and its sub-select).
                                     if (level == "2")
-                                        text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= ? AND pduname= ? ORDER BY [pdutime] )";
+                                        text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= ? AND pduname= ? ORDER BY [pdutime] ) ORDER BY [pdutime]";
 
 
                                     OleDbConnection cnn2 = new OleDbConnection(FileName);

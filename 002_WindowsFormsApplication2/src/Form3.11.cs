@@ -101,7 +101,7 @@ namespace WindowsFormsApplication2
                                                     // must read as an integer. In the TOP branches a
                                                     // null selection throws at ToString, which is caught
                                                     // below.
-                                                    sql = "Select  * from groupinfo " + " LIMIT " + (this.comboBox2.SelectedItem) + ""; 
+                                                    sql = "Select  * from groupinfo " + " ORDER BY grouptime LIMIT " + (this.comboBox2.SelectedItem) + ""; 
 
                                                 }
                                                 else
@@ -109,7 +109,7 @@ namespace WindowsFormsApplication2
                                                     // MySQL LIMIT takes offset,count. The offset is size
                                                     // * (page - 1); with size 25 and new page 4 it is
                                                     // LIMIT 75,25.
-                                                    sql = "Select  * from groupinfo " + " LIMIT " + Convert.ToInt32(this.comboBox2.SelectedItem) * (Convert.ToInt32(page.Text) - 1) + "," + this.comboBox2.SelectedItem + "";
+                                                    sql = "Select  * from groupinfo " + " ORDER BY grouptime LIMIT " + Convert.ToInt32(this.comboBox2.SelectedItem) * (Convert.ToInt32(page.Text) - 1) + "," + this.comboBox2.SelectedItem + "";
                                                 }
 
                                             }
@@ -117,12 +117,12 @@ namespace WindowsFormsApplication2
                                             {
                                                 if (page.Text == "1")
                                                 {
-                                                    sql = "Select  * from groupinfo " + " where groupname= @groupname LIMIT " + this.comboBox2.SelectedItem + "";
+                                                    sql = "Select  * from groupinfo " + " where groupname= @groupname ORDER BY grouptime LIMIT " + this.comboBox2.SelectedItem + "";
 
                                                 }
                                                 else
                                                 {
-                                                    sql = "Select  * from groupinfo " + " where groupname= @groupname LIMIT " + Convert.ToInt32(this.comboBox2.SelectedItem) * (Convert.ToInt32(page.Text) - 1) + "," + this.comboBox2.SelectedItem + "";
+                                                    sql = "Select  * from groupinfo " + " where groupname= @groupname ORDER BY grouptime LIMIT " + Convert.ToInt32(this.comboBox2.SelectedItem) * (Convert.ToInt32(page.Text) - 1) + "," + this.comboBox2.SelectedItem + "";
                                                 }
                                             }
 
@@ -218,7 +218,7 @@ namespace WindowsFormsApplication2
                                             }
                                             else
                                             {
-                                                sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " * from groupinfo" + " where" + (this.groupname == "All Device" ? "" : " groupname= @groupname AND") + "  [grouptime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [grouptime] from groupinfo " + (this.groupname == "All Device" ? "" : "where groupname= @groupname ") + " ORDER BY [grouptime] )";
+                                                sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " * from groupinfo" + " where" + (this.groupname == "All Device" ? "" : " groupname= @groupname AND") + "  [grouptime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [grouptime] from groupinfo " + (this.groupname == "All Device" ? "" : "where groupname= @groupname ") + " ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                             }
 
                                             SqlDataAdapter da = new SqlDataAdapter(sql, mysql);
@@ -286,7 +286,7 @@ namespace WindowsFormsApplication2
                                     }
                                     else
                                     {
-                                        sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " * from groupinfo" + " where" + (this.groupname == "All Device" ? "" : " groupname= ? AND") + "  [grouptime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [grouptime] from groupinfo " + (this.groupname == "All Device" ? "" : "where groupname= ? ") + " ORDER BY [grouptime] )";
+                                        sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " * from groupinfo" + " where" + (this.groupname == "All Device" ? "" : " groupname= ? AND") + "  [grouptime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [grouptime] from groupinfo " + (this.groupname == "All Device" ? "" : "where groupname= ? ") + " ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                     }
                                     OleDbConnection connection1 = new OleDbConnection(connestr);
                                     OleDbCommand cmd1 = new OleDbCommand(sql, connection1);
@@ -378,19 +378,19 @@ namespace WindowsFormsApplication2
                                             
                                             if (page.Text == "1")
                                             {
-                                                sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid" + " LIMIT " + (this.comboBox2.SelectedItem) + "";
+                                                sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid" + " ORDER BY pdudate LIMIT " + (this.comboBox2.SelectedItem) + "";
 
                                             }
                                             else
                                             {
                                                 // Same offset rule as the group view: size 20 and
                                                 // new page 3 give LIMIT 40,20.
-                                                sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid" + " LIMIT " + Convert.ToInt32(this.comboBox2.SelectedItem) * (Convert.ToInt32(page.Text) - 1) + "," + this.comboBox2.SelectedItem + "";
+                                                sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid" + " ORDER BY pdudate LIMIT " + Convert.ToInt32(this.comboBox2.SelectedItem) * (Convert.ToInt32(page.Text) - 1) + "," + this.comboBox2.SelectedItem + "";
                                             }
                                             // Level "2" pages the input's rows of pduinfo2 with the
                                             // same offset (0 on page 1).
                                             if (this.level == "2")
-                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname LIMIT " + Convert.ToInt32(this.comboBox2.SelectedItem) * (Convert.ToInt32(page.Text) - 1) + "," + this.comboBox2.SelectedItem + "";
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY pdutime LIMIT " + Convert.ToInt32(this.comboBox2.SelectedItem) * (Convert.ToInt32(page.Text) - 1) + "," + this.comboBox2.SelectedItem + "";
                                                 
 
                                             MySqlDataAdapter da = new MySqlDataAdapter(sql, mysql);
@@ -464,7 +464,7 @@ namespace WindowsFormsApplication2
                                             // With no NOT IN clause this query shows the first
                                             // size rows for the device. It is kept when the
                                             // lowered page is 1 and replaced otherwise.
-                                            sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid" ;
+                                            sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid ORDER BY pdudate" ;
                                     
                                             this.page.Text = (Convert.ToInt32(this.page.Text) - 1).ToString();
                                             if (page.Text == "1")
@@ -477,13 +477,13 @@ namespace WindowsFormsApplication2
                                                 // values using the page number already lowered. With
                                                 // size 10 and page 3 lowered to 2, it skips 10 and
                                                 // shows the next 10.
-                                                sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid AND  [pdudate] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdudate] from pduinfo where ip= @deviceid " + " ORDER BY [pdudate] )";
+                                                sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @deviceid AND  [pdudate] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdudate] from pduinfo where ip= @deviceid " + " ORDER BY [pdudate] ) ORDER BY [pdudate]";
 
                                             }
                                             // Level "2" pages the input's rows of pduinfo2; on page 1
                                             // the sub-select skips nothing.
                                             if (this.level == "2")
-                                                sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND  [pdutime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] )";
+                                                sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND  [pdutime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] ) ORDER BY [pdutime]";
 
                                             SqlDataAdapter da = new SqlDataAdapter(sql, mysql);
                                             da.SelectCommand.Parameters.AddWithValue("@deviceid", this.deviceid);
@@ -543,7 +543,7 @@ namespace WindowsFormsApplication2
                                     string connestr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                     string sql = "";
                                     // The first-page query holds one "?", the later pages' two.
-                                    sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= ?" ;
+                                    sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= ? ORDER BY pdudate" ;
                                         
                                     // The page is lowered after the first query text is set. That
                                     // text is kept only when the new page is 1.
@@ -554,13 +554,13 @@ namespace WindowsFormsApplication2
                                     }
                                     else
                                     {
-                                        sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= ? AND  [pdudate] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdudate] from pduinfo where ip= ? " + " ORDER BY [pdudate] )";
+                                        sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= ? AND  [pdudate] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdudate] from pduinfo where ip= ? " + " ORDER BY [pdudate] ) ORDER BY [pdudate]";
 
                                     }
                                     // Level "2" pages the input's rows of pduinfo2; on page 1 the
                                     // sub-select skips nothing.
                                     if (this.level == "2")
-                                        sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? AND  [pdutime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdutime] from pduinfo2 where ip= ? AND pduname= ? ORDER BY [pdutime] )";
+                                        sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? AND  [pdutime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdutime] from pduinfo2 where ip= ? AND pduname= ? ORDER BY [pdutime] ) ORDER BY [pdutime]";
                                     OleDbConnection connection1 = new OleDbConnection(connestr);
                                     OleDbCommand cmd1 = new OleDbCommand(sql, connection1);
                                     // OleDb ignores the "?" name given here; only the order of

@@ -138,13 +138,13 @@ namespace WindowsFormsApplication2
                                             {
                                                 // "All Device" is the marker for no group filter.
                                                 // MySQL has no TOP, so the page size goes into
-                                                // LIMIT. This text has no ORDER BY, so the server
-                                                // decides which rows fill the limit.
-                                                sql = "Select * from groupinfo LIMIT " + comboBox2.SelectedItem.ToString();
+                                                // LIMIT, after the same ascending grouptime order
+                                                // as the other sources.
+                                                sql = "Select * from groupinfo ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString();
                                             }
                                             else
                                             {
-                                                sql = "Select * from groupinfo where groupname= @groupname LIMIT " + comboBox2.SelectedItem.ToString();
+                                                sql = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString();
                                             }
                                             MySqlDataAdapter da = new MySqlDataAdapter(sql, conn);
                                             // The parameter is added in both cases. MySQL
@@ -404,11 +404,11 @@ namespace WindowsFormsApplication2
                                             // deviceid is matched against the ip column. The seven
                                             // selected columns map one-to-one onto the headers and
                                             // widths below, so any change to this list must be
-                                            // mirrored there. As with the group query, LIMIT has
-                                            // no ORDER BY.
-                                            string sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip LIMIT " + comboBox2.SelectedItem.ToString();
+                                            // mirrored there. As with the group query, LIMIT comes
+                                            // after the ascending time order.
+                                            string sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip ORDER BY pdudate LIMIT " + comboBox2.SelectedItem.ToString();
                                             if (level == "2")
-                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname LIMIT " + comboBox2.SelectedItem.ToString();
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime LIMIT " + comboBox2.SelectedItem.ToString();
                                             MySqlDataAdapter da = new MySqlDataAdapter(sql, conn);
                                             da.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                             da.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);

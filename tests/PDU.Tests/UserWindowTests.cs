@@ -710,18 +710,16 @@ namespace PDU.Tests
         [InlineData("Access")]
         [InlineData("MySql")]
         [InlineData("MsSql")]
-        public void the_event_pages_follow_the_event_time_whatever_order_the_events_were_written_in(string source)
+        public void the_data_log_and_event_pages_follow_the_time_whatever_order_the_rows_were_written_in(string source)
         {
             Env.Call(typeof(LogViewTests), source, 25);
             Alice("0");
-            // The same events, written newest first.
-            RunSql(source, "delete from events");
-            foreach (string sql in Rows(25).Where(s => s.StartsWith("insert into events")).Reverse()) RunSql(source, sql);
+            // The same readings and events, written newest first.
+            foreach (string table in new[] { "groupinfo", "pduinfo", "pduinfo2", "events" }) RunSql(source, "delete from " + table);
+            foreach (string sql in Rows(25).Reverse()) RunSql(source, sql);
             using (AppRun app = new AppRun(() => new login()))
             {
-                Form3 w = LogIn(app);
-                Open(app, w, g => g, 3);
-                AssertLog(app, w, 25, "event");
+                Logs(app, LogIn(app), 25);
                 Assert.Empty(app.Messages);
             }
         }
