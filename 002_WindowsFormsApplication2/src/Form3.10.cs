@@ -150,7 +150,7 @@ namespace WindowsFormsApplication2
                                             MySqlDataAdapter da = new MySqlDataAdapter(cmd2);
 
                                             DataTable dt2 = new DataTable("log");
-                                            da.Fill(dt2);
+                                            try { da.Fill(dt2); } finally { conn.Close(); }
                                             dataGridView4.DataSource = dt2;
 
                                             // The headers are set by position on SELECT * results.
@@ -227,7 +227,7 @@ namespace WindowsFormsApplication2
                                             cmd2.Parameters.AddWithValue("@groupname", groupname);
                                             SqlDataAdapter da = new SqlDataAdapter(cmd2);
                                             DataTable dt2 = new DataTable("log");
-                                            da.Fill(dt2);
+                                            try { da.Fill(dt2); } finally { conn.Close(); }
                                             dataGridView4.DataSource = dt2;
                                             dataGridView4.Columns[0].HeaderText = "Group Name";
                                             dataGridView4.Columns[1].HeaderText = "Time";
@@ -317,7 +317,7 @@ namespace WindowsFormsApplication2
                                     DataTable dt2 = new DataTable();
 
                                     // Table(dt) 跟 Adapter(da) 綁定在一起
-                                    da.Fill(dt2);    // 將資料表填入Table
+                                    try { da.Fill(dt2); } finally { cnn2.Close(); }    // 將資料表填入Table
 
                                     dataGridView4.DataSource = dt2;
 
@@ -353,6 +353,10 @@ namespace WindowsFormsApplication2
                         // This shows only the message. The inner handlers show the full exception
                         // text and offer the settings form.
                         MessageBox.Show(ex.Message);
+                    }
+                    finally
+                    {
+                        cnn.Close();
                     }
 
 
@@ -456,7 +460,7 @@ namespace WindowsFormsApplication2
                                             MySqlDataAdapter da = new MySqlDataAdapter(cmd2);
 
                                             DataTable dt2 = new DataTable("log");
-                                            da.Fill(dt2);
+                                            try { da.Fill(dt2); } finally { conn.Close(); }
                                             dataGridView4.DataSource = dt2;
 
                                             if (level == "1")
@@ -534,7 +538,7 @@ namespace WindowsFormsApplication2
                                             cmd2.Parameters.AddWithValue("@pduname", lv3name);
                                             SqlDataAdapter da = new SqlDataAdapter(cmd2);
                                             DataTable dt2 = new DataTable("log");
-                                            da.Fill(dt2);
+                                            try { da.Fill(dt2); } finally { conn.Close(); }
                                             dataGridView4.DataSource = dt2;
                                             if (level == "1")
                                             {
@@ -620,7 +624,7 @@ namespace WindowsFormsApplication2
                                     DataTable dt2 = new DataTable();
 
                                     // Table(dt) 跟 Adapter(da) 綁定在一起
-                                    da.Fill(dt2);    // 將資料表填入Table
+                                    try { da.Fill(dt2); } finally { cnn2.Close(); }    // 將資料表填入Table
 
                                     // The columns come from the explicit select list, so the seven
                                     // headers below match them by index.
@@ -661,6 +665,10 @@ namespace WindowsFormsApplication2
                         // This reports parse errors and Access failures from the device view with
                         // their message only.
                         MessageBox.Show(ex.Message);
+                    }
+                    finally
+                    {
+                        cnn.Close();
                     }
 
 

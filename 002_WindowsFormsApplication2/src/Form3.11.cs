@@ -303,8 +303,7 @@ namespace WindowsFormsApplication2
                                     OleDbDataAdapter adp = new OleDbDataAdapter(cmd1);
 
                                     DataTable dt = new DataTable();
-                                    adp.Fill(dt);
-                                    connection1.Close();
+                                    try { adp.Fill(dt); } finally { connection1.Close(); }
                                     dataGridView4.DataSource = dt;
                                     this.dataGridView4.Columns[0].HeaderText = "Group Name";
                                     this.dataGridView4.Columns[1].HeaderText = "Time";
@@ -576,8 +575,7 @@ namespace WindowsFormsApplication2
                                     OleDbDataAdapter adp = new OleDbDataAdapter(cmd1);
 
                                     DataTable dt = new DataTable();
-                                    adp.Fill(dt);
-                                    connection1.Close();
+                                    try { adp.Fill(dt); } finally { connection1.Close(); }
                                     dataGridView4.DataSource = dt;
                                     if (this.level == "1")
                                     {

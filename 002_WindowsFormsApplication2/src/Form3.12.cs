@@ -236,8 +236,7 @@ namespace WindowsFormsApplication2
                             OleDbDataAdapter da = new OleDbDataAdapter(MyAccessCommand);
                             DataTable dt1 = new DataTable();
 
-                            da.Fill(dt1);
-                            MyAccessConn.Close();
+                            try { da.Fill(dt1); } finally { MyAccessConn.Close(); }
 
 
 
@@ -442,8 +441,7 @@ namespace WindowsFormsApplication2
                             OleDbDataAdapter da = new OleDbDataAdapter(MyAccessCommand);
                             DataTable dt1 = new DataTable();
 
-                            da.Fill(dt1);
-                            MyAccessConn.Close();
+                            try { da.Fill(dt1); } finally { MyAccessConn.Close(); }
 
 
 
@@ -700,8 +698,7 @@ namespace WindowsFormsApplication2
                             OleDbDataAdapter da = new OleDbDataAdapter(MyAccessCommand);
                             DataTable dt1 = new DataTable();
 
-                            da.Fill(dt1);
-                            MyAccessConn.Close();
+                            try { da.Fill(dt1); } finally { MyAccessConn.Close(); }
 
 
 

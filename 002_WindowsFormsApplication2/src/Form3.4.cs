@@ -280,8 +280,7 @@ namespace WindowsFormsApplication2
 
                                     OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
                                     DataTable data = new DataTable();
-                                    myda.Fill(data);
-                                    objConn.Close();
+                                    try { myda.Fill(data); } finally { objConn.Close(); }
                                     // The local branch uses the same headers and widths as the
                                     // server branches, so every source renders alike.
                                     dataGridView4.DataSource = data;
@@ -561,8 +560,7 @@ namespace WindowsFormsApplication2
 
                                     OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
                                     DataTable data = new DataTable();
-                                    myda.Fill(data);
-                                    objConn.Close();
+                                    try { myda.Fill(data); } finally { objConn.Close(); }
                                     // The headers and widths match the server branches, so the
                                     // view looks the same whichever source is used.
                                     dataGridView4.DataSource = data;
@@ -939,8 +937,7 @@ namespace WindowsFormsApplication2
 
                                         OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
                                         DataTable data = new DataTable();
-                                        myda.Fill(data);
-                                        objConn.Close();
+                                        try { myda.Fill(data); } finally { objConn.Close(); }
                                         dataGridView4.DataSource = data;
                                         dataGridView4.Columns[0].HeaderText = "Name";
                                         dataGridView4.Columns[1].HeaderText = "Time";
@@ -994,8 +991,7 @@ namespace WindowsFormsApplication2
 
                                         OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
                                         DataTable data = new DataTable();
-                                        myda.Fill(data);
-                                        objConn.Close();
+                                        try { myda.Fill(data); } finally { objConn.Close(); }
                                         dataGridView4.DataSource = data;
                                         dataGridView4.Columns[0].HeaderText = "Name";
                                         dataGridView4.Columns[1].HeaderText = "Time";
@@ -1234,8 +1230,7 @@ namespace WindowsFormsApplication2
 
                             OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
                             DataTable data = new DataTable();
-                            myda.Fill(data);
-                            objConn.Close();
+                            try { myda.Fill(data); } finally { objConn.Close(); }
                             dataGridView5.DataSource = data;
                             dataGridView5.Columns[0].HeaderText = "Time";
                             dataGridView5.Columns[1].HeaderText = "IP";

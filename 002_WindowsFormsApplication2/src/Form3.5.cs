@@ -166,8 +166,7 @@ namespace WindowsFormsApplication2
                                         sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
-                                        sda4.Fill(dt3);
-                                        cj.Close();
+                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -261,8 +260,7 @@ namespace WindowsFormsApplication2
                                         sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
-                                        sda4.Fill(dt3);
-                                        cj.Close();
+                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -348,16 +346,15 @@ namespace WindowsFormsApplication2
                                     cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
                                 // Fill leaves open a connection that was already open before it
                                 // ran. That is why conn2 is opened here and closed explicitly once
-                                // the grid is bound.
+                                // the fill ends, whether it succeeds or fails.
                                 conn2.Open();
                                 cmd.CommandType = CommandType.Text;
                                 OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
                                 DataTable dtt = new DataTable();
-                                ad.Fill(dtt);
+                                try { ad.Fill(dtt); } finally { conn2.Close(); }
                                 // For levels 0 and 1 no headers are set, so the grid shows the
                                 // database column names as they come back.
                                 dataGridView4.DataSource = dtt;
-                                conn2.Close();
                                 #endregion
                             }
                         }
@@ -449,8 +446,7 @@ namespace WindowsFormsApplication2
                                         sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
-                                        sda4.Fill(dt3);
-                                        cj.Close();
+                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -510,8 +506,7 @@ namespace WindowsFormsApplication2
                                         sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
                                         DataTable dt3 = new DataTable("log");
-                                        sda4.Fill(dt3);
-                                        cj.Close();
+                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
                                         dataGridView4.DataSource = dt3;
                                     }
                                     catch (Exception ex)
@@ -572,9 +567,8 @@ namespace WindowsFormsApplication2
                                 cmd.CommandType = CommandType.Text;
                                 OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
                                 DataTable dtt = new DataTable();
-                                ad.Fill(dtt);
+                                try { ad.Fill(dtt); } finally { conn2.Close(); }
                                 dataGridView4.DataSource = dtt;
-                                conn2.Close();
                                 #endregion
                             }
                         }
@@ -679,8 +673,7 @@ namespace WindowsFormsApplication2
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
                                             sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
-                                            sda4.Fill(dt3);
-                                            cj.Close();
+                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
                                             // Binding a new DataSource regenerates the grid
                                             // columns, so headers and widths must be set after
                                             // this assignment or they are lost.
@@ -740,8 +733,7 @@ namespace WindowsFormsApplication2
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
                                             sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
-                                            sda4.Fill(dt3);
-                                            cj.Close();
+                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
                                             dataGridView4.DataSource = dt3;
 
                                             dataGridView4.Columns[0].HeaderText = "Name";
@@ -822,8 +814,7 @@ namespace WindowsFormsApplication2
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
                                             sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
-                                            sda4.Fill(dt3);
-                                            cj.Close();
+                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
                                             dataGridView4.DataSource = dt3;
 
 
@@ -874,8 +865,7 @@ namespace WindowsFormsApplication2
                                             sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
                                             sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
                                             DataTable dt3 = new DataTable("log");
-                                            sda4.Fill(dt3);
-                                            cj.Close();
+                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
                                             dataGridView4.DataSource = dt3;
 
 
@@ -961,7 +951,7 @@ namespace WindowsFormsApplication2
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
                                     DataTable dtt = new DataTable();
-                                    ad.Fill(dtt);
+                                    try { ad.Fill(dtt); } finally { conn2.Close(); }
                                     dataGridView4.DataSource = dtt;
 
                                     dataGridView4.Columns[0].HeaderText = "Name";
@@ -1041,7 +1031,6 @@ namespace WindowsFormsApplication2
                                         dataGridView4.Columns[7].HeaderText = "PF";
                                     }
 
-                                    conn2.Close();
                                 }
                                 else if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceid) != "N/A")
                                 {
@@ -1081,7 +1070,7 @@ namespace WindowsFormsApplication2
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
                                     DataTable dtt = new DataTable();
-                                    ad.Fill(dtt);
+                                    try { ad.Fill(dtt); } finally { conn2.Close(); }
                                     dataGridView4.DataSource = dtt;
                                     dataGridView4.Columns[0].HeaderText = "Name";
                                     dataGridView4.Columns[1].HeaderText = "Time";
@@ -1099,7 +1088,6 @@ namespace WindowsFormsApplication2
                                     dataGridView4.Columns[5].Width = 100;
                                     dataGridView4.Columns[6].Width = 100;
 
-                                    conn2.Close();
                                 }
                                 else
                                 {
@@ -1138,7 +1126,7 @@ namespace WindowsFormsApplication2
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
                                     DataTable dtt = new DataTable();
-                                    ad.Fill(dtt);
+                                    try { ad.Fill(dtt); } finally { conn2.Close(); }
                                     dataGridView4.DataSource = dtt;
                                     dataGridView4.Columns[0].HeaderText = "Name";
                                     dataGridView4.Columns[1].HeaderText = "Time";
@@ -1148,7 +1136,6 @@ namespace WindowsFormsApplication2
                                     dataGridView4.Columns[1].Width = 293;
                                     dataGridView4.Columns[2].Width = 294;
 
-                                    conn2.Close();
                                 }
                                 #endregion
 
@@ -1390,8 +1377,7 @@ namespace WindowsFormsApplication2
                                 MySqlDataAdapter dataAdapter = new MySqlDataAdapter(MyConString1, connection);
                                 dataAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker10.Value.Year);
                                 DataTable dataTable = new DataTable("log");
-                                dataAdapter.Fill(dataTable);
-                                connection.Close();
+                                try { dataAdapter.Fill(dataTable); } finally { connection.Close(); }
                                 dataGridView5.DataSource = dataTable;  //绑定数据源显示数据
                             }
                             catch (Exception ee)
@@ -1441,8 +1427,7 @@ namespace WindowsFormsApplication2
                                 SqlDataAdapter dataAdapter = new SqlDataAdapter(MyConString1, connection);
                                 dataAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker10.Value.Year);
                                 DataTable dataTable = new DataTable("log");
-                                dataAdapter.Fill(dataTable);
-                                connection.Close();
+                                try { dataAdapter.Fill(dataTable); } finally { connection.Close(); }
                                 dataGridView5.DataSource = dataTable;  //绑定数据源显示数据
                             }
                             catch (Exception ee)
@@ -1493,9 +1478,8 @@ namespace WindowsFormsApplication2
                         command.CommandType = CommandType.Text;
                         OleDbDataAdapter dataAdapter = new OleDbDataAdapter(command);
                         DataTable dataTable = new DataTable();
-                        dataAdapter.Fill(dataTable);
+                        try { dataAdapter.Fill(dataTable); } finally { connection.Close(); }
                         dataGridView5.DataSource = dataTable;  //绑定数据源显示数据
-                        connection.Close();
                     }
                 }
             }

@@ -307,8 +307,7 @@ namespace WindowsFormsApplication2
                             OleDbDataAdapter da = new OleDbDataAdapter(oCommand);
 
                             DataTable tb = new DataTable();
-                            da.Fill(tb);
-                            oConnection.Close();
+                            try { da.Fill(tb); } finally { oConnection.Close(); }
                             dataGridView4.DataSource = tb;
                             // Same three-column group layout as the server branches, indexed after
                             // the binding above.
@@ -549,8 +548,7 @@ namespace WindowsFormsApplication2
                                     OleDbDataAdapter da = new OleDbDataAdapter(oCommand);
 
                             DataTable tb = new DataTable();
-                            da.Fill(tb);
-                            oConnection.Close();
+                            try { da.Fill(tb); } finally { oConnection.Close(); }
                            
                             dataGridView4.DataSource = tb;
                             if (level == "1")
@@ -792,8 +790,7 @@ namespace WindowsFormsApplication2
                                     OleDbDataAdapter da = new OleDbDataAdapter(oCommand);
 
                             DataTable tb = new DataTable();
-                            da.Fill(tb);
-                            oConnection.Close();
+                            try { da.Fill(tb); } finally { oConnection.Close(); }
                             dataGridView4.DataSource = tb;
                             dataGridView4.Columns[0].HeaderText = "Group Name";
                             dataGridView4.Columns[1].HeaderText = "Time";
@@ -997,8 +994,7 @@ namespace WindowsFormsApplication2
                                     OleDbDataAdapter da = new OleDbDataAdapter(oCommand);
 
                             DataTable tb = new DataTable();
-                            da.Fill(tb);
-                            oConnection.Close();
+                            try { da.Fill(tb); } finally { oConnection.Close(); }
                            
                             dataGridView4.DataSource = tb;
                             dataGridView4.Columns[0].HeaderText = "Date";
@@ -1279,8 +1275,7 @@ namespace WindowsFormsApplication2
                                     OleDbDataAdapter da = new OleDbDataAdapter(oCommand);
 
                                  DataTable tb = new DataTable();
-                            da.Fill(tb);
-                            oConnection.Close();
+                            try { da.Fill(tb); } finally { oConnection.Close(); }
                                         dataGridView4.DataSource = tb;
                                         dataGridView4.Columns[0].HeaderText = "Name";
                                         dataGridView4.Columns[1].HeaderText = "Time";
@@ -1315,8 +1310,7 @@ namespace WindowsFormsApplication2
                                     OleDbDataAdapter da = new OleDbDataAdapter(oCommand);
 
                             DataTable tb = new DataTable();
-                            da.Fill(tb);
-                            oConnection.Close();
+                            try { da.Fill(tb); } finally { oConnection.Close(); }
                                         dataGridView4.DataSource = tb;
                                         dataGridView4.Columns[0].HeaderText = "Name";
                                         dataGridView4.Columns[1].HeaderText = "Time";

@@ -742,15 +742,25 @@ namespace PDU.Tests
             }
         }
 
-        /// <summary>The data log of the group, a device and an outlet, then the events and their pages.</summary>
+        /// <summary>
+        /// The data log of the group, a device and an outlet, its page size, pages and query, then the
+        /// events, their pages and query.
+        /// </summary>
         static void AssertViewsClose(AppRun app, Form3 w, string what)
         {
             TabControl tabs = F<TabControl>(w, "tabControl1");
-            ComboBox size = F<ComboBox>(w, "comboBox3");
+            ComboBox size = F<ComboBox>(w, "comboBox3"), logSize = F<ComboBox>(w, "comboBox2");
+            Label page = F<Label>(w, "page"), pages = F<Label>(w, "countoage");
             foreach (Func<TreeNode, TreeNode> pick in new Func<TreeNode, TreeNode>[] { g => g, Device, OutletNode })
             {
                 Open(app, w, pick, 0);
-                AssertNoneLeftOpen(app, what + ", data log of level " + app.Get(() => F<string>(w, "level")), () => { tabs.SelectedIndex = 0; tabs.SelectedIndex = 2; });
+                string log = what + ", data log of level " + app.Get(() => F<string>(w, "level"));
+                AssertNoneLeftOpen(app, log, () => { tabs.SelectedIndex = 0; tabs.SelectedIndex = 2; });
+                AssertNoneLeftOpen(app, log + ", page size", () => { logSize.SelectedItem = "ALL"; logSize.SelectedItem = "10"; });
+                // From page 1 of 3 to page 2, and from page 3 back to page 2.
+                AssertNoneLeftOpen(app, log + ", next page", () => { page.Text = "1"; pages.Text = "3"; F<Button>(w, "button8").PerformClick(); });
+                AssertNoneLeftOpen(app, log + ", previous page", () => { page.Text = "3"; F<Button>(w, "button9").PerformClick(); });
+                AssertNoneLeftOpen(app, log + ", query", () => F<Button>(w, "button12").PerformClick());
             }
             AssertNoneLeftOpen(app, what + ", events", () => { tabs.SelectedIndex = 0; tabs.SelectedIndex = 3; });
             AssertNoneLeftOpen(app, what + ", event page size", () => { size.SelectedItem = "ALL"; size.SelectedItem = "10"; });
@@ -759,6 +769,7 @@ namespace PDU.Tests
             app.Do(() => F<Button>(w, "button14").PerformClick());
             AssertNoneLeftOpen(app, what + ", previous event page", () => F<Button>(w, "button15").PerformClick());
             AssertNoneLeftOpen(app, what + ", all events", () => { size.SelectedItem = "10"; size.SelectedItem = "ALL"; });
+            AssertNoneLeftOpen(app, what + ", event query", () => F<Button>(w, "button11").PerformClick());
         }
 
         [Theory]
@@ -774,13 +785,12 @@ namespace PDU.Tests
                 Form3 w = LogIn(app);
                 AssertViewsClose(app, w, source);
                 Assert.Empty(app.Messages);
-                if (source == "Access") return;
-                // A server database without the log tables: every view fails and offers the
-                // database settings, which Yes opens.
+                // A database without the log tables: every view fails and says why; a server
+                // database offers the database settings, which Yes opens.
                 foreach (string table in new[] { "groupinfo", "pduinfo", "pduinfo2", "events" }) RunSql(source, "DROP TABLE " + table);
                 app.Answer = DialogResult.Yes;
                 AssertViewsClose(app, w, source + " without the log tables");
-                Assert.Contains(app.Messages, m => m.EndsWith("Do you want to modify database settings?"));
+                Assert.Contains(app.Messages, m => source == "Access" ? m.Contains("no such table") : m.EndsWith("Do you want to modify database settings?"));
             }
         }
 
