@@ -561,11 +561,12 @@ namespace WindowsFormsApplication2
                     {
                         if (oleDbDataReader2[0].ToString() == "mysql")
                         {
+                            MySqlConnection conn = null;
                             try
                             {
                                 // Columns map as 1 = server, 2 = database, 3 = uid, 4 = pwd.
                                 string mySqlConnectionStr = "server=" + oleDbDataReader2[1].ToString() + ";uid=" + oleDbDataReader2[3].ToString() + ";pwd=" + oleDbDataReader2[4].ToString() + ";database=" + oleDbDataReader2[2].ToString() + "";
-                                MySqlConnection conn = new MySqlConnection(mySqlConnectionStr);
+                                conn = new MySqlConnection(mySqlConnectionStr);
                                 MySqlCommand cmd = conn.CreateCommand();
                                 conn.Open();
                                 cmd.CommandText = "insert into groupinfo(groupname,grouptime,curent) values (@groupname,@grouptime,@curent)";
@@ -576,7 +577,6 @@ namespace WindowsFormsApplication2
                                 cmd.Parameters.AddWithValue("@grouptime", time.ToString("yyyy/MM/dd HH:mm:ss"));
                                 cmd.Parameters.AddWithValue("@curent", current);
                                 cmd.ExecuteNonQuery();
-                                conn.Close();
                             }
                             catch (Exception ex)
                             {
@@ -597,13 +597,18 @@ namespace WindowsFormsApplication2
                                     Close();
                                 }
                             }
+                            finally
+                            {
+                                if (conn != null) conn.Close();
+                            }
                         }
                         else if (oleDbDataReader2[0].ToString() == "mssql")
                         {
+                            System.Data.SqlClient.SqlConnection conn = null;
                             try
                             {
                                 string mySqlConnectionStr = "server=" + oleDbDataReader2[1].ToString() + ";uid=" + oleDbDataReader2[3].ToString() + ";pwd=" + oleDbDataReader2[4].ToString() + ";database=" + oleDbDataReader2[2].ToString() + "";
-                                System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(mySqlConnectionStr);
+                                conn = new System.Data.SqlClient.SqlConnection(mySqlConnectionStr);
                                 System.Data.SqlClient.SqlCommand cmd = conn.CreateCommand();
                                 conn.Open();
                                 cmd.CommandText = "insert into groupinfo(groupname,grouptime,curent)  values (@groupname,@grouptime,@curent)";
@@ -611,7 +616,6 @@ namespace WindowsFormsApplication2
                                 cmd.Parameters.AddWithValue("@grouptime", time.ToString("yyyy/MM/dd HH:mm:ss"));
                                 cmd.Parameters.AddWithValue("@curent", current);
                                 cmd.ExecuteNonQuery();
-                                conn.Close();
                             }
                             catch (Exception ex)
                             {
@@ -629,6 +633,10 @@ namespace WindowsFormsApplication2
                                     MessageBox.Show("Good bye");
                                     Close();
                                 }
+                            }
+                            finally
+                            {
+                                if (conn != null) conn.Close();
                             }
                         }
                     }

@@ -221,8 +221,7 @@ namespace WindowsFormsApplication2
                                 oleDbCommand.CommandType = CommandType.Text;
                                 OleDbDataAdapter adma = new OleDbDataAdapter(oleDbCommand);
                                 DataTable dtt = new DataTable();
-                                adma.Fill(dtt);
-                                conn.Close();
+                                try { adma.Fill(dtt); } finally { conn.Close(); }
                                 dataGridView5.DataSource = dtt;
 
                                 //set the column name

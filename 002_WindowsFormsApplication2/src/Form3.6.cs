@@ -159,14 +159,15 @@ namespace WindowsFormsApplication2
           string str4 = "N/A";
           string str5 = "N/A";
           string str6 = "N/A";
-          if (strArray4[index - 5].ToString() != "N/A")
+          // An outlet the list lacks shows "N/A".
+          if (index - 5 < strArray4.Length && strArray4[index - 5].ToString() != "N/A")
           {
             str3 = ((float.Parse(strArray4[index - 5].ToString()) / 10f)).ToString();
             // Present readings are summed in amps into num. Entries of "N/A" add nothing. The sum
             // is the fallback total current at 494 and 520.
             num = num + (float.Parse(strArray4[index - 5].ToString()) / 10f);
           }
-          else
+          else if (index - 5 < strArray4.Length)
             str3 = strArray4[index - 5].ToString();
           if (((ArrayList) arrayList1)[index].ToString() != "Null")
             str4 = ((ArrayList) arrayList1)[index].ToString();

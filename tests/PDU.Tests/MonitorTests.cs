@@ -305,6 +305,23 @@ namespace PDU.Tests
             }
         }
 
+        [Theory]
+        [InlineData("MySql")]
+        [InlineData("MsSql")]
+        public void a_group_total_the_server_refuses_offers_the_settings_and_leaves_no_connection_open(string source)
+        {
+            Env.Call(typeof(LogViewTests), source, 0);
+            Env.Call(typeof(UserWindowTests), "RunSql", source, "DROP TABLE groupinfo");
+            using (AppRun app = Open())
+            {
+                app.Answer = DialogResult.Yes;
+                int before = Env.OpenConnections();
+                app.Do(() => Env.Call(app.Main, "savegroupdatabase", "group", "1"));
+                Assert.Equal(before, Env.OpenConnections());
+                Assert.Contains(app.Messages, m => m.EndsWith("Do you want to modify database settings?"));
+            }
+        }
+
         [Fact]
         public void selecting_a_group_lists_its_devices_with_their_currents_and_timer1_stores_the_group_total()
         {

@@ -343,6 +343,10 @@ namespace PDU.Tests
                 // The group lists the device with the outlet currents it answers.
                 Select(app, w, t => Group(t));
                 Assert.Equal((double)currents.Where(v => v != "N/A").Sum(v => decimal.Parse(v)) / 10, double.Parse(app.Get(() => F<DataGridView>(w, "dataGridView3").Rows[0].Cells[4].Value.ToString())), 3);
+                // A list shorter than the outlets: the outlets it lacks show "N/A".
+                Set(ip, E + ".1.2.6.0", "12,8");
+                Poll(app, w, 0);
+                Assert.Equal(new[] { "1.2", "0.8" }.Concat(Enumerable.Repeat("N/A", currents.Length - 2)), app.Get(() => outlets.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value.ToString()).ToArray()));
 
                 // The line model: line currents in hundredths, line 3 does not answer, and no
                 // second sensor.
