@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using PDUService;
@@ -14,12 +13,10 @@ namespace PDU.Tests
     /// events rows and the alert mails.
     /// </summary>
     [Collection("PDU")]
-    public class AlarmTests : IDisposable
+    public class AlarmTests : DeviceAnswerTests
     {
         const string E = ".1.3.6.1.4.1.17420";
         readonly Service1 service = new Service1();
-        readonly Dictionary<string, string> saved = new Dictionary<string, string>();
-        string[] lines;
 
         public AlarmTests()
         {
@@ -27,28 +24,9 @@ namespace PDU.Tests
             Env.Sql("update stmp set server='127.0.0.1', userid='pdu@localhost', sender='PDU', email1='ops1@localhost', email2='ops2@localhost', email3='ops3@localhost'");
         }
 
-        public void Dispose()
-        {
-            if (lines != null) File.WriteAllLines(DataFile, lines);
-            foreach (var kv in saved) Env.SetValue(Env.Device1, kv.Key, kv.Value);
-        }
-
-        static string DataFile
-        {
-            get { return Path.Combine(Env.DeviceData, Env.Device1 + ".txt"); }
-        }
-
-        /// <summary>The device answers noSuchName for the OID, as a unit without it does.</summary>
-        void Drop(string oid)
-        {
-            if (lines == null) lines = File.ReadAllLines(DataFile);
-            File.WriteAllLines(DataFile, File.ReadAllLines(DataFile).Where(l => !l.StartsWith(oid + " ")));
-        }
-
         void Set(string oid, string value)
         {
-            if (!saved.ContainsKey(oid)) saved[oid] = Env.Value(Env.Device1, oid);
-            Env.SetValue(Env.Device1, oid, value);
+            Set(Env.Device1, oid, value);
         }
 
         /// <summary>
@@ -133,8 +111,7 @@ namespace PDU.Tests
         {
             // Sensor 1's lower humidity limit, checked before the currents, and the first current
             // limit pair's overload limit.
-            Drop(E + ".1.4.44.0");
-            Drop(E + ".1.2.12.2.7.0");
+            Drop(Env.Device1, E + ".1.4.44.0", E + ".1.2.12.2.7.0");
             Set(E + ".1.3.7.0", "3500");
             Assert.Equal(new[] { "The current value is higher than the warning threshold" }, Pass(1));
         }

@@ -33,6 +33,52 @@ namespace PDU.Tests
     }
 
     /// <summary>
+    /// Tests that change what the running devices answer: the data files they change are put back
+    /// when the test ends.
+    /// </summary>
+    public abstract class DeviceAnswerTests : IDisposable
+    {
+        readonly Dictionary<string, string[]> files = new Dictionary<string, string[]>();
+
+        public void Dispose()
+        {
+            foreach (var kv in files) File.WriteAllLines(kv.Key, kv.Value);
+        }
+
+        /// <summary>The device's data file, kept as the test found it.</summary>
+        string Keep(string ip)
+        {
+            string file = Path.Combine(Env.DeviceData, ip + ".txt");
+            if (!files.ContainsKey(file)) files[file] = File.ReadAllLines(file);
+            return file;
+        }
+
+        protected void Set(string ip, string oid, string value)
+        {
+            Keep(ip);
+            Env.SetValue(ip, oid, value);
+        }
+
+        /// <summary>
+        /// Gives one of a device's OIDs a type and value, adding the line if the device has none;
+        /// a null value removes it, and the device then answers "N/A" (noSuchName).
+        /// </summary>
+        protected void Answer(string ip, string oid, string type, string value)
+        {
+            string file = Keep(ip);
+            List<string> lines = File.ReadAllLines(file).Where(l => !l.StartsWith(oid + " ")).ToList();
+            if (value != null) lines.Add(oid + " " + type + " " + value);
+            File.WriteAllLines(file, lines);
+        }
+
+        /// <summary>Takes objects out of a device's data file: the device answers noSuchName ("N/A") for them.</summary>
+        protected void Drop(string ip, params string[] oids)
+        {
+            foreach (string oid in oids) Answer(ip, oid, null, null);
+        }
+    }
+
+    /// <summary>
     /// What the tests share: the data folder of C:\pdu.mdb, the PDUs (started from a copy of their
     /// data files, so a test may edit them), and access to the programs' private members.
     /// </summary>

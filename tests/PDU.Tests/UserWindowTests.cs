@@ -16,37 +16,9 @@ namespace PDU.Tests
     /// the user's permission allows.
     /// </summary>
     [Collection("PDU")]
-    public class UserWindowTests : IDisposable
+    public class UserWindowTests : DeviceAnswerTests
     {
         const string E = ".1.3.6.1.4.1.17420";
-        readonly Dictionary<Tuple<string, string>, string> saved = new Dictionary<Tuple<string, string>, string>();
-        readonly Dictionary<string, string[]> files = new Dictionary<string, string[]>();
-
-        public void Dispose()
-        {
-            foreach (var kv in files) File.WriteAllLines(kv.Key, kv.Value);
-            foreach (var kv in saved) Env.SetValue(kv.Key.Item1, kv.Key.Item2, kv.Value);
-        }
-
-        /// <summary>
-        /// Gives one of a device's OIDs a type and value, adding the line if the device has none;
-        /// a null value removes it, and the device then answers "N/A" (noSuchName).
-        /// </summary>
-        void Answer(string ip, string oid, string type, string value)
-        {
-            string file = Path.Combine(Env.DeviceData, ip + ".txt");
-            if (!files.ContainsKey(file)) files[file] = File.ReadAllLines(file);
-            List<string> lines = File.ReadAllLines(file).Where(l => !l.StartsWith(oid + " ")).ToList();
-            if (value != null) lines.Add(oid + " " + type + " " + value);
-            File.WriteAllLines(file, lines);
-        }
-
-        void Set(string ip, string oid, string value)
-        {
-            var key = Tuple.Create(ip, oid);
-            if (!saved.ContainsKey(key)) saved[key] = Env.Value(ip, oid);
-            Env.SetValue(ip, oid, value);
-        }
 
         /// <summary>
         /// A database whose admin has the group "group" (both devices, or the given ones), and the
