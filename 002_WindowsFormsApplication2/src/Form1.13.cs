@@ -114,14 +114,11 @@ namespace WindowsFormsApplication2
                             bool pingweb=false;
                             // Image indexes used here: 0 normal, 1 unreachable, 2 warning, 3
                             // critical. image is the group's worst state: "image < 1" raises the
-                            // value to unreachable without lowering a higher one. image2 is the
-                            // state of the device just polled.
+                            // value to unreachable without lowering a higher one.
                             int image=0;
-                            int image2=0;
 
                             foreach (string s in result)
                             {
-                                image2 = 0;
                                 ip = s;
                                 String ds1 = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", ip);
 
@@ -129,7 +126,6 @@ namespace WindowsFormsApplication2
                                 if (ds1 == "iperror")
                                 {
                                     if (image < 1) image = 1;
-                                    image2 = 1;
                                     pingweb = true;
                                 }
                               
@@ -187,7 +183,6 @@ namespace WindowsFormsApplication2
 
                                         if (image < 1) image = 1;
 
-                                        image2 = 1;
 
                                         num2++;
                                     }
@@ -200,7 +195,6 @@ namespace WindowsFormsApplication2
                                         if (eventcurrent[ip] == "overload" | eventpercurrent[ip] == "overload" | eventcurrent[ip] == "critical" | eventpercurrent[ip] == "critical")
                                         {
                                             image = 3;
-                                            image2 = 3;
                                             criticallable.Text = (int.Parse(criticallable.Text) + 1).ToString();
 
                                         }
@@ -212,7 +206,6 @@ namespace WindowsFormsApplication2
                                         {
 
                                             if (image < 2) image = 2;
-                                            image2 = 2;
                                             warninglable.Text = (int.Parse(warninglable.Text) + 1).ToString();
 
                                         }
