@@ -1825,7 +1825,7 @@ namespace PDUService
                 if (pduadd2(".1.3.6.1.4.1.17420.1.2.10.7.0", ip) == "N/A" & pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) == "N/A")
                 {
                     string[] circuitstrs = circuitstr.Split(',');
-                    int circuits = int.Parse(circuitstrs[0]);
+                    int circuits = circuitstrs[0] == "N/A" ? 0 : int.Parse(circuitstrs[0]);
                     string[] circuitsvalue = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(',');
                     Pdu pdu125x = new Pdu(PduType.Get);
                     string[] yy = new string[circuits];
@@ -1865,7 +1865,7 @@ namespace PDUService
                     if (pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "N/A" & pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "iperror")
                     {
                         string[] circuitstrs = circuitstr.Split(',');
-                        int circuits = int.Parse(circuitstrs[0]);
+                        int circuits = circuitstrs[0] == "N/A" ? 0 : int.Parse(circuitstrs[0]);
                         Pdu pdu125x = new Pdu(PduType.Get);
                         string[] yy = new string[circuits];
                         for (int i = 1; i <= circuits; i++)

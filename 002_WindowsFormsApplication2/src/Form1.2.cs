@@ -261,6 +261,10 @@ namespace WindowsFormsApplication2
             {
                 // Make SNMP request 
                 sccess = 1;
+                // Set before the outlets are read, so a device without outlets to list keeps its
+                // address too.
+                treeView1.Nodes[0].Nodes[alljj].ToolTipText = pduip;
+                treeView1.Nodes[ii].Nodes[jj].ToolTipText = pduip;
                 SnmpV1Packet response = (SnmpV1Packet)target.Request(pdu, param);
                 string[] num = response.Pdu.VbList[0].Value.ToString().Split(',');
                 // The first comma-separated field is used as the outlet count; 0 adds no nodes.
@@ -405,7 +409,10 @@ namespace WindowsFormsApplication2
                             string[] pdu = oleDbDataReader[1].ToString().Split(',');
                             foreach (string s in pdu)
                             {
-                                groupcurrent = groupcurrent + groupcurrentcount(s);
+                                // A device whose readings cannot be summed adds nothing and is
+                                // named, and the groups after it are still stored.
+                                try { groupcurrent = groupcurrent + groupcurrentcount(s); }
+                                catch (Exception ex) { MessageBox.Show("savegroup " + s + ": " + ex.Message); }
                             }
                         }
                         // Runs for every non-blank group, so a group with an empty device list is
@@ -440,10 +447,10 @@ namespace WindowsFormsApplication2
                 if (pduadd2(".1.3.6.1.4.1.17420.1.2.10.7.0", ip) == "N/A" & pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) == "N/A")
                 {
                     // The first comma-separated field of the count reply is the number of readings
-                    // j. A reading the reply read next lacks, or a reply of "N/A" or "iperror",
-                    // counts as 0.
+                    // j, none when the count answers "N/A". A reading the reply read next lacks, or
+                    // a reply of "N/A" or "iperror", counts as 0.
                     string[] aa = result.Split(',');
-                    int j = int.Parse(aa[0]);
+                    int j = aa[0] == "N/A" ? 0 : int.Parse(aa[0]);
                     string[] currenti = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(',');
 
                     Pdu pdu = new Pdu(PduType.Get);
@@ -481,7 +488,7 @@ namespace WindowsFormsApplication2
                     if (pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "N/A" & pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "iperror")
                     {
                         string[] aa = result.Split(',');
-                        int j = int.Parse(aa[0]);
+                        int j = aa[0] == "N/A" ? 0 : int.Parse(aa[0]);
                         Pdu pdu = new Pdu(PduType.Get);
                         string[] current = new string[j];
                         for (int i = 1; i <= j; i++)

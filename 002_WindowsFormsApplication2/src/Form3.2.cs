@@ -183,6 +183,10 @@ namespace WindowsFormsApplication2
             try
             {
                 sccess = 1;
+                // Set before the inputs are read, so a unit without inputs to list keeps its
+                // address too.
+                treeView1.Nodes[0].Nodes[alljj].ToolTipText = pduip;
+                treeView1.Nodes[ii].Nodes[jj].ToolTipText = pduip;
                 // A unit that has this object gets a single "ATS PDU" child and no per-input
                 // names.
                 if (pduadd(".1.3.6.1.4.1.17420.1.2.10.7.0", pduip) != "N/A")
@@ -382,8 +386,8 @@ namespace WindowsFormsApplication2
                                         String inputstr = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", ip);
                                         String[] pduarray = inputstr.Split(',');
                                         // The input count comes from the first comma field, as in
-                                        // pduload.
-                                        int inputs = int.Parse(pduarray[0]);
+                                        // pduload; a count of "N/A" means no inputs.
+                                        int inputs = pduarray[0] == "N/A" ? 0 : int.Parse(pduarray[0]);
                                         Pdu pdu = new Pdu(PduType.Get);
                                         String[] currenta = new String[inputs];
                                         for (int i1 = 1; i1 <= inputs; i1++)
@@ -406,7 +410,7 @@ namespace WindowsFormsApplication2
                                         /*-----increasecdu------*/
                                         String inputstr = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", ip);
                                         String[] pduarray = inputstr.Split(',');
-                                        int inputs = int.Parse(pduarray[0]);
+                                        int inputs = pduarray[0] == "N/A" ? 0 : int.Parse(pduarray[0]);
                                         Pdu pdu = new Pdu(PduType.Get);
                                         String[] currenta = new String[inputs];
                                         for (int i1 = 1; i1 <= inputs; i1++)

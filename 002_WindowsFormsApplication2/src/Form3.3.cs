@@ -275,10 +275,11 @@ namespace WindowsFormsApplication2
                 if (pduadd2(".1.3.6.1.4.1.17420.1.2.10.7.0", ip) == "N/A" & pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) == "N/A")
                 {
                     // Only the first comma-separated field is used as the reading count. For
-                    // example, "8,..." gives 8. A non-numeric field throws FormatException.
+                    // example, "8,..." gives 8, and "N/A" none. Another non-numeric field throws
+                    // FormatException.
                     splitip2 = devicenumber.Split(',');
 
-                    ipnumber = int.Parse(splitip2[0]);
+                    ipnumber = splitip2[0] == "N/A" ? 0 : int.Parse(splitip2[0]);
 
                     string[] splitip = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(',');//variable
                     pdu2 = new Pdu(PduType.Get);
@@ -316,7 +317,7 @@ namespace WindowsFormsApplication2
                 else if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "N/A")
                 {
                     splitip2 = devicenumber.Split(',');
-                    ipnumber = int.Parse(splitip2[0]);
+                    ipnumber = splitip2[0] == "N/A" ? 0 : int.Parse(splitip2[0]);
                     pdu2 = new Pdu(PduType.Get);
                     outipget = new string[ipnumber];
                     // Readings are fetched one per 1-based index. A "N/A" or "iperror" reply is

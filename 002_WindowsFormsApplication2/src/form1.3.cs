@@ -307,9 +307,9 @@ namespace WindowsFormsApplication2
                     int num;
                     char[] chArray = new char[] { ',' };
                     string[] strArray = strOid.Split(chArray);
-                    // The first field of the reply is the outlet count. A reading the list below
-                    // lacks, or one that reads "N/A" or "iperror", counts as 0.
-                    int num3 = int.Parse(strArray[0]);
+                    // The first field of the reply is the outlet count, none when it reads "N/A". A
+                    // reading the list below lacks, or one that reads "N/A" or "iperror", counts as 0.
+                    int num3 = strArray[0] == "N/A" ? 0 : int.Parse(strArray[0]);
                     char[] chArray2 = new char[] { ',' };
                     string[] strArray2 = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(chArray2);
                     string[] strArray3 = new string[num3];
@@ -346,7 +346,7 @@ namespace WindowsFormsApplication2
                     int num4;
                     char[] chArray3 = new char[] { ',' };
                     string[] strArray4 = strOid.Split(chArray3);
-                    int num6 = int.Parse(strArray4[0]);
+                    int num6 = strArray4[0] == "N/A" ? 0 : int.Parse(strArray4[0]);
                     string[] strArray5 = new string[num6];
                     for (num4 = 1; num4 <= num6; num4++)
                     {

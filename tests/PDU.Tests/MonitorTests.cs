@@ -594,6 +594,33 @@ namespace PDU.Tests
         }
 
         [Fact]
+        public void a_device_without_its_outlet_count_is_listed_with_nothing_and_adds_nothing_while_one_whose_count_is_no_number_is_named_and_every_group_is_stored()
+        {
+            // A second group after Device1's: a failure at Device1 must not keep it from being stored.
+            Env.Sql("insert into userinfo values ('1','admin','','group2',?,'1','')", Env.Device2);
+            Drop(Env.Device1, E + ".1.2.5.0");
+            using (AppRun app = Open())
+            {
+                Select(app, t => Group(t));
+                Assert.Equal(new[] { Env.Device1 + " 0", Env.Device2 + " " + Total(Env.Device2) },
+                    app.Get(() => F<DataGridView>(app, "dataGridView3").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + " " + r.Cells[4].Value).ToArray()));
+                // Device1 does not answer its count, as a plain unit and as a line model.
+                app.Do(() => Env.Call(app.Main, "savegroupdata"));
+                Answer(Env.Device1, E + ".2.2.9.1", "integer", "1");
+                app.Do(() => Env.Call(app.Main, "savegroupdata"));
+                Select(app, t => Group(t));
+                Assert.Equal(Env.Device1 + " 0", app.Get(() => F<DataGridView>(app, "dataGridView3").Rows[0].Cells[2].Value + " " + F<DataGridView>(app, "dataGridView3").Rows[0].Cells[4].Value));
+                Assert.Empty(app.Messages);
+                Answer(Env.Device1, E + ".1.2.5.0", "string", "x");
+                app.Do(() => Env.Call(app.Main, "savegroupdata"));
+                Assert.Contains(Env.Device1, Assert.Single(app.Messages));
+            }
+            DataRow[] rows = Env.Sql("select * from groupinfo order by rowid").Rows.Cast<DataRow>().ToArray();
+            Assert.Equal("group group2 group group2 group group2", string.Join(" ", rows.Select(r => r["groupname"])));
+            foreach (DataRow row in rows) Assert.Equal((double)Total(Env.Device2), double.Parse(row["curent"].ToString()), 3);
+        }
+
+        [Fact]
         public void a_window_smaller_than_its_layout_polls_again_when_a_settings_window_closes()
         {
             using (AppRun app = Open())

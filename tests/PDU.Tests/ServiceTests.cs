@@ -12,7 +12,7 @@ namespace PDU.Tests
 {
     /// <summary>The service's start and its SNMP polling and reading jobs.</summary>
     [Collection("PDU")]
-    public class ServiceTests
+    public class ServiceTests : DeviceAnswerTests
     {
         const string E = ".1.3.6.1.4.1.17420";
 
@@ -73,19 +73,14 @@ namespace PDU.Tests
         }
 
         [Fact]
-        public void savegroupdata_counts_the_readings_a_device_gives_when_it_gives_fewer_than_its_outlets()
+        public void savegroupdata_counts_the_readings_a_device_gives_when_it_gives_fewer_than_its_outlets_and_none_without_its_count()
         {
-            string currents = Env.Value(Env.Device1, E + ".1.2.6.0");
-            Env.SetValue(Env.Device1, E + ".1.2.6.0", "12,8");
-            try
-            {
-                Env.Call(new Service1(), "savegroupdata");
-                Assert.Equal(GroupTotal(Env.Device1, Env.Device2), Env.Sql("select curent from groupinfo").Rows[0][0]);
-            }
-            finally
-            {
-                Env.SetValue(Env.Device1, E + ".1.2.6.0", currents);
-            }
+            Set(Env.Device1, E + ".1.2.6.0", "12,8");
+            Env.Call(new Service1(), "savegroupdata");
+            Assert.Equal(GroupTotal(Env.Device1, Env.Device2), Env.Sql("select curent from groupinfo").Rows[0][0]);
+            Drop(Env.Device1, E + ".1.2.5.0");
+            Env.Call(new Service1(), "savegroupdata");
+            Assert.Equal(GroupTotal(Env.Device2), Env.Sql("select curent from groupinfo order by rowid").Rows[1][0]);
         }
 
         [Fact]

@@ -266,12 +266,28 @@ namespace PDU.Tests
                 Assert.Equal(total, double.Parse(Env.Sql("select curent from groupinfo order by rowid").Rows[1][0].ToString()), 3);
                 Assert.Empty(app.Messages);
 
-                // A save that fails (here Device1 does not answer its input count) leaves no
-                // connection open.
+                // A device that does not answer its input count adds nothing, and the save leaves
+                // no connection open.
                 Answer(Env.Device1, E + ".1.2.5.0", "string", null);
                 int before = Env.OpenConnections();
                 app.Do(() => Env.Call(w, "savegroupdata"));
                 Assert.Equal(before, Env.OpenConnections());
+                Assert.Equal(meter, double.Parse(Env.Sql("select curent from groupinfo order by rowid").Rows[2][0].ToString()), 3);
+                Assert.Empty(app.Messages);
+            }
+        }
+
+        [Fact]
+        public void a_device_without_its_input_count_is_listed_in_its_group_with_nothing()
+        {
+            Users("0");
+            Drop(Env.Device1, E + ".1.2.5.0");
+            using (AppRun app = new AppRun(() => new login()))
+            {
+                Form3 w = LogIn(app);
+                Select(app, w, t => Group(t));
+                Assert.Equal(new[] { Env.Device1 + " 0", Env.Device2 + " " + Total(Env.Device2) },
+                    app.Get(() => F<DataGridView>(w, "dataGridView3").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + " " + r.Cells[4].Value).ToArray()));
             }
         }
 
