@@ -119,6 +119,12 @@ namespace PDU.Tests
             return app.Get(() => F<Label>(app, label).Text.Trim());
         }
 
+        /// <summary>The group summary's rows, each as "address current".</summary>
+        static string[] Currents(AppRun app)
+        {
+            return app.Get(() => F<DataGridView>(app, "dataGridView3").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + " " + r.Cells[4].Value).ToArray());
+        }
+
         /// <summary>Outlet n's current in amps as the device's bank list gives it (hundredths).</summary>
         static double Outlet(string ip, int n)
         {
@@ -302,8 +308,7 @@ namespace PDU.Tests
                 Assert.Equal(2, app.Get(() => chart.SelectedIndex));
 
                 Select(app, t => Group(t));
-                Assert.Equal(new[] { Env.Device1 + " " + Total(Env.Device1), Env.Device2 + " " + Total(Env.Device2) },
-                    app.Get(() => F<DataGridView>(app, "dataGridView3").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + " " + r.Cells[4].Value).ToArray()));
+                Assert.Equal(new[] { Env.Device1 + " " + Total(Env.Device1), Env.Device2 + " " + Total(Env.Device2) }, Currents(app));
                 Assert.Equal((double)(Total(Env.Device1) + Total(Env.Device2)), double.Parse(Text(app, "label19")), 3);
                 Assert.Equal("0|group|Hotname:         group", app.Get(() => F<string>(app, "level") + "|" + F<string>(app, "groupname") + "|" + F<Label>(app, "label38").Text));
 
@@ -318,8 +323,7 @@ namespace PDU.Tests
                 // outlet 3 is over its warning limit (8 A).
                 Set(Env.Device1, E + ".1.2.6.0", "12,N/A,85");
                 Select(app, t => Group(t));
-                Assert.Equal(new[] { Env.Device1 + " 9.7", Env.Device2 + " " + Total(Env.Device2) },
-                    app.Get(() => F<DataGridView>(app, "dataGridView3").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + " " + r.Cells[4].Value).ToArray()));
+                Assert.Equal(new[] { Env.Device1 + " 9.7", Env.Device2 + " " + Total(Env.Device2) }, Currents(app));
                 Assert.Equal(9.7 + (double)Total(Env.Device2), double.Parse(Text(app, "label19")), 3);
                 Tick2(app);
                 Tick2(app);
@@ -602,14 +606,13 @@ namespace PDU.Tests
             using (AppRun app = Open())
             {
                 Select(app, t => Group(t));
-                Assert.Equal(new[] { Env.Device1 + " 0", Env.Device2 + " " + Total(Env.Device2) },
-                    app.Get(() => F<DataGridView>(app, "dataGridView3").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + " " + r.Cells[4].Value).ToArray()));
+                Assert.Equal(new[] { Env.Device1 + " 0", Env.Device2 + " " + Total(Env.Device2) }, Currents(app));
                 // Device1 does not answer its count, as a plain unit and as a line model.
                 app.Do(() => Env.Call(app.Main, "savegroupdata"));
                 Answer(Env.Device1, E + ".2.2.9.1", "integer", "1");
                 app.Do(() => Env.Call(app.Main, "savegroupdata"));
                 Select(app, t => Group(t));
-                Assert.Equal(Env.Device1 + " 0", app.Get(() => F<DataGridView>(app, "dataGridView3").Rows[0].Cells[2].Value + " " + F<DataGridView>(app, "dataGridView3").Rows[0].Cells[4].Value));
+                Assert.Equal(Env.Device1 + " 0", Currents(app)[0]);
                 Assert.Empty(app.Messages);
                 Answer(Env.Device1, E + ".1.2.5.0", "string", "x");
                 app.Do(() => Env.Call(app.Main, "savegroupdata"));

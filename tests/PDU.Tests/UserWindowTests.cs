@@ -96,6 +96,12 @@ namespace PDU.Tests
             return app.Get(() => F<Label>(w, label).Text.Trim());
         }
 
+        /// <summary>The group summary's rows, each as "address current".</summary>
+        static string[] Currents(AppRun app, Form3 w)
+        {
+            return app.Get(() => F<DataGridView>(w, "dataGridView3").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + " " + r.Cells[4].Value).ToArray());
+        }
+
         static decimal Total(string ip)
         {
             return Env.Value(ip, E + ".1.2.6.0").Split(',').Sum(v => decimal.Parse(v)) / 10;
@@ -123,8 +129,7 @@ namespace PDU.Tests
                 Assert.Equal((double)(Total(Env.Device1) + Total(Env.Device2)), double.Parse(row["curent"].ToString()), 3);
 
                 Select(app, w, t => Group(t));
-                Assert.Equal(new[] { Env.Device1 + " " + Total(Env.Device1), Env.Device2 + " " + Total(Env.Device2) },
-                    app.Get(() => F<DataGridView>(w, "dataGridView3").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + " " + r.Cells[4].Value).ToArray()));
+                Assert.Equal(new[] { Env.Device1 + " " + Total(Env.Device1), Env.Device2 + " " + Total(Env.Device2) }, Currents(app, w));
 
                 string ip = Env.Device2;
                 Select(app, w, t => Group(t).Nodes[1]);
@@ -286,8 +291,7 @@ namespace PDU.Tests
             {
                 Form3 w = LogIn(app);
                 Select(app, w, t => Group(t));
-                Assert.Equal(new[] { Env.Device1 + " 0", Env.Device2 + " " + Total(Env.Device2) },
-                    app.Get(() => F<DataGridView>(w, "dataGridView3").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + " " + r.Cells[4].Value).ToArray()));
+                Assert.Equal(new[] { Env.Device1 + " 0", Env.Device2 + " " + Total(Env.Device2) }, Currents(app, w));
             }
         }
 
