@@ -26,7 +26,7 @@ CREATE USER IF NOT EXISTS 'pdu'@'127.0.0.1' IDENTIFIED BY 'pdu';
 GRANT ALL ON \`pdu%\`.* TO 'pdu'@'localhost';
 GRANT ALL ON \`pdu%\`.* TO 'pdu'@'127.0.0.1';
 SQL
-mysql pdu < "$ROOT/002_WindowsFormsApplication2/sql/mysql.sql"
+mysql pdu < "$ROOT/WindowsFormsApplication2/sql/mysql.sql"
 
 # The SQL Server stand-in runs from a copy of its build, so a rebuild does not rewrite the file under it.
 MSSQL_EXE="$HERE/sqlserver/bin/Debug/net48/SqlServerStandIn.exe"
@@ -39,4 +39,4 @@ if ! pgrep -f "$MSSQL_RUN/SqlServerStandIn.exe" >/dev/null; then
     cp "$MSSQL_EXE" "$MSSQL_RUN/"
     nohup mono "$MSSQL_RUN/SqlServerStandIn.exe" >/tmp/pdu-mssql.log 2>&1 &
 fi
-mono "$MSSQL_EXE" --script pdu "$ROOT/002_WindowsFormsApplication2/sql/mssql.sql"
+mono "$MSSQL_EXE" --script pdu "$ROOT/WindowsFormsApplication2/sql/mssql.sql"

@@ -222,7 +222,7 @@ namespace PDU.Tests
             {
                 cn.Open();
                 new MySql.Data.MySqlClient.MySqlCommand("DROP DATABASE IF EXISTS " + TestDb + "; CREATE DATABASE " + TestDb + "; USE " + TestDb + "; "
-                    + File.ReadAllText(Path.Combine(Root, "002_WindowsFormsApplication2/sql/mysql.sql")), cn).ExecuteNonQuery();
+                    + File.ReadAllText(Path.Combine(Root, "WindowsFormsApplication2/sql/mysql.sql")), cn).ExecuteNonQuery();
             }
         }
 

@@ -74,7 +74,7 @@ namespace PDU.Tests
         public void exit_in_the_admin_window_ends_the_program()
         {
             // The program itself, driven through the X server as a user drives it.
-            using (Process app = Process.Start(new ProcessStartInfo("mono", Path.Combine(Env.Root, "002_WindowsFormsApplication2/bin/Debug/net48/WindowsFormsApplication2.exe")) { UseShellExecute = false }))
+            using (Process app = Process.Start(new ProcessStartInfo("mono", Path.Combine(Env.Root, "WindowsFormsApplication2/bin/Debug/net48/WindowsFormsApplication2.exe")) { UseShellExecute = false }))
             {
                 try
                 {

@@ -23,7 +23,7 @@ namespace PDU.Tests
             Env.NewDatabase(Env.Device1 + "," + Env.Device2);
             Env.Sql("update databaseinfo set servername='mssql', server='127.0.0.1', databasename=?, userid='pdu', psw='pdu', statu='1'", Env.TestDb);
             Run("DROP TABLE IF EXISTS groupinfo; DROP TABLE IF EXISTS events; DROP TABLE IF EXISTS pduinfo; DROP TABLE IF EXISTS pduinfo2; "
-                + File.ReadAllText(Path.Combine(Env.Root, "002_WindowsFormsApplication2/sql/mssql.sql")));
+                + File.ReadAllText(Path.Combine(Env.Root, "WindowsFormsApplication2/sql/mssql.sql")));
         }
 
         static void Run(string sql, params string[] parameters)
