@@ -1,7 +1,7 @@
 // Stand-in for the Jet OLE DB provider: System.Data.OleDb over SQLite (Mono.Data.Sqlite).
 // OleDbDataReader: only the members the code calls. The indexer gives the stored text as a string
 // (every column is text) and DBNull for NULL, whose ToString() is "". Closing the connection closes
-// the reader. IDataRecord because Form3.6.cs reads a row through it; its other members hand on to
+// the reader. IDataRecord because Form3.DevicePoll.cs reads a row through it; its other members hand on to
 // the SQLite reader.
 namespace System.Data.OleDb
 {
