@@ -122,11 +122,11 @@ namespace PDUService
                     cmd.CommandText = "SELECT period FROM stmp ";
                     OleDbDataReader dr = cmd.ExecuteReader();
                     DataTable table = new DataTable();
-                    int CountF = dr.FieldCount;
-                    for (int N = 0; N < CountF; N++)
+                    int fieldCount = dr.FieldCount;
+                    for (int field = 0; field < fieldCount; field++)
                     {
-                        String CountN = dr.GetName(N);
-                        table.Columns.Add(CountN);
+                        String fieldName = dr.GetName(field);
+                        table.Columns.Add(fieldName);
                     }
                     while (dr.Read())
                     {
@@ -229,15 +229,15 @@ namespace PDUService
                     cmd.CommandText = "SELECT groupname,devicename FROM userinfo where statu = '1' ";
                     OleDbDataReader dr = cmd.ExecuteReader();
                     DataTable table = new DataTable();
-                    int CountF = dr.FieldCount;
-                    for (int N = 0; N < CountF; N++)
+                    int fieldCount = dr.FieldCount;
+                    for (int field = 0; field < fieldCount; field++)
                     {
-                        String CountN = dr.GetName(N);
-                        table.Columns.Add(CountN);
+                        String fieldName = dr.GetName(field);
+                        table.Columns.Add(fieldName);
                     }
                     while (dr.Read())
                     {
-                        string[] values = new string[CountF];
+                        string[] values = new string[fieldCount];
                         username = dr[0].ToString();
                         pduip = dr[1].ToString();
                         // Rows with an empty group or an empty address list are skipped, and user
@@ -599,15 +599,15 @@ namespace PDUService
                     cmd.CommandText = "SELECT groupname,devicename FROM userinfo where statu = '1' ";
                     OleDbDataReader dr = cmd.ExecuteReader();
                     DataTable table = new DataTable();
-                    int CountF = dr.FieldCount;
-                    for (int N = 0; N < CountF; N++)
+                    int fieldCount = dr.FieldCount;
+                    for (int field = 0; field < fieldCount; field++)
                     {
-                        String CountN = dr.GetName(N);
-                        table.Columns.Add(CountN);
+                        String fieldName = dr.GetName(field);
+                        table.Columns.Add(fieldName);
                     }
                     while (dr.Read())
                     {
-                        string[] values = new string[CountF];
+                        string[] values = new string[fieldCount];
                         username = dr[0].ToString();
                         pduip = dr[1].ToString();
                         if (username != "")
@@ -756,11 +756,11 @@ namespace PDUService
                             cmd.CommandText = "SELECT server,userid,psw,sender,email1,email2,email3, ssl FROM stmp";
                             OleDbDataReader dr = cmd.ExecuteReader();
                             DataTable table = new DataTable();
-                            int CountF = dr.FieldCount;
-                            for (int N = 0; N < CountF; N++)
+                            int fieldCount = dr.FieldCount;
+                            for (int field = 0; field < fieldCount; field++)
                             {
-                                String CountN = dr.GetName(N);
-                                table.Columns.Add(CountN);
+                                String fieldName = dr.GetName(field);
+                                table.Columns.Add(fieldName);
                             }
                             while (dr.Read())
                             {
@@ -1631,15 +1631,15 @@ namespace PDUService
                     cmd.CommandText = "SELECT groupname,devicename FROM userinfo where statu = '1'";
                     OleDbDataReader dr = cmd.ExecuteReader();
                     DataTable table = new DataTable();
-                    int CountF = dr.FieldCount;
-                    for (int N = 0; N < CountF; N++)
+                    int fieldCount = dr.FieldCount;
+                    for (int field = 0; field < fieldCount; field++)
                     {
-                        String CountN = dr.GetName(N);
-                        table.Columns.Add(CountN);
+                        String fieldName = dr.GetName(field);
+                        table.Columns.Add(fieldName);
                     }
                     while (dr.Read())
                     {
-                        string[] values = new string[CountF];
+                        string[] values = new string[fieldCount];
                         if (dr[0].ToString() != "")
                         {
                             groupname = dr[0].ToString();
@@ -1766,15 +1766,15 @@ namespace PDUService
                     cmd.CommandText = "SELECT groupname,devicename FROM userinfo where statu = '1'";
                     OleDbDataReader dr = cmd.ExecuteReader();
                     DataTable table = new DataTable();
-                    int CountF = dr.FieldCount;
-                    for (int N = 0; N < CountF; N++)
+                    int fieldCount = dr.FieldCount;
+                    for (int field = 0; field < fieldCount; field++)
                     {
-                        String CountN = dr.GetName(N);
-                        table.Columns.Add(CountN);
+                        String fieldName = dr.GetName(field);
+                        table.Columns.Add(fieldName);
                     }
                     while (dr.Read())
                     {
-                        string[] values = new string[CountF];
+                        string[] values = new string[fieldCount];
                         if (dr[0].ToString() != "")
                         {
                             float groupcurrents = 0;
@@ -1974,11 +1974,11 @@ namespace PDUService
                     cmd.CommandText = "SELECT * FROM databaseinfo ";
                     OleDbDataReader dr = cmd.ExecuteReader();
                     DataTable table = new DataTable();
-                    int CountF = dr.FieldCount;
-                    for (int N = 0; N < CountF; N++)
+                    int fieldCount = dr.FieldCount;
+                    for (int field = 0; field < fieldCount; field++)
                     {
-                        String CountN = dr.GetName(N);
-                        table.Columns.Add(CountN);
+                        String fieldName = dr.GetName(field);
+                        table.Columns.Add(fieldName);
                     }
                     while (dr.Read())
                     {
@@ -2106,11 +2106,11 @@ namespace PDUService
                     cmd.CommandText = "SELECT * FROM databaseinfo ";
                     OleDbDataReader dr = cmd.ExecuteReader();
                     DataTable table = new DataTable();
-                    int CountF = dr.FieldCount;
-                    for (int N = 0; N < CountF; N++)
+                    int fieldCount = dr.FieldCount;
+                    for (int field = 0; field < fieldCount; field++)
                     {
-                        String CountN = dr.GetName(N);
-                        table.Columns.Add(CountN);
+                        String fieldName = dr.GetName(field);
+                        table.Columns.Add(fieldName);
                     }
                     while (dr.Read())
                     {
