@@ -98,7 +98,7 @@ namespace PDUService
                 try { SetServiceConfig("newPDUservice"); } // Set the service to restart after 1 minute on crash
                 catch (Exception) { } // no advapi32 (Mono on Linux), or the settings were refused: no recovery settings
                 // This default of 15 minutes applies only when no period can be read from stmp below.
-                int per = 15 * 1000 * 60;
+                int period = 15 * 1000 * 60;
                 this.AutoLog = false;
                 oTimer = new System.Timers.Timer();
                 oLog = new System.Diagnostics.EventLog();
@@ -132,9 +132,9 @@ namespace PDUService
                     {
                         // The stored period is in minutes, converted here to timer milliseconds,
                         // e.g. 5 becomes 5 * 1000 * 60 = 300000. When stmp has several rows, the
-                        // last one wins. If the table is empty or the read throws, per keeps its
+                        // last one wins. If the table is empty or the read throws, period keeps its
                         // initial 15 minutes.
-                        per = int.Parse(dr[0].ToString()) * 1000 * 60;
+                        period = int.Parse(dr[0].ToString()) * 1000 * 60;
                     }
                 }
                 catch (Exception ex)
@@ -150,12 +150,12 @@ namespace PDUService
                 {
                     // The timers are locals, so nothing in this class keeps a reference to them or
                     // stops them in OnStop.
-                    System.Timers.Timer pdu1 = new System.Timers.Timer();
+                    System.Timers.Timer periodTimer = new System.Timers.Timer();
                     // Every tick starts two threads: one stores per-device readings for PDUs that
                     // answer with mode "3", and one stores per-group current totals.
-                    pdu1.Elapsed += new System.Timers.ElapsedEventHandler(pdustar);
-                    pdu1.Interval = per;
-                    pdu1.Start();
+                    periodTimer.Elapsed += new System.Timers.ElapsedEventHandler(pdustar);
+                    periodTimer.Interval = period;
+                    periodTimer.Start();
                 }
                 catch (Exception ex)
                 {
@@ -164,12 +164,12 @@ namespace PDUService
                 //用來檢查pdu資料
                 try
                 {
-                    System.Timers.Timer pdu2 = new System.Timers.Timer();
-                    pdu2.Elapsed += new System.Timers.ElapsedEventHandler(pdustar2);
+                    System.Timers.Timer alarmTimer = new System.Timers.Timer();
+                    alarmTimer.Elapsed += new System.Timers.ElapsedEventHandler(pdustar2);
                     // Every 30 seconds, each device's thresholds are checked and state-change
                     // alerts are sent.
-                    pdu2.Interval = 30000;
-                    pdu2.Start();
+                    alarmTimer.Interval = 30000;
+                    alarmTimer.Start();
                 }
                 catch (Exception ex)
                 {
@@ -179,12 +179,12 @@ namespace PDUService
                 //用來檢查pdu資料
                 try
                 {
-                    System.Timers.Timer pdu3 = new System.Timers.Timer();
-                    pdu3.Elapsed += new System.Timers.ElapsedEventHandler(pdustar3);
+                    System.Timers.Timer readingTimer = new System.Timers.Timer();
+                    readingTimer.Elapsed += new System.Timers.ElapsedEventHandler(pdustar3);
                     // Every 60 seconds, one raw row per device is written to pduinfo and
                     // per-circuit rows to pduinfo2.
-                    pdu3.Interval = 60000;
-                    pdu3.Start();
+                    readingTimer.Interval = 60000;
+                    readingTimer.Start();
                 }
                 catch (Exception ex)
                 {
@@ -201,10 +201,10 @@ namespace PDUService
         /// </summary>
         void pdustar(object sender, System.Timers.ElapsedEventArgs e)
         {
-            Thread th = new Thread(loadallip);
-            th.Start();
-            Thread th1 = new Thread(savegroupdata);
-            th1.Start();
+            Thread readingThread = new Thread(loadallip);
+            readingThread.Start();
+            Thread groupThread = new Thread(savegroupdata);
+            groupThread.Start();
         }
         /// <summary>
         /// Reads every active userinfo row, where groupname is the group and devicename is a
