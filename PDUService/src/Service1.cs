@@ -215,14 +215,14 @@ namespace PDUService
             try
             {
                 int id = 1;
-                string username = "";
-                string pduip = "";
-                int user = 1;
+                string group = "";
+                string deviceList = "";
+                int groupNumber = 1;
                 OleDbConnection cn = new OleDbConnection();
                 cn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb"; cn.Open();
                 try
                 {
-                    user = 1;
+                    groupNumber = 1;
                     OleDbCommand cmd = new OleDbCommand();
                     cmd.CommandType = System.Data.CommandType.Text;
                     cmd.Connection = cn;
@@ -238,19 +238,18 @@ namespace PDUService
                     while (dr.Read())
                     {
                         string[] values = new string[fieldCount];
-                        username = dr[0].ToString();
-                        pduip = dr[1].ToString();
-                        // Rows with an empty group or an empty address list are skipped, and user
-                        // is not advanced for them.
-                        if (username != "")
+                        group = dr[0].ToString();
+                        deviceList = dr[1].ToString();
+                        // Rows with an empty group or an empty address list are skipped, and
+                        // groupNumber is not advanced for them.
+                        if (group != "")
                         {
-                            if (pduip != "")
+                            if (deviceList != "")
                             {
-                                string[] pduips = pduip.Split(',');
-                                int ip = 0;
-                                foreach (string x in pduips)
+                                string[] pduips = deviceList.Split(',');
+                                int index = 0;
+                                foreach (string pduip in pduips)
                                 {
-                                    string pduipx = x;
                                     // Dictionary.Add throws ArgumentException on a key that
                                     // already exists. That makes this block register each address
                                     // once, with every state starting at "normal". All seven
@@ -260,15 +259,15 @@ namespace PDUService
                                     {
                                         try
                                         {
-                                            ipstatu.Add(pduipx, "normal");
-                                            eventtemp.Add(pduipx, "normal");
-                                            eventtemp2.Add(pduipx, "normal");
-                                            eventhumidity.Add(pduipx, "normal");
-                                            eventhumidity2.Add(pduipx, "normal");
-                                            eventcurrent.Add(pduipx, "normal");
-                                            eventpercurrent.Add(pduipx, "normal");
-                                            eventcurrent.Add(pduipx + "/2", "normal");
-                                            eventcurrent.Add(pduipx + "/3", "normal");
+                                            ipstatu.Add(pduip, "normal");
+                                            eventtemp.Add(pduip, "normal");
+                                            eventtemp2.Add(pduip, "normal");
+                                            eventhumidity.Add(pduip, "normal");
+                                            eventhumidity2.Add(pduip, "normal");
+                                            eventcurrent.Add(pduip, "normal");
+                                            eventpercurrent.Add(pduip, "normal");
+                                            eventcurrent.Add(pduip + "/2", "normal");
+                                            eventcurrent.Add(pduip + "/3", "normal");
                                         }
                                         catch (ArgumentException)
                                         {
@@ -284,7 +283,7 @@ namespace PDUService
                                     // IpAddress class is easy to use here because 
                                     //  it will try to resolve constructor parameter if it doesn't 
                                     //  parse to an IP address 
-                                    SnmpSharpNet.IpAddress agent = new SnmpSharpNet.IpAddress(pduipx);
+                                    SnmpSharpNet.IpAddress agent = new SnmpSharpNet.IpAddress(pduip);
 
                                     // Construct target 
                                     UdpTarget target = new UdpTarget((System.Net.IPAddress)agent, 161, 2000, 1);
@@ -297,11 +296,11 @@ namespace PDUService
                                     // only the side effect of querying the device remains.
                                     lock (eventLock)
                                     {
-                                        if (pduadd("1.3.6.1.2.1.1.1.0", pduipx) == "iperror"
-                                            & eventtemp[pduipx] == "normal"
-                                            & eventtemp2[pduipx] == "normal"
-                                           & eventhumidity[pduipx] == "normal"
-                                            & eventcurrent[pduipx] == "normal"
+                                        if (pduadd("1.3.6.1.2.1.1.1.0", pduip) == "iperror"
+                                            & eventtemp[pduip] == "normal"
+                                            & eventtemp2[pduip] == "normal"
+                                           & eventhumidity[pduip] == "normal"
+                                            & eventcurrent[pduip] == "normal"
                                             )
                                         {
 
@@ -320,22 +319,22 @@ namespace PDUService
                                         ParameterizedThreadStart pts = new ParameterizedThreadStart(insertData);
                                         Thread thread = new Thread(pts);
                                         // The worker receives one comma-joined string: address,
-                                        // user counter, position in the list, running id, group
+                                        // group number, position in the list, running id, group
                                         // name, and the address again. insertData splits it on
                                         // commas and reads index 0 and index 4.
-                                        thread.Start(pduipx + "," + user + "," + ip + "," + id + "," + username + "," + pduips[ip]);
+                                        thread.Start(pduip + "," + groupNumber + "," + index + "," + id + "," + group + "," + pduips[index]);
                                     }
                                     catch (Exception k)
                                     {
 
                                     }
-                                    // ip counts positions within this row's address list. id keeps
+                                    // index counts positions within this row's address list. id keeps
                                     // counting across all rows of this tick.
-                                    ip++;
+                                    index++;
                                     id++;
                                 }
                             }
-                            user++;
+                            groupNumber++;
                         }
                     }// close while read                    
                     dr.Close();
@@ -585,14 +584,14 @@ namespace PDUService
             try
             {
                 int id = 1;
-                string username = "";
-                string pduip = "";
-                int user = 1;
+                string group = "";
+                string deviceList = "";
+                int groupNumber = 1;
                 OleDbConnection cn = new OleDbConnection();
                 cn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb"; cn.Open();
                 try
                 {
-                    user = 1;
+                    groupNumber = 1;
                     OleDbCommand cmd = new OleDbCommand();
                     cmd.CommandType = System.Data.CommandType.Text;
                     cmd.Connection = cn;
@@ -608,30 +607,29 @@ namespace PDUService
                     while (dr.Read())
                     {
                         string[] values = new string[fieldCount];
-                        username = dr[0].ToString();
-                        pduip = dr[1].ToString();
-                        if (username != "")
+                        group = dr[0].ToString();
+                        deviceList = dr[1].ToString();
+                        if (group != "")
                         {
-                            if (pduip != "")
+                            if (deviceList != "")
                             {
-                                string[] pduips = pduip.Split(',');
-                                int ip = 0;
-                                foreach (string x in pduips)
+                                string[] pduips = deviceList.Split(',');
+                                int index = 0;
+                                foreach (string pduip in pduips)
                                 {
-                                    string pduipx = x;
                                     lock (eventLock)
                                     {
                                         try
                                         {
-                                            ipstatu.Add(pduipx, "normal");
-                                            eventtemp.Add(pduipx, "normal");
-                                            eventtemp2.Add(pduipx, "normal");
-                                            eventhumidity.Add(pduipx, "normal");
-                                            eventhumidity2.Add(pduipx, "normal");
-                                            eventcurrent.Add(pduipx, "normal");
-                                            eventpercurrent.Add(pduipx, "normal");
-                                            eventcurrent.Add(pduipx + "/2", "normal");
-                                            eventcurrent.Add(pduipx + "/3", "normal");
+                                            ipstatu.Add(pduip, "normal");
+                                            eventtemp.Add(pduip, "normal");
+                                            eventtemp2.Add(pduip, "normal");
+                                            eventhumidity.Add(pduip, "normal");
+                                            eventhumidity2.Add(pduip, "normal");
+                                            eventcurrent.Add(pduip, "normal");
+                                            eventpercurrent.Add(pduip, "normal");
+                                            eventcurrent.Add(pduip + "/2", "normal");
+                                            eventcurrent.Add(pduip + "/3", "normal");
                                         }
                                         catch (ArgumentException)
                                         {
@@ -646,7 +644,7 @@ namespace PDUService
                                     // IpAddress class is easy to use here because 
                                     //  it will try to resolve constructor parameter if it doesn't 
                                     //  parse to an IP address 
-                                    SnmpSharpNet.IpAddress agent = new SnmpSharpNet.IpAddress(pduipx);
+                                    SnmpSharpNet.IpAddress agent = new SnmpSharpNet.IpAddress(pduip);
 
                                     // Construct target 
                                     UdpTarget target = new UdpTarget((System.Net.IPAddress)agent, 161, 2000, 1);
@@ -656,11 +654,11 @@ namespace PDUService
                                     pdu.VbList.Add("1.3.6.1.2.1.1.1.0");
                                     lock (eventLock)
                                     {
-                                        if (pduadd("1.3.6.1.2.1.1.1.0", pduipx) == "iperror"
-                                            & eventtemp[pduipx] == "normal"
-                                            & eventtemp2[pduipx] == "normal"
-                                           & eventhumidity[pduipx] == "normal"
-                                            & eventcurrent[pduipx] == "normal"
+                                        if (pduadd("1.3.6.1.2.1.1.1.0", pduip) == "iperror"
+                                            & eventtemp[pduip] == "normal"
+                                            & eventtemp2[pduip] == "normal"
+                                           & eventhumidity[pduip] == "normal"
+                                            & eventcurrent[pduip] == "normal"
                                             )
                                         {
 
@@ -676,16 +674,16 @@ namespace PDUService
                                     target.Dispose();
                                     try
                                     {
-                                        string v1 = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", pduipx);
+                                        string mode = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", pduip);
                                         // A device that does not answer goes to sendemail too,
                                         // which reports the lost connection.
-                                        if (v1 == "3" || v1 == "iperror")
+                                        if (mode == "3" || mode == "iperror")
                                         {
                                             ParameterizedThreadStart pts = new ParameterizedThreadStart(sendemail);
                                             Thread thread = new Thread(pts);
                                             // sendemail reads only the address (field 0) from this
                                             // string.
-                                            thread.Start(pduipx + "," + user + "," + ip + "," + id);
+                                            thread.Start(pduip + "," + groupNumber + "," + index + "," + id);
 
                                         }
                                     }
@@ -693,11 +691,11 @@ namespace PDUService
                                     {
                                         
                                     }
-                                    ip++;
+                                    index++;
                                     id++;
                                 }
                             }
-                            user++;
+                            groupNumber++;
                         }
                     }// close while read
 
