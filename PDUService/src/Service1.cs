@@ -370,11 +370,10 @@ namespace PDUService
                  
                 string status = "done";
                 DateTime now = DateTime.Now;
-                string datetime = now.ToString("yyyy/MM/dd");
-                string times = now.ToString("HH:mm:ss");
-                string p = o.ToString();
-                string[] datas = p.Split(',');
-                string pduip = datas[0];
+                string date = now.ToString("yyyy/MM/dd");
+                string time = now.ToString("HH:mm:ss");
+                string[] fields = o.ToString().Split(',');
+                string pduip = fields[0];
                 string currentpdu = pduadd(".1.3.6.1.4.1.17420.1.2.10.7.0", pduip);
                 string currentpdu2 = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", pduip);
                 string pducurrent = pduadd(".1.3.6.1.4.1.17420.2.2.9.1", pduip);
@@ -382,62 +381,62 @@ namespace PDUService
                 // check gates all further queries on the device answering at all.
                 if (pduadd(".1.3.6.1.2.1.1.5.0", pduip) != "iperror")
                 {
-                    string com5 = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", pduip);
-                    if (com5 == "3")
+                    string mode = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", pduip);
+                    if (mode == "3")
                     {
-                        // The .7.3.0 value appears in both strings: as the second part of pdu125
-                        // and as the first part of pdu135.
-                        string pdu125 = pduadd(".1.3.6.1.4.1.17420.1.2.7.2.0", pduip) + "/" + pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", pduip);
-                        string pdu135 = pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", pduip) + "/" + pduadd(".1.3.6.1.4.1.17420.1.2.8.3.0", pduip);
-                        string rack = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", pduip);
-                        string[] rackall = rack.Split(',');
-                        double avgrack = 0;
-                        for (int i = 0; i < rackall.Length; i++)
+                        // The .7.3.0 value appears in both strings: as the second part of pdutemp
+                        // and as the first part of pduhumidity.
+                        string pdutemp = pduadd(".1.3.6.1.4.1.17420.1.2.7.2.0", pduip) + "/" + pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", pduip);
+                        string pduhumidity = pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", pduip) + "/" + pduadd(".1.3.6.1.4.1.17420.1.2.8.3.0", pduip);
+                        string currents = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", pduip);
+                        string[] circuitsvalue = currents.Split(',');
+                        double totalCurrent = 0;
+                        for (int i = 0; i < circuitsvalue.Length; i++)
                         {
-                            avgrack = avgrack + Convert.ToDouble(rackall[i]);
+                            totalCurrent = totalCurrent + Convert.ToDouble(circuitsvalue[i]);
                         }
                         // The sum of all comma-separated values is divided by 10, not averaged
                         // over their count. For example, "12,30" gives (12 + 30) / 10 = 4.2.
-                        avgrack = avgrack / 10;
-                        ArrayList SnmpArrayList = new ArrayList();
-                        SnmpArrayList.Add(pduadd("1.3.6.1.2.1.1.1.0", pduip));
-                        SnmpArrayList.Add(pduadd("1.3.6.1.2.1.1.2.0", pduip));
-                        SnmpArrayList.Add(pduadd("1.3.6.1.2.1.1.3.0", pduip));
-                        SnmpArrayList.Add(pduadd("1.3.6.1.2.1.1.4.0", pduip));
+                        totalCurrent = totalCurrent / 10;
+                        ArrayList systemValues = new ArrayList();
+                        systemValues.Add(pduadd("1.3.6.1.2.1.1.1.0", pduip));
+                        systemValues.Add(pduadd("1.3.6.1.2.1.1.2.0", pduip));
+                        systemValues.Add(pduadd("1.3.6.1.2.1.1.3.0", pduip));
+                        systemValues.Add(pduadd("1.3.6.1.2.1.1.4.0", pduip));
                         // The list indices are positional; index 4 (.1.3.6.1.2.1.1.5.0) is stored
                         // as pduname below.
-                        SnmpArrayList.Add(pduadd("1.3.6.1.2.1.1.5.0", pduip));
+                        systemValues.Add(pduadd("1.3.6.1.2.1.1.5.0", pduip));
                         
                         //SQL連接字串
                         OleDbConnection xConn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
                         string mac = pduadd(".1.3.6.1.4.1.17420.1.2.3.0", pduip);
-                        string insdatab2 = "insert into pduinfo(ip,pduname,pdu,mac,description,groupname,allcurrent,pdudate,pducurrent,pdukwh,pduv,pduva,pdupf,pdufreq,pdutemp,pduhumidity) values (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
+                        string insertReading = "insert into pduinfo(ip,pduname,pdu,mac,description,groupname,allcurrent,pdudate,pducurrent,pdukwh,pduv,pduva,pdupf,pdufreq,pdutemp,pduhumidity) values (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
                         try
                         {
                             //開啟連線
                             xConn.Open();
                             //傳送指令
-                            OleDbCommand myCMD = new OleDbCommand(insdatab2, xConn);
+                            OleDbCommand myCMD = new OleDbCommand(insertReading, xConn);
                             myCMD.Parameters.AddWithValue("@ip", pduip);
-                            myCMD.Parameters.AddWithValue("@pduname", SnmpArrayList[4].ToString());
+                            myCMD.Parameters.AddWithValue("@pduname", systemValues[4].ToString());
                             myCMD.Parameters.AddWithValue("@pdu", pdun);
                             myCMD.Parameters.AddWithValue("@mac", mac);
                             myCMD.Parameters.AddWithValue("@description", status);
-                            myCMD.Parameters.AddWithValue("@groupname", datas[4]);
+                            myCMD.Parameters.AddWithValue("@groupname", fields[4]);
                             // The column takes the fixed text "0", and the five empty strings
                             // below are stored as empty text.
                             myCMD.Parameters.AddWithValue("@allcurrent", "0");
                             // The timestamp is stored as text in yyyy/MM/dd HH:mm:ss format, taken
                             // once at the start so every row of this run shares it.
-                            myCMD.Parameters.AddWithValue("@pdudate", datetime + " " + times);
-                            myCMD.Parameters.AddWithValue("@pducurrent", avgrack.ToString());
+                            myCMD.Parameters.AddWithValue("@pdudate", date + " " + time);
+                            myCMD.Parameters.AddWithValue("@pducurrent", totalCurrent.ToString());
                             myCMD.Parameters.AddWithValue("@pdukwh", "");
                             myCMD.Parameters.AddWithValue("@pduv", "");
                             myCMD.Parameters.AddWithValue("@pduva", "");
                             myCMD.Parameters.AddWithValue("@pdupf", "");
                             myCMD.Parameters.AddWithValue("@pdufreq", "");
-                            myCMD.Parameters.AddWithValue("@pdutemp", pdu125);
-                            myCMD.Parameters.AddWithValue("@pduhumidity", pdu135);
+                            myCMD.Parameters.AddWithValue("@pdutemp", pdutemp);
+                            myCMD.Parameters.AddWithValue("@pduhumidity", pduhumidity);
                             //執行指令
                             if (routed) savedatabase(myCMD); else myCMD.ExecuteNonQuery();
 
@@ -461,40 +460,40 @@ namespace PDUService
                         // unreachable device throws and ends the method.
                         UdpTarget target = new UdpTarget((System.Net.IPAddress)agent, 161, 1000, 0);
                         Pdu pdu = new Pdu(PduType.Get);
-                        Pdu pduset = new Pdu(PduType.Get);
-                        pduset.VbList.Add(".1.3.6.1.4.1.17420.1.2.5.0");
-                        SnmpSharpNet.SnmpV1Packet resultset = (SnmpV1Packet)target.Request(pduset, param);
+                        Pdu circuitRequest = new Pdu(PduType.Get);
+                        circuitRequest.VbList.Add(".1.3.6.1.4.1.17420.1.2.5.0");
+                        SnmpSharpNet.SnmpV1Packet circuitReply = (SnmpV1Packet)target.Request(circuitRequest, param);
                         // The first comma-separated field is the circuit count used below.
-                        string circuits = resultset.Pdu.VbList[0].Value.ToString();
-                        string[] allcc = circuits.Split(',');
-                        int allcircuits = int.Parse(allcc[0]);
+                        string circuitstr = circuitReply.Pdu.VbList[0].Value.ToString();
+                        string[] circuitstrs = circuitstr.Split(',');
+                        int allcircuits = int.Parse(circuitstrs[0]);
                         // Circuits are read in groups of eight, and only whole groups are read.
                         // For example, 24 circuits gives 3 groups (indices 0 to 23), while 20
                         // circuits gives 2 groups, so only 16 are read.
-                        int rowsleft = allcircuits / 8;
-                        int rowsright = 8;
+                        int groups = allcircuits / 8;
+                        int groupSize = 8;
                         // The six rows hold, in order, the values divided by 100 from sub-ids .1,
                         // .7, .3, .5 and .4, and the .6 value divided by 1000.
-                        string[,] bsp = new string[6, (rowsleft * rowsright)];
-                        for (int i = 0; i < rowsleft; i++)
+                        string[,] circuitTable = new string[6, (groups * groupSize)];
+                        for (int i = 0; i < groups; i++)
                         {
-                            int X = i + 1;
-                            // Each group X (numbered from 1) returns all eight circuit values of
+                            int circuitGroup = i + 1;
+                            // Each circuitGroup (numbered from 1) returns all eight circuit values of
                             // one quantity as one comma-separated string, indexed by j below.
-                            string circuitid = pduadd(".1.3.6.1.4.1.17420.1.3.31." + X + ".1.0", pduip);
+                            string circuitid = pduadd(".1.3.6.1.4.1.17420.1.3.31." + circuitGroup + ".1.0", pduip);
                             string[] rawDataCircuitid = circuitid.Split(',');
-                            string circuitcurrent = pduadd(".1.3.6.1.4.1.17420.1.3.31." + X + ".7.0", pduip);
+                            string circuitcurrent = pduadd(".1.3.6.1.4.1.17420.1.3.31." + circuitGroup + ".7.0", pduip);
                             string[] rawDataCircuitcurrent = circuitcurrent.Split(',');
-                            string circuitwattage = pduadd(".1.3.6.1.4.1.17420.1.3.31." + X + ".3.0", pduip);
+                            string circuitwattage = pduadd(".1.3.6.1.4.1.17420.1.3.31." + circuitGroup + ".3.0", pduip);
                             string[] rawDataCircuitwattage = circuitwattage.Split(',');
-                            string circuitpower = pduadd(".1.3.6.1.4.1.17420.1.3.31." + X + ".5.0", pduip);
+                            string circuitpower = pduadd(".1.3.6.1.4.1.17420.1.3.31." + circuitGroup + ".5.0", pduip);
                             string[] rawDataCircuitpower = circuitpower.Split(',');
-                            string circuitpf = pduadd(".1.3.6.1.4.1.17420.1.3.31." + X + ".4.0", pduip);
+                            string circuitpf = pduadd(".1.3.6.1.4.1.17420.1.3.31." + circuitGroup + ".4.0", pduip);
                             string[] rawDataCircuitpf = circuitpf.Split(',');
-                            string circuitkwh = pduadd(".1.3.6.1.4.1.17420.1.3.31." + X + ".6.0", pduip);
+                            string circuitkwh = pduadd(".1.3.6.1.4.1.17420.1.3.31." + circuitGroup + ".6.0", pduip);
                             string[] rawDataCircuitkwh = circuitkwh.Split(',');
-                            int step = rowsright * i;
-                            for (int j = 0; j < rowsright; j++)
+                            int step = groupSize * i;
+                            for (int j = 0; j < groupSize; j++)
                             {
 
                                 // index is the circuit number from 0 across groups. For example,
@@ -504,43 +503,43 @@ namespace PDUService
                                 // Raw values are integers scaled by 100. For example, "2350"
                                 // becomes 23.5. kWh in the last row is scaled by 1000, so "12500"
                                 // becomes 12.5.
-                                bsp[0, index] = (float.Parse(rawDataCircuitid[j].ToString()) / 100).ToString(); ;
-                                bsp[1, index] = (float.Parse(rawDataCircuitcurrent[j].ToString()) / 100).ToString();
-                                bsp[2, index] = (float.Parse(rawDataCircuitwattage[j].ToString()) / 100).ToString();
-                                bsp[3, index] = (float.Parse(rawDataCircuitpower[j].ToString()) / 100).ToString();
-                                bsp[4, index] = (float.Parse(rawDataCircuitpf[j].ToString()) / 100).ToString();
-                                bsp[5, index] = (float.Parse(rawDataCircuitkwh[j].ToString()) / 1000).ToString();
+                                circuitTable[0, index] = (float.Parse(rawDataCircuitid[j].ToString()) / 100).ToString(); ;
+                                circuitTable[1, index] = (float.Parse(rawDataCircuitcurrent[j].ToString()) / 100).ToString();
+                                circuitTable[2, index] = (float.Parse(rawDataCircuitwattage[j].ToString()) / 100).ToString();
+                                circuitTable[3, index] = (float.Parse(rawDataCircuitpower[j].ToString()) / 100).ToString();
+                                circuitTable[4, index] = (float.Parse(rawDataCircuitpf[j].ToString()) / 100).ToString();
+                                circuitTable[5, index] = (float.Parse(rawDataCircuitkwh[j].ToString()) / 1000).ToString();
 
                                 string currentback = "Normal";
                                 // Both limits are scaled by 1000, while the measured current below
                                 // is scaled by 100.
                                 float over = float.Parse(pduadd(".1.3.6.1.4.1.17420.1.2.9." + (index + 1) + ".15.0", pduip)) / 1000;
                                 float warning = float.Parse(pduadd(".1.3.6.1.4.1.17420.1.2.9." + (index + 1) + ".16.0", pduip)) / 1000;
-                                float csdata = float.Parse(rawDataCircuitcurrent[j].ToString()) / 100;
+                                float measuredCurrent = float.Parse(rawDataCircuitcurrent[j].ToString()) / 100;
                                 // Both conditions compare against over, so a value above it ends
                                 // as "Critical", and warning is never consulted. currentback is
                                 // not written anywhere afterwards.
-                                if (csdata > over)
+                                if (measuredCurrent > over)
                                 {
                                     currentback = "Warning";
                                 }
-                                if (csdata > over)
+                                if (measuredCurrent > over)
                                 {
                                     currentback = "Critical";
                                 }
 
                                 string circuitname = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (index + 1) + ".20.0", pduip);
-                                string insdatab3 = "insert into pduinfo2(ip,pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf) values (?,?,?,?,?,?,?,?,?)";
+                                string insertCircuit = "insert into pduinfo2(ip,pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf) values (?,?,?,?,?,?,?,?,?)";
 
                                 try
                                 {
                                     //開啟連線
                                     xConn.Open();
                                     //傳送指令
-                                    OleDbCommand myCMD = new OleDbCommand(insdatab3, xConn);
+                                    OleDbCommand myCMD = new OleDbCommand(insertCircuit, xConn);
                                     myCMD.Parameters.AddWithValue("@ip", pduip);
                                     myCMD.Parameters.AddWithValue("@pduname", circuitname);
-                                    myCMD.Parameters.AddWithValue("@pdutime", datetime + " " + times);
+                                    myCMD.Parameters.AddWithValue("@pdutime", date + " " + time);
                                     // The parameters are bound by position because OLE DB ignores
                                     // their names. The column each value lands in follows the
                                     // placeholder order, not the parameter label, so reordering
