@@ -729,9 +729,8 @@ namespace PDUService
                 try
                 {
                     //SQL連接字串
-                    string p = o.ToString();
-                    string[] datas = p.Split(',');
-                    string pduip = datas[0];
+                    string[] fields = o.ToString().Split(',');
+                    string pduip = fields[0];
                     string smtpserver = "";
                     string smtpuser = "";
                     string smtppassword = "";
@@ -808,15 +807,15 @@ namespace PDUService
                         // The thresholds are read as strings and parsed with int.Parse at each
                         // comparison. A check whose reading or limits reply "N/A" or "iperror" is
                         // skipped.
-                        string td, th, tcmd, thcmd;
-                        td = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", pduip);//td
-                        th = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", pduip);//th
-                        tcmd = pduadd(".1.3.6.1.4.1.17420.1.4.44.0", pduip);//标准t
-                        thcmd = pduadd(".1.3.6.1.4.1.17420.1.4.45.0", pduip);//标准t
-                        string tum = pduadd(".1.3.6.1.4.1.17420.1.4.46.0", pduip);
-                        string tlm = pduadd(".1.3.6.1.4.1.17420.1.4.47.0", pduip);
-                        string hum = pduadd(".1.3.6.1.4.1.17420.1.4.48.0", pduip);
-                        string hlm = pduadd(".1.3.6.1.4.1.17420.1.4.49.0", pduip);
+                        string temp1min, temp1max, humidity1min, humidity1max;
+                        temp1min = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", pduip);//td
+                        temp1max = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", pduip);//th
+                        humidity1min = pduadd(".1.3.6.1.4.1.17420.1.4.44.0", pduip);//标准t
+                        humidity1max = pduadd(".1.3.6.1.4.1.17420.1.4.45.0", pduip);//标准t
+                        string temp2min = pduadd(".1.3.6.1.4.1.17420.1.4.46.0", pduip);
+                        string temp2max = pduadd(".1.3.6.1.4.1.17420.1.4.47.0", pduip);
+                        string humidity2min = pduadd(".1.3.6.1.4.1.17420.1.4.48.0", pduip);
+                        string humidity2max = pduadd(".1.3.6.1.4.1.17420.1.4.49.0", pduip);
                         string allowpducurrentwarning = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.15.0", pduip);
                         string allowpducurrentoverload = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.16.0", pduip);
 
@@ -850,14 +849,14 @@ namespace PDUService
                         // temperature in slot 11 or limit, skips both the temperature and humidity
                         // checks on slots 11 and 12.
                         if (pduinfo[12].ToString() != "0" & pduinfo[12].ToString() != "N/A" & pduinfo[12].ToString() != "iperror" & pduinfo[11].ToString() != "N/A" & pduinfo[11].ToString() != "iperror"
-                            & td != "N/A" & td != "iperror" & th != "N/A" & th != "iperror" & tcmd != "N/A" & tcmd != "iperror" & thcmd != "N/A" & thcmd != "iperror")
+                            & temp1min != "N/A" & temp1min != "iperror" & temp1max != "N/A" & temp1max != "iperror" & humidity1min != "N/A" & humidity1min != "iperror" & humidity1max != "N/A" & humidity1max != "iperror")
                         {
                             // The inner checks below split the out-of-range case into lower and upper,
                             // so each direction has its own state and alert. Moving from lower
                             // straight to upper alerts again without passing through normal.
-                            if (float.Parse(pduinfo[11].ToString()) < int.Parse(td) || float.Parse(pduinfo[11].ToString()) > int.Parse(th))
+                            if (float.Parse(pduinfo[11].ToString()) < int.Parse(temp1min) || float.Parse(pduinfo[11].ToString()) > int.Parse(temp1max))
                             {
-                                if (float.Parse(pduinfo[11].ToString()) < int.Parse(td))
+                                if (float.Parse(pduinfo[11].ToString()) < int.Parse(temp1min))
                                 {
                                     if (eventtemp[pduip] != "lower")
                                     {
@@ -867,7 +866,7 @@ namespace PDUService
                                         eventtemp.Add(pduip, "lower");
                                     }
                                 }
-                                if (float.Parse(pduinfo[11].ToString()) > int.Parse(th))
+                                if (float.Parse(pduinfo[11].ToString()) > int.Parse(temp1max))
                                 {
                                     if (eventtemp[pduip] != "upper")
                                     {
@@ -889,9 +888,9 @@ namespace PDUService
                                     eventtemp.Add(pduip, "normal");
                                 }
                             }
-                            if (float.Parse(pduinfo[12].ToString()) < int.Parse(tcmd) || float.Parse(pduinfo[12].ToString()) > int.Parse(thcmd))
+                            if (float.Parse(pduinfo[12].ToString()) < int.Parse(humidity1min) || float.Parse(pduinfo[12].ToString()) > int.Parse(humidity1max))
                             {
-                                if (float.Parse(pduinfo[12].ToString()) < int.Parse(tcmd))
+                                if (float.Parse(pduinfo[12].ToString()) < int.Parse(humidity1min))
                                 {
                                     if (eventhumidity[pduip] != "lower")
                                     {
@@ -901,7 +900,7 @@ namespace PDUService
                                         eventhumidity.Add(pduip, "lower");
                                     }
                                 }
-                                if (float.Parse(pduinfo[12].ToString()) > int.Parse(thcmd))
+                                if (float.Parse(pduinfo[12].ToString()) > int.Parse(humidity1max))
                                 {
                                     if (eventhumidity[pduip] != "upper")
                                     {
@@ -930,11 +929,11 @@ namespace PDUService
                         // eventhumidity2. When both run in one call, the later block's result is the
                         // state kept.
                         if (pdu2current != "N/A" & pdu2current != "0" & pdu2current != "iperror" & pdu1current != "N/A" & pdu1current != "iperror"
-                            & tum != "N/A" & tum != "iperror" & tlm != "N/A" & tlm != "iperror" & hum != "N/A" & hum != "iperror" & hlm != "N/A" & hlm != "iperror")
+                            & temp2min != "N/A" & temp2min != "iperror" & temp2max != "N/A" & temp2max != "iperror" & humidity2min != "N/A" & humidity2min != "iperror" & humidity2max != "N/A" & humidity2max != "iperror")
                         {
-                            if (float.Parse(pdu1current) < int.Parse(tum) || float.Parse(pdu1current) > int.Parse(tlm))
+                            if (float.Parse(pdu1current) < int.Parse(temp2min) || float.Parse(pdu1current) > int.Parse(temp2max))
                             {
-                                if (float.Parse(pdu1current) < int.Parse(tum))
+                                if (float.Parse(pdu1current) < int.Parse(temp2min))
                                 {
                                     if (eventtemp2[pduip] != "lower")
                                     {
@@ -944,7 +943,7 @@ namespace PDUService
                                         eventtemp2.Add(pduip, "lower");
                                     }
                                 }
-                                if (float.Parse(pdu1current) > int.Parse(tlm))
+                                if (float.Parse(pdu1current) > int.Parse(temp2max))
                                 {
                                     if (eventtemp2[pduip] != "upper")
                                     {
@@ -965,9 +964,9 @@ namespace PDUService
                                     eventtemp2.Add(pduip, "normal");
                                 }
                             }//--------=============
-                            if (float.Parse(pdu2current) < int.Parse(hum) || float.Parse(pdu2current) > int.Parse(hlm))
+                            if (float.Parse(pdu2current) < int.Parse(humidity2min) || float.Parse(pdu2current) > int.Parse(humidity2max))
                             {
-                                if (float.Parse(pdu2current) < int.Parse(hum))
+                                if (float.Parse(pdu2current) < int.Parse(humidity2min))
                                 {
                                     if (eventhumidity2[pduip] != "lower")
                                     {
@@ -977,7 +976,7 @@ namespace PDUService
                                         eventhumidity2.Add(pduip, "lower");
                                     }
                                 }
-                                if (float.Parse(pdu2current) > int.Parse(hlm))
+                                if (float.Parse(pdu2current) > int.Parse(humidity2max))
                                 {
                                     if (eventhumidity2[pduip] != "upper")
                                     {
@@ -1000,11 +999,11 @@ namespace PDUService
                             }//---------------------
                         }
                         if (pduinfo[7].ToString() != "0" & pduinfo[7].ToString() != "N/A" & pduinfo[7].ToString() != "iperror" & pduinfo[6].ToString() != "N/A" & pduinfo[6].ToString() != "iperror"
-                            & tum != "N/A" & tum != "iperror" & tlm != "N/A" & tlm != "iperror" & hum != "N/A" & hum != "iperror" & hlm != "N/A" & hlm != "iperror")
+                            & temp2min != "N/A" & temp2min != "iperror" & temp2max != "N/A" & temp2max != "iperror" & humidity2min != "N/A" & humidity2min != "iperror" & humidity2max != "N/A" & humidity2max != "iperror")
                         {
-                            if (float.Parse(pduinfo[6].ToString()) < int.Parse(tum) || float.Parse(pduinfo[6].ToString()) > int.Parse(tlm))
+                            if (float.Parse(pduinfo[6].ToString()) < int.Parse(temp2min) || float.Parse(pduinfo[6].ToString()) > int.Parse(temp2max))
                             {
-                                if (float.Parse(pduinfo[6].ToString()) < int.Parse(tum))
+                                if (float.Parse(pduinfo[6].ToString()) < int.Parse(temp2min))
                                 {
                                     if (eventtemp2[pduip] != "lower")
                                     {
@@ -1014,7 +1013,7 @@ namespace PDUService
                                         eventtemp2.Add(pduip, "lower");
                                     }
                                 }
-                                if (float.Parse(pduinfo[6].ToString()) > int.Parse(tlm))
+                                if (float.Parse(pduinfo[6].ToString()) > int.Parse(temp2max))
                                 {
                                     if (eventtemp2[pduip] != "upper")
                                     {
@@ -1035,9 +1034,9 @@ namespace PDUService
                                     eventtemp2.Add(pduip, "normal");
                                 }
                             }//is pdu 2
-                            if (float.Parse(pduinfo[7].ToString()) < int.Parse(hum) || float.Parse(pduinfo[7].ToString()) > int.Parse(hlm))
+                            if (float.Parse(pduinfo[7].ToString()) < int.Parse(humidity2min) || float.Parse(pduinfo[7].ToString()) > int.Parse(humidity2max))
                             {
-                                if (float.Parse(pduinfo[7].ToString()) < int.Parse(hum))
+                                if (float.Parse(pduinfo[7].ToString()) < int.Parse(humidity2min))
                                 {
                                     if (eventhumidity2[pduip] != "lower")
                                     {
@@ -1047,7 +1046,7 @@ namespace PDUService
                                         eventhumidity2.Add(pduip, "lower");
                                     }
                                 }
-                                if (float.Parse(pduinfo[7].ToString()) > int.Parse(hlm))
+                                if (float.Parse(pduinfo[7].ToString()) > int.Parse(humidity2max))
                                 {
                                     if (eventhumidity2[pduip] != "upper")
                                     {
@@ -1074,10 +1073,10 @@ namespace PDUService
                         // Per-circuit current check. The first comma field is the circuit count, and
                         // .2.6.0 returns one value per circuit.
                         string circuitstr = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", pduip);
-                        float rscircuit = 0;
-                        int criticaldevicenumber = 0;
-                        int warningdevicenumber = 0;
-                        int normaldevicenumber = 0;
+                        float totalCurrent = 0;
+                        int criticalCircuits = 0;
+                        int warningCircuits = 0;
+                        int normalCircuits = 0;
                         if (circuitstr != "N/A" & circuitstr != "iperror")
                         {
                             string[] circuitstrs = circuitstr.Split(',');
@@ -1092,12 +1091,12 @@ namespace PDUService
                                 {
 
                                     // A value of -2 is stored as 0 and left out of the total. Any
-                                    // other value is added to rscircuit divided by 10, so "125" adds
+                                    // other value is added to totalCurrent divided by 10, so "125" adds
                                     // 12.5.
                                     if (int.Parse(circuitsvalue[i - 5].ToString()) != -2)
                                     {
                                         circuitvalue[i - 5] = int.Parse(circuitsvalue[i - 5].ToString());
-                                        rscircuit = rscircuit + float.Parse(circuitsvalue[i - 5].ToString()) / 10;
+                                        totalCurrent = totalCurrent + float.Parse(circuitsvalue[i - 5].ToString()) / 10;
                                     }
                                     else
                                     {
@@ -1105,9 +1104,9 @@ namespace PDUService
                                     }
                                 }
                             }
-                            criticaldevicenumber = 0;
-                            warningdevicenumber = 0;
-                            normaldevicenumber = 0;
+                            criticalCircuits = 0;
+                            warningCircuits = 0;
+                            normalCircuits = 0;
                             for (int i = 0; i < circuits; i++)
                             {
                                 string over = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1) + ".15.0", pduip);
@@ -1130,23 +1129,23 @@ namespace PDUService
                                     // limit as warning. A circuit below both counts as normal.
                                     if (circuitvalue[i] > int.Parse(warning))
                                     {
-                                        criticaldevicenumber++;
+                                        criticalCircuits++;
                                     }
                                     else
                                     {
                                         if (circuitvalue[i] > int.Parse(over))
                                         {
-                                            warningdevicenumber++;
+                                            warningCircuits++;
                                         }
                                         else
                                         {
-                                            normaldevicenumber++;
+                                            normalCircuits++;
                                         }
                                     }
                                 }
                             }
 
-                            if (criticaldevicenumber != 0)
+                            if (criticalCircuits != 0)
                             {
                                 if (eventpercurrent[pduip] != "overload")
                                 {
@@ -1158,7 +1157,7 @@ namespace PDUService
                             }
                             else
                             {
-                                if (warningdevicenumber != 0)
+                                if (warningCircuits != 0)
                                 {
                                     if (eventpercurrent[pduip] != "warning")
                                     {
@@ -1172,7 +1171,7 @@ namespace PDUService
                                 {
                                     // Returning to normal requires every circuit to count as normal. A
                                     // circuit with missing thresholds blocks the return.
-                                    if (normaldevicenumber == circuits)
+                                    if (normalCircuits == circuits)
                                     {
                                         if (eventpercurrent[pduip] != "normal")
                                         {
@@ -1286,10 +1285,10 @@ namespace PDUService
                                     // unguarded on the next line.
                                     if (allowpducurrentwarning != "N/A" & allowpducurrentwarning != "iperror")
                                     {
-                                        // rscircuit holds the circuit total in tenths divided back.
+                                        // totalCurrent holds the circuit total in tenths divided back.
                                         // Multiplying by 10 returns it to the device's raw scale. For
                                         // example, 12.5 becomes 125 before the comparison.
-                                        if (rscircuit * 10 > int.Parse(allowpducurrentoverload))
+                                        if (totalCurrent * 10 > int.Parse(allowpducurrentoverload))
                                         {
                                             if (eventcurrent[pduip] != "overload")
                                             {
@@ -1301,7 +1300,7 @@ namespace PDUService
                                         }
                                         else
                                         {
-                                            if (rscircuit * 10 > int.Parse(allowpducurrentwarning))
+                                            if (totalCurrent * 10 > int.Parse(allowpducurrentwarning))
                                             {
                                                 if (eventcurrent[pduip] != "warning")
                                                 {
@@ -1332,7 +1331,7 @@ namespace PDUService
                         {
                             if (allowpducurrentwarning != "N/A" & allowpducurrentwarning != "iperror")
                             {
-                                if (rscircuit * 10 > int.Parse(allowpducurrentoverload))
+                                if (totalCurrent * 10 > int.Parse(allowpducurrentoverload))
                                 {
                                     if (eventcurrent[pduip] != "overload")
                                     {
@@ -1344,7 +1343,7 @@ namespace PDUService
                                 }
                                 else
                                 {
-                                    if (rscircuit * 10 > int.Parse(allowpducurrentwarning))
+                                    if (totalCurrent * 10 > int.Parse(allowpducurrentwarning))
                                     {
                                         if (eventcurrent[pduip] != "warning")
                                         {
