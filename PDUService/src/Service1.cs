@@ -1642,17 +1642,16 @@ namespace PDUService
                             if (dr[1].ToString() != "")
                             {
                                 string[] pduips = dr[1].ToString().Split(',');
-                                foreach (string x in pduips)
+                                foreach (string pduip in pduips)
                                 {
-                                    string pduipx = x;
-                                    if (pduadd(".1.3.6.1.2.1.1.5.0", pduipx) != "iperror")
+                                    if (pduadd(".1.3.6.1.2.1.1.5.0", pduip) != "iperror")
                                     {
-                                        string com5 = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", pduipx);
-                                        if (com5 == "3")
+                                        string mode = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", pduip);
+                                        if (mode == "3")
                                         {
                                             ParameterizedThreadStart pts = new ParameterizedThreadStart(loadapp);
                                             Thread thread = new Thread(pts);
-                                            thread.Start(pduipx);
+                                            thread.Start(pduip);
                                         }
                                     }
                                 }
@@ -1702,10 +1701,10 @@ namespace PDUService
                 {
                     if (dr[5].ToString() == "1")
                     {
-                        string cnn = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
+                        string connectionString = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
                         DbConnection connection = null;
-                        if (dr[0].ToString() == "mysql") connection = new MySqlConnection(cnn);
-                        if (dr[0].ToString() == "mssql") connection = new SqlConnection(cnn);
+                        if (dr[0].ToString() == "mysql") connection = new MySqlConnection(connectionString);
+                        if (dr[0].ToString() == "mssql") connection = new SqlConnection(connectionString);
                         if (connection == null) continue;
                         try
                         {
@@ -1715,11 +1714,11 @@ namespace PDUService
                             cmd2.CommandText = parts[0];
                             for (int i = 1; i < parts.Length; i++)
                             {
-                                DbParameter p = cmd2.CreateParameter();
-                                p.ParameterName = myCMD.Parameters[i - 1].ParameterName;
-                                p.Value = myCMD.Parameters[i - 1].Value;
-                                cmd2.Parameters.Add(p);
-                                cmd2.CommandText += p.ParameterName + parts[i];
+                                DbParameter parameter = cmd2.CreateParameter();
+                                parameter.ParameterName = myCMD.Parameters[i - 1].ParameterName;
+                                parameter.Value = myCMD.Parameters[i - 1].Value;
+                                cmd2.Parameters.Add(parameter);
+                                cmd2.CommandText += parameter.ParameterName + parts[i];
                             }
                             cmd2.ExecuteNonQuery();
                         }
@@ -1777,12 +1776,11 @@ namespace PDUService
                             if (dr[1].ToString() != "")
                             {
                                 string[] pduips = dr[1].ToString().Split(',');
-                                foreach (string x in pduips)
+                                foreach (string pduip in pduips)
                                 {
-                                    string ip = x;
                                     // groupcurrentcount returns 0 for an unreachable address, so
                                     // such a device adds nothing instead of failing the group.
-                                    groupcurrents = groupcurrents + groupcurrentcount(ip);
+                                    groupcurrents = groupcurrents + groupcurrentcount(pduip);
                                 }
                             }
                             savegroupdatabase(dr[0].ToString(), groupcurrents.ToString());
@@ -1812,7 +1810,7 @@ namespace PDUService
         {
             string cur = "0";
             string circuitstr = pduadd2(".1.3.6.1.4.1.17420.1.2.5.0", ip);
-            float rscircuit = 0;
+            float totalCurrent = 0;
             if (circuitstr != "iperror")
             {
                 //輸出為回路數及回路電流兩組數字
@@ -1824,20 +1822,20 @@ namespace PDUService
                     int circuits = circuitstrs[0] == "N/A" ? 0 : int.Parse(circuitstrs[0]);
                     string[] circuitsvalue = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(',');
                     Pdu pdu125x = new Pdu(PduType.Get);
-                    string[] yy = new string[circuits];
+                    string[] circuitCurrents = new string[circuits];
                     for (int i = 0; i <= circuits - 1; i++)
                     {
-                        // With ||, this condition is true for every value, so yy always receives
-                        // the raw value. Negative values are still excluded by the <= 0 test
-                        // below.
+                        // With ||, this condition is true for every value, so circuitCurrents
+                        // always receives the raw value. Negative values are still excluded by
+                        // the <= 0 test below.
                         // A reading the reply lacks, or one of "N/A" or "iperror", counts as 0.
                         if (i < circuitsvalue.Length && circuitsvalue[i] != "N/A" && circuitsvalue[i] != "iperror" && (circuitsvalue[i] != "-2" || circuitsvalue[i] != "-0.2"))
                         {
-                            yy[i] = circuitsvalue[i];
+                            circuitCurrents[i] = circuitsvalue[i];
                         }
                         else
                         {
-                            yy[i] = "0";
+                            circuitCurrents[i] = "0";
                         }
                     }
                     cur = "0";
@@ -1846,13 +1844,13 @@ namespace PDUService
 
                         // The first branch scales by 10, so "125" adds 12.5. Zero and negative
                         // readings are skipped.
-                        if (float.Parse(yy[i - 1]) / 10 <= 0)
+                        if (float.Parse(circuitCurrents[i - 1]) / 10 <= 0)
                         {
                         }
                         else
                         {
-                            rscircuit = float.Parse(rscircuit.ToString()) + float.Parse(yy[i - 1]) / 10;
-                            cur = (float.Parse(cur) + float.Parse(yy[i - 1]) / 10) + "";
+                            totalCurrent = float.Parse(totalCurrent.ToString()) + float.Parse(circuitCurrents[i - 1]) / 10;
+                            cur = (float.Parse(cur) + float.Parse(circuitCurrents[i - 1]) / 10) + "";
                         }
                     }
                 }
@@ -1863,29 +1861,29 @@ namespace PDUService
                         string[] circuitstrs = circuitstr.Split(',');
                         int circuits = circuitstrs[0] == "N/A" ? 0 : int.Parse(circuitstrs[0]);
                         Pdu pdu125x = new Pdu(PduType.Get);
-                        string[] yy = new string[circuits];
+                        string[] circuitCurrents = new string[circuits];
                         for (int i = 1; i <= circuits; i++)
                         {
-                            string currentxc = "0";
-                            string pduinfo99x = pduadd2(".1.3.6.1.4.1.17420.2.3." + i + ".2", ip);
-                            if (pduinfo99x != "N/A" && pduinfo99x != "iperror")
+                            string circuitCurrent = "0";
+                            string reply = pduadd2(".1.3.6.1.4.1.17420.2.3." + i + ".2", ip);
+                            if (reply != "N/A" && reply != "iperror")
                             {
-                                currentxc = pduinfo99x;
+                                circuitCurrent = reply;
                             }
-                            yy[i - 1] = currentxc;
+                            circuitCurrents[i - 1] = circuitCurrent;
                         }
                         cur = "0";
                         for (int i = 1; i <= circuits; i++)
                         {
                             // This branch scales by 100, so "1234" adds 12.34. A position that
                             // answers "N/A" or "iperror" counts as "0".
-                            if (float.Parse(yy[i - 1].ToString()) / 100 <= 0)
+                            if (float.Parse(circuitCurrents[i - 1].ToString()) / 100 <= 0)
                             {
                             }
                             else
                             {
-                                rscircuit = float.Parse(rscircuit.ToString()) + float.Parse(yy[i - 1].ToString()) / 100;
-                                cur = (float.Parse(cur) + float.Parse(yy[i - 1].ToString()) / 100) + "";
+                                totalCurrent = float.Parse(totalCurrent.ToString()) + float.Parse(circuitCurrents[i - 1].ToString()) / 100;
+                                cur = (float.Parse(cur) + float.Parse(circuitCurrents[i - 1].ToString()) / 100) + "";
 
                             }
                         }
@@ -1897,7 +1895,7 @@ namespace PDUService
                         // "N/A" or "iperror" reply counts as 0.
                         cur = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
                         if (cur == "N/A" || cur == "iperror") cur = "0";
-                        rscircuit = float.Parse(rscircuit.ToString()) + float.Parse(cur) / 100;
+                        totalCurrent = float.Parse(totalCurrent.ToString()) + float.Parse(cur) / 100;
                     }
                 }
             }
@@ -1905,7 +1903,7 @@ namespace PDUService
             {
 
             }
-            return rscircuit;
+            return totalCurrent;
         }
         /// <summary>
         /// Same as pduadd, but with a 500 ms timeout and no retry, so group totals fail fast on
@@ -1914,7 +1912,7 @@ namespace PDUService
         /// </summary>
         static string pduadd2(string addpdu, string pduip)
         {
-            string ddd = "";
+            string reply = "";
             SnmpSharpNet.OctetString community = new SnmpSharpNet.OctetString("public");
             SnmpSharpNet.AgentParameters param = new SnmpSharpNet.AgentParameters(community);
             // Set SNMP version to 1 (or 2) 
@@ -1934,19 +1932,19 @@ namespace PDUService
                 SnmpSharpNet.SnmpV1Packet result = (SnmpV1Packet)target.Request(pdu, param);
                 if (result.Pdu.ErrorStatus != 0)
                 {
-                    ddd = "N/A";
+                    reply = "N/A";
                 }
                 else
                 {
-                    ddd = result.Pdu.VbList[0].Value.ToString();
+                    reply = result.Pdu.VbList[0].Value.ToString();
                 }
             }
             catch (Exception k)
             {
-                ddd = "iperror";
+                reply = "iperror";
             }
             target.Dispose();
-            return ddd;
+            return reply;
         }
         /// <summary>
         /// Stores one groupinfo row for each databaseinfo row. Columns used: 0 is the type, 1 the
@@ -1985,8 +1983,8 @@ namespace PDUService
                             {
                                 try
                                 {
-                                    string cnn = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
-                                    MySqlConnection connection = new MySqlConnection(cnn);
+                                    string connectionString = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
+                                    MySqlConnection connection = new MySqlConnection(connectionString);
                                     MySqlCommand cmd2 = connection.CreateCommand();
                                     try
                                     {
@@ -2014,8 +2012,8 @@ namespace PDUService
                             {
                                 try
                                 {
-                                    string cnn = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
-                                    SqlConnection connection = new SqlConnection(cnn);
+                                    string connectionString = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
+                                    SqlConnection connection = new SqlConnection(connectionString);
                                     SqlCommand cmd2 = connection.CreateCommand();
                                     connection.Open();
                                     try
@@ -2041,14 +2039,14 @@ namespace PDUService
                         else
                         {
                             OleDbConnection xConn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb"); 
-                            string insdatab2 = "insert into groupinfo(groupname,grouptime,curent)  values (?,?,?)";
+                            string insertGroup = "insert into groupinfo(groupname,grouptime,curent)  values (?,?,?)";
                             //指定連線字串
                             try
                             {
                                 //開啟連線
                                 xConn.Open();
                                 //傳送指令
-                                OleDbCommand myCMD = new OleDbCommand(insdatab2, xConn);
+                                OleDbCommand myCMD = new OleDbCommand(insertGroup, xConn);
                                 myCMD.Parameters.AddWithValue("@groupname", groupname);
                                 myCMD.Parameters.AddWithValue("@grouptime", now.ToString("yyyy/MM/dd HH:mm:ss"));
                                 myCMD.Parameters.AddWithValue("@curent", current);
@@ -2116,8 +2114,8 @@ namespace PDUService
                             {
                                 try
                                 {
-                                    string cnn = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
-                                    MySqlConnection connection = new MySqlConnection(cnn);
+                                    string connectionString = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
+                                    MySqlConnection connection = new MySqlConnection(connectionString);
                                     MySqlCommand cmd2 = connection.CreateCommand();
                                     connection.Open();
                                     try
@@ -2147,8 +2145,8 @@ namespace PDUService
                             {
                                 try
                                 {
-                                    string cnn = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
-                                    SqlConnection connection = new SqlConnection(cnn);
+                                    string connectionString = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
+                                    SqlConnection connection = new SqlConnection(connectionString);
                                     SqlCommand cmd2 = connection.CreateCommand();
                                     connection.Open();
                                     try
@@ -2223,7 +2221,7 @@ namespace PDUService
         /// </summary>
         static string pduadd(string addpdu, string pduip)
         {
-            string ddd = "";
+            string reply = "";
             SnmpSharpNet.OctetString community = new SnmpSharpNet.OctetString("public");
             SnmpSharpNet.AgentParameters param = new SnmpSharpNet.AgentParameters(community);
             // Set SNMP version to 1 (or 2) 
@@ -2243,19 +2241,19 @@ namespace PDUService
                 SnmpSharpNet.SnmpV1Packet result = (SnmpV1Packet)target.Request(pdu, param);
                 if (result.Pdu.ErrorStatus != 0)
                 {
-                    ddd = "N/A";
+                    reply = "N/A";
                 }
                 else
                 {
-                    ddd = result.Pdu.VbList[0].Value.ToString();
+                    reply = result.Pdu.VbList[0].Value.ToString();
                 }
             }
             catch (Exception k)
             {
-                ddd = "iperror";
+                reply = "iperror";
             }
             target.Dispose();
-            return ddd;
+            return reply;
         }
         /// <summary>
         /// Sets the named service's recovery to restart after one minute on the first two failures
@@ -2341,10 +2339,10 @@ namespace PDUService
                 failureActionsInfo.lpsaActions = failureActionsPtr;
 
                 // Change the Failure Actions
-                bool ret = ChangeServiceFailureActions(serviceHandle, SERVICE_CONFIG_FAILURE_ACTIONS, ref failureActionsInfo);
+                bool changed = ChangeServiceFailureActions(serviceHandle, SERVICE_CONFIG_FAILURE_ACTIONS, ref failureActionsInfo);
                 // A failure other than access denied is not reported, and OnStart goes on either
                 // way.
-                if (!ret)
+                if (!changed)
                     if (GetLastError() == ERROR_ACCESS_DENIED)
                         throw new Exception("Access Denied while setting Failure Actions");
 
