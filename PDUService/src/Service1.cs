@@ -137,7 +137,7 @@ namespace PDUService
                         period = int.Parse(dr[0].ToString()) * 1000 * 60;
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
 
                 }
@@ -324,7 +324,7 @@ namespace PDUService
                                         // commas and reads index 0 and index 4.
                                         thread.Start(pduip + "," + groupNumber + "," + index + "," + id + "," + group + "," + pduips[index]);
                                     }
-                                    catch (Exception k)
+                                    catch (Exception)
                                     {
 
                                     }
@@ -341,7 +341,7 @@ namespace PDUService
                     cmd.Dispose();
                     cn.Close();
                 }
-                catch (Exception k)
+                catch (Exception)
                 {
                 }
 
@@ -441,7 +441,7 @@ namespace PDUService
                             if (routed) savedatabase(myCMD); else myCMD.ExecuteNonQuery();
 
                         }
-                        catch (Exception k)
+                        catch (Exception)
                         {
 
                         }
@@ -554,7 +554,7 @@ namespace PDUService
                                     if (routed) savedatabase(myCMD); else myCMD.ExecuteNonQuery();
 
                                 }
-                                catch (Exception k)
+                                catch (Exception)
                                 {
 
                                 }
@@ -686,7 +686,7 @@ namespace PDUService
 
                                         }
                                     }
-                                    catch (Exception k)
+                                    catch (Exception)
                                     {
                                         
                                     }
@@ -701,7 +701,7 @@ namespace PDUService
                     dr.Close();
                     cmd.Dispose();
                 }
-                catch (Exception k)
+                catch (Exception)
                 {
                 }
                 finally
@@ -779,7 +779,7 @@ namespace PDUService
 
                             }
                         }
-                        catch (Exception k)
+                        catch (Exception)
                         {
 
                         }
@@ -1593,7 +1593,7 @@ namespace PDUService
                     {
                         client.Send(mail);
                     }
-                    catch (Exception j)
+                    catch (Exception)
                     {
                         
                     }
@@ -1662,7 +1662,7 @@ namespace PDUService
                     dr.Close();
                     cmd.Dispose();
                 }
-                catch (Exception k)
+                catch (Exception)
                 {
                 }
                 finally
@@ -1722,7 +1722,7 @@ namespace PDUService
                             }
                             cmd2.ExecuteNonQuery();
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
                         }
                         finally
@@ -1733,7 +1733,7 @@ namespace PDUService
                 }
                 dr.Close();
             }
-            catch (Exception k)
+            catch (Exception)
             {
             }
             finally
@@ -1789,7 +1789,7 @@ namespace PDUService
                     dr.Close();
                     cmd.Dispose();
                 }
-                catch (Exception k)
+                catch (Exception)
                 {
                 }
                 finally
@@ -1939,7 +1939,7 @@ namespace PDUService
                     reply = result.Pdu.VbList[0].Value.ToString();
                 }
             }
-            catch (Exception k)
+            catch (Exception)
             {
                 reply = "iperror";
             }
@@ -1998,12 +1998,12 @@ namespace PDUService
                                         cmd2.ExecuteNonQuery();
                                         connection.Close();
                                     }
-                                    catch (Exception ex)
+                                    catch (Exception)
                                     {
 
                                     }
                                 }
-                                catch (Exception ex)
+                                catch (Exception)
                                 {
 
                                 }
@@ -2024,13 +2024,13 @@ namespace PDUService
                                         cmd2.Parameters.AddWithValue("@curent", current);
                                         cmd2.ExecuteNonQuery();
                                     }
-                                    catch (Exception ex)
+                                    catch (Exception)
                                     {
 
                                     }
                                     connection.Close();
                                 }
-                                catch (Exception ex)
+                                catch (Exception)
                                 {
 
                                 }
@@ -2054,7 +2054,7 @@ namespace PDUService
                                 myCMD.ExecuteNonQuery();
 
                             }
-                            catch (Exception k)
+                            catch (Exception)
                             {
 
                             }
@@ -2067,7 +2067,7 @@ namespace PDUService
                     }
                     cn.Close();
                 }
-                catch(Exception k)
+                catch(Exception)
                 {
                 }
             }
@@ -2130,13 +2130,13 @@ namespace PDUService
                                         cmd2.Parameters.AddWithValue("@event", message);
                                         cmd2.ExecuteNonQuery();
                                     }
-                                    catch (Exception ex)
+                                    catch (Exception)
                                     {
 
                                     }
                                     connection.Close();
                                 }
-                                catch (Exception ex)
+                                catch (Exception)
                                 {
 
                                 }
@@ -2158,13 +2158,13 @@ namespace PDUService
                                         cmd2.Parameters.AddWithValue("@event", message);
                                         cmd2.ExecuteNonQuery();
                                     }
-                                    catch (Exception ex)
+                                    catch (Exception)
                                     {
 
                                     }
                                     connection.Close();
                                 }
-                                catch (Exception ex)
+                                catch (Exception)
                                 {
 
                                 }
@@ -2188,7 +2188,7 @@ namespace PDUService
                                     myCMD.ExecuteNonQuery();
 
                                 }
-                                catch (Exception k)
+                                catch (Exception)
                                 {
 
                                 }
@@ -2197,14 +2197,14 @@ namespace PDUService
                                     xConn.Close();
                                 }
                             }
-                            catch (Exception ex)
+                            catch (Exception)
                             {
 
                             }
                         }
                     }
                 }
-                catch (Exception k)
+                catch (Exception)
                 {
                 }
                 cn.Close();
@@ -2248,7 +2248,7 @@ namespace PDUService
                     reply = result.Pdu.VbList[0].Value.ToString();
                 }
             }
-            catch (Exception k)
+            catch (Exception)
             {
                 reply = "iperror";
             }
