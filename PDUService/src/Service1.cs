@@ -808,8 +808,8 @@ namespace PDUService
                         // comparison. A check whose reading or limits reply "N/A" or "iperror" is
                         // skipped.
                         string temp1min, temp1max, humidity1min, humidity1max;
-                        temp1min = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", pduip);//td
-                        temp1max = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", pduip);//th
+                        temp1min = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", pduip);//temp1min
+                        temp1max = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", pduip);//temp1max
                         humidity1min = pduadd(".1.3.6.1.4.1.17420.1.4.44.0", pduip);//标准t
                         humidity1max = pduadd(".1.3.6.1.4.1.17420.1.4.45.0", pduip);//标准t
                         string temp2min = pduadd(".1.3.6.1.4.1.17420.1.4.46.0", pduip);
