@@ -240,8 +240,8 @@ namespace PDUService
                         string[] values = new string[fieldCount];
                         group = dr[0].ToString();
                         deviceList = dr[1].ToString();
-                        // Rows with an empty group or an empty address list are skipped, and
-                        // groupNumber is not advanced for them.
+                        // Rows with an empty group or an empty address list start no threads.
+                        // groupNumber is not advanced for a row with an empty group.
                         if (group != "")
                         {
                             if (deviceList != "")
@@ -808,8 +808,8 @@ namespace PDUService
                         // comparison. A check whose reading or limits reply "N/A" or "iperror" is
                         // skipped.
                         string temp1min, temp1max, humidity1min, humidity1max;
-                        temp1min = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", pduip);//temp1min
-                        temp1max = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", pduip);//temp1max
+                        temp1min = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", pduip);
+                        temp1max = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", pduip);
                         humidity1min = pduadd(".1.3.6.1.4.1.17420.1.4.44.0", pduip);//标准t
                         humidity1max = pduadd(".1.3.6.1.4.1.17420.1.4.45.0", pduip);//标准t
                         string temp2min = pduadd(".1.3.6.1.4.1.17420.1.4.46.0", pduip);
