@@ -43,9 +43,9 @@ namespace WindowsFormsApplication2
                     // is process-wide and stays off for the window's other threads.
                     CheckForIllegalCrossThreadCalls = false;
 
-                    string ipaddress, result;
-                    ipaddress = o.ToString();
-                    result = "";
+                    string ipAddress, temperatureUnit;
+                    ipAddress = o.ToString();
+                    temperatureUnit = "";
                     OleDbConnection objConn = new OleDbConnection();
                     objConn.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
 
@@ -69,13 +69,13 @@ namespace WindowsFormsApplication2
                         }
 
                         // Only the last row survives, so with several rows in stmp the final one
-                        // sets the unit. With no rows, or any error in the query, result stays ""
+                        // sets the unit. With no rows, or any error in the query, temperatureUnit stays ""
                         // and the temperature display uses its non-"f"/non-"c" branches.
                         while (objRead.Read())
                         {
                             //放每欄的值，陣列大小為filedCount  
                             string[] ary = new string[filedCount];
-                            result = objRead[0].ToString();
+                            temperatureUnit = objRead[0].ToString();
                         }
                         //讀取完畢先釋放掉
                         objRead.Close();
@@ -86,10 +86,10 @@ namespace WindowsFormsApplication2
                     {
                     }
 
-                    deviceid = ipaddress;
+                    deviceid = ipAddress;
 
 
-                    float current = 0;
+                    float outletCurrentTotal = 0;
 
 
                     // These labels are built with += further down, so they must be emptied first
@@ -126,14 +126,14 @@ namespace WindowsFormsApplication2
                     Pdu pdu = new Pdu(PduType.Get);
                     pdu.VbList.Add(".1.3.6.1.4.1.17420.1.2.5.0");
 
-                    SnmpV1Packet result2;
+                    SnmpV1Packet response;
                     try
                     {
                         // sccess is set before the request, so only an exception marks the device
                         // unreachable (2). In that case every other read and display update is
                         // skipped.
                         sccess = 1;
-                        result2 = (SnmpV1Packet)target.Request(pdu, param);
+                        response = (SnmpV1Packet)target.Request(pdu, param);
                     }
                     catch (Exception ex)
                     {
@@ -146,50 +146,50 @@ namespace WindowsFormsApplication2
                     {
 
 
-                        // version and typ choose the layout. typ "3" is the outlet-group layout, a
-                        // version other than "N/A" takes the second branch, and everything else is
+                        // pduModel and typ choose the layout. typ "3" is the outlet-group layout, a
+                        // pduModel other than "N/A" takes the second branch, and everything else is
                         // read the old way.
-                        String version = pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceid);  // ipm oid
+                        String pduModel = pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceid);  // ipm oid
                         string typ = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", deviceid);
 
                         if (typ == "3")   // outlet group
                         {
                             pdu = new Pdu(PduType.Get);
                             pdu.VbList.Add(".1.3.6.1.4.1.17420.1.2.5.0");
-                            result2 = (SnmpV1Packet)target.Request(pdu, param);
+                            response = (SnmpV1Packet)target.Request(pdu, param);
 
                             // The first comma-separated field of this value is used as the outlet
                             // count.
-                            string[] oldArray = (result2.Pdu.VbList[0].Value).ToString().Split(',');
+                            string[] outletCountFields = (response.Pdu.VbList[0].Value).ToString().Split(',');
 
-                            int a = (int.Parse(oldArray[0]));
+                            int outletCount = (int.Parse(outletCountFields[0]));
 
                             // Outlets are read in groups of eight, with integer division. 20
                             // outlets give 2 groups, so rows 0–15 are filled and the last four are
                             // not read.
-                            int b = a / 8;
-                            for (int i = 0; i < b; i++)
+                            int groupCount = outletCount / 8;
+                            for (int i = 0; i < groupCount; i++)
                             {
                                 string groupcurrent = pduadd(".1.3.6.1.4.1.17420.1.3.31." + (i + 1).ToString() + ".7.0", deviceid);
-                                string[] current11 = groupcurrent.Split(',');
+                                string[] currents = groupcurrent.Split(',');
                                 Invoke((MethodInvoker)delegate
                                 {
                                     for (int j = 0; j < 8; j++)
                                     {
                                         // Row index within the grid: group 2 (i = 1), position 3 gives
                                         // row 11.
-                                        int row1 = i * 8 + j;
+                                        int row = i * 8 + j;
                                         double currentvalue = 0;
 
 
                                         // A field that does not parse leaves the cell untouched. The
                                         // group list must have at least eight fields, or the index
                                         // goes out of range.
-                                        if (double.TryParse(current11[j], out currentvalue))
+                                        if (double.TryParse(currents[j], out currentvalue))
                                         {
                                             // Raw group readings are in hundredths: 1234 shows as
                                             // 12.34.
-                                            dataGridView1.Rows[row1].Cells[3].Value = currentvalue / 100;
+                                            dataGridView1.Rows[row].Cells[3].Value = currentvalue / 100;
                                         }
                                     }
                                 });
@@ -205,22 +205,22 @@ namespace WindowsFormsApplication2
                         }
 
 
-                        else if (version != "N/A")
+                        else if (pduModel != "N/A")
                         {
-                            string v1 = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", deviceid);
-                            string[] xx1 = v1.Split(',');
-                            int totalidd = int.Parse(xx1[0]);
+                            string outletCountText = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", deviceid);
+                            string[] outletCountFields = outletCountText.Split(',');
+                            int outletCount = int.Parse(outletCountFields[0]);
 
                             ArrayList arrList = new ArrayList();
-                            for (int j = 1; j <= totalidd; j++)
+                            for (int j = 1; j <= outletCount; j++)
                             {
                                 // Outlet j fills grid row j - 1, and the grid must already have
-                                // totalidd rows. The raw value is in hundredths; one that reads
+                                // outletCount rows. The raw value is in hundredths; one that reads
                                 // "N/A" shows "N/A".
-                                string linecurrent = pduadd(".1.3.6.1.4.1.17420.2.3." + j + ".2", deviceid);
+                                string lineCurrent = pduadd(".1.3.6.1.4.1.17420.2.3." + j + ".2", deviceid);
                                 Invoke((MethodInvoker)delegate
                                 {
-                                    dataGridView1.Rows[j - 1].Cells[6].Value = linecurrent != "N/A" ? (float.Parse(linecurrent) / 100).ToString() : linecurrent;
+                                    dataGridView1.Rows[j - 1].Cells[6].Value = lineCurrent != "N/A" ? (float.Parse(lineCurrent) / 100).ToString() : lineCurrent;
                                 });
                             }
                             Invoke((MethodInvoker)delegate
@@ -244,141 +244,141 @@ namespace WindowsFormsApplication2
                         {
                             pdu = new Pdu(PduType.Get);
                             pdu.VbList.Add(".1.3.6.1.4.1.17420.1.2.5.0");
-                            result2 = (SnmpV1Packet)target.Request(pdu, param);
+                            response = (SnmpV1Packet)target.Request(pdu, param);
 
                             //get infor
-                            string[] oldArray = (result2.Pdu.VbList[0].Value).ToString().Split(',');
+                            string[] outletCountFields = (response.Pdu.VbList[0].Value).ToString().Split(',');
 
-                            int totaloutlet = int.Parse(oldArray[0]);
-                            ArrayList arrList = new ArrayList();
+                            int outletCount = int.Parse(outletCountFields[0]);
+                            ArrayList outletReadings = new ArrayList();
                             // These are the MIB-II system group values at 0–4. Index 4, .1.5.0, is
                             // read back as pduname.
-                            arrList.Add(pduadd("1.3.6.1.2.1.1.1.0", deviceid));
-                            arrList.Add(pduadd("1.3.6.1.2.1.1.2.0", deviceid));
-                            arrList.Add(pduadd("1.3.6.1.2.1.1.3.0", deviceid));
-                            arrList.Add(pduadd("1.3.6.1.2.1.1.4.0", deviceid));
-                            arrList.Add(pduadd("1.3.6.1.2.1.1.5.0", deviceid));
+                            outletReadings.Add(pduadd("1.3.6.1.2.1.1.1.0", deviceid));
+                            outletReadings.Add(pduadd("1.3.6.1.2.1.1.2.0", deviceid));
+                            outletReadings.Add(pduadd("1.3.6.1.2.1.1.3.0", deviceid));
+                            outletReadings.Add(pduadd("1.3.6.1.2.1.1.4.0", deviceid));
+                            outletReadings.Add(pduadd("1.3.6.1.2.1.1.5.0", deviceid));
 
-                            string v2 = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", deviceid);
-                            string[] xx2 = v2.Split(',');
+                            string outletCurrentsText = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", deviceid);
+                            string[] outletCurrents = outletCurrentsText.Split(',');
 
-                            for (int j = 1; j <= totaloutlet; j++)
+                            for (int j = 1; j <= outletCount; j++)
                             {
-                                arrList.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9." + j + ".20.0", deviceid));
+                                outletReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9." + j + ".20.0", deviceid));
                             }
 
          
-                            for (int j = 1; j <= totaloutlet; j++)
+                            for (int j = 1; j <= outletCount; j++)
                             {
-                                arrList.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9." + j + ".15.0", deviceid));
+                                outletReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9." + j + ".15.0", deviceid));
                             }
-                            for (int j = 1; j <= totaloutlet; j++) //power
+                            for (int j = 1; j <= outletCount; j++) //power
                             {
-                                arrList.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9." + j + ".16.0", deviceid));
+                                outletReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9." + j + ".16.0", deviceid));
                             }
 
-                            // arrList holds five system-group values at 0–4, then one block of
-                            // totaloutlet values for each OID suffix .20, .15 and .16. Starting i
-                            // at 5 makes arrList[i], arrList[i + totaloutlet] and arrList[i +
-                            // totaloutlet * 2] the three readings of outlet i - 4. With 8 outlets,
-                            // outlet 1 uses indices 5, 13 and 21. xx2[i - 5] is the same outlet's
-                            // field in the comma list read before these blocks; an outlet the list
-                            // lacks shows "N/A".
-                            for (int i = 5; i <= totaloutlet + 4; i++)
+                            // outletReadings holds five system-group values at 0–4, then one block of
+                            // outletCount values for each OID suffix .20, .15 and .16. Starting i at 5
+                            // makes outletReadings[i], outletReadings[i + outletCount] and
+                            // outletReadings[i + outletCount * 2] the three readings of outlet i - 4.
+                            // With 8 outlets, outlet 1 uses indices 5, 13 and 21. outletCurrents[i - 5]
+                            // is the same outlet's field in the comma list read before these blocks; an
+                            // outlet the list lacks shows "N/A".
+                            for (int i = 5; i <= outletCount + 4; i++)
                             {
-                                string k1 = "N/A";  //current record
+                                string outletCurrent = "N/A";  //current record
                                 string k2 = "N/A";   //max
                                 string k3 = "N/A";    //min
                                 string k4 = "N/A";
-                                if (i - 5 < xx2.Length && xx2[i - 5].ToString() != "N/A")
+                                if (i - 5 < outletCurrents.Length && outletCurrents[i - 5].ToString() != "N/A")
                                 {
-                                    k1 = (float.Parse(xx2[i - 5].ToString()) / 10).ToString();
-                                    if (float.Parse(xx2[i - 5].ToString()) > 0)
+                                    outletCurrent = (float.Parse(outletCurrents[i - 5].ToString()) / 10).ToString();
+                                    if (float.Parse(outletCurrents[i - 5].ToString()) > 0)
                                     {
-                                        // current adds up only positive outlet readings, already
-                                        // divided by 10. Raw fields 12 and 35 give 4.7. The
-                                        // single-device checks later compare current * 10 with pu
-                                        // and pu2, which puts it back in the raw units of the
-                                        // outlet fields.
-                                        current = current + (float.Parse(xx2[i - 5].ToString()) / 10);
+                                        // outletCurrentTotal adds up only positive outlet readings,
+                                        // already divided by 10. Raw fields 12 and 35 give 4.7. The
+                                        // single-device checks later compare outletCurrentTotal * 10
+                                        // with outlet1WarningLimit and outlet1AlarmLimit, which puts it
+                                        // back in the raw units of the outlet fields.
+                                        outletCurrentTotal = outletCurrentTotal + (float.Parse(outletCurrents[i - 5].ToString()) / 10);
                                     }
                                 }
-                                else if (i - 5 < xx2.Length)
+                                else if (i - 5 < outletCurrents.Length)
                                 {
-                                    k1 = (xx2[i - 5].ToString());
+                                    outletCurrent = (outletCurrents[i - 5].ToString());
                                 }
 
-                                if (arrList[i].ToString() != "Null")
+                                if (outletReadings[i].ToString() != "Null")
                                 {
-                                    k4 = arrList[i].ToString();
+                                    k4 = outletReadings[i].ToString();
                                 }
 
-                                if (arrList[i + totaloutlet].ToString() != "N/A" & arrList[i + totaloutlet].ToString() != "iperror")
+                                if (outletReadings[i + outletCount].ToString() != "N/A" & outletReadings[i + outletCount].ToString() != "iperror")
                                 {
-                                    k2 = (float.Parse(arrList[i + totaloutlet].ToString()) / 10).ToString();
+                                    k2 = (float.Parse(outletReadings[i + outletCount].ToString()) / 10).ToString();
   
                                 }
                                 else
                                 {
-                                    k2 = arrList[i + totaloutlet].ToString();
+                                    k2 = outletReadings[i + outletCount].ToString();
 
                                 }
-                                if (arrList[i + totaloutlet * 2].ToString() != "N/A" & arrList[i + totaloutlet * 2].ToString() != "iperror")
+                                if (outletReadings[i + outletCount * 2].ToString() != "N/A" & outletReadings[i + outletCount * 2].ToString() != "iperror")
                                 {
-                                    k3 = (float.Parse(arrList[i + totaloutlet * 2].ToString()) / 10).ToString();
+                                    k3 = (float.Parse(outletReadings[i + outletCount * 2].ToString()) / 10).ToString();
                                
                                 }
                                 else
                                 {
-                                    k3 = arrList[i + totaloutlet * 2].ToString();
+                                    k3 = outletReadings[i + outletCount * 2].ToString();
                                 }
                                
                                 // An unreadable or negative reading is shown as "N/A" instead of the number.
                                 Invoke((MethodInvoker)delegate
                                 {
-                                    if (k1 == "N/A" || (double.Parse(k1) * 10) < (0))
+                                    if (outletCurrent == "N/A" || (double.Parse(outletCurrent) * 10) < (0))
                                     {
                                         dataGridView1.Rows[i - 5].Cells[3].Value = ("N/A");
                                     }
                                     else//nor
                                     {
-                                        dataGridView1.Rows[i - 5].Cells[3].Value = (k1);
+                                        dataGridView1.Rows[i - 5].Cells[3].Value = (outletCurrent);
                                     }
                                 });
 
-                                pduname = arrList[4].ToString();
+                                pduname = outletReadings[4].ToString();
 
                             }
                         }
 
-                        ArrayList arrList3 = new ArrayList();
-                        arrList3.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9.1.20.0", deviceid));
-                        arrList3.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9.1.18.0", deviceid));
-                        arrList3.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9.1.19.0", deviceid));
-                        arrList3.Add(pduadd(".1.3.6.1.4.1.17420.1.2.4.0", deviceid));
-                        arrList3.Add(pduadd(".1.3.6.1.4.1.17420.1.2.3.0", deviceid));
-                        arrList3.Add(pduadd(".1.3.6.1.2.1.1.4.0", deviceid));
-                        arrList3.Add(pduadd(".1.3.6.1.2.1.1.5.0", deviceid));
-                        arrList3.Add(pduadd(".1.3.6.1.2.1.1.6.0", deviceid));
+                        ArrayList deviceInfoValues = new ArrayList();
+                        deviceInfoValues.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9.1.20.0", deviceid));
+                        deviceInfoValues.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9.1.18.0", deviceid));
+                        deviceInfoValues.Add(pduadd(".1.3.6.1.4.1.17420.1.2.9.1.19.0", deviceid));
+                        deviceInfoValues.Add(pduadd(".1.3.6.1.4.1.17420.1.2.4.0", deviceid));
+                        deviceInfoValues.Add(pduadd(".1.3.6.1.4.1.17420.1.2.3.0", deviceid));
+                        deviceInfoValues.Add(pduadd(".1.3.6.1.2.1.1.4.0", deviceid));
+                        deviceInfoValues.Add(pduadd(".1.3.6.1.2.1.1.5.0", deviceid));
+                        deviceInfoValues.Add(pduadd(".1.3.6.1.2.1.1.6.0", deviceid));
 
                         if (level == "2")
                         {
                             try
                             {
-                                // xx3 is indexed by the selected tree node. A missing selection or
-                                // a short list throws inside this try, and the previous deviceinfo
-                                // text stays.
-                                string v2 = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", deviceid);
-                                string[] xx3 = v2.Split(',');
+                                // outletCurrents is indexed by the selected tree node. A missing
+                                // selection or a short list throws inside this try, and the previous
+                                // deviceinfo text stays.
+                                string outletCurrentsText = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", deviceid);
+                                string[] outletCurrents = outletCurrentsText.Split(',');
 
-                                // arrList3 entries 5 and 6 are placed in swapped order, so .1.5.0
+                                // deviceInfoValues entries 5 and 6 are placed in swapped order, so .1.5.0
                                 // is shown before .1.4.0. An outlet current that reads "N/A" shows
                                 // "N/A".
                                 Invoke((MethodInvoker)delegate
                                 {
-                                    string outletcurrent = xx3[treeView1.SelectedNode.Index];
+                                    string outletCurrent = outletCurrents[treeView1.SelectedNode.Index];
                                     this.deviceinfo.Text = string.Format("{0}\n\n{1}\n\n{2}\n\n\n\n{3}\n\n{4}\n\n{5}\n\n{6}\n\n{7}",
-                        arrList3[1].ToString(), arrList3[2].ToString(), arrList3[3].ToString(), arrList3[4].ToString(), arrList3[6].ToString(), arrList3[5].ToString(), arrList3[7].ToString(), outletcurrent != "N/A" ? (float.Parse(outletcurrent) / 10).ToString() : outletcurrent);
+                        deviceInfoValues[1].ToString(), deviceInfoValues[2].ToString(), deviceInfoValues[3].ToString(), deviceInfoValues[4].ToString(), deviceInfoValues[6].ToString(), deviceInfoValues[5].ToString(), deviceInfoValues[7].ToString(), outletCurrent != "N/A" ? (float.Parse(outletCurrent) / 10).ToString() : outletCurrent);
                                 });
                             }
                             catch
@@ -397,74 +397,74 @@ namespace WindowsFormsApplication2
 
 
 
-                        // Everything below reads arrList2 by position, so the order of these Add
-                        // calls is a contract. Entries 0–7 feed XX in the non-group branch, and
+                        // Everything below reads statusReadings by position, so the order of these Add
+                        // calls is a contract. Entries 0–7 feed phaseLimits in the non-group branch, and
                         // 6/7 are sensor 2 temperature/humidity. Entries 8–10 are the three phase
                         // totals, 11/12 are sensor 1 temperature/humidity, and 13 becomes mac.
                         // Inserting or moving an entry shifts every later index.
-                        ArrayList arrList2 = new ArrayList();
+                        ArrayList statusReadings = new ArrayList();
                         if (typ == "3")
                         {
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", deviceid));//temp1 current
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", deviceid));//temp2 current
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", deviceid));//1 high
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", deviceid));//2 high
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", deviceid));//1 low
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", deviceid));//2 low
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", deviceid));
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.8.3.0", deviceid));
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.3.7.0", deviceid));
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.3.17.0", deviceid));
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.3.27.0", deviceid));
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.2.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", deviceid));//temp1 current
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", deviceid));//temp2 current
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", deviceid));//1 high
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", deviceid));//2 high
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", deviceid));//1 low
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", deviceid));//2 low
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.8.3.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.3.7.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.3.17.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.3.27.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.2.0", deviceid));
                             // For outlet-group units, index 12 is replaced by a fresh .8.2.0 read
                             // (and index 11 by a fresh .7.2.0 read) before anything reads them.
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", deviceid));
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.3.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.3.0", deviceid));
 
                         }
                         else
                         {
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", deviceid));//temp1 current
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", deviceid));//temp2 current
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", deviceid));//1 high
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", deviceid));//2 high
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", deviceid));//1 low
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", deviceid));//2 low
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.1.0", deviceid));
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.8.1.0", deviceid));
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.3.7.0", deviceid));
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.3.17.0", deviceid));
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.3.27.0", deviceid));
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.0", deviceid));
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.8.0", deviceid));
-                            arrList2.Add(pduadd(".1.3.6.1.4.1.17420.1.2.3.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", deviceid));//temp1 current
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", deviceid));//temp2 current
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", deviceid));//1 high
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", deviceid));//2 high
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", deviceid));//1 low
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", deviceid));//2 low
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.1.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.8.1.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.3.7.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.3.17.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.3.27.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.7.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.8.0", deviceid));
+                            statusReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.2.3.0", deviceid));
 
                         }
-                        ArrayList arrList4 = new ArrayList();
+                        ArrayList powerReadings = new ArrayList();
                         // Resized to seven rows by outlet count for outlet-group units. Rows 0–6
                         // are voltage, current, low current, high current, state, low voltage and
                         // high voltage, as named by the group reads.
-                        string[,] mylist = new string[7, 28];
+                        string[,] groupReadings = new string[7, 28];
                         if (typ == "3")
                         {
                             pdu = new Pdu(PduType.Get);
                             pdu.VbList.Add(".1.3.6.1.4.1.17420.1.2.5.0");
-                            result2 = (SnmpV1Packet)target.Request(pdu, param);
+                            response = (SnmpV1Packet)target.Request(pdu, param);
 
                             //get infor
-                            string[] oldArray = (result2.Pdu.VbList[0].Value).ToString().Split(',');
+                            string[] outletCountFields = (response.Pdu.VbList[0].Value).ToString().Split(',');
 
-                            int b = int.Parse(oldArray[0]);
-                            int c = b / 8;
-                            mylist = new string[7, b];
-                            for (int i = 0; i < c; i++)
+                            int outletCount = int.Parse(outletCountFields[0]);
+                            int groupCount = outletCount / 8;
+                            groupReadings = new string[7, outletCount];
+                            for (int i = 0; i < groupCount; i++)
                             {
                                 string groupvolt = pduadd(".1.3.6.1.4.1.17420.1.3.31." + (i + 1).ToString() + ".1.0", deviceid);
                                 string[] volt = groupvolt.Split(',');
 
                                 string groupcurrent = pduadd(".1.3.6.1.4.1.17420.1.3.31." + (i + 1).ToString() + ".2.0", deviceid);
-                                string[] current111 = groupcurrent.Split(',');
+                                string[] currents = groupcurrent.Split(',');
 
                                 string grouplowcurrent = pduadd(".1.3.6.1.4.1.17420.1.3.31." + (i + 1).ToString() + ".3.0", deviceid);
                                 string[] lowcurrent = grouplowcurrent.Split(',');
@@ -482,34 +482,34 @@ namespace WindowsFormsApplication2
                                 string[] highvolt = grouphighvolt.Split(',');
                                 // Same group-of-eight layout as the current read above. Each group
                                 // list must have at least eight fields.
-                                int a = i * 8;
+                                int firstRow = i * 8;
                                 for (int j = 0; j < 8; j++)
                                 {
 
-                                    int row1 = a + j;
-                                    mylist[0, row1] = volt[j];
-                                    mylist[1, row1] = current111[j];
-                                    mylist[2, row1] = lowcurrent[j];
-                                    mylist[3, row1] = highcurrent[j];
-                                    mylist[4, row1] = state[j];
-                                    mylist[5, row1] = lowvolt[j];
-                                    mylist[6, row1] = highvolt[j];
+                                    int row = firstRow + j;
+                                    groupReadings[0, row] = volt[j];
+                                    groupReadings[1, row] = currents[j];
+                                    groupReadings[2, row] = lowcurrent[j];
+                                    groupReadings[3, row] = highcurrent[j];
+                                    groupReadings[4, row] = state[j];
+                                    groupReadings[5, row] = lowvolt[j];
+                                    groupReadings[6, row] = highvolt[j];
 
                                 }
                             }
 
-                            // These 28 reads fill arrList4 for outlet-group units. The display
-                            // code below reads only mylist for them.
+                            // These 28 reads fill powerReadings for outlet-group units. The display
+                            // code below reads only groupReadings for them.
                             for (int i = 1; i <= 28; i++)
                             {
-                                arrList4.Add(pduadd(".1.3.6.1.4.1.17420.1.3.31.1." + i + ".0", deviceid));
+                                powerReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.3.31.1." + i + ".0", deviceid));
                             }
                         }
                         else
                         {
                             for (int i = 1; i <= 28; i++)
                             {
-                                arrList4.Add(pduadd(".1.3.6.1.4.1.17420.1.3." + i + ".0", deviceid));//outlet
+                                powerReadings.Add(pduadd(".1.3.6.1.4.1.17420.1.3." + i + ".0", deviceid));//outlet
                             }
                         }
 
@@ -517,18 +517,18 @@ namespace WindowsFormsApplication2
 
                         // Units by position for the powerinfo lines. Slot 2 has no unit, and slots
                         // 5 and 6 share one.
-                        string[] m2 = { " V", " Hz", "", " W", " VA", " kWz", " kWz" };
-                        string[] XX = new string[8];
+                        string[] powerUnits = { " V", " Hz", "", " W", " VA", " kWz", " kWz" };
+                        string[] phaseLimits = new string[8];
                         Invoke((MethodInvoker)delegate
                         {
                             if (typ == "3")
                             {
-                                // Outlet-group units show "N/A" for the first five power lines. XX
-                                // takes outlet 0's values from each mylist row.
+                                // Outlet-group units show "N/A" for the first five power lines. phaseLimits
+                                // takes outlet 0's values from each groupReadings row.
                                 for (int i = 0; i < 5; i++)
                                 {
                                     powerinfo.Text = powerinfo.Text + "N/A\n\n";
-                                    XX[i] = mylist[i, 0];   //	voltage
+                                    phaseLimits[i] = groupReadings[i, 0];   //	voltage
 
                                 }
                                 for (int i = 5; i < 7; i++)
@@ -536,8 +536,8 @@ namespace WindowsFormsApplication2
                                     // Needs a selected tree node whose index is below the outlet
                                     // count. Otherwise the outer catch ends the poll. Values are
                                     // divided by 1000.
-                                    powerinfo.Text = powerinfo.Text + float.Parse(mylist[i, treeView1.SelectedNode.Index]) / 1000 + m2[i] + "\n\n";
-                                    XX[i] = mylist[i, 0];   //	voltage
+                                    powerinfo.Text = powerinfo.Text + float.Parse(groupReadings[i, treeView1.SelectedNode.Index]) / 1000 + powerUnits[i] + "\n\n";
+                                    phaseLimits[i] = groupReadings[i, 0];   //	voltage
 
                                 }
 
@@ -545,38 +545,38 @@ namespace WindowsFormsApplication2
 
                             else
                             {
-                                // arrList4[k] holds the reading at .1.3.(k+1).0, so offsets 0, 10 and
+                                // powerReadings[k] holds the reading at .1.3.(k+1).0, so offsets 0, 10 and
                                 // 20 give three readings of one quantity. Quantity 1 uses .1.3.1,
                                 // .1.3.11 and .1.3.21. Each line shows them as a/b/c, in hundredths,
-                                // with the unit from m2.
+                                // with the unit from powerUnits.
                                 for (int i = 1; i <= 5; i++)
                                 {
-                                    string k1 = "N/A";  //current record
-                                    string k2 = "N/A";   //max
-                                    string k3 = "N/A";    //min
-                                    if ((arrList4[i - 1].ToString() != "N/A") & (arrList4[i - 1].ToString() != "iperror"))
+                                    string reading1 = "N/A";  //current record
+                                    string reading2 = "N/A";   //max
+                                    string reading3 = "N/A";    //min
+                                    if ((powerReadings[i - 1].ToString() != "N/A") & (powerReadings[i - 1].ToString() != "iperror"))
                                     {
-                                        k1 = (float.Parse(arrList4[i - 1].ToString()) / 100).ToString();
-                                        powerinfo.Text = powerinfo.Text + k1;
+                                        reading1 = (float.Parse(powerReadings[i - 1].ToString()) / 100).ToString();
+                                        powerinfo.Text = powerinfo.Text + reading1;
                                     }
                                     else
                                     {
-                                        powerinfo.Text = powerinfo.Text + k1;
+                                        powerinfo.Text = powerinfo.Text + reading1;
                                     }
 
 
-                                    if ((arrList4[i + 9].ToString() != "N/A") & (arrList4[i + 9].ToString() != "iperror"))
+                                    if ((powerReadings[i + 9].ToString() != "N/A") & (powerReadings[i + 9].ToString() != "iperror"))
                                     {
-                                        k2 = (float.Parse(arrList4[i + 9].ToString()) / 100).ToString();
-                                        powerinfo.Text = powerinfo.Text + "/" + k2;
+                                        reading2 = (float.Parse(powerReadings[i + 9].ToString()) / 100).ToString();
+                                        powerinfo.Text = powerinfo.Text + "/" + reading2;
                                     }
-                                    if ((arrList4[i + 19].ToString() != "N/A") & (arrList4[i + 19].ToString() != "iperror"))
+                                    if ((powerReadings[i + 19].ToString() != "N/A") & (powerReadings[i + 19].ToString() != "iperror"))
                                     {
-                                        k3 = (float.Parse(arrList4[i + 19].ToString()) / 100).ToString();
-                                        powerinfo.Text = powerinfo.Text + "/" + k3;
+                                        reading3 = (float.Parse(powerReadings[i + 19].ToString()) / 100).ToString();
+                                        powerinfo.Text = powerinfo.Text + "/" + reading3;
 
                                     }
-                                    powerinfo.Text = powerinfo.Text + m2[i - 1] + "\n\n";
+                                    powerinfo.Text = powerinfo.Text + powerUnits[i - 1] + "\n\n";
                                 }
                                 string k11 = "N/A";  //current record
                               string k22 = "N/A";   //max
@@ -585,10 +585,10 @@ namespace WindowsFormsApplication2
                                 string k55 = "N/A";
                                 string k66 = "N/A";
                                 // Indices 5, 15 and 25 are divided by 1000, not 100, and share the
-                                // m2[5] unit.
-                                if (arrList4[5].ToString() != "N/A")
+                                // powerUnits[5] unit.
+                                if (powerReadings[5].ToString() != "N/A")
                                 {
-                                    k11 = (float.Parse(arrList4[5].ToString()) / 1000).ToString();
+                                    k11 = (float.Parse(powerReadings[5].ToString()) / 1000).ToString();
                                     powerinfo.Text = powerinfo.Text + k11;
                                 }
                                 else
@@ -597,29 +597,29 @@ namespace WindowsFormsApplication2
                                 }
 
 
-                                if (arrList4[15].ToString() != "N/A")
+                                if (powerReadings[15].ToString() != "N/A")
                                 {
-                                    k22 = (float.Parse(arrList4[15].ToString()) / 1000).ToString();
+                                    k22 = (float.Parse(powerReadings[15].ToString()) / 1000).ToString();
                                     powerinfo.Text = powerinfo.Text + "/" + k22;
                                 }
-                                if (arrList4[25].ToString() != "N/A")
+                                if (powerReadings[25].ToString() != "N/A")
                                 {
-                                    k33 = (float.Parse(arrList4[25].ToString()) / 1000).ToString();
+                                    k33 = (float.Parse(powerReadings[25].ToString()) / 1000).ToString();
                                     powerinfo.Text = powerinfo.Text + "/" + k33;
 
                                 }
 
-                                powerinfo.Text = powerinfo.Text + m2[5] + "\n\n";
+                                powerinfo.Text = powerinfo.Text + powerUnits[5] + "\n\n";
 
 
 
 
                                 // Indices 7, 17 and 27 are also divided by 1000, but here they are
                                 // appended with no "/" between them.
-                                if (arrList4[7].ToString() != "N/A")
+                                if (powerReadings[7].ToString() != "N/A")
                                 {
 
-                                    k44 = (float.Parse(arrList4[7].ToString()) / 1000).ToString();
+                                    k44 = (float.Parse(powerReadings[7].ToString()) / 1000).ToString();
                                     powerinfo.Text = powerinfo.Text + k44;
                                 }
                                 else
@@ -628,70 +628,71 @@ namespace WindowsFormsApplication2
                                 }
 
 
-                                if (arrList4[17].ToString() != "N/A")
+                                if (powerReadings[17].ToString() != "N/A")
                                 {
 
-                                    k55 = (float.Parse(arrList4[17].ToString()) / 1000).ToString();
+                                    k55 = (float.Parse(powerReadings[17].ToString()) / 1000).ToString();
                                     powerinfo.Text = powerinfo.Text + k55;
                                 }
 
-                                if (arrList4[27].ToString() != "N/A")
+                                if (powerReadings[27].ToString() != "N/A")
                                 {
-                                    k66 = (float.Parse(arrList4[27].ToString()) / 1000).ToString();
+                                    k66 = (float.Parse(powerReadings[27].ToString()) / 1000).ToString();
                                     powerinfo.Text = powerinfo.Text + k66;
 
                                 }
-                                powerinfo.Text = powerinfo.Text + m2[6] + "\n\n";
+                                powerinfo.Text = powerinfo.Text + powerUnits[6] + "\n\n";
 
 
                                 // Integer division by 10 drops the fraction: "253" becomes 25. Each
-                                // pair of XX values is later used as a phase's warning/alarm limits.
-                                // Only these limits, 0-5, are converted; 6 and 7 are sensor readings.
+                                // pair of phaseLimits values is later used as a phase's warning/alarm
+                                // limits. Only these limits, 0-5, are converted; 6 and 7 are sensor
+                                // readings.
                                 for (int i = 0; i <= 5; i++)
                                 {
-                                    XX[i] = "N/A";   //	voltage
-                                    if ((arrList2[i].ToString() != "N/A") & (arrList2[i].ToString() != "iperror"))
+                                    phaseLimits[i] = "N/A";   //	voltage
+                                    if ((statusReadings[i].ToString() != "N/A") & (statusReadings[i].ToString() != "iperror"))
                                     {
-                                        XX[i] = (int.Parse(arrList2[i].ToString()) / 10).ToString();
+                                        phaseLimits[i] = (int.Parse(statusReadings[i].ToString()) / 10).ToString();
                                     }
                                 }
                             }
 
-                            // Each phase label shows its two limits from XX: phase 1 uses 0/1, phase 2
-                            // uses 2/3, phase 3 uses 4/5.
-                            phase1.Text = phase1.Text + string.Format("{0}/{1} \r\n", XX[0], XX[1]);
+                            // Each phase label shows its two limits from phaseLimits: phase 1 uses 0/1,
+                            // phase 2 uses 2/3, phase 3 uses 4/5.
+                            phase1.Text = phase1.Text + string.Format("{0}/{1} \r\n", phaseLimits[0], phaseLimits[1]);
 
-                            phase2.Text = phase2.Text + string.Format("{0}/{1} \r\n", XX[2], XX[3]);
+                            phase2.Text = phase2.Text + string.Format("{0}/{1} \r\n", phaseLimits[2], phaseLimits[3]);
 
-                            phase3.Text = phase3.Text + string.Format("{0}/{1} \r\n", XX[4], XX[5]);
+                            phase3.Text = phase3.Text + string.Format("{0}/{1} \r\n", phaseLimits[4], phaseLimits[5]);
                         });
 
 
                         // Each v/x pair is the low/high limit for one sensor reading, in the order
                         // temperature 1, humidity 1, temperature 2, humidity 2.
-                        string v3 = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", deviceid);
-                        string x3 = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", deviceid);
-                        string v4 = pduadd(".1.3.6.1.4.1.17420.1.4.44.0", deviceid);
-                        string x4 = pduadd(".1.3.6.1.4.1.17420.1.4.45.0", deviceid);
-                        string v5 = pduadd(".1.3.6.1.4.1.17420.1.4.46.0", deviceid);
-                        string x5 = pduadd(".1.3.6.1.4.1.17420.1.4.47.0", deviceid);
-                        string v6 = pduadd(".1.3.6.1.4.1.17420.1.4.48.0", deviceid);
-                        string x6 = pduadd(".1.3.6.1.4.1.17420.1.4.49.0", deviceid);
+                        string temp1Low = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", deviceid);
+                        string temp1High = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", deviceid);
+                        string humidity1Low = pduadd(".1.3.6.1.4.1.17420.1.4.44.0", deviceid);
+                        string humidity1High = pduadd(".1.3.6.1.4.1.17420.1.4.45.0", deviceid);
+                        string temp2Low = pduadd(".1.3.6.1.4.1.17420.1.4.46.0", deviceid);
+                        string temp2High = pduadd(".1.3.6.1.4.1.17420.1.4.47.0", deviceid);
+                        string humidity2Low = pduadd(".1.3.6.1.4.1.17420.1.4.48.0", deviceid);
+                        string humidity2High = pduadd(".1.3.6.1.4.1.17420.1.4.49.0", deviceid);
                        
-                        string pu = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.15.0", deviceid);
-                        string pu2 = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.16.0", deviceid);
+                        string outlet1WarningLimit = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.15.0", deviceid);
+                        string outlet1AlarmLimit = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.16.0", deviceid);
 
 
                         // The default reads for non-group units have no ".0" suffix. Outlet-group
-                        // units replace them just below with the same OIDs used for arrList2[6]
+                        // units replace them just below with the same OIDs used for statusReadings[6]
                         // and [7].
-                        string ats = pduadd(".1.3.6.1.4.1.17420.1.2.7.1", deviceid);
-                        string ats2 = pduadd(".1.3.6.1.4.1.17420.1.2.8.1", deviceid);
+                        string sensor2Temp = pduadd(".1.3.6.1.4.1.17420.1.2.7.1", deviceid);
+                        string sensor2Humidity = pduadd(".1.3.6.1.4.1.17420.1.2.8.1", deviceid);
                         string ats3 = pduadd(".1.3.6.1.4.1.17420.1.2.10.7.0", deviceid);
                         if (typ == "3")
                         {
-                            ats = pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", deviceid);
-                            ats2 = pduadd(".1.3.6.1.4.1.17420.1.2.8.3.0", deviceid);
+                            sensor2Temp = pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", deviceid);
+                            sensor2Humidity = pduadd(".1.3.6.1.4.1.17420.1.2.8.3.0", deviceid);
                         }
                         else
                         {
@@ -720,11 +721,11 @@ namespace WindowsFormsApplication2
 
                         Invoke((MethodInvoker)delegate
                         {
-                            label11.Text = label11.Text + string.Format("Temp.1   {0}/{1} \r\n", v3, x3);
-                            label12.Text = label12.Text + string.Format("Humidity.1   {0}/{1} \r\n", v4, x4);
+                            label11.Text = label11.Text + string.Format("Temp.1   {0}/{1} \r\n", temp1Low, temp1High);
+                            label12.Text = label12.Text + string.Format("Humidity.1   {0}/{1} \r\n", humidity1Low, humidity1High);
 
-                            label15.Text = label15.Text + string.Format("Temp.2   {0}/{1} \r\n", v5, x5);
-                            label5.Text = label5.Text + string.Format("Humidity.2   {0}/{1} \r\n", v6, x6);
+                            label15.Text = label15.Text + string.Format("Temp.2   {0}/{1} \r\n", temp2Low, temp2High);
+                            label5.Text = label5.Text + string.Format("Humidity.2   {0}/{1} \r\n", humidity2Low, humidity2High);
                         });
 
 
@@ -733,69 +734,69 @@ namespace WindowsFormsApplication2
                         {
                             // A fresh read of sensor 1 for outlet-group units, so the shared
                             // checks below can use indices 11 and 12.
-                            arrList2[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.2.0", deviceid);
-                            arrList2[12] = pduadd(".1.3.6.1.4.1.17420.1.2.8.2.0", deviceid);
+                            statusReadings[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.2.0", deviceid);
+                            statusReadings[12] = pduadd(".1.3.6.1.4.1.17420.1.2.8.2.0", deviceid);
                         }
 
                         // Sensor 1 counts as present when its humidity entry is neither "0" nor
                         // "N/A" and its temperature at index 11 was read; only then are both used.
-                        if (arrList2[12].ToString() != "0" & arrList2[12].ToString() != "N/A" & arrList2[11].ToString() != "N/A")////temp1, humid1
+                        if (statusReadings[12].ToString() != "0" & statusReadings[12].ToString() != "N/A" & statusReadings[11].ToString() != "N/A")////temp1, humid1
                         {
                             Invoke((MethodInvoker)delegate
                             {
                                 temp1pic.BackColor = System.Drawing.Color.Green;
                                 humiditi1pic.BackColor = System.Drawing.Color.Green;
-                                // Bar height falls as the reading approaches the high limit x3.
-                                // Reading 25 with x3 = 50 gives 90 - 2250 / 50 = 45.
-                                temp1.Height = 90 - (90 * ((int)float.Parse(arrList2[11].ToString())) / (int.Parse(x3))); //temp
-                                // A reading below the low limit v3 or above the high limit x3 is a
-                                // warning: the box turns yellow and num3 grows. num3 and num4 are only
-                                // ever incremented in this method, never reset.
-                                if ((float.Parse(arrList2[11].ToString()) < int.Parse(v3) || (float.Parse(arrList2[11].ToString()) > int.Parse(x3))))
+                                // Bar height falls as the reading approaches the high limit temp1High.
+                                // Reading 25 with temp1High = 50 gives 90 - 2250 / 50 = 45.
+                                temp1.Height = 90 - (90 * ((int)float.Parse(statusReadings[11].ToString())) / (int.Parse(temp1High))); //temp
+                                // A reading below the low limit temp1Low or above the high limit
+                                // temp1High is a warning: the box turns yellow and num3 grows. num3 and
+                                // num4 are only ever incremented in this method, never reset.
+                                if ((float.Parse(statusReadings[11].ToString()) < int.Parse(temp1Low) || (float.Parse(statusReadings[11].ToString()) > int.Parse(temp1High))))
                                 {
                                     temp1pic.BackColor = Color.Yellow;
                                     num3 = num3 + 1;
                                 }
 
-                                Humidity1.Height = 90 - (90 * ((int)float.Parse(arrList2[12].ToString())) / (int.Parse(x4))); //humidity
-                                if ((float.Parse(arrList2[12].ToString()) < int.Parse(v4) || (float.Parse(arrList2[12].ToString()) > int.Parse(x4))))
+                                Humidity1.Height = 90 - (90 * ((int)float.Parse(statusReadings[12].ToString())) / (int.Parse(humidity1High))); //humidity
+                                if ((float.Parse(statusReadings[12].ToString()) < int.Parse(humidity1Low) || (float.Parse(statusReadings[12].ToString()) > int.Parse(humidity1High))))
                                 {
                                     humiditi1pic.BackColor = Color.Yellow;
                                     num3 = num3 + 1;
                                 }
                             });
-                            string pri = pduadd(".1.3.6.1.4.1.17420.1.4.30.0", deviceid);
-                            // pri is the device-side unit. "N/A" and "C" are treated as Celsius
-                            // and anything else as Fahrenheit. result is the unit read from the
+                            string deviceTempUnit = pduadd(".1.3.6.1.4.1.17420.1.4.30.0", deviceid);
+                            // deviceTempUnit is the device-side unit. "N/A" and "C" are treated as Celsius
+                            // and anything else as Fahrenheit. temperatureUnit is the unit read from the
                             // local database. The conversions use integer arithmetic that
                             // truncates: 23 °C becomes 207 / 5 + 32 = 73 °F.
                             Invoke((MethodInvoker)delegate
                             {
-                                if (pri == "N/A")
+                                if (deviceTempUnit == "N/A")
                                 {
                                     // Unless the local unit is exactly "f", the Celsius value is shown
                                     // as is.
-                                    if (result == "f")
+                                    if (temperatureUnit == "f")
                                     {
-                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", ((int)float.Parse(arrList2[11].ToString()) * 9 / 5 + 32).ToString());
+                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", ((int)float.Parse(statusReadings[11].ToString()) * 9 / 5 + 32).ToString());
                                     }
                                     else
                                     {
-                                        label13.Text = label13.Text + string.Format("{0}°C \r\n", arrList2[11]);
+                                        label13.Text = label13.Text + string.Format("{0}°C \r\n", statusReadings[11]);
                                     }
 
                                 }
-                                else if (pri == "C")
+                                else if (deviceTempUnit == "C")
                                     {
 
 
-                                    if (result == "f")
+                                    if (temperatureUnit == "f")
                                     {
-                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", ((int)float.Parse(arrList2[11].ToString()) * 9 / 5 + 32).ToString());
+                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", ((int)float.Parse(statusReadings[11].ToString()) * 9 / 5 + 32).ToString());
                                     }
                                     else
                                     {
-                                        label13.Text = label13.Text + string.Format("{0}°C \r\n", arrList2[11]);
+                                        label13.Text = label13.Text + string.Format("{0}°C \r\n", statusReadings[11]);
                                     }
 
                                   }
@@ -805,22 +806,22 @@ namespace WindowsFormsApplication2
                                     // unit is "c". In that case 70 °F becomes 38 * 5 / 9 = 21 °C. Any
                                     // other stored unit, including the empty string left by a failed
                                     // query, shows °F.
-                                    if (result == "f")
+                                    if (temperatureUnit == "f")
                                     {
-                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", arrList2[11]);
+                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", statusReadings[11]);
                                     }
-                                    else if (result == "c")
+                                    else if (temperatureUnit == "c")
                                         {
-                                        label13.Text = label13.Text + string.Format("{0}°C \r\n", (((int)float.Parse(arrList2[11].ToString()) - 32) * 5 / 9).ToString());
+                                        label13.Text = label13.Text + string.Format("{0}°C \r\n", (((int)float.Parse(statusReadings[11].ToString()) - 32) * 5 / 9).ToString());
                                         }
                                     else 
                                     {
-                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", arrList2[11]);
+                                        label13.Text = label13.Text + string.Format("{0}°F \r\n", statusReadings[11]);
                                     }
 
                                 }
                            
-                                label14.Text = label14.Text + string.Format("{0}%\r\n", arrList2[12]);//humidity
+                                label14.Text = label14.Text + string.Format("{0}%\r\n", statusReadings[12]);//humidity
                             });
                         }
                         else
@@ -860,146 +861,147 @@ namespace WindowsFormsApplication2
 
 
 
-                        // The arrList2 sensor 2 values are used only when version is "N/A", and
-                        // only when both were read. Other units take the ats/ats2 readings in the
-                        // next branch, also only when both were read.
-                        if (arrList2[7].ToString() != "0" & arrList2[7].ToString() != "N/A" & arrList2[6].ToString() != "N/A" & version == "N/A")////temp2, humid2
+                        // The statusReadings sensor 2 values are used only when pduModel is "N/A", and
+                        // only when both were read. Other units take the sensor2Temp/sensor2Humidity
+                        // readings in the next branch, also only when both were read.
+                        if (statusReadings[7].ToString() != "0" & statusReadings[7].ToString() != "N/A" & statusReadings[6].ToString() != "N/A" & pduModel == "N/A")////temp2, humid2
                         {
 
                             Invoke((MethodInvoker)delegate
                             {
                                 temp2pic.BackColor = System.Drawing.Color.Green;
                                 humiditi2pic.BackColor = Color.Green;
-                                // Same scaling as sensor 1, with a 90-pixel bar: 30 with x5 = 60
+                                // Same scaling as sensor 1, with a 90-pixel bar: 30 with temp2High = 60
                                 // gives 90 - 2700 / 60 = 45.
-                                temp2.Height = 90 - (90 * ((int)float.Parse(arrList2[6].ToString())) / (int.Parse(x5))); //temp current
-                                if ((float.Parse(arrList2[6].ToString()) < int.Parse(v5) || (float.Parse(arrList2[6].ToString()) > int.Parse(x5))))
+                                temp2.Height = 90 - (90 * ((int)float.Parse(statusReadings[6].ToString())) / (int.Parse(temp2High))); //temp current
+                                if ((float.Parse(statusReadings[6].ToString()) < int.Parse(temp2Low) || (float.Parse(statusReadings[6].ToString()) > int.Parse(temp2High))))
                                 {
                                     temp2pic.BackColor = Color.Yellow;
                                     num3 = num3 + 1;
                                 }
 
-                                Humidity2.Height = 90 - (90 * ((int)float.Parse(arrList2[7].ToString())) / (int.Parse(x6))); //humidity current
+                                Humidity2.Height = 90 - (90 * ((int)float.Parse(statusReadings[7].ToString())) / (int.Parse(humidity2High))); //humidity current
                                 // An unreadable low limit leaves the humidity unchecked.
-                                if (v6 != "N/A" && (float.Parse(arrList2[7].ToString()) < int.Parse(v6) || (float.Parse(arrList2[7].ToString()) > int.Parse(x6))))
+                                if (humidity2Low != "N/A" && (float.Parse(statusReadings[7].ToString()) < int.Parse(humidity2Low) || (float.Parse(statusReadings[7].ToString()) > int.Parse(humidity2High))))
                                 {
                                     humiditi2pic.BackColor = Color.Yellow;
                                     num3 = num3 + 1;
                                 }
                             });
                           
-                            string pri = pduadd(".1.3.6.1.4.1.17420.1.4.30.0", deviceid);
+                            string deviceTempUnit = pduadd(".1.3.6.1.4.1.17420.1.4.30.0", deviceid);
                             Invoke((MethodInvoker)delegate
                             {
-                                if (pri == "N/A")
+                                if (deviceTempUnit == "N/A")
                                 {
-                                    if (result == "f")
+                                    if (temperatureUnit == "f")
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ((int)float.Parse(arrList2[6].ToString()) * 9 / 5 + 32).ToString());
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ((int)float.Parse(statusReadings[6].ToString()) * 9 / 5 + 32).ToString());
                                     }
                                     else
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", arrList2[6]);
+                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", statusReadings[6]);
                                     }
                                 }
-                                    else if (pri == "C")
+                                    else if (deviceTempUnit == "C")
                                 {
 
-                                    if (result == "f")
+                                    if (temperatureUnit == "f")
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ((int)float.Parse(arrList2[6].ToString()) * 9 / 5 + 32).ToString());
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ((int)float.Parse(statusReadings[6].ToString()) * 9 / 5 + 32).ToString());
                                     }
                                     else
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", arrList2[6]);
+                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", statusReadings[6]);
                                     }
                                 }
                                 else
                                 {
-                                    if (result == "f")
+                                    if (temperatureUnit == "f")
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", arrList2[6]);
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", statusReadings[6]);
                                     }
-                                    else if (result == "c")
+                                    else if (temperatureUnit == "c")
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", (((int)float.Parse(arrList2[6].ToString()) - 32) * 5 / 9).ToString());
+                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", (((int)float.Parse(statusReadings[6].ToString()) - 32) * 5 / 9).ToString());
                                     }
                                     else
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", arrList2[6]);
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", statusReadings[6]);
                                     }
                                 }
                         
-                                label7.Text = label7.Text + string.Format("{0}%\r\n", arrList2[7]);
+                                label7.Text = label7.Text + string.Format("{0}%\r\n", statusReadings[7]);
                             });
                         }
-                        else if (version != "N/A" & ats2 != "N/A" & ats != "N/A")
+                        else if (pduModel != "N/A" & sensor2Humidity != "N/A" & sensor2Temp != "N/A")
                         {
                            
                             Invoke((MethodInvoker)delegate
                             {
                                 temp2pic.BackColor = System.Drawing.Color.Green;
                                 humiditi2pic.BackColor = Color.Green;
-                                // ats is sensor 2 temperature and ats2 its humidity here, checked
-                                // against the same v5/x5 and v6/x6 limits.
-                                temp2.Height = 90 - (90 * ((int)float.Parse(ats.ToString())) / (int.Parse(x5))); //temp current
-                                if ((float.Parse(ats.ToString()) < int.Parse(v5) || (float.Parse(ats.ToString()) > int.Parse(x5))))
+                                // sensor2Temp is sensor 2 temperature and sensor2Humidity its humidity
+                                // here, checked against the same temp2Low/temp2High and
+                                // humidity2Low/humidity2High limits.
+                                temp2.Height = 90 - (90 * ((int)float.Parse(sensor2Temp.ToString())) / (int.Parse(temp2High))); //temp current
+                                if ((float.Parse(sensor2Temp.ToString()) < int.Parse(temp2Low) || (float.Parse(sensor2Temp.ToString()) > int.Parse(temp2High))))
                                 {
                                     temp2pic.BackColor = Color.Yellow;
                                     num3 = num3 + 1;
                                 }
 
-                                Humidity2.Height = 90 - (90 * ((int)float.Parse(ats2.ToString())) / (int.Parse(x6))); //humidity current
-                                if (v6 != "N/A" && (float.Parse(ats2.ToString()) < int.Parse(v6) || (float.Parse(ats2) > int.Parse(x6))))
+                                Humidity2.Height = 90 - (90 * ((int)float.Parse(sensor2Humidity.ToString())) / (int.Parse(humidity2High))); //humidity current
+                                if (humidity2Low != "N/A" && (float.Parse(sensor2Humidity.ToString()) < int.Parse(humidity2Low) || (float.Parse(sensor2Humidity) > int.Parse(humidity2High))))
                                 {
                                     humiditi2pic.BackColor = Color.Yellow;
                                     num3 = num3 + 1;
                                 }
                             });
-                            string pri = pduadd(".1.3.6.1.4.1.17420.1.4.30.0", deviceid);
+                            string deviceTempUnit = pduadd(".1.3.6.1.4.1.17420.1.4.30.0", deviceid);
                             Invoke((MethodInvoker)delegate
                             {
-                                if (pri == "N/A")
+                                if (deviceTempUnit == "N/A")
                                 {
-                                    if (result == "f")
+                                    if (temperatureUnit == "f")
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ((int)float.Parse(ats.ToString()) * 9 / 5 + 32).ToString());
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ((int)float.Parse(sensor2Temp.ToString()) * 9 / 5 + 32).ToString());
                                     }
                                     else
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", ats);
+                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", sensor2Temp);
                                     }
 
                                 }
-                                else if (pri == "C")
+                                else if (deviceTempUnit == "C")
                                 {
-                                    if (result == "f")
+                                    if (temperatureUnit == "f")
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ((int)float.Parse(ats.ToString()) * 9 / 5 + 32).ToString());
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ((int)float.Parse(sensor2Temp.ToString()) * 9 / 5 + 32).ToString());
                                     }
                                     else
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", ats);
+                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", sensor2Temp);
                                     }
 
                                 }
                                 else
                                 {
-                                    if (result == "f")
+                                    if (temperatureUnit == "f")
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ats);
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", sensor2Temp);
                                     }
-                                    else if (result == "c")
+                                    else if (temperatureUnit == "c")
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", (((int)float.Parse(ats.ToString()) - 32) * 5 / 9).ToString());
+                                        label6.Text = label6.Text + string.Format("{0}°C \r\n", (((int)float.Parse(sensor2Temp.ToString()) - 32) * 5 / 9).ToString());
                                     }
                                     else
                                     {
-                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", ats);
+                                        label6.Text = label6.Text + string.Format("{0}°F \r\n", sensor2Temp);
                                     }
                                 }
                           
-                                label7.Text = label7.Text + string.Format("{0}%\r\n", ats2);
+                                label7.Text = label7.Text + string.Format("{0}%\r\n", sensor2Humidity);
                             });
                         }
                         else
@@ -1025,31 +1027,32 @@ namespace WindowsFormsApplication2
                         else
                         {
                             // The phase 1 total is raw hundredths, shown in amps.
-                            if (arrList2[8].ToString() != "N/A")//PDU 
+                            if (statusReadings[8].ToString() != "N/A")//PDU 
                             {
                                 Invoke((MethodInvoker)delegate
                                 {
-                                    totalCurrent1.Text = (float.Parse(arrList2[8].ToString()) / 100).ToString() + " A";
+                                    totalCurrent1.Text = (float.Parse(statusReadings[8].ToString()) / 100).ToString() + " A";
                                 });
-                                if (XX[0] != "N/A" && XX[1] != "N/A")
+                                if (phaseLimits[0] != "N/A" && phaseLimits[1] != "N/A")
                                 {
                                     Invoke((MethodInvoker)delegate
                                     {
                                         // Bar height shrinks as the phase total nears the high limit
-                                        // XX[1], in whole amps, while arrList2[8] is in hundredths.
-                                        // Integer arithmetic runs left to right: raw 1000 (10 A) with
-                                        // XX[1] = 20 gives 85000 / 20 / 100 = 42, so the height is 43.
-                                        TotalCurrent1image.Height = 85 - (85 * (int.Parse(arrList2[8].ToString())) / (int.Parse(XX[1])) / 100);
-                                        // XX[0] is the warning limit and XX[1] the alarm limit, both
-                                        // in whole amps, so they are scaled by 100 to match the raw
-                                        // reading. With limits 16/20, raw 1700 turns yellow and raw
-                                        // 2100 turns red. Yellow always adds to num3. Red also adds to
-                                        // num4, so an alarm counts once in each.
-                                        if (float.Parse(arrList2[8].ToString()) > (int.Parse(XX[0])) * 100)
+                                        // phaseLimits[1], in whole amps, while statusReadings[8] is in
+                                        // hundredths. Integer arithmetic runs left to right: raw 1000
+                                        // (10 A) with phaseLimits[1] = 20 gives 85000 / 20 / 100 = 42,
+                                        // so the height is 43.
+                                        TotalCurrent1image.Height = 85 - (85 * (int.Parse(statusReadings[8].ToString())) / (int.Parse(phaseLimits[1])) / 100);
+                                        // phaseLimits[0] is the warning limit and phaseLimits[1] the
+                                        // alarm limit, both in whole amps, so they are scaled by 100 to
+                                        // match the raw reading. With limits 16/20, raw 1700 turns
+                                        // yellow and raw 2100 turns red. Yellow always adds to num3.
+                                        // Red also adds to num4, so an alarm counts once in each.
+                                        if (float.Parse(statusReadings[8].ToString()) > (int.Parse(phaseLimits[0])) * 100)
                                         {
                                             pictureBox10.BackColor = Color.Yellow;
                                             num3 = num3 + 1;
-                                            if (float.Parse(arrList2[8].ToString()) > (int.Parse(XX[1])) * 100)
+                                            if (float.Parse(statusReadings[8].ToString()) > (int.Parse(phaseLimits[1])) * 100)
                                             {
                                                 pictureBox10.BackColor = Color.Red;
                                                 num4 = num4 + 1;
@@ -1062,11 +1065,11 @@ namespace WindowsFormsApplication2
                                 else
                                 {
                                     //pdu max current , pdu min current
-                                    string pdu3 = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.10.0", deviceid);
-                                    string pdu4 = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.10.0", deviceid);
+                                    string deviceWarningLimit = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.10.0", deviceid);
+                                    string deviceAlarmLimit = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.10.0", deviceid);
                                     Invoke((MethodInvoker)delegate
                                     {
-                                        if (pdu4 != "N/A")
+                                        if (deviceAlarmLimit != "N/A")
                                         {
                                             phase2.Visible = false;
                                             phase3.Visible = false;
@@ -1076,15 +1079,16 @@ namespace WindowsFormsApplication2
                                             TotalCurrent3image.Visible = false;
                                             pictureBox11.Visible = false;
                                             pictureBox12.Visible = false;
-                                            phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(pdu3) / 10).ToString(), (int.Parse(pdu4) / 10).ToString());
-                                            // pdu3/pdu4 are in tenths of the raw current's hundredths
-                                            // scale, hence * 10. Limit 160 means a raw value of 1600.
-                                            TotalCurrent1image.Height = 85 - (85 * (int.Parse(arrList2[8].ToString())) / (int.Parse(pdu4)) / 10);
-                                            if ((int.Parse(arrList2[8].ToString()) > (int.Parse(pdu3)) * 10))
+                                            phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(deviceWarningLimit) / 10).ToString(), (int.Parse(deviceAlarmLimit) / 10).ToString());
+                                            // deviceWarningLimit/deviceAlarmLimit are in tenths of the
+                                            // raw current's hundredths scale, hence * 10. Limit 160
+                                            // means a raw value of 1600.
+                                            TotalCurrent1image.Height = 85 - (85 * (int.Parse(statusReadings[8].ToString())) / (int.Parse(deviceAlarmLimit)) / 10);
+                                            if ((int.Parse(statusReadings[8].ToString()) > (int.Parse(deviceWarningLimit)) * 10))
                                             {
                                                 pictureBox10.BackColor = Color.Yellow;
                                                 num3 = num3 + 1;
-                                                if (int.Parse(arrList2[8].ToString()) > (int.Parse(pdu4)) * 10)
+                                                if (int.Parse(statusReadings[8].ToString()) > (int.Parse(deviceAlarmLimit)) * 10)
                                                 {
                                                     pictureBox10.BackColor = Color.Red;
                                                     num4 = num4 + 1;
@@ -1092,7 +1096,7 @@ namespace WindowsFormsApplication2
                                             }
 
                                         }
-                                        else if (pu != "N/A")
+                                        else if (outlet1WarningLimit != "N/A")
                                         {
                                             phase2.Visible = false;
                                             phase3.Visible = false;
@@ -1102,18 +1106,19 @@ namespace WindowsFormsApplication2
                                             TotalCurrent3image.Visible = false;
                                             pictureBox11.Visible = false;
                                             pictureBox12.Visible = false;
-                                            phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(pu) / 10).ToString(), (int.Parse(pu2) / 10).ToString());
+                                            phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(outlet1WarningLimit) / 10).ToString(), (int.Parse(outlet1AlarmLimit) / 10).ToString());
 
-                                            // With only pu/pu2 available, the total is the sum of
-                                            // positive outlet readings collected in the old-generation
-                                            // loop, and 0 if that loop did not run.
-                                            totalCurrent1.Text = current.ToString() + " A";
-                                            TotalCurrent1image.Height = 85 - (85 * ((int)Math.Round(current * 10)) / (int.Parse(pu2)));
-                                            if (current * 10 > (int.Parse(pu)))
+                                            // With only outlet1WarningLimit/outlet1AlarmLimit
+                                            // available, the total is the sum of positive outlet
+                                            // readings collected in the old-generation loop, and 0 if
+                                            // that loop did not run.
+                                            totalCurrent1.Text = outletCurrentTotal.ToString() + " A";
+                                            TotalCurrent1image.Height = 85 - (85 * ((int)Math.Round(outletCurrentTotal * 10)) / (int.Parse(outlet1AlarmLimit)));
+                                            if (outletCurrentTotal * 10 > (int.Parse(outlet1WarningLimit)))
                                             {
                                                 pictureBox10.BackColor = Color.Yellow;
                                                 num3 = num3 + 1;
-                                                if (current * 10 > (int.Parse(pu2)))
+                                                if (outletCurrentTotal * 10 > (int.Parse(outlet1AlarmLimit)))
                                                 {
                                                     pictureBox10.BackColor = Color.Red;
                                                     num4 = num4 + 1;
@@ -1129,7 +1134,7 @@ namespace WindowsFormsApplication2
                             {
                                 Invoke((MethodInvoker)delegate
                                 {
-                                    if (pu != "N/A")
+                                    if (outlet1WarningLimit != "N/A")
                                     {
                                         phase2.Visible = false;
                                         phase3.Visible = false;
@@ -1139,16 +1144,16 @@ namespace WindowsFormsApplication2
                                         TotalCurrent3image.Visible = false;
                                         pictureBox11.Visible = false;
                                         pictureBox12.Visible = false;
-                                        phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(pu) / 10).ToString(), (int.Parse(pu2) / 10).ToString());
+                                        phase1.Text = string.Format("Device {0}/{1} \r\n", (int.Parse(outlet1WarningLimit) / 10).ToString(), (int.Parse(outlet1AlarmLimit) / 10).ToString());
 
-                                        totalCurrent1.Text = current.ToString() + " A";
-                                        TotalCurrent1image.Height = 85 - (85 * ((int)Math.Round(current * 10)) / (int.Parse(pu2)));
-                                        if (current * 10 > (int.Parse(pu)))
+                                        totalCurrent1.Text = outletCurrentTotal.ToString() + " A";
+                                        TotalCurrent1image.Height = 85 - (85 * ((int)Math.Round(outletCurrentTotal * 10)) / (int.Parse(outlet1AlarmLimit)));
+                                        if (outletCurrentTotal * 10 > (int.Parse(outlet1WarningLimit)))
                                         {
                                             pictureBox10.BackColor = Color.Yellow;
                                             num3 = num3 + 1;
 
-                                            if (current * 10 > (int.Parse(pu2)))
+                                            if (outletCurrentTotal * 10 > (int.Parse(outlet1AlarmLimit)))
                                             {
                                                 num4 = num4 + 1;
                                                 pictureBox10.BackColor = Color.Red;
@@ -1173,18 +1178,19 @@ namespace WindowsFormsApplication2
                             }
                             else
                             {
-                                if (arrList2[9].ToString() != "N/A")
+                                if (statusReadings[9].ToString() != "N/A")
                                 {
-                                    totalCurrent2.Text = (float.Parse(arrList2[9].ToString()) / 100).ToString() + " A";
-                                    // The same limit scheme as phase 1, using XX[2]/XX[3] for phase 2.
-                                    if (XX[2] != "N/A" && XX[3] != "N/A")
+                                    totalCurrent2.Text = (float.Parse(statusReadings[9].ToString()) / 100).ToString() + " A";
+                                    // The same limit scheme as phase 1, using
+                                    // phaseLimits[2]/phaseLimits[3] for phase 2.
+                                    if (phaseLimits[2] != "N/A" && phaseLimits[3] != "N/A")
                                     {
-                                        TotalCurrent2image.Height = 85 - (85 * (int.Parse(arrList2[9].ToString())) / (int.Parse(XX[3])) / 100);
-                                        if (float.Parse(arrList2[9].ToString()) > (int.Parse(XX[2])) * 100)
+                                        TotalCurrent2image.Height = 85 - (85 * (int.Parse(statusReadings[9].ToString())) / (int.Parse(phaseLimits[3])) / 100);
+                                        if (float.Parse(statusReadings[9].ToString()) > (int.Parse(phaseLimits[2])) * 100)
                                         {
                                             pictureBox11.BackColor = Color.Yellow;
                                             num3 = num3 + 1;
-                                            if (float.Parse(arrList2[9].ToString()) > (int.Parse(XX[3])) * 100)
+                                            if (float.Parse(statusReadings[9].ToString()) > (int.Parse(phaseLimits[3])) * 100)
                                             {
                                                 pictureBox11.BackColor = Color.Red;
                                                 num4 = num4 + 1;
@@ -1204,18 +1210,19 @@ namespace WindowsFormsApplication2
                             }
                             else
                             {
-                                if (arrList2[10].ToString() != "N/A")
+                                if (statusReadings[10].ToString() != "N/A")
                                 {
-                                    totalCurrent3.Text = (float.Parse(arrList2[10].ToString()) / 100).ToString() + " A";
-                                    // The same limit scheme as phase 1, using XX[4]/XX[5] for phase 3.
-                                    if (XX[4] != "N/A" && XX[5] != "N/A")
+                                    totalCurrent3.Text = (float.Parse(statusReadings[10].ToString()) / 100).ToString() + " A";
+                                    // The same limit scheme as phase 1, using
+                                    // phaseLimits[4]/phaseLimits[5] for phase 3.
+                                    if (phaseLimits[4] != "N/A" && phaseLimits[5] != "N/A")
                                     {
-                                        TotalCurrent3image.Height = 85 - (85 * (int.Parse(arrList2[10].ToString())) / (int.Parse(XX[5])) / 100);
-                                        if (float.Parse(arrList2[10].ToString()) > (int.Parse(XX[4])) * 100)
+                                        TotalCurrent3image.Height = 85 - (85 * (int.Parse(statusReadings[10].ToString())) / (int.Parse(phaseLimits[5])) / 100);
+                                        if (float.Parse(statusReadings[10].ToString()) > (int.Parse(phaseLimits[4])) * 100)
                                         {
                                             pictureBox12.BackColor = Color.Yellow;
                                             num3 = num3 + 1;
-                                            if (float.Parse(arrList2[10].ToString()) > (int.Parse(XX[5])) * 100)
+                                            if (float.Parse(statusReadings[10].ToString()) > (int.Parse(phaseLimits[5])) * 100)
                                             {
                                                 pictureBox12.BackColor = Color.Red;
                                                 num4 = num4 + 1;
@@ -1261,7 +1268,7 @@ namespace WindowsFormsApplication2
                                 Invoke((MethodInvoker)delegate
                                 {
                                     this.deviceinfo.Text = string.Format("{0}\n\n{1}\n\n{2}\n\n\n\n{3}\n\n{4}\n\n{5}\n\n{6}",
-                        ats3, ats4.ToString(), arrList3[3].ToString(), arrList3[4].ToString(), arrList3[6], arrList3[5], arrList3[7]);
+                        ats3, ats4.ToString(), deviceInfoValues[3].ToString(), deviceInfoValues[4].ToString(), deviceInfoValues[6], deviceInfoValues[5], deviceInfoValues[7]);
                                 });
                                 string ats5 = pduadd(".1.3.6.1.4.1.17420.1.2.10.5.0", deviceid);
                                 string ats6 = pduadd(".1.3.6.1.4.1.17420.1.2.10.6.0", deviceid);
@@ -1276,37 +1283,37 @@ namespace WindowsFormsApplication2
                             }
 
                             //atsinfo
-                            string st1 = pduadd(".1.3.6.1.4.1.17420.1.2.10.1.0", deviceid);
-                            // The first three characters are status flags, so st1 must be at least
+                            string atsStatus = pduadd(".1.3.6.1.4.1.17420.1.2.10.1.0", deviceid);
+                            // The first three characters are status flags, so atsStatus must be at least
                             // three characters long or the outer catch ends the poll. Flag 2 set
                             // means side A is active. Flags 1 and 0 then decide whether the other
                             // side is standby or unavailable. Other combinations leave atsinfo as
                             // it was.
-                            char[] charArr = st1.ToCharArray();
+                            char[] atsFlags = atsStatus.ToCharArray();
                             // Always true here, because the enclosing condition already requires
                             // typ != "3".
                             Invoke((MethodInvoker)delegate
                             {
                                 if (typ != "3") 
                                 {
-                                    if (charArr[2] == '1')
+                                    if (atsFlags[2] == '1')
                                     {
-                                        if (charArr[1] == '0' && charArr[0] == '1')
+                                        if (atsFlags[1] == '0' && atsFlags[0] == '1')
                                         {
                                             atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(Active)", "ATS-B(n/a)");
                                         }
-                                        else if (charArr[1] == '1' && charArr[0] == '1')
+                                        else if (atsFlags[1] == '1' && atsFlags[0] == '1')
                                         {
                                             atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(Active)", "ATS-B(Standby)");
                                         }
                                     }
                                     else
                                     {
-                                        if (charArr[1] == '1' && charArr[0] == '1')
+                                        if (atsFlags[1] == '1' && atsFlags[0] == '1')
                                         {
                                             atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(Standby)", "ATS-B(Active)");
                                         }
-                                        else if (charArr[1] == '1' && charArr[0] == '0')
+                                        else if (atsFlags[1] == '1' && atsFlags[0] == '0')
                                         {
                                             atsinfo.Text = string.Format(" {0}\n\n{1}", "ATS-A(n/a)", "ATS-B(Active)");
                                         }
@@ -1400,22 +1407,22 @@ namespace WindowsFormsApplication2
 
                                 Invoke((MethodInvoker)delegate
                                 {
-                                    if (XX[0] != "N/A" && XX[1] != "N/A")
+                                    if (phaseLimits[0] != "N/A" && phaseLimits[1] != "N/A")
                                     {
 
                                         // The bar is updated only when the alarm limit is non-zero.
-                                        if (int.Parse(XX[1]) != 0)
+                                        if (int.Parse(phaseLimits[1]) != 0)
                                         {
-                                            TotalCurrent1image.Height = 85 - (85 * (int.Parse((phase1_curreunt * 10).ToString())) / (int.Parse(XX[1])) / 100);
+                                            TotalCurrent1image.Height = 85 - (85 * (int.Parse((phase1_curreunt * 10).ToString())) / (int.Parse(phaseLimits[1])) / 100);
                                         }
                                         // The summed raw total is multiplied by 10 before the * 100
                                         // limit comparison. A sum of 170 becomes 1700, which is over a
                                         // warning limit of 16.
-                                        if (float.Parse((phase1_curreunt * 10).ToString()) > (int.Parse(XX[0])) * 100)
+                                        if (float.Parse((phase1_curreunt * 10).ToString()) > (int.Parse(phaseLimits[0])) * 100)
                                         {
                                             pictureBox10.BackColor = Color.Yellow;
                                             num3 = num3 + 1;
-                                            if (float.Parse((phase1_curreunt * 10).ToString()) > (int.Parse(XX[1])) * 100)
+                                            if (float.Parse((phase1_curreunt * 10).ToString()) > (int.Parse(phaseLimits[1])) * 100)
                                             {
                                                 pictureBox10.BackColor = Color.Red;
                                                 num4 = num4 + 1;
@@ -1426,8 +1433,8 @@ namespace WindowsFormsApplication2
                             }
                         }
 
-                        // mac takes the .1.2.3.0 value, the last arrList2 entry in both layouts.
-                        mac = arrList2[13].ToString();
+                        // mac takes the .1.2.3.0 value, the last statusReadings entry in both layouts.
+                        mac = statusReadings[13].ToString();
 
                         target.Dispose();
                     }
