@@ -103,52 +103,52 @@ namespace WindowsFormsApplication2
 
                 // Each call below is a separate SNMP request to the same unit. pduadd returns
                 // "N/A" or "iperror" in place of a value, and each reading is tested against both
-                // before it is parsed. In the range tests, the value whose name ends in h acts as
-                // the lower limit and the one ending in l as the upper limit.
-                string supperowidh = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", deviceipaddress);
-                string supperowidl = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", deviceipaddress);
-                string supperolwidh = pduadd(".1.3.6.1.4.1.17420.1.4.44.0", deviceipaddress);
-                string supperolwidl = pduadd(".1.3.6.1.4.1.17420.1.4.45.0", deviceipaddress);
-                string supperohumidh = pduadd(".1.3.6.1.4.1.17420.1.4.46.0", deviceipaddress);
-                string supperohumidl = pduadd(".1.3.6.1.4.1.17420.1.4.47.0", deviceipaddress);
-                string supperolhumidh = pduadd(".1.3.6.1.4.1.17420.1.4.48.0", deviceipaddress);
-                string supperolhumidl = pduadd(".1.3.6.1.4.1.17420.1.4.49.0", deviceipaddress);
+                // before it is parsed. In the range tests, the value whose name ends in Low acts as
+                // the lower limit and the one ending in High as the upper limit.
+                string temp1Low = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", deviceipaddress);
+                string temp1High = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", deviceipaddress);
+                string humidity1Low = pduadd(".1.3.6.1.4.1.17420.1.4.44.0", deviceipaddress);
+                string humidity1High = pduadd(".1.3.6.1.4.1.17420.1.4.45.0", deviceipaddress);
+                string temp2Low = pduadd(".1.3.6.1.4.1.17420.1.4.46.0", deviceipaddress);
+                string temp2High = pduadd(".1.3.6.1.4.1.17420.1.4.47.0", deviceipaddress);
+                string humidity2Low = pduadd(".1.3.6.1.4.1.17420.1.4.48.0", deviceipaddress);
+                string humidity2High = pduadd(".1.3.6.1.4.1.17420.1.4.49.0", deviceipaddress);
                 // These two use the same OIDs that the outlet loop reads as the first outlet's
                 // warning and overload thresholds.
-                string supperocurh = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.15.0", deviceipaddress);
-                string supperocurl = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.16.0", deviceipaddress);
+                string outlet1WarningLimit = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.15.0", deviceipaddress);
+                string outlet1AlarmLimit = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.16.0", deviceipaddress);
 
                 // Index layout: 0 to 5 are the warning and overload thresholds of phases A, B and
                 // C, in that order. 6 and 7 are sensor one's temperature and humidity, 8 to 10 the
                 // phase currents, and 11 and 12 sensor two's temperature and humidity.
-                string[] ES = new string[13];
-                ES[0] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", deviceipaddress);
-                ES[1] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", deviceipaddress);
-                ES[2] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", deviceipaddress);
-                ES[3] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", deviceipaddress);
-                ES[4] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", deviceipaddress);
-                ES[5] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", deviceipaddress);
-                ES[6] = pduadd(".1.3.6.1.4.1.17420.1.2.7.1.0", deviceipaddress); //上次一温度值
-                ES[7] = pduadd(".1.3.6.1.4.1.17420.1.2.8.1.0", deviceipaddress); //上次一湿度值
-                ES[8] = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", deviceipaddress); //上次A相电流值
-                ES[9] = pduadd(".1.3.6.1.4.1.17420.1.3.17.0", deviceipaddress); //上次B相电流值
-                ES[10] = pduadd(".1.3.6.1.4.1.17420.1.3.27.0", deviceipaddress); //上次C相电流值
-                ES[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.0", deviceipaddress); //上次二温度值
-                ES[12] = pduadd(".1.3.6.1.4.1.17420.1.2.8.0", deviceipaddress); //上次二湿度值
+                string[] statusReadings = new string[13];
+                statusReadings[0] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", deviceipaddress);
+                statusReadings[1] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", deviceipaddress);
+                statusReadings[2] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", deviceipaddress);
+                statusReadings[3] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", deviceipaddress);
+                statusReadings[4] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", deviceipaddress);
+                statusReadings[5] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", deviceipaddress);
+                statusReadings[6] = pduadd(".1.3.6.1.4.1.17420.1.2.7.1.0", deviceipaddress); //上次一温度值
+                statusReadings[7] = pduadd(".1.3.6.1.4.1.17420.1.2.8.1.0", deviceipaddress); //上次一湿度值
+                statusReadings[8] = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", deviceipaddress); //上次A相电流值
+                statusReadings[9] = pduadd(".1.3.6.1.4.1.17420.1.3.17.0", deviceipaddress); //上次B相电流值
+                statusReadings[10] = pduadd(".1.3.6.1.4.1.17420.1.3.27.0", deviceipaddress); //上次C相电流值
+                statusReadings[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.0", deviceipaddress); //上次二温度值
+                statusReadings[12] = pduadd(".1.3.6.1.4.1.17420.1.2.8.0", deviceipaddress); //上次二湿度值
                 // These two are requested without the trailing ".0" instance suffix used
                 // elsewhere.
-                string temp1 = pduadd(".1.3.6.1.4.1.17420.1.2.7.1", deviceipaddress); //上次一温度值
-                string humiditi1 = pduadd(".1.3.6.1.4.1.17420.1.2.8.1", deviceipaddress); //上次一湿度值
+                string sensor2Temp = pduadd(".1.3.6.1.4.1.17420.1.2.7.1", deviceipaddress); //上次一温度值
+                string sensor2Humidity = pduadd(".1.3.6.1.4.1.17420.1.2.8.1", deviceipaddress); //上次一湿度值
 
                 // 判断温湿度是否不正常
-                if (ES[11].ToString() != "N/A" & ES[11].ToString() != "iperror" & ES[12].ToString() != "0" & ES[12].ToString() != "N/A" & ES[12].ToString() != "iperror" & supperowidh != "iperror" & supperowidh != "N/A" & supperowidl != "iperror" & supperowidl != "N/A" & supperolwidh != "iperror" & supperolwidh != "N/A" & supperolwidl != "N/A" & supperolwidl != "iperror")
+                if (statusReadings[11].ToString() != "N/A" & statusReadings[11].ToString() != "iperror" & statusReadings[12].ToString() != "0" & statusReadings[12].ToString() != "N/A" & statusReadings[12].ToString() != "iperror" & temp1Low != "iperror" & temp1Low != "N/A" & temp1High != "iperror" & temp1High != "N/A" & humidity1Low != "iperror" & humidity1Low != "N/A" & humidity1High != "N/A" & humidity1High != "iperror")
                 {
                     // A reading equal to either limit counts as normal. Example with limits 10 and
                     // 35: a reading of 37.5 is above 35 and is stored as "upper", while 35 stays
                     // "normal". Parsing uses the current culture's number format.
-                    if (float.Parse(ES[11].ToString()) < int.Parse(supperowidh) | float.Parse(ES[11].ToString()) > int.Parse(supperowidl))
+                    if (float.Parse(statusReadings[11].ToString()) < int.Parse(temp1Low) | float.Parse(statusReadings[11].ToString()) > int.Parse(temp1High))
                     {
-                        if (float.Parse(ES[11].ToString()) < int.Parse(supperowidh))
+                        if (float.Parse(statusReadings[11].ToString()) < int.Parse(temp1Low))
                         {
                             // The state and the gauge change only when the new state differs from
                             // the stored one, so a steady alarm is handled once. The indexer
@@ -165,7 +165,7 @@ namespace WindowsFormsApplication2
                                     // limit, in integer arithmetic. Example: reading 27, upper
                                     // limit 36: 90 * 27 = 2430, and 2430 / 36 = 67, so the height
                                     // is 23.
-                                    this.temp1.Height = 90 - 90 * (int)float.Parse(ES[11].ToString()) / int.Parse(supperowidl);
+                                    this.temp1.Height = 90 - 90 * (int)float.Parse(statusReadings[11].ToString()) / int.Parse(temp1High);
                                     temp1pic.BackColor = Color.Yellow;
                                 });
                                 // Remove then Add replaces the stored state. The key is known to
@@ -174,13 +174,13 @@ namespace WindowsFormsApplication2
                                 eventtemp.Add(deviceipaddress, "lower");
                             }
                         }
-                        if (float.Parse(ES[11].ToString()) > int.Parse(supperowidl))
+                        if (float.Parse(statusReadings[11].ToString()) > int.Parse(temp1High))
                         {
                             if (eventtemp[deviceipaddress] != "upper")
                             {
                                 if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    this.temp1.Height = 90 - 90 * (int)float.Parse(ES[11].ToString()) / int.Parse(supperowidl);
+                                    this.temp1.Height = 90 - 90 * (int)float.Parse(statusReadings[11].ToString()) / int.Parse(temp1High);
                                     temp1pic.BackColor = Color.Yellow;
                                 });
                                 eventtemp.Remove(deviceipaddress);
@@ -193,7 +193,7 @@ namespace WindowsFormsApplication2
                     {
                         if (deviceipaddress == deviceid) ui(delegate
                         {
-                            this.temp1.Height = 90 - 90 * (int)float.Parse(ES[11].ToString()) / int.Parse(supperowidl);
+                            this.temp1.Height = 90 - 90 * (int)float.Parse(statusReadings[11].ToString()) / int.Parse(temp1High);
                             temp1pic.BackColor = Color.Green;
                         });
                         eventtemp.Remove(deviceipaddress);
@@ -201,28 +201,28 @@ namespace WindowsFormsApplication2
                     }
 
                     // Same rules as the temperature test, applied against the humidity limits.
-                    if (float.Parse(ES[12].ToString()) < int.Parse(supperolwidh) | float.Parse(ES[12].ToString()) > int.Parse(supperolwidl))
+                    if (float.Parse(statusReadings[12].ToString()) < int.Parse(humidity1Low) | float.Parse(statusReadings[12].ToString()) > int.Parse(humidity1High))
                     {
-                        if (float.Parse(ES[12].ToString()) < int.Parse(supperolwidh))
+                        if (float.Parse(statusReadings[12].ToString()) < int.Parse(humidity1Low))
                         {
                             if (eventhumidity[deviceipaddress] != "lower")
                             {
                                 if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    Humidity1.Height = 90 - 90 * (int)float.Parse(ES[12].ToString()) / int.Parse(supperolwidl);
+                                    Humidity1.Height = 90 - 90 * (int)float.Parse(statusReadings[12].ToString()) / int.Parse(humidity1High);
                                     humiditi1pic.BackColor = Color.Yellow;
                                 });
                                 eventhumidity.Remove(deviceipaddress);
                                 eventhumidity.Add(deviceipaddress, "lower");
                             }
                         }
-                        if (float.Parse(ES[12].ToString()) > int.Parse(supperolwidl))
+                        if (float.Parse(statusReadings[12].ToString()) > int.Parse(humidity1High))
                         {
                             if (eventhumidity[deviceipaddress] != "upper")
                             {
                                 if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    Humidity1.Height = 90 - 90 * (int)float.Parse(ES[12].ToString()) / int.Parse(supperolwidl);
+                                    Humidity1.Height = 90 - 90 * (int)float.Parse(statusReadings[12].ToString()) / int.Parse(humidity1High);
                                     humiditi1pic.BackColor = Color.Yellow;
                                 });
                                 eventhumidity.Remove(deviceipaddress);
@@ -235,40 +235,40 @@ namespace WindowsFormsApplication2
                     {
                         if (deviceipaddress == deviceid) ui(delegate
                         {
-                            Humidity1.Height = 90 - 90 * (int)float.Parse(ES[12].ToString()) / int.Parse(supperolwidl);
+                            Humidity1.Height = 90 - 90 * (int)float.Parse(statusReadings[12].ToString()) / int.Parse(humidity1High);
                             humiditi1pic.BackColor = Color.Green;
                         });
                         eventhumidity.Remove(deviceipaddress);
                         eventhumidity.Add(deviceipaddress, "normal");
                     }
                 }
-                // Sensor one's temperature is tested against supperohumidh and supperohumidl, and
-                // its humidity against supperolhumidh and supperolhumidl. Results go to
+                // Sensor one's temperature is tested against temp2Low and temp2High, and
+                // its humidity against humidity2Low and humidity2High. Results go to
                 // eventtemp2, eventhumidity2 and the second pair of gauges.
-                if (humiditi1 != "N/A" & humiditi1 != "0" & humiditi1 != "iperror" & temp1 != "N/A" & temp1 != "iperror" & supperohumidh != "N/A" & supperohumidh != "iperror" & supperohumidl != "N/A" & supperohumidl != "iperror" & supperolhumidh != "N/A" & supperolhumidh != "iperror" & supperolhumidl != "N/A" & supperolhumidl != "iperror")
+                if (sensor2Humidity != "N/A" & sensor2Humidity != "0" & sensor2Humidity != "iperror" & sensor2Temp != "N/A" & sensor2Temp != "iperror" & temp2Low != "N/A" & temp2Low != "iperror" & temp2High != "N/A" & temp2High != "iperror" & humidity2Low != "N/A" & humidity2Low != "iperror" & humidity2High != "N/A" & humidity2High != "iperror")
                 {
-                    if (float.Parse(temp1) < int.Parse(supperohumidh) | float.Parse(temp1) > int.Parse(supperohumidl))
+                    if (float.Parse(sensor2Temp) < int.Parse(temp2Low) | float.Parse(sensor2Temp) > int.Parse(temp2High))
                     {
-                        if (float.Parse(temp1) < int.Parse(supperohumidh))
+                        if (float.Parse(sensor2Temp) < int.Parse(temp2Low))
                         {
                             if (eventtemp2[deviceipaddress] != "lower")
                             {
                                 if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    temp2.Height = 90 - 90 * (int)float.Parse(temp1) / int.Parse(supperohumidl);
+                                    temp2.Height = 90 - 90 * (int)float.Parse(sensor2Temp) / int.Parse(temp2High);
                                     temp2pic.BackColor = Color.Yellow;
                                 });
                                 eventtemp2.Remove(deviceipaddress);
                                 eventtemp2.Add(deviceipaddress, "lower");
                             }
                         }
-                        if (float.Parse(temp1) > int.Parse(supperohumidl))
+                        if (float.Parse(sensor2Temp) > int.Parse(temp2High))
                         {
                             if (eventtemp2[deviceipaddress] != "upper")
                             {
                                 if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    temp2.Height = 90 - 90 * (int)float.Parse(temp1) / int.Parse(supperohumidl);
+                                    temp2.Height = 90 - 90 * (int)float.Parse(sensor2Temp) / int.Parse(temp2High);
                                     temp2pic.BackColor = Color.Yellow;
                                 });
                                 eventtemp2.Remove(deviceipaddress);
@@ -281,35 +281,35 @@ namespace WindowsFormsApplication2
                     {
                         if (deviceipaddress == deviceid) ui(delegate
                         {
-                            temp2.Height = 90 - 90 * (int)float.Parse(temp1) / int.Parse(supperohumidl);
+                            temp2.Height = 90 - 90 * (int)float.Parse(sensor2Temp) / int.Parse(temp2High);
                             temp2pic.BackColor = Color.Green;
                         });
                         eventtemp2.Remove(deviceipaddress);
                         eventtemp2.Add(deviceipaddress, "normal");
                     }
 
-                    if (float.Parse(humiditi1) < int.Parse(supperolhumidh) | float.Parse(humiditi1) > int.Parse(supperolhumidl))
+                    if (float.Parse(sensor2Humidity) < int.Parse(humidity2Low) | float.Parse(sensor2Humidity) > int.Parse(humidity2High))
                     {
-                        if (float.Parse(humiditi1) < int.Parse(supperolhumidh))
+                        if (float.Parse(sensor2Humidity) < int.Parse(humidity2Low))
                         {
                             if (eventhumidity2[deviceipaddress] != "lower")
                             {
                                 if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    Humidity2.Height = 90 - 90 * (int)float.Parse(humiditi1) / int.Parse(supperolhumidl);
+                                    Humidity2.Height = 90 - 90 * (int)float.Parse(sensor2Humidity) / int.Parse(humidity2High);
                                     humiditi2pic.BackColor = Color.Yellow;
                                 });
                                 eventhumidity2.Remove(deviceipaddress);
                                 eventhumidity2.Add(deviceipaddress, "lower");
                             }
                         }
-                        if (float.Parse(humiditi1) > int.Parse(supperolhumidl))
+                        if (float.Parse(sensor2Humidity) > int.Parse(humidity2High))
                         {
                             if (eventhumidity2[deviceipaddress] != "upper")
                             {
                                 if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    Humidity2.Height = 90 - 90 * (int)float.Parse(humiditi1) / int.Parse(supperolhumidl);
+                                    Humidity2.Height = 90 - 90 * (int)float.Parse(sensor2Humidity) / int.Parse(humidity2High);
                                     humiditi2pic.BackColor = Color.Yellow;
                                 });
                                 eventhumidity2.Remove(deviceipaddress);
@@ -322,7 +322,7 @@ namespace WindowsFormsApplication2
                     {
                         if (deviceipaddress == deviceid) ui(delegate
                         {
-                            Humidity2.Height = 90 - 90 * (int)float.Parse(humiditi1) / int.Parse(supperolhumidl);
+                            Humidity2.Height = 90 - 90 * (int)float.Parse(sensor2Humidity) / int.Parse(humidity2High);
                             humiditi2pic.BackColor = Color.Green;
                         });
                         eventhumidity2.Remove(deviceipaddress);
@@ -330,32 +330,32 @@ namespace WindowsFormsApplication2
                     }
                 }
                 // This block writes the same state entries and gauges as the previous one, using
-                // ES[6] and ES[7]. When both blocks run, the later result is the one left stored
-                // and shown.
-                if (ES[6].ToString() != "N/A" & ES[6].ToString() != "iperror" & ES[7].ToString() != "0" & ES[7].ToString() != "N/A" & ES[7].ToString() != "iperror" & supperohumidh != "N/A" & supperohumidh != "iperror" & supperohumidl != "N/A" & supperohumidl != "iperror" & supperolhumidh != "N/A" & supperolhumidh != "iperror" & supperolhumidl != "N/A" & supperolhumidl != "iperror")
+                // statusReadings[6] and statusReadings[7]. When both blocks run, the later result is
+                // the one left stored and shown.
+                if (statusReadings[6].ToString() != "N/A" & statusReadings[6].ToString() != "iperror" & statusReadings[7].ToString() != "0" & statusReadings[7].ToString() != "N/A" & statusReadings[7].ToString() != "iperror" & temp2Low != "N/A" & temp2Low != "iperror" & temp2High != "N/A" & temp2High != "iperror" & humidity2Low != "N/A" & humidity2Low != "iperror" & humidity2High != "N/A" & humidity2High != "iperror")
                 {
-                    if (float.Parse(ES[6].ToString()) < int.Parse(supperohumidh) | float.Parse(ES[6].ToString()) > int.Parse(supperohumidl))
+                    if (float.Parse(statusReadings[6].ToString()) < int.Parse(temp2Low) | float.Parse(statusReadings[6].ToString()) > int.Parse(temp2High))
                     {
-                        if (float.Parse(ES[6].ToString()) < int.Parse(supperohumidh))
+                        if (float.Parse(statusReadings[6].ToString()) < int.Parse(temp2Low))
                         {
                             if (eventtemp2[deviceipaddress] != "lower")
                             {
                                 if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    temp2.Height = 90 - 90 * (int)float.Parse(ES[6].ToString()) / int.Parse(supperohumidl);
+                                    temp2.Height = 90 - 90 * (int)float.Parse(statusReadings[6].ToString()) / int.Parse(temp2High);
                                     temp2pic.BackColor = Color.Yellow;
                                 });
                                 eventtemp2.Remove(deviceipaddress);
                                 eventtemp2.Add(deviceipaddress, "lower");
                             }
                         }
-                        if (float.Parse(ES[6].ToString()) > int.Parse(supperohumidl))
+                        if (float.Parse(statusReadings[6].ToString()) > int.Parse(temp2High))
                         {
                             if (eventtemp2[deviceipaddress] != "upper")
                             {
                                 if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    temp2.Height = 90 - 90 * (int)float.Parse(ES[6].ToString()) / int.Parse(supperohumidl);
+                                    temp2.Height = 90 - 90 * (int)float.Parse(statusReadings[6].ToString()) / int.Parse(temp2High);
                                     temp2pic.BackColor = Color.Yellow;
                                 });
                                 eventtemp2.Remove(deviceipaddress);
@@ -368,35 +368,35 @@ namespace WindowsFormsApplication2
                     {
                         if (deviceipaddress == deviceid) ui(delegate
                         {
-                            temp2.Height = 90 - 90 * (int)float.Parse(ES[6].ToString()) / int.Parse(supperohumidl);
+                            temp2.Height = 90 - 90 * (int)float.Parse(statusReadings[6].ToString()) / int.Parse(temp2High);
                             temp2pic.BackColor = Color.Green;
                         });
                         eventtemp2.Remove(deviceipaddress);
                         eventtemp2.Add(deviceipaddress, "normal");
                     }
 
-                    if (float.Parse(ES[7].ToString()) < int.Parse(supperolhumidh) | float.Parse(ES[7].ToString()) > int.Parse(supperolhumidl))
+                    if (float.Parse(statusReadings[7].ToString()) < int.Parse(humidity2Low) | float.Parse(statusReadings[7].ToString()) > int.Parse(humidity2High))
                     {
-                        if (float.Parse(ES[7].ToString()) < int.Parse(supperolhumidh))
+                        if (float.Parse(statusReadings[7].ToString()) < int.Parse(humidity2Low))
                         {
                             if (eventhumidity2[deviceipaddress] != "lower")
                             {
                                 if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    Humidity2.Height = 90 - 90 * (int)float.Parse(ES[7].ToString()) / int.Parse(supperolhumidl);
+                                    Humidity2.Height = 90 - 90 * (int)float.Parse(statusReadings[7].ToString()) / int.Parse(humidity2High);
                                     humiditi2pic.BackColor = Color.Yellow;
                                 });
                                 eventhumidity2.Remove(deviceipaddress);
                                 eventhumidity2.Add(deviceipaddress, "lower");
                             }
                         }
-                        if (float.Parse(ES[7].ToString()) > int.Parse(supperolhumidl))
+                        if (float.Parse(statusReadings[7].ToString()) > int.Parse(humidity2High))
                         {
                             if (eventhumidity2[deviceipaddress] != "upper")
                             {
                                 if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    Humidity2.Height = 90 - 90 * (int)float.Parse(ES[7].ToString()) / int.Parse(supperolhumidl);
+                                    Humidity2.Height = 90 - 90 * (int)float.Parse(statusReadings[7].ToString()) / int.Parse(humidity2High);
                                     humiditi2pic.BackColor = Color.Yellow;
                                 });
                                 eventhumidity2.Remove(deviceipaddress);
@@ -409,7 +409,7 @@ namespace WindowsFormsApplication2
                     {
                         if (deviceipaddress == deviceid) ui(delegate
                         {
-                            Humidity2.Height = 90 - 90 * (int)float.Parse(ES[7].ToString()) / int.Parse(supperolhumidl);
+                            Humidity2.Height = 90 - 90 * (int)float.Parse(statusReadings[7].ToString()) / int.Parse(humidity2High);
                             humiditi2pic.BackColor = Color.Green;
                         });
                         eventhumidity2.Remove(deviceipaddress);
@@ -417,44 +417,44 @@ namespace WindowsFormsApplication2
                     }
                 }
                 // 获得PDU设备插孔数量
-                string outnum = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", deviceipaddress);
-                // tc adds up outlet current with each raw reading divided by 10. Example: readings
-                // "52,31" give tc = 5.2 + 3.1 = 8.3.
-                float tc = 0;
+                string outletCountText = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", deviceipaddress);
+                // outletCurrentTotal adds up outlet current with each raw reading divided by 10.
+                // Example: readings "52,31" give outletCurrentTotal = 5.2 + 3.1 = 8.3.
+                float outletCurrentTotal = 0;
                 int normalnum = 0;
                 int alarmnum = 0;
                 int warningnum = 0;
                 int criticalnum = 0;
 
-                if (outnum != "N/A" & outnum != "iperror")
+                if (outletCountText != "N/A" & outletCountText != "iperror")
                 {
                     // The first comma-separated field is taken as the outlet count.
-                    string[] outs = outnum.Split(',');
+                    string[] outletCountFields = outletCountText.Split(',');
 
-                    string outcurrenttotal = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", deviceipaddress);
-                    string[] outcurrenttotals = outcurrenttotal.Split(',');
+                    string outletCurrentsText = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", deviceipaddress);
+                    string[] outletCurrents = outletCurrentsText.Split(',');
 
                     // 插孔数量不超过设备返回的电流值个数
-                    int totalnum;
+                    int outletCount;
                     // A count that is not a number, or is negative, becomes zero, so no outlet is
                     // checked.
-                    if (!int.TryParse(outs[0], out totalnum) || totalnum < 0)
+                    if (!int.TryParse(outletCountFields[0], out outletCount) || outletCount < 0)
                     {
-                        totalnum = 0;
+                        outletCount = 0;
                     }
-                    totalnum = Math.Min(totalnum, outcurrenttotals.Length);
-                    int[] nums = new int[totalnum];
-                    // The index starts at 5 only to be shifted back, so entries 0 to totalnum - 1
+                    outletCount = Math.Min(outletCount, outletCurrents.Length);
+                    int[] rawOutletCurrents = new int[outletCount];
+                    // The index starts at 5 only to be shifted back, so entries 0 to outletCount - 1
                     // are read. An "N/A" or "iperror" entry leaves its slot at 0 and adds nothing
-                    // to tc.
-                    for (int i = 5; i < totalnum + 5; i++)
+                    // to outletCurrentTotal.
+                    for (int i = 5; i < outletCount + 5; i++)
                     {
-                        if (outcurrenttotals[i - 5].ToString() != "N/A" & outcurrenttotals[i - 5].ToString() != "iperror")
+                        if (outletCurrents[i - 5].ToString() != "N/A" & outletCurrents[i - 5].ToString() != "iperror")
                         {
-                            // Raw tenths are kept in nums and compared directly with the
+                            // Raw tenths are kept in rawOutletCurrents and compared directly with the
                             // per-outlet thresholds.
-                            nums[i - 5] = int.Parse(outcurrenttotals[i - 5].ToString());
-                            tc = tc + float.Parse(outcurrenttotals[i - 5].ToString()) / 10;
+                            rawOutletCurrents[i - 5] = int.Parse(outletCurrents[i - 5].ToString());
+                            outletCurrentTotal = outletCurrentTotal + float.Parse(outletCurrents[i - 5].ToString()) / 10;
                         }
                     }
 
@@ -466,19 +466,19 @@ namespace WindowsFormsApplication2
                     // Outlets are numbered from 1 in the OID. Example: i = 0 requests
                     // ".1.3.6.1.4.1.17420.1.2.9.1.15.0". Each outlet costs two more requests on
                     // every poll.
-                    for (int i = 0; i < totalnum; i++)
+                    for (int i = 0; i < outletCount; i++)
                     {
                         // 获得插孔电流高警告门限值
-                        string supperow = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1).ToString() + ".15.0", deviceipaddress);
+                        string outletWarningLimit = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1).ToString() + ".15.0", deviceipaddress);
                         // 获得插孔电流高告警门限值
-                        string supperol = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1).ToString() + ".16.0", deviceipaddress);
-                        // nums[i] is an int, so its text is never "N/A" or "iperror". Only the two
-                        // thresholds can fail this test, and an outlet that could not be read is
-                        // judged as 0.
-                        if (nums[i].ToString() != "N/A" & nums[i].ToString() != "iperror" & supperow != "N/A" & supperol != "N/A" & supperow != "iperror" & supperol != "iperror")
+                        string outletAlarmLimit = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1).ToString() + ".16.0", deviceipaddress);
+                        // rawOutletCurrents[i] is an int, so its text is never "N/A" or "iperror". Only
+                        // the two thresholds can fail this test, and an outlet that could not be read
+                        // is judged as 0.
+                        if (rawOutletCurrents[i].ToString() != "N/A" & rawOutletCurrents[i].ToString() != "iperror" & outletWarningLimit != "N/A" & outletAlarmLimit != "N/A" & outletWarningLimit != "iperror" & outletAlarmLimit != "iperror")
                         {
                             //插孔电流不正常情况发生，界面更改设备电流栏节点图标
-                            if (nums[i] < 0) ui(delegate
+                            if (rawOutletCurrents[i] < 0) ui(delegate
                             {
                                 // A negative reading is classed critical before the thresholds are
                                 // looked at. The order is critical, then overload, then warning,
@@ -494,14 +494,14 @@ namespace WindowsFormsApplication2
                                 if (deviceipaddress == deviceid)
                                 {
                                     // dataGridView1 rows follow outlet order, so the grid needs at
-                                    // least totalnum rows.
+                                    // least outletCount rows.
                                     dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Red;
                                     dataGridView1.Rows[i].Cells[2].Value = "Critical";
                                     dataGridView1.Rows[i].Cells[3].Value = "N/A";
                                 }
                             });
                             else
-                                if (nums[i] > int.Parse(supperol)) ui(delegate
+                                if (rawOutletCurrents[i] > int.Parse(outletAlarmLimit)) ui(delegate
                             {
                                 alarmnum += 1;
                                 treeView1.Nodes[treeid1].Nodes[treeid2].Nodes[i].ImageIndex = 3;
@@ -516,7 +516,7 @@ namespace WindowsFormsApplication2
                                 }
                             });
                             else
-                                if (nums[i] > int.Parse(supperow)) ui(delegate
+                                if (rawOutletCurrents[i] > int.Parse(outletWarningLimit)) ui(delegate
                             {
                                 warningnum += 1;
                                 treeView1.Nodes[treeid1].Nodes[treeid2].Nodes[i].ImageIndex = 2;
@@ -580,7 +580,7 @@ namespace WindowsFormsApplication2
                         }
                     }
                     else
-                                if (normalnum == totalnum)
+                                if (normalnum == outletCount)
                     {
                         // Every outlet must have been counted normal. One skipped because its
                         // thresholds were unreadable keeps the previous state.
@@ -594,29 +594,29 @@ namespace WindowsFormsApplication2
                 }
 
                 //总电流的各种阀值与相应情况的变更
-                string[] fazagao = new string[8];
+                string[] phaseLimits = new string[8];
                 // Each raw threshold is divided by 10 in integer arithmetic, dropping the
                 // remainder. Example: "325" becomes "32", and the tests below multiply it back by
                 // 100, so phase A is overloaded above 3200. Only the thresholds, indices 0 to 5,
                 // are converted; 6 and 7 are sensor readings.
                 for (int i = 0; i <= 5; i++)
                 {
-                    fazagao[i] = "N/A";
-                    if (ES[i].ToString() != "N/A" & ES[i].ToString() != "iperror")
+                    phaseLimits[i] = "N/A";
+                    if (statusReadings[i].ToString() != "N/A" & statusReadings[i].ToString() != "iperror")
                     {
-                        fazagao[i] = (int.Parse(ES[i].ToString()) / 10).ToString();
+                        phaseLimits[i] = (int.Parse(statusReadings[i].ToString()) / 10).ToString();
                     }
                 }
 
                 // 当第一个线路电流不为空，通过提前获得的所有阀值来判断，否则直接通过电源端的阀值进行判断突出状态栏
-                if (ES[8].ToString() != "N/A" & ES[8].ToString() != "iperror")
+                if (statusReadings[8].ToString() != "N/A" & statusReadings[8].ToString() != "iperror")
                 {
                     //判断界面上线路1电流状态
-                    if (fazagao[0] != "N/A" & fazagao[0] != "iperror" & fazagao[1] != "N/A" & fazagao[1] != "iperror")
+                    if (phaseLimits[0] != "N/A" & phaseLimits[0] != "iperror" & phaseLimits[1] != "N/A" & phaseLimits[1] != "iperror")
                     {
-                        // fazagao[0] is phase A's warning limit and fazagao[1] its overload limit;
+                        // phaseLimits[0] is phase A's warning limit and phaseLimits[1] its overload limit;
                         // overload is tested first.
-                        if (float.Parse(ES[8].ToString()) > int.Parse(fazagao[1]) * 100)
+                        if (float.Parse(statusReadings[8].ToString()) > int.Parse(phaseLimits[1]) * 100)
                         {
                             if (eventcurrent[deviceipaddress] != "overload")
                             {
@@ -625,7 +625,7 @@ namespace WindowsFormsApplication2
                                     // Example: reading 1600, overload limit 32: 85 * 1600 =
                                     // 136000, then / 32 = 4250, then / 100 = 42, so the height is
                                     // 43.
-                                    TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(fazagao[1]) / 100;
+                                    TotalCurrent1image.Height = 85 - 85 * int.Parse(statusReadings[8].ToString()) / int.Parse(phaseLimits[1]) / 100;
                                     pictureBox10.BackColor = Color.Red;
                                 });
                                 eventcurrent.Remove(deviceipaddress);
@@ -633,13 +633,13 @@ namespace WindowsFormsApplication2
                             }
                         }
                         else
-                            if (float.Parse(ES[8].ToString()) > int.Parse(fazagao[0]) * 100)
+                            if (float.Parse(statusReadings[8].ToString()) > int.Parse(phaseLimits[0]) * 100)
                         {
                             if (eventcurrent[deviceipaddress] != "warning")
                             {
                                 if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(fazagao[1]) / 100;
+                                    TotalCurrent1image.Height = 85 - 85 * int.Parse(statusReadings[8].ToString()) / int.Parse(phaseLimits[1]) / 100;
                                     pictureBox10.BackColor = Color.Yellow;
                                 });
                                 eventcurrent.Remove(deviceipaddress);
@@ -651,7 +651,7 @@ namespace WindowsFormsApplication2
                         {
                             if (deviceipaddress == deviceid) ui(delegate
                             {
-                                TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(fazagao[1]) / 100;
+                                TotalCurrent1image.Height = 85 - 85 * int.Parse(statusReadings[8].ToString()) / int.Parse(phaseLimits[1]) / 100;
                                 pictureBox10.BackColor = Color.Green;
                             });
                             eventcurrent.Remove(deviceipaddress);
@@ -661,22 +661,22 @@ namespace WindowsFormsApplication2
                     else
                     {
                         //当线路为指定前提下，判断界面上线路1电流状态
-                        string upcurh = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.10.0", deviceipaddress);
+                        string deviceWarningLimit = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.10.0", deviceipaddress);
                         // Used when the per-phase thresholds cannot be read. Here the reading is
-                        // compared with the threshold times 10, with upcurl as the overload limit
-                        // and upcurh as the warning limit. Example: upcurl = 32 means overload
-                        // above 320.
-                        string upcurl = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.10.0", deviceipaddress);
+                        // compared with the threshold times 10, with deviceAlarmLimit as the overload
+                        // limit and deviceWarningLimit as the warning limit. Example: deviceAlarmLimit
+                        // = 32 means overload above 320.
+                        string deviceAlarmLimit = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.10.0", deviceipaddress);
 
-                        if (upcurl != "N/A" & upcurl != "iperror" & upcurh != "N/A" & upcurh != "iperror")
+                        if (deviceAlarmLimit != "N/A" & deviceAlarmLimit != "iperror" & deviceWarningLimit != "N/A" & deviceWarningLimit != "iperror")
                         {
-                            if (int.Parse(ES[8].ToString()) > int.Parse(upcurl) * 10)
+                            if (int.Parse(statusReadings[8].ToString()) > int.Parse(deviceAlarmLimit) * 10)
                             {
                                 if (eventcurrent[deviceipaddress] != "overload")
                                 {
                                     if (deviceipaddress == deviceid) ui(delegate
                                     {
-                                        TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(upcurl) / 10;
+                                        TotalCurrent1image.Height = 85 - 85 * int.Parse(statusReadings[8].ToString()) / int.Parse(deviceAlarmLimit) / 10;
                                         pictureBox10.BackColor = Color.Red;
                                     });
                                     eventcurrent.Remove(deviceipaddress);
@@ -684,13 +684,13 @@ namespace WindowsFormsApplication2
                                 }
                             }
                             else
-                                if (int.Parse(ES[8].ToString()) > int.Parse(upcurh) * 10)
+                                if (int.Parse(statusReadings[8].ToString()) > int.Parse(deviceWarningLimit) * 10)
                             {
                                 if (eventcurrent[deviceipaddress] != "warning")
                                 {
                                     if (deviceipaddress == deviceid) ui(delegate
                                     {
-                                        TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(upcurl) / 10;
+                                        TotalCurrent1image.Height = 85 - 85 * int.Parse(statusReadings[8].ToString()) / int.Parse(deviceAlarmLimit) / 10;
                                         pictureBox10.BackColor = Color.Yellow;
                                     });
                                     eventcurrent.Remove(deviceipaddress);
@@ -702,7 +702,7 @@ namespace WindowsFormsApplication2
                             {
                                 if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    TotalCurrent1image.Height = 85 - 85 * int.Parse(ES[8].ToString()) / int.Parse(upcurl) / 10;
+                                    TotalCurrent1image.Height = 85 - 85 * int.Parse(statusReadings[8].ToString()) / int.Parse(deviceAlarmLimit) / 10;
                                     pictureBox10.BackColor = Color.Green;
                                 });
                                 eventcurrent.Remove(deviceipaddress);
@@ -711,19 +711,20 @@ namespace WindowsFormsApplication2
                         }
                         else
                         //当阀值既为空、线路电流也为空情况下，对界面上线路1电流状态进行判断更改
-                            if (supperocurh != "N/A" & supperocurh != "iperror" & supperocurl != "N/A" & supperocurl != "iperror")
+                            if (outlet1WarningLimit != "N/A" & outlet1WarningLimit != "iperror" & outlet1AlarmLimit != "N/A" & outlet1AlarmLimit != "iperror")
                         {
 
                             // Last fallback: the summed outlet current, scaled back to tenths, is
-                            // judged with supperocurl as the overload limit and supperocurh as the
-                            // warning limit. Example: tc = 8.3 gives 83.
-                            if (tc * 10 > int.Parse(supperocurl))
+                            // judged with outlet1AlarmLimit as the overload limit and
+                            // outlet1WarningLimit as the warning limit. Example: outletCurrentTotal =
+                            // 8.3 gives 83.
+                            if (outletCurrentTotal * 10 > int.Parse(outlet1AlarmLimit))
                             {
                                 if (eventcurrent[deviceipaddress] != "overload")
                                 {
                                     if (deviceipaddress == deviceid) ui(delegate
                                     {
-                                        TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(tc * 10) / int.Parse(supperocurl);
+                                        TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(outletCurrentTotal * 10) / int.Parse(outlet1AlarmLimit);
                                         pictureBox10.BackColor = Color.Red;
                                     });
                                     eventcurrent.Remove(deviceipaddress);
@@ -731,13 +732,13 @@ namespace WindowsFormsApplication2
                                 }
                             }
                             else
-                                if (tc * 10 > int.Parse(supperocurh))
+                                if (outletCurrentTotal * 10 > int.Parse(outlet1WarningLimit))
                             {
                                 if (eventcurrent[deviceipaddress] != "warning")
                                 {
                                     if (deviceipaddress == deviceid) ui(delegate
                                     {
-                                        TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(tc * 10) / int.Parse(supperocurl);
+                                        TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(outletCurrentTotal * 10) / int.Parse(outlet1AlarmLimit);
                                         pictureBox10.BackColor = Color.Yellow;
                                     });
                                     eventcurrent.Remove(deviceipaddress);
@@ -749,7 +750,7 @@ namespace WindowsFormsApplication2
                             {
                                 if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                    TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(tc * 10) / int.Parse(supperocurl);
+                                    TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(outletCurrentTotal * 10) / int.Parse(outlet1AlarmLimit);
                                     pictureBox10.BackColor = Color.Green;
                                 });
                                 eventcurrent.Remove(deviceipaddress);
@@ -760,17 +761,17 @@ namespace WindowsFormsApplication2
                 }
                 else
                 //当指定阀值为空的情况下，通过总电流问题单直接进行判断
-                    if (supperocurh != "N/A" & supperocurh != "iperror" & supperocurl != "N/A" & supperocurl != "iperror")
+                    if (outlet1WarningLimit != "N/A" & outlet1WarningLimit != "iperror" & outlet1AlarmLimit != "N/A" & outlet1AlarmLimit != "iperror")
                 {
                     // Reached when phase A's current cannot be read. The summed outlet current is
                     // judged the same way as in the fallback above.
-                    if (tc * 10 > int.Parse(supperocurl))
+                    if (outletCurrentTotal * 10 > int.Parse(outlet1AlarmLimit))
                     {
                         if (eventcurrent[deviceipaddress] != "overload")
                         {
                             if (deviceipaddress == deviceid) ui(delegate
                             {
-                                TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(tc * 10) / int.Parse(supperocurl);
+                                TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(outletCurrentTotal * 10) / int.Parse(outlet1AlarmLimit);
                                 pictureBox10.BackColor = Color.Red;
                             });
                             eventcurrent.Remove(deviceipaddress);
@@ -778,13 +779,13 @@ namespace WindowsFormsApplication2
                         }
                     }
                     else
-                        if (tc * 10 > int.Parse(supperocurh))
+                        if (outletCurrentTotal * 10 > int.Parse(outlet1WarningLimit))
                     {
                         if (eventcurrent[deviceipaddress] != "warning")
                         {
                             if (deviceipaddress == deviceid) ui(delegate
                             {
-                                TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(tc * 10) / int.Parse(supperocurl);
+                                TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(outletCurrentTotal * 10) / int.Parse(outlet1AlarmLimit);
                                 pictureBox10.BackColor = Color.Yellow;
                             });
                             eventcurrent.Remove(deviceipaddress);
@@ -796,7 +797,7 @@ namespace WindowsFormsApplication2
                     {
                         if (deviceipaddress == deviceid) ui(delegate
                         {
-                            TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(tc * 10) / int.Parse(supperocurl);
+                            TotalCurrent1image.Height = 85 - 85 * (int)Math.Round(outletCurrentTotal * 10) / int.Parse(outlet1AlarmLimit);
                             pictureBox10.BackColor = Color.Green;
                         });
                         eventcurrent.Remove(deviceipaddress);
@@ -805,19 +806,19 @@ namespace WindowsFormsApplication2
                 }
 
                 // 更改界面上B相电流状态，调节波动条上图标大小。通过阀值直接判断是否正常
-                if (ES[9].ToString() != "N/A" & ES[9].ToString() != "iperror" & fazagao[2] != "N/A" & fazagao[3] != "N/A")
+                if (statusReadings[9].ToString() != "N/A" & statusReadings[9].ToString() != "iperror" & phaseLimits[2] != "N/A" & phaseLimits[3] != "N/A")
                 {
                     // Phases A, B and C all write the same eventcurrent entry, so the last phase
                     // evaluated decides what is stored. For example, a normal phase C replaces an
-                    // overload found on phase A. fazagao[2] and fazagao[3] are phase B's warning
+                    // overload found on phase A. phaseLimits[2] and phaseLimits[3] are phase B's warning
                     // and overload limits.
-                    if (float.Parse(ES[9].ToString()) > int.Parse(fazagao[3]) * 100)
+                    if (float.Parse(statusReadings[9].ToString()) > int.Parse(phaseLimits[3]) * 100)
                     {
                         if (eventcurrent[deviceipaddress] != "overload")
                         {
                             if (deviceipaddress == deviceid) ui(delegate
                             {
-                                TotalCurrent2image.Height = 85 - 85 * int.Parse(ES[9].ToString()) / int.Parse(fazagao[3]) / 100;
+                                TotalCurrent2image.Height = 85 - 85 * int.Parse(statusReadings[9].ToString()) / int.Parse(phaseLimits[3]) / 100;
                                 pictureBox11.BackColor = Color.Red;
                             });
                             eventcurrent.Remove(deviceipaddress);
@@ -825,13 +826,13 @@ namespace WindowsFormsApplication2
                         }
                     }
                     else
-                        if (float.Parse(ES[9].ToString()) > int.Parse(fazagao[2]) * 100)
+                        if (float.Parse(statusReadings[9].ToString()) > int.Parse(phaseLimits[2]) * 100)
                     {
                         if (eventcurrent[deviceipaddress] != "warning")
                         {
                             if (deviceipaddress == deviceid) ui(delegate
                             {
-                                TotalCurrent2image.Height = 85 - 85 * int.Parse(ES[9].ToString()) / int.Parse(fazagao[3]) / 100;
+                                TotalCurrent2image.Height = 85 - 85 * int.Parse(statusReadings[9].ToString()) / int.Parse(phaseLimits[3]) / 100;
                                 pictureBox11.BackColor = Color.Yellow;
                             });
                             eventcurrent.Remove(deviceipaddress);
@@ -843,7 +844,7 @@ namespace WindowsFormsApplication2
                     {
                         if (deviceipaddress == deviceid) ui(delegate
                         {
-                            TotalCurrent2image.Height = 85 - 85 * int.Parse(ES[9].ToString()) / int.Parse(fazagao[3]) / 100;
+                            TotalCurrent2image.Height = 85 - 85 * int.Parse(statusReadings[9].ToString()) / int.Parse(phaseLimits[3]) / 100;
                             pictureBox11.BackColor = Color.Green;
                         });
                         eventcurrent.Remove(deviceipaddress);
@@ -852,16 +853,16 @@ namespace WindowsFormsApplication2
                 }
 
                 // 更改界面上C相电流状态，调节波动条上图标大小。通过阀值直接判断是否正常
-                if (ES[10].ToString() != "N/A" & ES[10].ToString() != "iperror" & fazagao[4] != "N/A" & fazagao[5] != "N/A")
+                if (statusReadings[10].ToString() != "N/A" & statusReadings[10].ToString() != "iperror" & phaseLimits[4] != "N/A" & phaseLimits[5] != "N/A")
                 {
-                    // fazagao[4] and fazagao[5] are phase C's warning and overload limits.
-                    if (float.Parse(ES[10].ToString()) > int.Parse(fazagao[5]) * 100)
+                    // phaseLimits[4] and phaseLimits[5] are phase C's warning and overload limits.
+                    if (float.Parse(statusReadings[10].ToString()) > int.Parse(phaseLimits[5]) * 100)
                     {
                         if (eventcurrent[deviceipaddress] != "overload")
                         {
                             if (deviceipaddress == deviceid) ui(delegate
                             {
-                                TotalCurrent3image.Height = 85 - 85 * int.Parse(ES[10].ToString()) / int.Parse(fazagao[5]) / 100;
+                                TotalCurrent3image.Height = 85 - 85 * int.Parse(statusReadings[10].ToString()) / int.Parse(phaseLimits[5]) / 100;
                                 pictureBox12.BackColor = Color.Red;
                             });
                             eventcurrent.Remove(deviceipaddress);
@@ -869,13 +870,13 @@ namespace WindowsFormsApplication2
                         }
                     }
                     else
-                        if (float.Parse(ES[10].ToString()) > int.Parse(fazagao[4]) * 100)
+                        if (float.Parse(statusReadings[10].ToString()) > int.Parse(phaseLimits[4]) * 100)
                     {
                             if (eventcurrent[deviceipaddress] != "warning")
                             {
                             if (deviceipaddress == deviceid) ui(delegate
                                 {
-                                TotalCurrent3image.Height = 85 - 85 * int.Parse(ES[10].ToString()) / int.Parse(fazagao[5]) / 100;
+                                TotalCurrent3image.Height = 85 - 85 * int.Parse(statusReadings[10].ToString()) / int.Parse(phaseLimits[5]) / 100;
                                 pictureBox12.BackColor = Color.Yellow;
                                 });
                             eventcurrent.Remove(deviceipaddress);
@@ -887,7 +888,7 @@ namespace WindowsFormsApplication2
                         {
                             if (deviceipaddress == deviceid) ui(delegate
                             {
-                                TotalCurrent3image.Height = 85 - 85 * int.Parse(ES[10].ToString()) / int.Parse(fazagao[5]) / 100;
+                                TotalCurrent3image.Height = 85 - 85 * int.Parse(statusReadings[10].ToString()) / int.Parse(phaseLimits[5]) / 100;
                                 pictureBox12.BackColor = Color.Green;
                             });
                             eventcurrent.Remove(deviceipaddress);
@@ -901,8 +902,8 @@ namespace WindowsFormsApplication2
 
                 // Line data is read only when this OID answers. Otherwise the counters stay 0, and
                 // the summary below leaves the stored state unchanged.
-                string xianlu = pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceipaddress);
-                if (xianlu != "N/A" & xianlu != "iperror")
+                string pduModel = pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceipaddress);
+                if (pduModel != "N/A" & pduModel != "iperror")
                 {
                     normalpernum = 0;
                     warningpernum = 0;
@@ -914,12 +915,12 @@ namespace WindowsFormsApplication2
                     // before the strict comparison: "165" becomes 16.5 and exceeds a limit of 16.
                     for (int i = 1; i <= 12; i++)
                     {
-                        string current = pduadd(".1.3.6.1.4.1.17420.2.3." + i + ".2", deviceipaddress);
-                        string supperow = pduadd(".1.3.6.1.4.1.17420.2.2.10." + i, deviceipaddress);
-                        string supperol = pduadd(".1.3.6.1.4.1.17420.2.2.11." + i, deviceipaddress);
-                        if (current != "N/A" & current != "iperror" & supperow != "N/A" & supperol != "N/A" & supperow != "iperror" & supperol != "iperror")
+                        string lineCurrent = pduadd(".1.3.6.1.4.1.17420.2.3." + i + ".2", deviceipaddress);
+                        string lineWarningLimit = pduadd(".1.3.6.1.4.1.17420.2.2.10." + i, deviceipaddress);
+                        string lineAlarmLimit = pduadd(".1.3.6.1.4.1.17420.2.2.11." + i, deviceipaddress);
+                        if (lineCurrent != "N/A" & lineCurrent != "iperror" & lineWarningLimit != "N/A" & lineAlarmLimit != "N/A" & lineWarningLimit != "iperror" & lineAlarmLimit != "iperror")
                         {
-                            if (float.Parse(current) / 10 > int.Parse(supperol)) ui(delegate
+                            if (float.Parse(lineCurrent) / 10 > int.Parse(lineAlarmLimit)) ui(delegate
                             {
                                 alarmpernum += 1;
                                 treeView1.Nodes[treeid1].Nodes[treeid2].Nodes[i - 1].ImageIndex = 3;
@@ -934,7 +935,7 @@ namespace WindowsFormsApplication2
                                 }
                             });
                             else
-                                if (float.Parse(current) / 10 > int.Parse(supperow)) ui(delegate
+                                if (float.Parse(lineCurrent) / 10 > int.Parse(lineWarningLimit)) ui(delegate
                             {
                                 warningpernum += 1;
                                 treeView1.Nodes[treeid1].Nodes[treeid2].Nodes[i - 1].ImageIndex = 2;
