@@ -31,9 +31,9 @@ namespace WindowsFormsApplication2
                 _runmailThread = true;
                 Control.CheckForIllegalCrossThreadCalls = false;
                 string email = "", emailp = "", smtpsender = "", emailsender = "", emailto1 = "", emailto2 = "", emailto3 = "", devid;
-                string tmpdevid = o.ToString();
-                string[] secmail = tmpdevid.Split(',');
-                devid = secmail[0];
+                string deviceinfo = o.ToString();
+                string[] deviceinfos = deviceinfo.Split(',');
+                devid = deviceinfos[0];
                 try
                 {
                     OleDbConnection oleDbConnection = new OleDbConnection();
@@ -86,63 +86,63 @@ namespace WindowsFormsApplication2
                 string activepdu = pduadd(".1.3.6.1.2.1.1.5.0", devid);
                 if (activepdu != "iperror")
                 {
-                    string temp1min = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", devid);
-                    string temp1max = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", devid);
-                    string Humidity1min = pduadd(".1.3.6.1.4.1.17420.1.4.44.0", devid);
-                    string Humidity1max = pduadd(".1.3.6.1.4.1.17420.1.4.45.0", devid);
-                    string Temp2min = pduadd(".1.3.6.1.4.1.17420.1.4.46.0", devid);
-                    string Temp2max = pduadd(".1.3.6.1.4.1.17420.1.4.47.0", devid);
-                    string Humidity2min = pduadd(".1.3.6.1.4.1.17420.1.4.48.0", devid);
-                    string Humidity2max = pduadd(".1.3.6.1.4.1.17420.1.4.49.0", devid);
-                    string trunkcurrentmin = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.15.0", devid);
-                    string trunkcurrentmax = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.16.0", devid);
-                    string deviced = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", devid);
+                    string temp1Low = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", devid);
+                    string temp1High = pduadd(".1.3.6.1.4.1.17420.1.4.43.0", devid);
+                    string humidity1Low = pduadd(".1.3.6.1.4.1.17420.1.4.44.0", devid);
+                    string humidity1High = pduadd(".1.3.6.1.4.1.17420.1.4.45.0", devid);
+                    string temp2Low = pduadd(".1.3.6.1.4.1.17420.1.4.46.0", devid);
+                    string temp2High = pduadd(".1.3.6.1.4.1.17420.1.4.47.0", devid);
+                    string humidity2Low = pduadd(".1.3.6.1.4.1.17420.1.4.48.0", devid);
+                    string humidity2High = pduadd(".1.3.6.1.4.1.17420.1.4.49.0", devid);
+                    string outlet1WarningLimit = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.15.0", devid);
+                    string outlet1AlarmLimit = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.16.0", devid);
+                    string typ = pduadd(".1.3.6.1.4.1.17420.1.2.1.0", devid);
                     // Slot layout as used below. Pairs 0/1, 2/3 and 4/5 hold the warning and
                     // overload limits for the phase readings in slots 8, 9 and 10. Slots 6/7 and
                     // 11/12 hold the temperature and humidity readings for sensor pairs 2 and 1.
-                    string[] getsensor = new string[13];
+                    string[] statusReadings = new string[13];
                     // Unit type "3" takes slots 6, 7, 11 and 12 from different objects than other
                     // types.
-                    if (deviced == "3")
+                    if (typ == "3")
                     {
-                        getsensor[0] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", devid);
-                        getsensor[1] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", devid);
-                        getsensor[2] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", devid);
-                        getsensor[3] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", devid);
-                        getsensor[4] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", devid);
-                        getsensor[5] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", devid);
-                        getsensor[6] = pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", devid);
-                        getsensor[7] = pduadd(".1.3.6.1.4.1.17420.1.2.8.3.0", devid);
-                        getsensor[8] = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", devid);
-                        getsensor[9] = pduadd(".1.3.6.1.4.1.17420.1.3.17.0", devid);
-                        getsensor[10] = pduadd(".1.3.6.1.4.1.17420.1.3.27.0", devid);
-                        getsensor[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.2.0", devid);
-                        getsensor[12] = pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", devid);
+                        statusReadings[0] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", devid);
+                        statusReadings[1] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", devid);
+                        statusReadings[2] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", devid);
+                        statusReadings[3] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", devid);
+                        statusReadings[4] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", devid);
+                        statusReadings[5] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", devid);
+                        statusReadings[6] = pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", devid);
+                        statusReadings[7] = pduadd(".1.3.6.1.4.1.17420.1.2.8.3.0", devid);
+                        statusReadings[8] = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", devid);
+                        statusReadings[9] = pduadd(".1.3.6.1.4.1.17420.1.3.17.0", devid);
+                        statusReadings[10] = pduadd(".1.3.6.1.4.1.17420.1.3.27.0", devid);
+                        statusReadings[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.2.0", devid);
+                        statusReadings[12] = pduadd(".1.3.6.1.4.1.17420.1.2.7.3.0", devid);
                     }
                     else
                     {
-                        getsensor[0] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", devid);
-                        getsensor[1] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", devid);
-                        getsensor[2] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", devid);
-                        getsensor[3] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", devid);
-                        getsensor[4] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", devid);
-                        getsensor[5] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", devid);
-                        getsensor[6] = pduadd(".1.3.6.1.4.1.17420.1.2.7.1.0", devid);
-                        getsensor[7] = pduadd(".1.3.6.1.4.1.17420.1.2.8.1.0", devid);
-                        getsensor[8] = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", devid);
-                        getsensor[9] = pduadd(".1.3.6.1.4.1.17420.1.3.17.0", devid);
-                        getsensor[10] = pduadd(".1.3.6.1.4.1.17420.1.3.27.0", devid);
-                        getsensor[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.0", devid);
-                        getsensor[12] = pduadd(".1.3.6.1.4.1.17420.1.2.8.0", devid);
+                        statusReadings[0] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", devid);
+                        statusReadings[1] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", devid);
+                        statusReadings[2] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.8.0", devid);
+                        statusReadings[3] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.8.0", devid);
+                        statusReadings[4] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.9.0", devid);
+                        statusReadings[5] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.9.0", devid);
+                        statusReadings[6] = pduadd(".1.3.6.1.4.1.17420.1.2.7.1.0", devid);
+                        statusReadings[7] = pduadd(".1.3.6.1.4.1.17420.1.2.8.1.0", devid);
+                        statusReadings[8] = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", devid);
+                        statusReadings[9] = pduadd(".1.3.6.1.4.1.17420.1.3.17.0", devid);
+                        statusReadings[10] = pduadd(".1.3.6.1.4.1.17420.1.3.27.0", devid);
+                        statusReadings[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.0", devid);
+                        statusReadings[12] = pduadd(".1.3.6.1.4.1.17420.1.2.8.0", devid);
                     }
-                    string maintemp = pduadd(".1.3.6.1.4.1.17420.1.2.7.1", devid);
-                    string maintempext = pduadd(".1.3.6.1.4.1.17420.1.2.8.1", devid);
+                    string sensor2Temp = pduadd(".1.3.6.1.4.1.17420.1.2.7.1", devid);
+                    string sensor2Humidity = pduadd(".1.3.6.1.4.1.17420.1.2.8.1", devid);
                     // For type "3", slots 11 and 12 are assigned again here. These later values
                     // are the ones checked below.
-                    if (deviced == "3")
+                    if (typ == "3")
                     {
-                        getsensor[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.2.0", devid);
-                        getsensor[12] = pduadd(".1.3.6.1.4.1.17420.1.2.8.2.0", devid);
+                        statusReadings[11] = pduadd(".1.3.6.1.4.1.17420.1.2.7.2.0", devid);
+                        statusReadings[12] = pduadd(".1.3.6.1.4.1.17420.1.2.8.2.0", devid);
                     }
 
                     // The checks that update the gauges, the grid and the tree run on the UI thread,
@@ -152,13 +152,13 @@ namespace WindowsFormsApplication2
                     // whole pair.
                     Invoke((MethodInvoker)delegate
                     {
-                        if (getsensor[11].ToString() != "N/A" && getsensor[11].ToString() != "iperror" && getsensor[12].ToString() != "0" && getsensor[12].ToString() != "N/A" && getsensor[12].ToString() != "iperror" && temp1min != "iperror" && temp1min != "N/A" && temp1max != "iperror" && temp1max != "N/A" && Humidity1min != "iperror" && Humidity1min != "N/A" && Humidity1max != "N/A" && Humidity1max != "iperror")//temp1
+                        if (statusReadings[11].ToString() != "N/A" && statusReadings[11].ToString() != "iperror" && statusReadings[12].ToString() != "0" && statusReadings[12].ToString() != "N/A" && statusReadings[12].ToString() != "iperror" && temp1Low != "iperror" && temp1Low != "N/A" && temp1High != "iperror" && temp1High != "N/A" && humidity1Low != "iperror" && humidity1Low != "N/A" && humidity1High != "N/A" && humidity1High != "iperror")//temp1
                         {
                             // Readings are parsed as float but limits as int, so a limit must be a
                             // whole number or int.Parse throws.
-                            if (float.Parse(getsensor[11].ToString()) < int.Parse(temp1min) || float.Parse(getsensor[11].ToString()) > int.Parse(temp1max))
+                            if (float.Parse(statusReadings[11].ToString()) < int.Parse(temp1Low) || float.Parse(statusReadings[11].ToString()) > int.Parse(temp1High))
                             {
-                                if (float.Parse(getsensor[11].ToString()) < int.Parse(temp1min))
+                                if (float.Parse(statusReadings[11].ToString()) < int.Parse(temp1Low))
                                 {
                                     // The stored state, gauge and colour change only on a transition.
                                     // A reading that moves within the same state leaves the gauge
@@ -173,7 +173,7 @@ namespace WindowsFormsApplication2
                                             // approaches the upper limit, using integer division. For
                                             // example, a reading of 30 against a limit of 60 gives 90
                                             // - 2700/60 = 45.
-                                            temp1.Height = 90 - ((90 * (int)float.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
+                                            temp1.Height = 90 - ((90 * (int)float.Parse(statusReadings[11].ToString())) / int.Parse(temp1High));
                                             temp1pic.BackColor = Color.Yellow;
                                         }
                                         // Remove then Add replaces the stored state, whereas Add alone
@@ -182,13 +182,13 @@ namespace WindowsFormsApplication2
                                         eventtemp.Add(devid, "lower");
                                     }
                                 }
-                                if (float.Parse(getsensor[11].ToString()) > int.Parse(temp1max))
+                                if (float.Parse(statusReadings[11].ToString()) > int.Parse(temp1High))
                                 {
                                     if (eventtemp[devid] != "upper")
                                     {
                                         if (devid == deviceid)
                                         {
-                                            temp1.Height = 90 - ((90 * (int)float.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
+                                            temp1.Height = 90 - ((90 * (int)float.Parse(statusReadings[11].ToString())) / int.Parse(temp1High));
                                             temp1pic.BackColor = Color.Yellow;
                                         }
                                         eventtemp.Remove(devid);
@@ -202,7 +202,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        temp1.Height = 90 - ((90 * (int)float.Parse(getsensor[11].ToString())) / int.Parse(temp1max));
+                                        temp1.Height = 90 - ((90 * (int)float.Parse(statusReadings[11].ToString())) / int.Parse(temp1High));
                                         temp1pic.BackColor = Color.Green;
                                     }
                                     eventtemp.Remove(devid);
@@ -210,29 +210,29 @@ namespace WindowsFormsApplication2
                                 }
 
                             }
-                            if (float.Parse(getsensor[12].ToString()) < int.Parse(Humidity1min) || float.Parse(getsensor[12].ToString()) > int.Parse(Humidity1max))
+                            if (float.Parse(statusReadings[12].ToString()) < int.Parse(humidity1Low) || float.Parse(statusReadings[12].ToString()) > int.Parse(humidity1High))
                             {
 
-                                if (float.Parse(getsensor[12].ToString()) < int.Parse(Humidity1min))
+                                if (float.Parse(statusReadings[12].ToString()) < int.Parse(humidity1Low))
                                 {
                                     if (eventhumidity[devid] != "lower")
                                     {
                                         if (devid == deviceid)
                                         {
-                                            Humidity1.Height = 90 - ((90 * (int)float.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
+                                            Humidity1.Height = 90 - ((90 * (int)float.Parse(statusReadings[12].ToString())) / int.Parse(humidity1High));
                                             humiditi1pic.BackColor = Color.Yellow;
                                         }
                                         eventhumidity.Remove(devid);
                                         eventhumidity.Add(devid, "lower");
                                     }
                                 }
-                                if (float.Parse(getsensor[12].ToString()) > int.Parse(Humidity1max))
+                                if (float.Parse(statusReadings[12].ToString()) > int.Parse(humidity1High))
                                 {
                                     if (eventhumidity[devid] != "upper")
                                     {
                                         if (devid == deviceid)
                                         {
-                                            Humidity1.Height = 90 - ((90 * (int)float.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
+                                            Humidity1.Height = 90 - ((90 * (int)float.Parse(statusReadings[12].ToString())) / int.Parse(humidity1High));
                                             humiditi1pic.BackColor = Color.Yellow;
                                         }
                                         eventhumidity.Remove(devid);
@@ -246,7 +246,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        Humidity1.Height = 90 - ((90 * (int)float.Parse(getsensor[12].ToString())) / int.Parse(Humidity1max));
+                                        Humidity1.Height = 90 - ((90 * (int)float.Parse(statusReadings[12].ToString())) / int.Parse(humidity1High));
                                         humiditi1pic.BackColor = Color.Green;
                                     }
                                     eventhumidity.Remove(devid);
@@ -259,31 +259,31 @@ namespace WindowsFormsApplication2
                     // humidity reading of "0" skips it.
                     Invoke((MethodInvoker)delegate
                     {
-                        if (maintempext != "N/A" && maintempext != "0" && maintempext != "iperror" && maintemp != "N/A" && maintemp != "iperror" && Temp2min != "N/A" && Temp2min != "iperror" && Temp2max != "N/A" && Temp2max != "iperror" && Humidity2min != "N/A" && Humidity2min != "iperror" && Humidity2max != "N/A" && Humidity2max != "iperror")
+                        if (sensor2Humidity != "N/A" && sensor2Humidity != "0" && sensor2Humidity != "iperror" && sensor2Temp != "N/A" && sensor2Temp != "iperror" && temp2Low != "N/A" && temp2Low != "iperror" && temp2High != "N/A" && temp2High != "iperror" && humidity2Low != "N/A" && humidity2Low != "iperror" && humidity2High != "N/A" && humidity2High != "iperror")
                         {
-                            if (float.Parse(maintemp) < int.Parse(Temp2min) || float.Parse(maintemp) > int.Parse(Temp2max))
+                            if (float.Parse(sensor2Temp) < int.Parse(temp2Low) || float.Parse(sensor2Temp) > int.Parse(temp2High))
                             {
-                                if (float.Parse(maintemp) < int.Parse(Temp2min))
+                                if (float.Parse(sensor2Temp) < int.Parse(temp2Low))
                                 {
 
                                     if (eventtemp2[devid] != "lower")
                                     {
                                         if (devid == deviceid)
                                         {
-                                            temp2.Height = 90 - ((90 * (int)float.Parse(maintemp)) / int.Parse(Temp2max));
+                                            temp2.Height = 90 - ((90 * (int)float.Parse(sensor2Temp)) / int.Parse(temp2High));
                                             temp2pic.BackColor = Color.Yellow;
                                         }
                                         eventtemp2.Remove(devid);
                                         eventtemp2.Add(devid, "lower");
                                     }
                                 }
-                                if (float.Parse(maintemp) > int.Parse(Temp2max))
+                                if (float.Parse(sensor2Temp) > int.Parse(temp2High))
                                 {
                                     if (eventtemp2[devid] != "upper")
                                     {
                                         if (devid == deviceid)
                                         {
-                                            temp2.Height = 90 - ((90 * (int)float.Parse(maintemp)) / int.Parse(Temp2max));
+                                            temp2.Height = 90 - ((90 * (int)float.Parse(sensor2Temp)) / int.Parse(temp2High));
                                             temp2pic.BackColor = Color.Yellow;
                                         }
                                         eventtemp2.Remove(devid);  
@@ -297,35 +297,35 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        temp2.Height = 90 - ((90 * (int)float.Parse(maintemp)) / int.Parse(Temp2max));
+                                        temp2.Height = 90 - ((90 * (int)float.Parse(sensor2Temp)) / int.Parse(temp2High));
                                         temp2pic.BackColor = Color.Green;
                                     }
                                     eventtemp2.Remove(devid);
                                     eventtemp2.Add(devid, "normal"); 
                                 }
                              }
-                            if (float.Parse(maintempext) < int.Parse(Humidity2min) || float.Parse(maintempext) > int.Parse(Humidity2max))
+                            if (float.Parse(sensor2Humidity) < int.Parse(humidity2Low) || float.Parse(sensor2Humidity) > int.Parse(humidity2High))
                             {
-                                if (float.Parse(maintempext) < int.Parse(Humidity2min))
+                                if (float.Parse(sensor2Humidity) < int.Parse(humidity2Low))
                                 {
                                     if (eventhumidity2[devid] != "lower")
                                     {
                                         if (devid == deviceid)
                                         {
-                                            Humidity2.Height = 90 - ((90 * (int)float.Parse(maintempext)) / int.Parse(Humidity2max));
+                                            Humidity2.Height = 90 - ((90 * (int)float.Parse(sensor2Humidity)) / int.Parse(humidity2High));
                                             humiditi2pic.BackColor = Color.Yellow;
                                         }
                                         eventhumidity2.Remove(devid);
                                         eventhumidity2.Add(devid, "lower");
                                     }
                                 }
-                                if (float.Parse(maintempext) > int.Parse(Humidity2max))
+                                if (float.Parse(sensor2Humidity) > int.Parse(humidity2High))
                                 {
                                     if (eventhumidity2[devid] != "upper")
                                     {
                                         if (devid == deviceid)
                                         {
-                                            Humidity2.Height = 90 - ((90 * (int)float.Parse(maintempext)) / int.Parse(Humidity2max));
+                                            Humidity2.Height = 90 - ((90 * (int)float.Parse(sensor2Humidity)) / int.Parse(humidity2High));
                                             humiditi2pic.BackColor = Color.Yellow;
                                         }
                                         eventhumidity2.Remove(devid);
@@ -339,7 +339,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        Humidity2.Height = 90 - ((90 * (int)float.Parse(maintempext)) / int.Parse(Humidity2max));
+                                        Humidity2.Height = 90 - ((90 * (int)float.Parse(sensor2Humidity)) / int.Parse(humidity2High));
                                         humiditi2pic.BackColor = Color.Green;
                                     }
                                     eventhumidity2.Remove(devid);
@@ -353,30 +353,30 @@ namespace WindowsFormsApplication2
                     // when both pass, these readings decide the stored state.
                     Invoke((MethodInvoker)delegate
                     {
-                        if (getsensor[6].ToString() != "N/A" && getsensor[6].ToString() != "iperror" && getsensor[7].ToString() != "0" && getsensor[7].ToString() != "N/A" && getsensor[7].ToString() != "iperror" && Temp2min != "N/A" && Temp2min != "iperror" && Temp2max != "N/A" && Temp2max != "iperror" && Humidity2min != "N/A" && Humidity2min != "iperror" && Humidity2max != "N/A" && Humidity2max != "iperror")
+                        if (statusReadings[6].ToString() != "N/A" && statusReadings[6].ToString() != "iperror" && statusReadings[7].ToString() != "0" && statusReadings[7].ToString() != "N/A" && statusReadings[7].ToString() != "iperror" && temp2Low != "N/A" && temp2Low != "iperror" && temp2High != "N/A" && temp2High != "iperror" && humidity2Low != "N/A" && humidity2Low != "iperror" && humidity2High != "N/A" && humidity2High != "iperror")
                         {
-                            if (float.Parse(getsensor[6].ToString()) < int.Parse(Temp2min) || float.Parse(getsensor[6].ToString()) > int.Parse(Temp2max))
+                            if (float.Parse(statusReadings[6].ToString()) < int.Parse(temp2Low) || float.Parse(statusReadings[6].ToString()) > int.Parse(temp2High))
                             {
-                                if (float.Parse(getsensor[6].ToString()) < int.Parse(Temp2min))
+                                if (float.Parse(statusReadings[6].ToString()) < int.Parse(temp2Low))
                                 {
                                     if (eventtemp2[devid] != "lower")
                                     {
                                         if (devid == deviceid)
                                         {
-                                            temp2.Height = 90 - ((90 * (int)float.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
+                                            temp2.Height = 90 - ((90 * (int)float.Parse(statusReadings[6].ToString())) / int.Parse(temp2High));
                                             temp2pic.BackColor = Color.Yellow;
                                         }
                                         eventtemp2.Remove(devid);
                                         eventtemp2.Add(devid, "lower");
                                     }
                                 }
-                                if (float.Parse(getsensor[6].ToString()) > int.Parse(Temp2max))
+                                if (float.Parse(statusReadings[6].ToString()) > int.Parse(temp2High))
                                 {
                                     if (eventtemp2[devid] != "upper")
                                     {
                                         if (devid == deviceid)
                                         {
-                                            temp2.Height = 90 - ((90 * (int)float.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
+                                            temp2.Height = 90 - ((90 * (int)float.Parse(statusReadings[6].ToString())) / int.Parse(temp2High));
                                             temp2pic.BackColor = Color.Yellow;
                                         }
                                         eventtemp2.Remove(devid);
@@ -390,35 +390,35 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        temp2.Height = 90 - ((90 * (int)float.Parse(getsensor[6].ToString())) / int.Parse(Temp2max));
+                                        temp2.Height = 90 - ((90 * (int)float.Parse(statusReadings[6].ToString())) / int.Parse(temp2High));
                                         temp2pic.BackColor = Color.Green;
                                     }
                                     eventtemp2.Remove(devid);
                                     eventtemp2.Add(devid, "normal");
                                 }
                             }
-                            if (float.Parse(getsensor[7].ToString()) < int.Parse(Humidity2min) || float.Parse(getsensor[7].ToString()) > int.Parse(Humidity2max))
+                            if (float.Parse(statusReadings[7].ToString()) < int.Parse(humidity2Low) || float.Parse(statusReadings[7].ToString()) > int.Parse(humidity2High))
                             {
-                                if (float.Parse(getsensor[7].ToString()) < int.Parse(Humidity2min))
+                                if (float.Parse(statusReadings[7].ToString()) < int.Parse(humidity2Low))
                                 {
                                     if (eventhumidity2[devid] != "lower")
                                     {
                                         if (devid == deviceid)
                                         {
-                                            Humidity2.Height = 90 - ((90 * (int)float.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
+                                            Humidity2.Height = 90 - ((90 * (int)float.Parse(statusReadings[7].ToString())) / int.Parse(humidity2High));
                                             humiditi2pic.BackColor = Color.Yellow;
                                         }
                                         eventhumidity2.Remove(devid);
                                         eventhumidity2.Add(devid, "lower");
                                     }
                                 }
-                                if (float.Parse(getsensor[7].ToString()) > int.Parse(Humidity2max))
+                                if (float.Parse(statusReadings[7].ToString()) > int.Parse(humidity2High))
                                 {
                                     if (eventhumidity2[devid] != "upper")
                                     {
                                         if (devid == deviceid)
                                         {
-                                            Humidity2.Height = 90 - ((90 * (int)float.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
+                                            Humidity2.Height = 90 - ((90 * (int)float.Parse(statusReadings[7].ToString())) / int.Parse(humidity2High));
                                             humiditi2pic.BackColor = Color.Yellow;
                                         }
                                         eventhumidity2.Remove(devid);
@@ -432,7 +432,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        Humidity2.Height = 90 - ((90 * (int)float.Parse(getsensor[7].ToString())) / int.Parse(Humidity2max));
+                                        Humidity2.Height = 90 - ((90 * (int)float.Parse(statusReadings[7].ToString())) / int.Parse(humidity2High));
                                         humiditi2pic.BackColor = Color.Green;
                                     }
                                     eventhumidity2.Remove(devid);
@@ -443,34 +443,34 @@ namespace WindowsFormsApplication2
                     });
 
                     // The first comma-separated field of this reply is the branch count.
-                    string NumberOfBranch = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", devid);
-                    float TotalCurrent = 0;
+                    string outletCountText = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", devid);
+                    float outletCurrentTotal = 0;
                     int criticaldevice = 0;
                     int overloaddevice = 0;
                     int warningdevice = 0;
                     int normaldevice = 0;
-                    if (NumberOfBranch != "N/A" && NumberOfBranch != "iperror")
+                    if (outletCountText != "N/A" && outletCountText != "iperror")
                     {
                         // The branch currents come back as one comma list in branch order.
-                        string[] snr = NumberOfBranch.Split(',');
-                        int num = int.Parse(snr[0]);
+                        string[] outletCountFields = outletCountText.Split(',');
+                        int outletCount = int.Parse(outletCountFields[0]);
                         // Entries that are never filled (read as "N/A" or "iperror", or missing from a
-                        // list shorter than num) stay 0 and therefore classify as normal below.
-                        int[] currentvalue = new int[num];
-                        string[] getcurrent = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", devid).Split(',');
+                        // list shorter than outletCount) stay 0 and therefore classify as normal below.
+                        int[] rawOutletCurrents = new int[outletCount];
+                        string[] outletCurrents = pduadd(".1.3.6.1.4.1.17420.1.2.6.0", devid).Split(',');
 
-                        // Starting at 5 only shifts the index, so i - 5 walks entries 0 to num-1.
-                        // Currents are in tenths: readings 123 and 45 add 16.8 to TotalCurrent.
-                        // Negative values are kept in currentvalue but not added to the total.
-                        for (int i = 5; i <= (num + 4); i++)
+                        // Starting at 5 only shifts the index, so i - 5 walks entries 0 to outletCount-1.
+                        // Currents are in tenths: readings 123 and 45 add 16.8 to outletCurrentTotal.
+                        // Negative values are kept in rawOutletCurrents but not added to the total.
+                        for (int i = 5; i <= (outletCount + 4); i++)
                         {
-                            if (i - 5 < getcurrent.Length && getcurrent[i - 5].ToString() != "N/A" && getcurrent[i - 5].ToString() != "iperror")
+                            if (i - 5 < outletCurrents.Length && outletCurrents[i - 5].ToString() != "N/A" && outletCurrents[i - 5].ToString() != "iperror")
                             {
-                                currentvalue[i - 5] = int.Parse(getcurrent[i - 5].ToString());
-                                float TotalCurrent2 = float.Parse(getcurrent[i - 5].ToString());
-                                if (TotalCurrent2 > 0)
+                                rawOutletCurrents[i - 5] = int.Parse(outletCurrents[i - 5].ToString());
+                                float outletCurrent = float.Parse(outletCurrents[i - 5].ToString());
+                                if (outletCurrent > 0)
                                 {
-                                    TotalCurrent += TotalCurrent2 / 10;
+                                    outletCurrentTotal += outletCurrent / 10;
                                 }
                             }
                         }
@@ -478,30 +478,30 @@ namespace WindowsFormsApplication2
                         overloaddevice = 0;
                         warningdevice = 0;
                         normaldevice = 0;
-                        for (int i = 0; i < num; i++)
+                        for (int i = 0; i < outletCount; i++)
                         {
                             // Each branch has its own limit objects, addressed by branch number i
                             // + 1.
-                            string branchlowvalue = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1) + ".15.0", devid);
-                            string branchhighvalue = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1) + ".16.0", devid);
+                            string outletWarningLimit = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1) + ".15.0", devid);
+                            string outletAlarmLimit = pduadd(".1.3.6.1.4.1.17420.1.2.9." + (i + 1) + ".16.0", devid);
                             Invoke((MethodInvoker)delegate
                             {
-                                if (currentvalue[i].ToString() != "N/A" && currentvalue[i].ToString() != "iperror" && branchlowvalue != "N/A" && branchhighvalue != "N/A" && branchlowvalue != "iperror" && branchhighvalue != "iperror")
+                                if (rawOutletCurrents[i].ToString() != "N/A" && rawOutletCurrents[i].ToString() != "iperror" && outletWarningLimit != "N/A" && outletAlarmLimit != "N/A" && outletWarningLimit != "iperror" && outletAlarmLimit != "iperror")
                                 {
                                     // Branches are classified in this order: a negative current is
                                     // critical, above the high limit is overload, above the low limit
                                     // is warning, and anything else is normal. Child i of each of the
                                     // unit's two tree nodes and row i of dataGridView1 stand for
                                     // branch i.
-                                    if (currentvalue[i] < 0)
+                                    if (rawOutletCurrents[i] < 0)
                                     {
                                         criticaldevice += 1;
                                         // Tree image indices used throughout: 0 normal, 1 unreachable,
                                         // 2 warning, 3 overload or critical.
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 3;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 3;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 3;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 3;
+                                        treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].Nodes[i].ImageIndex = 3;
+                                        treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].Nodes[i].SelectedImageIndex = 3;
+                                        treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].Nodes[i].ImageIndex = 3;
+                                        treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].Nodes[i].SelectedImageIndex = 3;
                                         if (devid == deviceid)
                                         {
                                             dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Red;
@@ -510,33 +510,33 @@ namespace WindowsFormsApplication2
                                         }
 
                                     }
-                                    else if (currentvalue[i] > int.Parse(branchhighvalue))
+                                    else if (rawOutletCurrents[i] > int.Parse(outletAlarmLimit))
                                     {
                                         overloaddevice += 1;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 3;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 3;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 3;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 3;
+                                        treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].Nodes[i].ImageIndex = 3;
+                                        treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].Nodes[i].SelectedImageIndex = 3;
+                                        treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].Nodes[i].ImageIndex = 3;
+                                        treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].Nodes[i].SelectedImageIndex = 3;
                                         if (devid == deviceid)
                                         {
                                             dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Red;
                                             dataGridView1.Rows[i].Cells[2].Value = "Overload";
                                         }
                                     }
-                                    else if (currentvalue[i] > int.Parse(branchlowvalue))
+                                    else if (rawOutletCurrents[i] > int.Parse(outletWarningLimit))
                                     {
                                         warningdevice += 1;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 2;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 2;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 2;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 2;
+                                        treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].Nodes[i].ImageIndex = 2;
+                                        treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].Nodes[i].SelectedImageIndex = 2;
+                                        treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].Nodes[i].ImageIndex = 2;
+                                        treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].Nodes[i].SelectedImageIndex = 2;
                                         if (devid == deviceid)
                                         {
                                             dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.Orange;
                                             dataGridView1.Rows[i].Cells[2].Value = "Warning";
                                         }
                                     }
-                                    else if (currentvalue[i] <= int.Parse(branchlowvalue))
+                                    else if (rawOutletCurrents[i] <= int.Parse(outletWarningLimit))
                                     {
                                         // A normal branch is repainted, and counted in normaldevice,
                                         // only while the unit's stored branch state is not yet
@@ -544,10 +544,10 @@ namespace WindowsFormsApplication2
                                         if (eventpercurrent[devid] != "normal")
                                         {
                                             normaldevice += 1;
-                                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].ImageIndex = 0;
-                                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i].SelectedImageIndex = 0;
-                                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].ImageIndex = 0;
-                                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i].SelectedImageIndex = 0;
+                                            treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].Nodes[i].ImageIndex = 0;
+                                            treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].Nodes[i].SelectedImageIndex = 0;
+                                            treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].Nodes[i].ImageIndex = 0;
+                                            treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].Nodes[i].SelectedImageIndex = 0;
                                             if (devid == deviceid)
                                             {
                                                 dataGridView1.Rows[i].DefaultCellStyle.BackColor = Color.White;
@@ -587,7 +587,7 @@ namespace WindowsFormsApplication2
                                 eventpercurrent.Add(devid, "warning");
                             }
                         }
-                        else if (normaldevice == num)
+                        else if (normaldevice == outletCount)
                         {
                             if (eventpercurrent[devid] != "normal")
                             {
@@ -598,28 +598,28 @@ namespace WindowsFormsApplication2
                     }
                     // The limit slots 0 to 5 are scaled down by ten with integer division, so "165"
                     // becomes "16"; 6 and 7 are sensor readings. Slots that were not read stay "N/A".
-                    string[] powerdetectvalue = new string[8];
+                    string[] phaseLimits = new string[8];
                     for (int i = 0; i <= 5; i++)
                     {
-                        powerdetectvalue[i] = "N/A";
-                        if (getsensor[i].ToString() != "N/A" && getsensor[i].ToString() != "iperror")
+                        phaseLimits[i] = "N/A";
+                        if (statusReadings[i].ToString() != "N/A" && statusReadings[i].ToString() != "iperror")
                         {
-                            powerdetectvalue[i] = (int.Parse(getsensor[i].ToString()) / 10).ToString();
+                            phaseLimits[i] = (int.Parse(statusReadings[i].ToString()) / 10).ToString();
                         }
                     }
                     // Phase 1 uses its own limits when they were read. Otherwise it uses the
                     // separate total-current limits, and failing those, the trunk limits against
                     // the summed branch current.
-                    if (getsensor[8].ToString() != "N/A" && getsensor[8].ToString() != "iperror")
+                    if (statusReadings[8].ToString() != "N/A" && statusReadings[8].ToString() != "iperror")
                     {
-                        if (powerdetectvalue[0] != "N/A" && powerdetectvalue[0] != "iperror" && powerdetectvalue[1] != "N/A")
+                        if (phaseLimits[0] != "N/A" && phaseLimits[0] != "iperror" && phaseLimits[1] != "N/A")
                         {
                             // Limits are scaled back up by 100 after the cut by ten. A limit slot
                             // of 165 gives 16 and a threshold of 1600, so its last digit is
                             // dropped.
                             Invoke((MethodInvoker)delegate
                             {
-                                if (float.Parse(getsensor[8].ToString()) > ((int.Parse(powerdetectvalue[1]) * 100)))
+                                if (float.Parse(statusReadings[8].ToString()) > ((int.Parse(phaseLimits[1]) * 100)))
                                 {
                                     if (eventcurrent[devid] != "overload")
                                     {
@@ -627,7 +627,7 @@ namespace WindowsFormsApplication2
                                         {
                                             // For example, a reading of 800 against an overload slot
                                             // of 16 gives 85 - (68000/16)/100 = 85 - 42 = 43.
-                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(powerdetectvalue[1]) / 100);
+                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(statusReadings[8].ToString())) / int.Parse(phaseLimits[1]) / 100);
                                             pictureBox10.BackColor = Color.Red;
                                         }
                                         eventcurrent.Remove(devid);
@@ -635,13 +635,13 @@ namespace WindowsFormsApplication2
                                     }
 
                                 }
-                                else if (float.Parse(getsensor[8].ToString()) > (int.Parse(powerdetectvalue[0]) * 100))
+                                else if (float.Parse(statusReadings[8].ToString()) > (int.Parse(phaseLimits[0]) * 100))
                                 {
                                     if (eventcurrent[devid] != "warning")
                                     {
                                         if (devid == deviceid)
                                         {
-                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(powerdetectvalue[1]) / 100);
+                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(statusReadings[8].ToString())) / int.Parse(phaseLimits[1]) / 100);
                                             pictureBox10.BackColor = Color.Yellow;
                                         }
                                         eventcurrent.Remove(devid);
@@ -655,7 +655,7 @@ namespace WindowsFormsApplication2
                                     {
                                         if (devid == deviceid)
                                         {
-                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(powerdetectvalue[1]) / 100);
+                                            TotalCurrent1image.Height = 85 - ((85 * int.Parse(statusReadings[8].ToString())) / int.Parse(phaseLimits[1]) / 100);
                                             pictureBox10.BackColor = Color.Green;
                                         }
                                         eventcurrent.Remove(devid);
@@ -668,34 +668,34 @@ namespace WindowsFormsApplication2
                         }
                         else
                         {
-                            string currentwarningvalue = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.10.0", devid);
-                            string currentoverloadvalue = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.10.0", devid);
+                            string deviceWarningLimit = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.10.0", devid);
+                            string deviceAlarmLimit = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.10.0", devid);
                             Invoke((MethodInvoker)delegate
                             {
-                                if (currentoverloadvalue != "N/A" && currentoverloadvalue != "iperror" && currentwarningvalue != "N/A" && currentwarningvalue != "iperror")
+                                if (deviceAlarmLimit != "N/A" && deviceAlarmLimit != "iperror" && deviceWarningLimit != "N/A" && deviceWarningLimit != "iperror")
                                 {
                                     // These limits are in whole units and the reading is in tenths, so
                                     // a limit of 16 trips above 160.
-                                    if (int.Parse(getsensor[8].ToString()) > int.Parse(currentoverloadvalue) * 10)
+                                    if (int.Parse(statusReadings[8].ToString()) > int.Parse(deviceAlarmLimit) * 10)
                                     {
                                         if (eventcurrent[devid] != "overload")
                                         {
                                             if (devid == deviceid)
                                             {
-                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue) / 10);
+                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(statusReadings[8].ToString())) / int.Parse(deviceAlarmLimit) / 10);
                                                 pictureBox10.BackColor = Color.Red;
                                             }
                                             eventcurrent.Remove(devid);
                                             eventcurrent.Add(devid, "overload");
                                         }
                                     }
-                                    else if (int.Parse(getsensor[8].ToString()) > int.Parse(currentwarningvalue) * 10)
+                                    else if (int.Parse(statusReadings[8].ToString()) > int.Parse(deviceWarningLimit) * 10)
                                     {
                                         if (eventcurrent[devid] != "warning")
                                         {
                                             if (devid == deviceid)
                                             {
-                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue) / 10);
+                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(statusReadings[8].ToString())) / int.Parse(deviceAlarmLimit) / 10);
                                                 pictureBox10.BackColor = Color.Yellow;
                                             }
                                             eventcurrent.Remove(devid);
@@ -708,7 +708,7 @@ namespace WindowsFormsApplication2
                                         {
                                             if (devid == deviceid)
                                             {
-                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(getsensor[8].ToString())) / int.Parse(currentoverloadvalue) / 10);
+                                                TotalCurrent1image.Height = 85 - ((85 * int.Parse(statusReadings[8].ToString())) / int.Parse(deviceAlarmLimit) / 10);
                                                 pictureBox10.BackColor = Color.Green;
                                             }
                                             eventcurrent.Remove(devid);
@@ -716,31 +716,31 @@ namespace WindowsFormsApplication2
                                         }
                                     }
                                 }
-                                else if (trunkcurrentmin != "N/A" && trunkcurrentmin != "iperror" && trunkcurrentmax != "N/A" && trunkcurrentmax != "iperror")
+                                else if (outlet1WarningLimit != "N/A" && outlet1WarningLimit != "iperror" && outlet1AlarmLimit != "N/A" && outlet1AlarmLimit != "iperror")
                                 {
                                     // The summed branch current is scaled back by ten before the
                                     // comparison. A total of 16.8 becomes 168 and is compared directly
                                     // with the trunk limits.
-                                    if (TotalCurrent * 10 > int.Parse(trunkcurrentmax))
+                                    if (outletCurrentTotal * 10 > int.Parse(outlet1AlarmLimit))
                                     {
                                         if (eventcurrent[devid] != "overload")
                                         {
                                             if (devid == deviceid)
                                             {
-                                                TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(TotalCurrent * 10)) / int.Parse(trunkcurrentmax));
+                                                TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(outletCurrentTotal * 10)) / int.Parse(outlet1AlarmLimit));
                                                 pictureBox10.BackColor = Color.Red;
                                             }
                                             eventcurrent.Remove(devid);
                                             eventcurrent.Add(devid, "overload");
                                         }
                                     }
-                                    else if (TotalCurrent * 10 > int.Parse(trunkcurrentmin))
+                                    else if (outletCurrentTotal * 10 > int.Parse(outlet1WarningLimit))
                                     {
                                         if (eventcurrent[devid] != "warning")
                                         {
                                             if (devid == deviceid)
                                             {
-                                                TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(TotalCurrent * 10)) / int.Parse(trunkcurrentmax));
+                                                TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(outletCurrentTotal * 10)) / int.Parse(outlet1AlarmLimit));
                                                 pictureBox10.BackColor = Color.Yellow;
                                             }
                                             eventcurrent.Remove(devid);
@@ -753,7 +753,7 @@ namespace WindowsFormsApplication2
                                         {
                                             if (devid == deviceid)
                                             {
-                                                TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(TotalCurrent * 10)) / int.Parse(trunkcurrentmax));
+                                                TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(outletCurrentTotal * 10)) / int.Parse(outlet1AlarmLimit));
                                                 pictureBox10.BackColor = Color.Green;
                                             }
                                             eventcurrent.Remove(devid);
@@ -764,32 +764,32 @@ namespace WindowsFormsApplication2
                             });
                         }
                     }
-                    else if (trunkcurrentmin != "N/A" && trunkcurrentmin != "iperror" && trunkcurrentmax != "N/A" && trunkcurrentmax != "iperror")
+                    else if (outlet1WarningLimit != "N/A" && outlet1WarningLimit != "iperror" && outlet1AlarmLimit != "N/A" && outlet1AlarmLimit != "iperror")
                     {
                         // When the phase 1 reading is missing, the unit's current state comes from
                         // the summed branch current against the trunk limits.
                         Invoke((MethodInvoker)delegate
                         {
-                            if (TotalCurrent * 10 > int.Parse(trunkcurrentmax))
+                            if (outletCurrentTotal * 10 > int.Parse(outlet1AlarmLimit))
                             {
                                 if (eventcurrent[devid] != "overload")
                                 {
                                     if (devid == deviceid)
                                     {
-                                        TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(TotalCurrent * 10)) / int.Parse(trunkcurrentmax));
+                                        TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(outletCurrentTotal * 10)) / int.Parse(outlet1AlarmLimit));
                                         pictureBox10.BackColor = Color.Red;
                                     }
                                     eventcurrent.Remove(devid);
                                     eventcurrent.Add(devid, "overload");
                                 }
                             }
-                            else if (TotalCurrent * 10 > int.Parse(trunkcurrentmin))
+                            else if (outletCurrentTotal * 10 > int.Parse(outlet1WarningLimit))
                             {
                                 if (eventcurrent[devid] != "warning")
                                 {
                                     if (devid == deviceid)
                                     {
-                                        TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(TotalCurrent * 10)) / int.Parse(trunkcurrentmax));
+                                        TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(outletCurrentTotal * 10)) / int.Parse(outlet1AlarmLimit));
                                         pictureBox10.BackColor = Color.Yellow;
                                     }
                                     eventcurrent.Remove(devid);
@@ -802,7 +802,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(TotalCurrent * 10)) / int.Parse(trunkcurrentmax));
+                                        TotalCurrent1image.Height = 85 - ((85 * (int)Math.Round(outletCurrentTotal * 10)) / int.Parse(outlet1AlarmLimit));
                                         pictureBox10.BackColor = Color.Green;
                                     }
                                     eventcurrent.Remove(devid);
@@ -817,28 +817,28 @@ namespace WindowsFormsApplication2
                     // state, and a normal later phase replaces an earlier overload.
                     Invoke((MethodInvoker)delegate
                     {
-                        if (getsensor[9].ToString() != "N/A" && getsensor[9].ToString() != "iperror" && powerdetectvalue[2] != "N/A" && powerdetectvalue[3] != "N/A")
+                        if (statusReadings[9].ToString() != "N/A" && statusReadings[9].ToString() != "iperror" && phaseLimits[2] != "N/A" && phaseLimits[3] != "N/A")
                         {
-                            if (float.Parse(getsensor[9].ToString()) > ((int.Parse(powerdetectvalue[3]) * 100)))
+                            if (float.Parse(statusReadings[9].ToString()) > ((int.Parse(phaseLimits[3]) * 100)))
                             {
                                 if (eventcurrent[devid] != "overload")
                                 {
                                     if (devid == deviceid)
                                     {
-                                        TotalCurrent2image.Height = 85 - ((85 * int.Parse(getsensor[9].ToString())) / int.Parse(powerdetectvalue[3]) / 100);
+                                        TotalCurrent2image.Height = 85 - ((85 * int.Parse(statusReadings[9].ToString())) / int.Parse(phaseLimits[3]) / 100);
                                         pictureBox11.BackColor = Color.Red;
                                     }
                                     eventcurrent.Remove(devid);
                                     eventcurrent.Add(devid, "overload");
                                 }
                             }
-                            else if (float.Parse(getsensor[9].ToString()) > (int.Parse(powerdetectvalue[2]) * 100))
+                            else if (float.Parse(statusReadings[9].ToString()) > (int.Parse(phaseLimits[2]) * 100))
                             {
                                 if (eventcurrent[devid] != "warning")
                                 {
                                     if (devid == deviceid)
                                     {
-                                        TotalCurrent2image.Height = 85 - ((85 * int.Parse(getsensor[9].ToString())) / int.Parse(powerdetectvalue[3]) / 100);
+                                        TotalCurrent2image.Height = 85 - ((85 * int.Parse(statusReadings[9].ToString())) / int.Parse(phaseLimits[3]) / 100);
                                         pictureBox11.BackColor = Color.Yellow;
                                     }
                                     eventcurrent.Remove(devid);
@@ -851,7 +851,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        TotalCurrent2image.Height = 85 - ((85 * int.Parse(getsensor[9].ToString())) / int.Parse(powerdetectvalue[3]) / 100);
+                                        TotalCurrent2image.Height = 85 - ((85 * int.Parse(statusReadings[9].ToString())) / int.Parse(phaseLimits[3]) / 100);
                                         pictureBox11.BackColor = Color.Green;
                                     }
                                     eventcurrent.Remove(devid);
@@ -862,28 +862,28 @@ namespace WindowsFormsApplication2
                     });
                     Invoke((MethodInvoker)delegate
                     {
-                        if (getsensor[10].ToString() != "N/A" && getsensor[10].ToString() != "iperror" && powerdetectvalue[4] != "N/A" && powerdetectvalue[5] != "N/A")
+                        if (statusReadings[10].ToString() != "N/A" && statusReadings[10].ToString() != "iperror" && phaseLimits[4] != "N/A" && phaseLimits[5] != "N/A")
                         {
-                            if (float.Parse(getsensor[10].ToString()) > ((int.Parse(powerdetectvalue[5]) * 100)))
+                            if (float.Parse(statusReadings[10].ToString()) > ((int.Parse(phaseLimits[5]) * 100)))
                             {
                                 if (eventcurrent[devid] != "overload")
                                 {
                                     if (devid == deviceid)
                                     {
-                                        TotalCurrent3image.Height = 85 - ((85 * int.Parse(getsensor[10].ToString())) / int.Parse(powerdetectvalue[5]) / 100);
+                                        TotalCurrent3image.Height = 85 - ((85 * int.Parse(statusReadings[10].ToString())) / int.Parse(phaseLimits[5]) / 100);
                                         pictureBox12.BackColor = Color.Red;
                                     }
                                     eventcurrent.Remove(devid);
                                     eventcurrent.Add(devid, "overload");
                                 }
                             }
-                            else if (float.Parse(getsensor[10].ToString()) > (int.Parse(powerdetectvalue[4]) * 100))
+                            else if (float.Parse(statusReadings[10].ToString()) > (int.Parse(phaseLimits[4]) * 100))
                             {
                                 if (eventcurrent[devid] != "warning")
                                 {
                                     if (devid == deviceid)
                                     {
-                                        TotalCurrent3image.Height = 85 - ((85 * int.Parse(getsensor[10].ToString())) / int.Parse(powerdetectvalue[5]) / 100);
+                                        TotalCurrent3image.Height = 85 - ((85 * int.Parse(statusReadings[10].ToString())) / int.Parse(phaseLimits[5]) / 100);
                                         pictureBox12.BackColor = Color.Yellow;
                                     }
                                     eventcurrent.Remove(devid);
@@ -896,7 +896,7 @@ namespace WindowsFormsApplication2
                                 {
                                     if (devid == deviceid)
                                     {
-                                        TotalCurrent3image.Height = 85 - ((85 * int.Parse(getsensor[10].ToString())) / int.Parse(powerdetectvalue[5]) / 100);
+                                        TotalCurrent3image.Height = 85 - ((85 * int.Parse(statusReadings[10].ToString())) / int.Parse(phaseLimits[5]) / 100);
                                         pictureBox12.BackColor = Color.Green;
                                     }
                                     eventcurrent.Remove(devid);
@@ -919,35 +919,35 @@ namespace WindowsFormsApplication2
                         branchcountwarning = 0;
                         for (int i = 1; i <= 12; i++)
                         {
-                            string curvalue = pduadd(".1.3.6.1.4.1.17420.2.3." + i + ".2", devid);
-                            string rackmincurrent = pduadd(".1.3.6.1.4.1.17420.2.2.10." + i, devid);
-                            string rackmaxcurrent = pduadd(".1.3.6.1.4.1.17420.2.2.11." + i, devid);
+                            string lineCurrent = pduadd(".1.3.6.1.4.1.17420.2.3." + i + ".2", devid);
+                            string lineWarningLimit = pduadd(".1.3.6.1.4.1.17420.2.2.10." + i, devid);
+                            string lineAlarmLimit = pduadd(".1.3.6.1.4.1.17420.2.2.11." + i, devid);
                             Invoke((MethodInvoker)delegate
                             {
-                                if (curvalue != "N/A" && curvalue != "iperror" && rackmincurrent != "N/A" && rackmaxcurrent != "N/A" && rackmincurrent != "iperror" && rackmaxcurrent != "iperror")
+                                if (lineCurrent != "N/A" && lineCurrent != "iperror" && lineWarningLimit != "N/A" && lineAlarmLimit != "N/A" && lineWarningLimit != "iperror" && lineAlarmLimit != "iperror")
                                 {
                                     // Readings are in tenths and limits in whole units, so 175 is 17.5
                                     // and exceeds a limit of 17.
-                                    if ((float.Parse(curvalue) / 10) > int.Parse(rackmaxcurrent))
+                                    if ((float.Parse(lineCurrent) / 10) > int.Parse(lineAlarmLimit))
                                     {
                                         branchcounterror += 1;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i-1].ImageIndex = 3;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i-1].SelectedImageIndex = 3;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i-1].ImageIndex = 3;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i-1].SelectedImageIndex = 3;
+                                        treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].Nodes[i-1].ImageIndex = 3;
+                                        treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].Nodes[i-1].SelectedImageIndex = 3;
+                                        treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].Nodes[i-1].ImageIndex = 3;
+                                        treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].Nodes[i-1].SelectedImageIndex = 3;
                                         if (devid == deviceid)
                                         {
                                             dataGridView1.Rows[i-1].DefaultCellStyle.BackColor = Color.Red;
                                             dataGridView1.Rows[i-1].Cells[8].Value = "Overload";
                                         }
                                     }
-                                    else if ((float.Parse(curvalue) / 10) > int.Parse(rackmincurrent))
+                                    else if ((float.Parse(lineCurrent) / 10) > int.Parse(lineWarningLimit))
                                     {
                                         branchcountwarning += 1;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].ImageIndex = 2;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].SelectedImageIndex = 2;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].ImageIndex = 2;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].SelectedImageIndex = 2;
+                                        treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].Nodes[i - 1].ImageIndex = 2;
+                                        treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].Nodes[i - 1].SelectedImageIndex = 2;
+                                        treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].Nodes[i - 1].ImageIndex = 2;
+                                        treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].Nodes[i - 1].SelectedImageIndex = 2;
                                         if (devid == deviceid)
                                         {
                                             dataGridView1.Rows[i - 1].DefaultCellStyle.BackColor = Color.Orange;
@@ -959,10 +959,10 @@ namespace WindowsFormsApplication2
                                         // As with branches, a normal slot is repainted and counted
                                         // only while the stored branch state is not "normal".
                                         normalbranchcount += 1;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].ImageIndex = 0;
-                                        treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].Nodes[i - 1].SelectedImageIndex = 0;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].ImageIndex = 0;
-                                        treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].Nodes[i - 1].SelectedImageIndex = 0;
+                                        treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].Nodes[i - 1].ImageIndex = 0;
+                                        treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].Nodes[i - 1].SelectedImageIndex = 0;
+                                        treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].Nodes[i - 1].ImageIndex = 0;
+                                        treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].Nodes[i - 1].SelectedImageIndex = 0;
                                         if (devid == deviceid)
                                         {
                                             dataGridView1.Rows[i - 1].DefaultCellStyle.BackColor = Color.White;
@@ -1024,13 +1024,13 @@ namespace WindowsFormsApplication2
                             // Critical and overload paint the root, the group and both unit nodes with
                             // image 3, regardless of what other units set.
                             treeView1.Nodes[0].ImageIndex = 3;
-                            treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 3;
-                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 3;
-                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 3;
+                            treeView1.Nodes[int.Parse(deviceinfos[1])].ImageIndex = 3;
+                            treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].ImageIndex = 3;
+                            treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].ImageIndex = 3;
                             treeView1.Nodes[0].SelectedImageIndex = 3;
-                            treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 3;
-                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 3;
-                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 3;
+                            treeView1.Nodes[int.Parse(deviceinfos[1])].SelectedImageIndex = 3;
+                            treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].SelectedImageIndex = 3;
+                            treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].SelectedImageIndex = 3;
                         }
                         else
                         {
@@ -1047,13 +1047,13 @@ namespace WindowsFormsApplication2
                                     }
                                 }
                                 treeView1.Nodes[0].ImageIndex = 3;
-                                treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 3;
-                                treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 3;
-                                treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 3;
+                                treeView1.Nodes[int.Parse(deviceinfos[1])].ImageIndex = 3;
+                                treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].ImageIndex = 3;
+                                treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].ImageIndex = 3;
                                 treeView1.Nodes[0].SelectedImageIndex = 3;
-                                treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 3;
-                                treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 3;
-                                treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 3;
+                                treeView1.Nodes[int.Parse(deviceinfos[1])].SelectedImageIndex = 3;
+                                treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].SelectedImageIndex = 3;
+                                treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].SelectedImageIndex = 3;
                             }
                             else if (eventpercurrent[devid] == "warning" || eventcurrent[devid] == "warning" || eventtemp[devid] == "upper" || eventtemp2[devid] == "upper" || eventtemp[devid] == "lower" || eventtemp2[devid] == "lower" || eventhumidity[devid] == "upper" || eventhumidity2[devid] == "upper" || eventhumidity[devid] == "lower" || eventhumidity2[devid] == "lower")
                             {
@@ -1070,16 +1070,16 @@ namespace WindowsFormsApplication2
                                 // The unit's own nodes show the warning. The root and group take it
                                 // only when the root does not already show 3, so one unit's warning
                                 // never downgrades another unit's overload on the root.
-                                treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 2;
-                                treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 2;
-                                treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 2;
-                                treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 2;
+                                treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].ImageIndex = 2;
+                                treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].ImageIndex = 2;
+                                treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].SelectedImageIndex = 2;
+                                treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].SelectedImageIndex = 2;
                                 if (!(treeView1.Nodes[0].ImageIndex == 3) && !(treeView1.Nodes[0].SelectedImageIndex == 3))
                                 {
                                     treeView1.Nodes[0].ImageIndex = 2;
-                                    treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 2;
+                                    treeView1.Nodes[int.Parse(deviceinfos[1])].ImageIndex = 2;
                                     treeView1.Nodes[0].SelectedImageIndex = 2;
-                                    treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 2;
+                                    treeView1.Nodes[int.Parse(deviceinfos[1])].SelectedImageIndex = 2;
                                 }
 
                             }
@@ -1100,21 +1100,21 @@ namespace WindowsFormsApplication2
                                 {
                                     // Keeps the index taken from the argument within the children of
                                     // Nodes[0].
-                                    if (treeView1.Nodes[0].Nodes.Count > int.Parse(secmail[3]))
+                                    if (treeView1.Nodes[0].Nodes.Count > int.Parse(deviceinfos[3]))
                                     {
                                         if (eventpercurrent[devid] == "warning" || eventcurrent[devid] == "warning" || eventtemp[devid] == "upper" || eventtemp2[devid] == "upper" || eventtemp[devid] == "lower" || eventtemp2[devid] == "lower" || eventhumidity[devid] == "upper" || eventhumidity2[devid] == "upper" || eventhumidity[devid] == "lower" || eventhumidity2[devid] == "lower")
                                         {
-                                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 2;
-                                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 2;
-                                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 2;
-                                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 2;
+                                            treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].ImageIndex = 2;
+                                            treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].ImageIndex = 2;
+                                            treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].SelectedImageIndex = 2;
+                                            treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].SelectedImageIndex = 2;
                                         }
                                         else
                                         {
-                                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 0;
-                                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 0;
-                                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 0;
-                                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 0;
+                                            treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].ImageIndex = 0;
+                                            treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].ImageIndex = 0;
+                                            treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].SelectedImageIndex = 0;
+                                            treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].SelectedImageIndex = 0;
                                         }
                                     }
                                 }
@@ -1143,18 +1143,18 @@ namespace WindowsFormsApplication2
 
 
                             // An unreachable unit gets image 1 on both of its nodes.
-                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].ImageIndex = 1;
-                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].ImageIndex = 1;
-                            treeView1.Nodes[0].Nodes[int.Parse(secmail[3])].SelectedImageIndex = 1;
-                            treeView1.Nodes[int.Parse(secmail[1])].Nodes[int.Parse(secmail[2])].SelectedImageIndex = 1;
+                            treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].ImageIndex = 1;
+                            treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].ImageIndex = 1;
+                            treeView1.Nodes[0].Nodes[int.Parse(deviceinfos[3])].SelectedImageIndex = 1;
+                            treeView1.Nodes[int.Parse(deviceinfos[1])].Nodes[int.Parse(deviceinfos[2])].SelectedImageIndex = 1;
                             // The root and group take image 1 only when the root is not already
                             // showing a warning or overload.
                             if (!(treeView1.Nodes[0].ImageIndex == 3) && !(treeView1.Nodes[0].ImageIndex == 2) && !(treeView1.Nodes[0].SelectedImageIndex == 3) && !(treeView1.Nodes[0].SelectedImageIndex == 2))
                             {
                                 treeView1.Nodes[0].ImageIndex = 1;
-                                treeView1.Nodes[int.Parse(secmail[1])].ImageIndex = 1;
+                                treeView1.Nodes[int.Parse(deviceinfos[1])].ImageIndex = 1;
                                 treeView1.Nodes[0].SelectedImageIndex = 1;
-                                treeView1.Nodes[int.Parse(secmail[1])].SelectedImageIndex = 1;
+                                treeView1.Nodes[int.Parse(deviceinfos[1])].SelectedImageIndex = 1;
                             }
                         });
 
