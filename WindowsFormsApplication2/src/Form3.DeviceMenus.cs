@@ -261,13 +261,13 @@ namespace WindowsFormsApplication2
         /// </summary>
         private void groupload(string ip)
         {
-            string sum = "0";
-            string devicenumber = pduadd2(".1.3.6.1.4.1.17420.1.2.5.0", ip);
-            if (devicenumber != "iperror")
+            string deviceCurrent = "0";
+            string outletCountText = pduadd2(".1.3.6.1.4.1.17420.1.2.5.0", ip);
+            if (outletCountText != "iperror")
             {
-                string[] splitip2;
-                int ipnumber;
-                string[] outipget;
+                string[] outletCountFields;
+                int outletCount;
+                string[] outletValues;
                 Pdu pdu2;
 
 
@@ -277,87 +277,87 @@ namespace WindowsFormsApplication2
                     // Only the first comma-separated field is used as the reading count. For
                     // example, "8,..." gives 8, and "N/A" none. Another non-numeric field throws
                     // FormatException.
-                    splitip2 = devicenumber.Split(',');
+                    outletCountFields = outletCountText.Split(',');
 
-                    ipnumber = splitip2[0] == "N/A" ? 0 : int.Parse(splitip2[0]);
+                    outletCount = outletCountFields[0] == "N/A" ? 0 : int.Parse(outletCountFields[0]);
 
-                    string[] splitip = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(',');//variable
+                    string[] outletCurrents = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(',');//variable
                     pdu2 = new Pdu(PduType.Get);
-                    outipget = new string[ipnumber];
-                    // Takes the first ipnumber values. A value the reply lacks, or one that reads
+                    outletValues = new string[outletCount];
+                    // Takes the first outletCount values. A value the reply lacks, or one that reads
                     // "N/A" or "iperror", counts as 0.
-                    for (int sd = 0; sd <= ipnumber - 1; sd++)
+                    for (int outlet = 0; outlet <= outletCount - 1; outlet++)
                     {
-                        outipget[sd] = sd < splitip.Length && splitip[sd] != "N/A" && splitip[sd] != "iperror" ? splitip[sd] : "0";
+                        outletValues[outlet] = outlet < outletCurrents.Length && outletCurrents[outlet] != "N/A" && outletCurrents[outlet] != "iperror" ? outletCurrents[outlet] : "0";
                     }
-                    DataGridViewRowCollection aaa = dataGridView3.Rows;
-                    sum = "0";
-                    for (int sd = 1; sd <= ipnumber; sd++)
+                    DataGridViewRowCollection rows = dataGridView3.Rows;
+                    deviceCurrent = "0";
+                    for (int outlet = 1; outlet <= outletCount; outlet++)
                     {
                         // Raw values are divided by 10, so "125" counts as 12.5. Zero and negative
                         // readings are skipped and never lower either total.
-                        if (float.Parse(outipget[sd - 1].ToString()) / 10 <= 0)
+                        if (float.Parse(outletValues[outlet - 1].ToString()) / 10 <= 0)
                         {
                         }
                         else
                         {
-                            label19.Text = (float.Parse(label19.Text) + float.Parse(outipget[sd - 1].ToString()) / 10).ToString();
+                            label19.Text = (float.Parse(label19.Text) + float.Parse(outletValues[outlet - 1].ToString()) / 10).ToString();
                             // The sum is kept as a string and re-parsed on each pass. float.Parse
                             // uses the current culture, so the decimal separator follows the
                             // locale.
-                            sum = (float.Parse(sum) + float.Parse(outipget[sd - 1].ToString()) / 10).ToString();
+                            deviceCurrent = (float.Parse(deviceCurrent) + float.Parse(outletValues[outlet - 1].ToString()) / 10).ToString();
                         }
 
                     }
                     // The cell order must match the column order of dataGridView3. OID
                     // .1.3.6.1.2.1.1.1.0 is the standard MIB-II system description.
-                    aaa.Add(WindowsFormsApplication2.Properties.Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", sum);
+                    rows.Add(WindowsFormsApplication2.Properties.Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", deviceCurrent);
                 }
                 //esthernet ohm
                 else if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "N/A")
                 {
-                    splitip2 = devicenumber.Split(',');
-                    ipnumber = splitip2[0] == "N/A" ? 0 : int.Parse(splitip2[0]);
+                    outletCountFields = outletCountText.Split(',');
+                    outletCount = outletCountFields[0] == "N/A" ? 0 : int.Parse(outletCountFields[0]);
                     pdu2 = new Pdu(PduType.Get);
-                    outipget = new string[ipnumber];
+                    outletValues = new string[outletCount];
                     // Readings are fetched one per 1-based index. A "N/A" or "iperror" reply is
                     // stored as "0", so it adds nothing to either total.
-                    for (int sd = 1; sd <= ipnumber; sd++)
+                    for (int outlet = 1; outlet <= outletCount; outlet++)
                     {
-                        String id3 = "0";
-                        String id2 = pduadd(".1.3.6.1.4.1.17420.2.3." + sd + ".2", ip);
-                        if (id2 != "N/A" && id2 != "iperror")
+                        String outletValue = "0";
+                        String reply = pduadd(".1.3.6.1.4.1.17420.2.3." + outlet + ".2", ip);
+                        if (reply != "N/A" && reply != "iperror")
                         {
-                            id3 = id2;
+                            outletValue = reply;
                         }
-                        outipget[sd - 1] = id3;
+                        outletValues[outlet - 1] = outletValue;
                     }
-                    DataGridViewRowCollection aaa = dataGridView3.Rows;
-                    sum = "0";
-                    for (int sd = 1; sd <= ipnumber; sd++)
+                    DataGridViewRowCollection rows = dataGridView3.Rows;
+                    deviceCurrent = "0";
+                    for (int outlet = 1; outlet <= outletCount; outlet++)
                     {
                         // This branch divides by 100, so "1250" counts as 12.5.
-                        if (float.Parse(outipget[sd - 1].ToString()) / 100 <= 0)
+                        if (float.Parse(outletValues[outlet - 1].ToString()) / 100 <= 0)
                         {
                         }
                         else
                         {
-                            label19.Text = (float.Parse(label19.Text) + float.Parse(outipget[sd - 1].ToString()) / 100).ToString();
-                            sum = (float.Parse(sum) + float.Parse(outipget[sd - 1].ToString()) / 100).ToString();
+                            label19.Text = (float.Parse(label19.Text) + float.Parse(outletValues[outlet - 1].ToString()) / 100).ToString();
+                            deviceCurrent = (float.Parse(deviceCurrent) + float.Parse(outletValues[outlet - 1].ToString()) / 100).ToString();
                         }
 
                     }
-                    aaa.Add(WindowsFormsApplication2.Properties.Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", sum);
+                    rows.Add(WindowsFormsApplication2.Properties.Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", deviceCurrent);
                 }
                 //normal device
                 else
                 {
-                    sum = "0";
-                    DataGridViewRowCollection aaa = dataGridView3.Rows;
+                    deviceCurrent = "0";
+                    DataGridViewRowCollection rows = dataGridView3.Rows;
                     // The device's own total is shown as returned, without scaling, and is not
                     // added to label19.
-                    sum = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
-                    aaa.Add(WindowsFormsApplication2.Properties.Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", sum);
+                    deviceCurrent = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
+                    rows.Add(WindowsFormsApplication2.Properties.Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", deviceCurrent);
                 }
             }
 

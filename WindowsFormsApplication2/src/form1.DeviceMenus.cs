@@ -295,97 +295,97 @@ namespace WindowsFormsApplication2
         /// </summary>
         private void groupload(string ip)
         {
-            string str5 = "0";
-            string strOid = pduadd2(".1.3.6.1.4.1.17420.1.2.5.0", ip);
-            if (strOid != "iperror")
+            string deviceCurrent = "0";
+            string outletCountText = pduadd2(".1.3.6.1.4.1.17420.1.2.5.0", ip);
+            if (outletCountText != "iperror")
             {
                 // Each pduadd2 call is a separate request, so the OID polled here and again in the
                 // else-if can give different answers between calls. The else branch runs when that
                 // OID is "iperror", or when it is "N/A" but the other OID is not.
                 if ((pduadd2(".1.3.6.1.4.1.17420.1.2.10.7.0", ip) == "N/A") & (pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) == "N/A"))
                 {
-                    int num;
+                    int outlet;
                     char[] chArray = new char[] { ',' };
-                    string[] strArray = strOid.Split(chArray);
+                    string[] outletCountFields = outletCountText.Split(chArray);
                     // The first field of the reply is the outlet count, none when it reads "N/A". A
                     // reading the list below lacks, or one that reads "N/A" or "iperror", counts as 0.
-                    int num3 = strArray[0] == "N/A" ? 0 : int.Parse(strArray[0]);
+                    int outletCount = outletCountFields[0] == "N/A" ? 0 : int.Parse(outletCountFields[0]);
                     char[] chArray2 = new char[] { ',' };
-                    string[] strArray2 = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(chArray2);
-                    string[] strArray3 = new string[num3];
-                    for (num = 0; num <= (num3 - 1); num++)
+                    string[] outletCurrents = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(chArray2);
+                    string[] outletValues = new string[outletCount];
+                    for (outlet = 0; outlet <= (outletCount - 1); outlet++)
                     {
                         // Both comparisons use !=, so any other reading is copied as it stands;
                         // values not above zero are dropped later by the > 0 test.
-                        if (num < strArray2.Length && strArray2[num] != "N/A" && strArray2[num] != "iperror" && ((strArray2[num] != "-2") || (strArray2[num] != "-0.2")))
+                        if (outlet < outletCurrents.Length && outletCurrents[outlet] != "N/A" && outletCurrents[outlet] != "iperror" && ((outletCurrents[outlet] != "-2") || (outletCurrents[outlet] != "-0.2")))
                         {
-                            strArray3[num] = strArray2[num];
+                            outletValues[outlet] = outletCurrents[outlet];
                         }
                         else
                         {
-                            strArray3[num] = "0";
+                            outletValues[outlet] = "0";
                         }
                     }
                     DataGridViewRowCollection rows = this.dataGridView3.Rows;
-                    str5 = "0";
-                    for (num = 1; num <= num3; num++)
+                    deviceCurrent = "0";
+                    for (outlet = 1; outlet <= outletCount; outlet++)
                     {
                         // Readings in this branch are tenths: "125" adds 12.5. Values of zero or
                         // below are left out of both the row and the running total.
-                        if ((float.Parse(strArray3[num - 1]) / 10f) > 0f)
+                        if ((float.Parse(outletValues[outlet - 1]) / 10f) > 0f)
                         {
-                            this.label19.Text = (float.Parse(this.label19.Text) + (float.Parse(strArray3[num - 1]) / 10f)).ToString();
-                            str5 = (float.Parse(str5) + (float.Parse(strArray3[num - 1]) / 10f)).ToString();
+                            this.label19.Text = (float.Parse(this.label19.Text) + (float.Parse(outletValues[outlet - 1]) / 10f)).ToString();
+                            deviceCurrent = (float.Parse(deviceCurrent) + (float.Parse(outletValues[outlet - 1]) / 10f)).ToString();
                         }
                     }
                     // .1.3.6.1.2.1.1.1.0 is the standard sysDescr, shown as the unit name.
-                    rows.Add(new object[] { Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", str5 });
+                    rows.Add(new object[] { Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", deviceCurrent });
                 }
                 else if ((pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "N/A") & (pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "iperror"))
                 {
-                    int num4;
+                    int outlet;
                     char[] chArray3 = new char[] { ',' };
-                    string[] strArray4 = strOid.Split(chArray3);
-                    int num6 = strArray4[0] == "N/A" ? 0 : int.Parse(strArray4[0]);
-                    string[] strArray5 = new string[num6];
-                    for (num4 = 1; num4 <= num6; num4++)
+                    string[] outletCountFields = outletCountText.Split(chArray3);
+                    int outletCount = outletCountFields[0] == "N/A" ? 0 : int.Parse(outletCountFields[0]);
+                    string[] outletValues = new string[outletCount];
+                    for (outlet = 1; outlet <= outletCount; outlet++)
                     {
-                        string str;
-                        string str3 = "0";
+                        string reply;
+                        string outletValue = "0";
                         // Per-outlet OIDs are built from a 1-based index: outlet 3 reads
                         // .1.3.6.1.4.1.17420.2.3.3.2. "N/A" and "iperror" count as 0.
-                        if ((str = pduadd2(".1.3.6.1.4.1.17420.2.3." + num4 + ".2", ip)) != "N/A" && str != "iperror")
+                        if ((reply = pduadd2(".1.3.6.1.4.1.17420.2.3." + outlet + ".2", ip)) != "N/A" && reply != "iperror")
                         {
-                            str3 = str;
+                            outletValue = reply;
                         }
-                        strArray5[num4 - 1] = str3;
+                        outletValues[outlet - 1] = outletValue;
                     }
                     DataGridViewRowCollection rows2 = this.dataGridView3.Rows;
-                    str5 = "0";
-                    for (num4 = 1; num4 <= num6; num4++)
+                    deviceCurrent = "0";
+                    for (outlet = 1; outlet <= outletCount; outlet++)
                     {
                         // This branch scales by hundredths, so "125" adds 1.25.
-                        if ((float.Parse(strArray5[num4 - 1].ToString()) / 100f) > 0f)
+                        if ((float.Parse(outletValues[outlet - 1].ToString()) / 100f) > 0f)
                         {
-                            this.label19.Text = (float.Parse(this.label19.Text) + (float.Parse(strArray5[num4 - 1].ToString()) / 100f)).ToString();
-                            str5 = (float.Parse(str5) + (float.Parse(strArray5[num4 - 1].ToString()) / 100f)).ToString();
+                            this.label19.Text = (float.Parse(this.label19.Text) + (float.Parse(outletValues[outlet - 1].ToString()) / 100f)).ToString();
+                            deviceCurrent = (float.Parse(deviceCurrent) + (float.Parse(outletValues[outlet - 1].ToString()) / 100f)).ToString();
                         }
                     }
-                    rows2.Add(new object[] { Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", str5 });
+                    rows2.Add(new object[] { Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", deviceCurrent });
                 }
                 else
                 {
-                    str5 = "0";
+                    deviceCurrent = "0";
                     DataGridViewRowCollection rows3 = this.dataGridView3.Rows;
                     // This reply is a single total already in hundredths, so "N/A" and "iperror"
                     // become 0 before parsing.
-                    str5 = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
-                    if (str5 == "N/A" || str5 == "iperror")
+                    deviceCurrent = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
+                    if (deviceCurrent == "N/A" || deviceCurrent == "iperror")
                     {
-                        str5 = "0";
+                        deviceCurrent = "0";
                     }
-                    rows3.Add(new object[] { Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", (float.Parse(str5) / 100f).ToString() });
-                    this.label19.Text = (float.Parse(this.label19.Text) + (float.Parse(str5) / 100f)).ToString();
+                    rows3.Add(new object[] { Resources.normal, pduadd(".1.3.6.1.2.1.1.1.0", ip), ip, " Normal", (float.Parse(deviceCurrent) / 100f).ToString() });
+                    this.label19.Text = (float.Parse(this.label19.Text) + (float.Parse(deviceCurrent) / 100f)).ToString();
                 }
             }
             else
