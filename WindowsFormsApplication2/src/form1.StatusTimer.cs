@@ -165,7 +165,7 @@ namespace WindowsFormsApplication2
                                         // in that order for sendemail.
                                         ParameterizedThreadStart pts = new ParameterizedThreadStart(sendemail);
                                         this.starsendemail = new Thread(pts);
-                                        starsendemail.Start((object)(ip+","+indexnum.ToString()+","+indexjj.ToString()+","+alljj.ToString()));
+                                        starsendemail.Start((ip+","+indexnum.ToString()+","+indexjj.ToString()+","+alljj.ToString()));
                                     }
                                     catch (Exception ex) { }
 

@@ -335,7 +335,7 @@ namespace WindowsFormsApplication2
                                             // The request is SNMP v1 with community "public".
                                             // Request throws on timeout, and the catch then adds
                                             // the node under its IP and counts it as unreachable.
-                                            SnmpV1Packet result = (SnmpV1Packet)(object)target.Request(pdu, param);
+                                            SnmpV1Packet result = (SnmpV1Packet)target.Request(pdu, param);
                                             pduname = result.Pdu.VbList[0].Value.ToString();
 
                                             treeView1.Nodes[indexnum].Nodes.Add(pduname);
@@ -397,7 +397,7 @@ namespace WindowsFormsApplication2
                                         {
                                             treeView1.Nodes[0].Nodes.Add(ip);
 
-                                            SnmpV1Packet result = (SnmpV1Packet)(object)target.Request(pdu, param);
+                                            SnmpV1Packet result = (SnmpV1Packet)target.Request(pdu, param);
                                             pduload(ip, indexnum, indexjj, alljj);
                                             num1 = num1 + 1;
                                         }
