@@ -65,9 +65,9 @@ namespace WindowsFormsApplication2
                 // an HTML view.
                 msg.Subject = mailmessage;
 
-                System.Net.Mail.AlternateView alterHTML = System.Net.Mail.AlternateView.CreateAlternateViewFromString(htmlBody, null, "text/html");
+                System.Net.Mail.AlternateView htmlView = System.Net.Mail.AlternateView.CreateAlternateViewFromString(htmlBody, null, "text/html");
 
-                msg.AlternateViews.Add(alterHTML);
+                msg.AlternateViews.Add(htmlView);
 
                 try
                 {
@@ -89,17 +89,17 @@ namespace WindowsFormsApplication2
 
         private void evendatabase(string pduip,string message)
         {
-            OleDbConnection tyetyy = new OleDbConnection();
-            tyetyy.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+            OleDbConnection settingsConnection = new OleDbConnection();
+            settingsConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
             // Opened outside the try, so a missing or locked pdu.mdb propagates to the caller
             // instead of being shown here.
-            tyetyy.Open();
+            settingsConnection.Open();
 
             try
             {
                 OleDbCommand myCommand = new OleDbCommand();
                 myCommand.CommandType = CommandType.Text;
-                myCommand.Connection = tyetyy;
+                myCommand.Connection = settingsConnection;
                 myCommand.CommandText = "SELECT * FROM databaseinfo ";
                 OleDbDataReader myData = myCommand.ExecuteReader();
                 DataTable schema = new DataTable();
@@ -119,13 +119,13 @@ namespace WindowsFormsApplication2
 
                           if (myData[0].ToString() == "mysql")
                           {
-                              string connetStr1 = "";
+                              string connectionString = "";
  
                               try
                               {
 
-                                  connetStr1 = "server=" + myData[1].ToString() + ";uid=" + myData[3].ToString() + ";pwd=" + myData[4].ToString() + ";database=" + myData[2].ToString();
-                                  MySqlConnection conn = new MySqlConnection(connetStr1);
+                                  connectionString = "server=" + myData[1].ToString() + ";uid=" + myData[3].ToString() + ";pwd=" + myData[4].ToString() + ";database=" + myData[2].ToString();
+                                  MySqlConnection conn = new MySqlConnection(connectionString);
 
                                   MySqlCommand mycommand = conn.CreateCommand();
 
@@ -170,9 +170,9 @@ namespace WindowsFormsApplication2
 
                                       // Shown without waiting, so the remaining rows are still
                                       // processed against the old settings.
-                                      databassetting form3 = new databassetting();
-                                      form3.TopLevel = true;
-                                      form3.Show();
+                                      databassetting settingsForm = new databassetting();
+                                      settingsForm.TopLevel = true;
+                                      settingsForm.Show();
 
 
                                   }
@@ -190,12 +190,12 @@ namespace WindowsFormsApplication2
                           }
                           if (myData[0].ToString() == "mssql")
                           {
-                              string connetStr1 = "";
+                              string connectionString = "";
 
                               try
                               {
-                                  connetStr1 = "server=" + myData[1].ToString() + ";uid=" + myData[3].ToString() + ";pwd=" + myData[4].ToString() + ";database=" + myData[2].ToString();
-                                  SqlConnection conn = new SqlConnection(connetStr1);
+                                  connectionString = "server=" + myData[1].ToString() + ";uid=" + myData[3].ToString() + ";pwd=" + myData[4].ToString() + ";database=" + myData[2].ToString();
+                                  SqlConnection conn = new SqlConnection(connectionString);
 
                                   SqlCommand mycommand = conn.CreateCommand();
 
@@ -229,9 +229,9 @@ namespace WindowsFormsApplication2
                                   if (result == System.Windows.Forms.DialogResult.Yes)
                                   {
 
-                                      databassetting form3 = new databassetting();
-                                      form3.TopLevel = true;
-                                      form3.Show();
+                                      databassetting settingsForm = new databassetting();
+                                      settingsForm.TopLevel = true;
+                                      settingsForm.Show();
 
 
                                   }
@@ -293,7 +293,7 @@ namespace WindowsFormsApplication2
                  MessageBox.Show(ex.Message);
              }
 
-             tyetyy.Close();
+             settingsConnection.Close();
         }
 
         
