@@ -22,14 +22,14 @@ namespace WindowsFormsApplication2
             // An empty server name turns mail alerts off; nothing is sent and no error is raised.
             if (smtpserver != "")
             {
-                SmtpClient sc = new SmtpClient(smtpserver);
+                SmtpClient client = new SmtpClient(smtpserver);
                 // Credentials are attached only when both user and password are non-empty;
                 // otherwise the message goes out unauthenticated.
                 if (smtpuser != "" & smtppassword != "")
                 {
-                    sc.Credentials = new System.Net.NetworkCredential(smtpuser, smtppassword); //可以指定您邮箱的用户名和密码 
+                    client.Credentials = new System.Net.NetworkCredential(smtpuser, smtppassword); //可以指定您邮箱的用户名和密码 
                 }
-                string cont = "PDU IP: " + pduip;
+                string htmlBody = "PDU IP: " + pduip;
                 MailMessage msg = new MailMessage();
                 // This runs outside the try block, so an empty or malformed sender address throws
                 // to the caller instead of being ignored.
@@ -41,13 +41,13 @@ namespace WindowsFormsApplication2
                 if (smtpmail3 != "") { msg.To.Add(smtpmail3); }//收件人的邮箱
                 // The alert text travels as the subject; the HTML body carries only the unit's IP.
                 msg.Subject = mailmessage;
-                AlternateView htmlView = AlternateView.CreateAlternateViewFromString(cont, null, "text/html");
+                AlternateView htmlView = AlternateView.CreateAlternateViewFromString(htmlBody, null, "text/html");
                 msg.AlternateViews.Add(htmlView);
                 try
                 {
                     // Every send failure is swallowed, including the one raised when all three
                     // recipients were empty, so the caller cannot tell whether mail went out.
-                    sc.Send(msg);
+                    client.Send(msg);
                 }
                 catch (Exception)
                 {
@@ -62,16 +62,16 @@ namespace WindowsFormsApplication2
         /// </summary>
         private void evendatabase(string pduip, string message)
         {
-            OleDbConnection scon = new OleDbConnection();
-            scon.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+            OleDbConnection settingsConnection = new OleDbConnection();
+            settingsConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
             // This runs outside the try block, so a missing file or OLE DB provider throws to the
             // caller.
-            scon.Open();
+            settingsConnection.Open();
             try
             {
                 OleDbCommand cmd = new OleDbCommand();
                 cmd.CommandType = CommandType.Text;
-                cmd.Connection = scon;
+                cmd.Connection = settingsConnection;
                 cmd.CommandText = "SELECT * FROM databaseinfo ";
                 OleDbDataReader rdr = cmd.ExecuteReader();
                 DataTable dtSchema = new DataTable();
@@ -95,11 +95,11 @@ namespace WindowsFormsApplication2
                         {
                             // The server, uid, pwd and database keywords are accepted by both
                             // MySQL and SQL Server.
-                            string sqlver = "server=" + rdr[1].ToString() + ";uid=" + rdr[3].ToString() + ";pwd=" + rdr[4].ToString() + ";database=" + rdr[2].ToString();
+                            string connectionString = "server=" + rdr[1].ToString() + ";uid=" + rdr[3].ToString() + ";pwd=" + rdr[4].ToString() + ";database=" + rdr[2].ToString();
                             
                         try
                         {
-                            MySqlConnection DBConn = new MySqlConnection(sqlver);
+                            MySqlConnection DBConn = new MySqlConnection(connectionString);
                             MySqlCommand DBCmd = DBConn.CreateCommand();
                             DBConn.Open();
                             try
@@ -129,9 +129,9 @@ namespace WindowsFormsApplication2
                             result = MessageBox.Show(vererr.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                             if (result == System.Windows.Forms.DialogResult.Yes)
                             {
-                                databassetting Settingsform = new databassetting();
-                                Settingsform.TopLevel = true;
-                                Settingsform.Show();
+                                databassetting settingsForm = new databassetting();
+                                settingsForm.TopLevel = true;
+                                settingsForm.Show();
                             }
                             if (result == System.Windows.Forms.DialogResult.No)
                             {
@@ -142,11 +142,11 @@ namespace WindowsFormsApplication2
                         }
                         else if (rdr[0].ToString() == "mssql")
                         {
-                            string sqlver = "server=" + rdr[1].ToString() + ";uid=" + rdr[3].ToString() + ";pwd=" + rdr[4].ToString() + ";database=" + rdr[2].ToString();
+                            string connectionString = "server=" + rdr[1].ToString() + ";uid=" + rdr[3].ToString() + ";pwd=" + rdr[4].ToString() + ";database=" + rdr[2].ToString();
 
                         try
                         {
-                            System.Data.SqlClient.SqlConnection DBConn = new System.Data.SqlClient.SqlConnection(sqlver);
+                            System.Data.SqlClient.SqlConnection DBConn = new System.Data.SqlClient.SqlConnection(connectionString);
                             System.Data.SqlClient.SqlCommand DBCmd = DBConn.CreateCommand();
                             DBConn.Open();
                             try
@@ -170,9 +170,9 @@ namespace WindowsFormsApplication2
                             result = MessageBox.Show(verr.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                             if (result == System.Windows.Forms.DialogResult.Yes)
                             {
-                                databassetting Settingsform = new databassetting();
-                                Settingsform.TopLevel = true;
-                                Settingsform.Show();
+                                databassetting settingsForm = new databassetting();
+                                settingsForm.TopLevel = true;
+                                settingsForm.Show();
                             }
                             if (result == System.Windows.Forms.DialogResult.No)
                             {
@@ -223,7 +223,7 @@ namespace WindowsFormsApplication2
             }
             // Reader failures also land here, such as a missing table or a row with fewer than six
             // columns. They are swallowed, and no event is written.
-            scon.Close();
+            settingsConnection.Close();
         }
 
         ////////////函数区/////////////
