@@ -235,7 +235,7 @@ namespace WindowsFormsApplication2
         private void pduload(string pduip, int ii, int jj, int alljj)
         {
             label41.Text = "0";
-            int sss = 0;
+            int outletCount = 0;
             // SNMP community name 
             OctetString community = new OctetString("public");
 
@@ -266,10 +266,10 @@ namespace WindowsFormsApplication2
                 treeView1.Nodes[0].Nodes[alljj].ToolTipText = pduip;
                 treeView1.Nodes[ii].Nodes[jj].ToolTipText = pduip;
                 SnmpV1Packet response = (SnmpV1Packet)target.Request(pdu, param);
-                string[] num = response.Pdu.VbList[0].Value.ToString().Split(',');
+                string[] outletCountFields = response.Pdu.VbList[0].Value.ToString().Split(',');
                 // The first comma-separated field is used as the outlet count; 0 adds no nodes.
-                sss = int.Parse(num[0]);
-                for (int i = 1; i <= sss; i++)
+                outletCount = int.Parse(outletCountFields[0]);
+                for (int i = 1; i <= outletCount; i++)
                 {
 
                     // Re-probed on every iteration. The answer decides which OID pattern supplies
@@ -278,20 +278,20 @@ namespace WindowsFormsApplication2
                     {
                         pdu = new Pdu(PduType.Get);
                         pdu.VbList.Add(".1.3.6.1.4.1.17420.2.2.9." + i);
-                        SnmpV1Packet resultname = (SnmpV1Packet)target.Request(pdu, param);
-                        treeView1.Nodes[0].Nodes[alljj].Nodes.Add(resultname.Pdu.VbList[0].Value.ToString());
+                        SnmpV1Packet nameResponse = (SnmpV1Packet)target.Request(pdu, param);
+                        treeView1.Nodes[0].Nodes[alljj].Nodes.Add(nameResponse.Pdu.VbList[0].Value.ToString());
                         treeView1.Nodes[0].Nodes[alljj].ToolTipText = pduip;
-                        treeView1.Nodes[ii].Nodes[jj].Nodes.Add(resultname.Pdu.VbList[0].Value.ToString());
+                        treeView1.Nodes[ii].Nodes[jj].Nodes.Add(nameResponse.Pdu.VbList[0].Value.ToString());
                         treeView1.Nodes[ii].Nodes[jj].ToolTipText = pduip;
                     }
                     else
                     {
                         pdu = new Pdu(PduType.Get);
                         pdu.VbList.Add(".1.3.6.1.4.1.17420.1.2.9." + i + ".20.0");
-                        SnmpV1Packet resultname = (SnmpV1Packet)target.Request(pdu, param);
-                        treeView1.Nodes[0].Nodes[alljj].Nodes.Add(resultname.Pdu.VbList[0].Value.ToString());
+                        SnmpV1Packet nameResponse = (SnmpV1Packet)target.Request(pdu, param);
+                        treeView1.Nodes[0].Nodes[alljj].Nodes.Add(nameResponse.Pdu.VbList[0].Value.ToString());
                         treeView1.Nodes[0].Nodes[alljj].ToolTipText = pduip;
-                        treeView1.Nodes[ii].Nodes[jj].Nodes.Add(resultname.Pdu.VbList[0].Value.ToString());
+                        treeView1.Nodes[ii].Nodes[jj].Nodes.Add(nameResponse.Pdu.VbList[0].Value.ToString());
                         treeView1.Nodes[ii].Nodes[jj].ToolTipText = pduip;
                     }
                 }
@@ -331,7 +331,7 @@ namespace WindowsFormsApplication2
                 }
                 while (oleDbDataReader.Read())
                 {
-                    string[] array = new string[fieldCount];
+                    string[] rowList = new string[fieldCount];
                     if (oleDbDataReader[0].ToString() != "")
                     {
                         if (oleDbDataReader[1].ToString() != "")
@@ -339,18 +339,18 @@ namespace WindowsFormsApplication2
                             // devicename holds a comma-separated list of device addresses. Each is
                             // probed with pduadd, and only devices that do not return "iperror"
                             // get a loadapp thread, which receives the address as its argument.
-                            string[] pdu = oleDbDataReader[1].ToString().Split(',');
+                            string[] devicelist = oleDbDataReader[1].ToString().Split(',');
                             // Reset for each group row before its device threads start.
                             indexjj = 0;
-                            foreach (string s in pdu)
+                            foreach (string device in devicelist)
                             {
-                                if (pduadd(".1.3.6.1.2.1.1.5.0", s) != "iperror")
+                                if (pduadd(".1.3.6.1.2.1.1.5.0", device) != "iperror")
                                 {
-                                    ParameterizedThreadStart ts = new ParameterizedThreadStart(loadapp);
-                                    Thread LoadPaket = new Thread(ts);
+                                    ParameterizedThreadStart threadStart = new ParameterizedThreadStart(loadapp);
+                                    Thread thread = new Thread(threadStart);
                                     // Threads are not joined, so this method returns while devices
                                     // may still be loading.
-                                    LoadPaket.Start(s);
+                                    thread.Start(device);
                                 }
 
                             }
@@ -400,19 +400,19 @@ namespace WindowsFormsApplication2
                 }
                 while (oleDbDataReader.Read())
                 {
-                    string[] array = new string[fieldCount];
+                    string[] rowList = new string[fieldCount];
                     if (oleDbDataReader[0].ToString() != "")
                     {
                         float groupcurrent = 0;
                         if (oleDbDataReader[1].ToString() != "")
                         {
-                            string[] pdu = oleDbDataReader[1].ToString().Split(',');
-                            foreach (string s in pdu)
+                            string[] devicelist = oleDbDataReader[1].ToString().Split(',');
+                            foreach (string device in devicelist)
                             {
                                 // A device whose readings cannot be summed adds nothing and is
                                 // named, and the groups after it are still stored.
-                                try { groupcurrent = groupcurrent + groupcurrentcount(s); }
-                                catch (Exception ex) { MessageBox.Show("savegroup " + s + ": " + ex.Message); }
+                                try { groupcurrent = groupcurrent + groupcurrentcount(device); }
+                                catch (Exception ex) { MessageBox.Show("savegroup " + device + ": " + ex.Message); }
                             }
                         }
                         // Runs for every non-blank group, so a group with an empty device list is
@@ -437,46 +437,46 @@ namespace WindowsFormsApplication2
         /// </summary>
         private float groupcurrentcount(string ip)
         {
-            string num = "0";
-            string result = pduadd2(".1.3.6.1.4.1.17420.1.2.5.0", ip);
+            string deviceCurrent = "0";
+            string outletCountText = pduadd2(".1.3.6.1.4.1.17420.1.2.5.0", ip);
             float sumcurrent = 0;
-            if (result != "iperror")
+            if (outletCountText != "iperror")
             {
                 // The single & evaluates both sides, so both probes are always sent, each taking
                 // up to 500 ms when unanswered. This branch runs only when both come back "N/A".
                 if (pduadd2(".1.3.6.1.4.1.17420.1.2.10.7.0", ip) == "N/A" & pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) == "N/A")
                 {
                     // The first comma-separated field of the count reply is the number of readings
-                    // j, none when the count answers "N/A". A reading the reply read next lacks, or
-                    // a reply of "N/A" or "iperror", counts as 0.
-                    string[] aa = result.Split(',');
-                    int j = aa[0] == "N/A" ? 0 : int.Parse(aa[0]);
-                    string[] currenti = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(',');
+                    // outletCount, none when the count answers "N/A". A reading the reply read next
+                    // lacks, or a reply of "N/A" or "iperror", counts as 0.
+                    string[] outletCountFields = outletCountText.Split(',');
+                    int outletCount = outletCountFields[0] == "N/A" ? 0 : int.Parse(outletCountFields[0]);
+                    string[] outletCurrents = pduadd2(".1.3.6.1.4.1.17420.1.2.6.0", ip).Split(',');
 
                     Pdu pdu = new Pdu(PduType.Get);
-                    string[] current = new string[j];
+                    string[] outletValues = new string[outletCount];
 
-                    for (int i = 0; i <= j - 1; i++)
+                    for (int i = 0; i <= outletCount - 1; i++)
                     {
                         // Readings of "-2" or "-0.2" count as 0. Other values are divided by 10,
-                        // and only positive results are added, e.g. "12,0,35" with j=3 gives 1.2 +
-                        // 0 + 3.5 = 4.7.
-                        if (i < currenti.Length && currenti[i] != "-2" && currenti[i] != "-0.2" && currenti[i] != "N/A" && currenti[i] != "iperror")
+                        // and only positive results are added, e.g. "12,0,35" with outletCount=3
+                        // gives 1.2 + 0 + 3.5 = 4.7.
+                        if (i < outletCurrents.Length && outletCurrents[i] != "-2" && outletCurrents[i] != "-0.2" && outletCurrents[i] != "N/A" && outletCurrents[i] != "iperror")
                         {
-                            current[i] = currenti[i];
+                            outletValues[i] = outletCurrents[i];
                         }
                         else
                         {
-                            current[i] = "0";
+                            outletValues[i] = "0";
                         }
                     }
-                    num = "0";
-                    for (int i = 1; i <= j; i++)
+                    deviceCurrent = "0";
+                    for (int i = 1; i <= outletCount; i++)
                     {
-                        if (float.Parse(current[i - 1]) / 10 > 0)
+                        if (float.Parse(outletValues[i - 1]) / 10 > 0)
                         {
-                            sumcurrent = float.Parse(sumcurrent.ToString()) + float.Parse(current[i - 1]) / 10;
-                            num = (float.Parse(num) + float.Parse(current[i - 1]) / 10).ToString();
+                            sumcurrent = float.Parse(sumcurrent.ToString()) + float.Parse(outletValues[i - 1]) / 10;
+                            deviceCurrent = (float.Parse(deviceCurrent) + float.Parse(outletValues[i - 1]) / 10).ToString();
                         }
                     }
                 }
@@ -487,45 +487,45 @@ namespace WindowsFormsApplication2
                     // the single total in the else branch is used.
                     if (pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "N/A" & pduadd2(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "iperror")
                     {
-                        string[] aa = result.Split(',');
-                        int j = aa[0] == "N/A" ? 0 : int.Parse(aa[0]);
+                        string[] outletCountFields = outletCountText.Split(',');
+                        int outletCount = outletCountFields[0] == "N/A" ? 0 : int.Parse(outletCountFields[0]);
                         Pdu pdu = new Pdu(PduType.Get);
-                        string[] current = new string[j];
-                        for (int i = 1; i <= j; i++)
+                        string[] outletValues = new string[outletCount];
+                        for (int i = 1; i <= outletCount; i++)
                         {
-                            string currenti = "0";
-                            string currenti2 = pduadd2(".1.3.6.1.4.1.17420.2.3." + i + ".2", ip);
+                            string outletValue = "0";
+                            string reply = pduadd2(".1.3.6.1.4.1.17420.2.3." + i + ".2", ip);
                             // "N/A" and "iperror" are mapped to "0".
-                            if (currenti2 != "N/A" && currenti2 != "iperror")
+                            if (reply != "N/A" && reply != "iperror")
                             {
-                                currenti = currenti2;
+                                outletValue = reply;
                             }
-                            current[i - 1] = currenti;
+                            outletValues[i - 1] = outletValue;
                         }
 
-                        num = "0";
-                        for (int i = 1; i <= j; i++)
+                        deviceCurrent = "0";
+                        for (int i = 1; i <= outletCount; i++)
                         {
                             // Per-outlet readings are scaled by 1/100, and only positive ones are
                             // summed, e.g. "250" adds 2.5.
-                            if (float.Parse(current[i - 1].ToString()) / 100 > 0)
+                            if (float.Parse(outletValues[i - 1].ToString()) / 100 > 0)
                             {
-                                sumcurrent = float.Parse(sumcurrent.ToString()) + float.Parse(current[i - 1].ToString()) / 100;
-                                num = (float.Parse(num) + float.Parse(current[i - 1].ToString()) / 100).ToString();
+                                sumcurrent = float.Parse(sumcurrent.ToString()) + float.Parse(outletValues[i - 1].ToString()) / 100;
+                                deviceCurrent = (float.Parse(deviceCurrent) + float.Parse(outletValues[i - 1].ToString()) / 100).ToString();
                             }
                         }
                     }
                     else
                     {
-                        num = "0";
+                        deviceCurrent = "0";
                         // This query uses pduadd, so it gets 1000 ms and one retry, unlike the
                         // probes above. "N/A" and "iperror" become 0 and the value is divided by
                         // 100, e.g. "1234" gives 12.34.
-                        num = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
-                        if (num == "N/A" || num == "iperror")
-                            num = "0";
+                        deviceCurrent = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
+                        if (deviceCurrent == "N/A" || deviceCurrent == "iperror")
+                            deviceCurrent = "0";
 
-                        sumcurrent = float.Parse(sumcurrent.ToString()) + float.Parse(num) / 100;
+                        sumcurrent = float.Parse(sumcurrent.ToString()) + float.Parse(deviceCurrent) / 100;
                     }
 
                 }
@@ -572,8 +572,8 @@ namespace WindowsFormsApplication2
                             try
                             {
                                 // Columns map as 1 = server, 2 = database, 3 = uid, 4 = pwd.
-                                string mySqlConnectionStr = "server=" + oleDbDataReader2[1].ToString() + ";uid=" + oleDbDataReader2[3].ToString() + ";pwd=" + oleDbDataReader2[4].ToString() + ";database=" + oleDbDataReader2[2].ToString() + "";
-                                conn = new MySqlConnection(mySqlConnectionStr);
+                                string connectionString = "server=" + oleDbDataReader2[1].ToString() + ";uid=" + oleDbDataReader2[3].ToString() + ";pwd=" + oleDbDataReader2[4].ToString() + ";database=" + oleDbDataReader2[2].ToString() + "";
+                                conn = new MySqlConnection(connectionString);
                                 MySqlCommand cmd = conn.CreateCommand();
                                 conn.Open();
                                 cmd.CommandText = "insert into groupinfo(groupname,grouptime,curent) values (@groupname,@grouptime,@curent)";
@@ -591,9 +591,9 @@ namespace WindowsFormsApplication2
 
                                 if (dr == DialogResult.Yes)
                                 {
-                                    databassetting usd1 = new databassetting();
-                                    usd1.TopLevel = true;
-                                    usd1.Show();
+                                    databassetting settingsForm = new databassetting();
+                                    settingsForm.TopLevel = true;
+                                    settingsForm.Show();
                                 }
 
                                 // "No" closes the main form. "Yes" opens the settings form without
@@ -614,8 +614,8 @@ namespace WindowsFormsApplication2
                             System.Data.SqlClient.SqlConnection conn = null;
                             try
                             {
-                                string mySqlConnectionStr = "server=" + oleDbDataReader2[1].ToString() + ";uid=" + oleDbDataReader2[3].ToString() + ";pwd=" + oleDbDataReader2[4].ToString() + ";database=" + oleDbDataReader2[2].ToString() + "";
-                                conn = new System.Data.SqlClient.SqlConnection(mySqlConnectionStr);
+                                string connectionString = "server=" + oleDbDataReader2[1].ToString() + ";uid=" + oleDbDataReader2[3].ToString() + ";pwd=" + oleDbDataReader2[4].ToString() + ";database=" + oleDbDataReader2[2].ToString() + "";
+                                conn = new System.Data.SqlClient.SqlConnection(connectionString);
                                 System.Data.SqlClient.SqlCommand cmd = conn.CreateCommand();
                                 conn.Open();
                                 cmd.CommandText = "insert into groupinfo(groupname,grouptime,curent)  values (@groupname,@grouptime,@curent)";
@@ -630,9 +630,9 @@ namespace WindowsFormsApplication2
 
                                 if (dr == DialogResult.Yes)
                                 {
-                                    databassetting usd1 = new databassetting();
-                                    usd1.TopLevel = true;
-                                    usd1.Show();
+                                    databassetting settingsForm = new databassetting();
+                                    settingsForm.TopLevel = true;
+                                    settingsForm.Show();
                                 }
 
                                 if (dr == DialogResult.No)
