@@ -107,14 +107,14 @@ namespace WindowsFormsApplication2
             pdu.VbList.Add(addpdu);
             try
             {
-                SnmpV1Packet result2 = (SnmpV1Packet)target.Request(pdu, param);
-                if (result2.Pdu.ErrorStatus != 0)
+                SnmpV1Packet response = (SnmpV1Packet)target.Request(pdu, param);
+                if (response.Pdu.ErrorStatus != 0)
                 {
                     result = "N/A";
                 }
                 else
                 {
-                    result = result2.Pdu.VbList[0].Value.ToString();
+                    result = response.Pdu.VbList[0].Value.ToString();
                 }
             }
             catch
@@ -145,14 +145,14 @@ namespace WindowsFormsApplication2
             pdu.VbList.Add(addpdu);
             try
             {
-                SnmpV1Packet result2 = (SnmpV1Packet)target.Request(pdu, param);
-                if (result2.Pdu.ErrorStatus != 0)
+                SnmpV1Packet response = (SnmpV1Packet)target.Request(pdu, param);
+                if (response.Pdu.ErrorStatus != 0)
                 {
                     result = "N/A";
                 }
                 else
                 {
-                    result = result2.Pdu.VbList[0].Value.ToString();
+                    result = response.Pdu.VbList[0].Value.ToString();
                 }
             }
             catch
@@ -170,13 +170,13 @@ namespace WindowsFormsApplication2
             // Each input name of the unit becomes a child node and is added twice. One copy goes
             // under Nodes[0].Nodes[alljj] and one under Nodes[ii].Nodes[jj]. Both parent nodes
             // keep the address as their tooltip.
-            int inputs = 0;
+            int outletCount = 0;
             OctetString community = new OctetString("public");
             AgentParameters param = new AgentParameters(community);
             param.Version = SnmpVersion.Ver1;
             IpAddress agent = new IpAddress(pduip);
             UdpTarget target = new UdpTarget((IPAddress)agent, 161, 1000, 0);
-            float a = 0;
+            float sumcurrent = 0;
             Pdu pdu = new Pdu(PduType.Get);
             pdu.VbList.Add(".1.3.6.1.4.1.17420.1.2.5.0");
             /*-------------判断是否存在--------------------------------*/
@@ -199,37 +199,37 @@ namespace WindowsFormsApplication2
                 }
                 else
                 {
-                    SnmpV1Packet result = (SnmpV1Packet)target.Request(pdu, param);
-                    String[] pduarray = result.Pdu.VbList[0].Value.ToString().Split(',');
+                    SnmpV1Packet response = (SnmpV1Packet)target.Request(pdu, param);
+                    String[] outletCountFields = response.Pdu.VbList[0].Value.ToString().Split(',');
                     // The first comma field of the .1.2.5.0 value is the input count, so "3,..."
                     // gives inputs 1 to 3. A value that is not a number throws and lands in the
                     // catch.
-                    inputs = int.Parse(pduarray[0]);
-                    for (int i = 1; i <= inputs; i++)
+                    outletCount = int.Parse(outletCountFields[0]);
+                    for (int i = 1; i <= outletCount; i++)
                     {
                         // Units that have .2.2.9.1 take input names from .2.2.9.i, and the others
                         // take them from .1.2.9.i.20.0. This probe does not depend on i.
                         if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", pduip) != "N/A")
                         {
-                            Pdu pdus = new Pdu(PduType.Get);
-                            pdus.VbList.Add(".1.3.6.1.4.1.17420.2.2.9." + i);
-                            SnmpV1Packet result2 = (SnmpV1Packet)target.Request(pdus, param);
+                            Pdu namePdu = new Pdu(PduType.Get);
+                            namePdu.VbList.Add(".1.3.6.1.4.1.17420.2.2.9." + i);
+                            SnmpV1Packet nameResponse = (SnmpV1Packet)target.Request(namePdu, param);
 
-                            treeView1.Nodes[0].Nodes[alljj].Nodes.Add(result2.Pdu.VbList[0].Value.ToString());
+                            treeView1.Nodes[0].Nodes[alljj].Nodes.Add(nameResponse.Pdu.VbList[0].Value.ToString());
                             treeView1.Nodes[0].Nodes[alljj].ToolTipText = pduip;
-                            treeView1.Nodes[ii].Nodes[jj].Nodes.Add(result2.Pdu.VbList[0].Value.ToString());
+                            treeView1.Nodes[ii].Nodes[jj].Nodes.Add(nameResponse.Pdu.VbList[0].Value.ToString());
                             treeView1.Nodes[ii].Nodes[jj].ToolTipText = pduip;
 
                         }
                         else
                         {
-                            Pdu pdus = new Pdu(PduType.Get);
-                            pdus.VbList.Add(".1.3.6.1.4.1.17420.1.2.9." + i + ".20.0");
-                            SnmpV1Packet result2 = (SnmpV1Packet)target.Request(pdus, param);
+                            Pdu namePdu = new Pdu(PduType.Get);
+                            namePdu.VbList.Add(".1.3.6.1.4.1.17420.1.2.9." + i + ".20.0");
+                            SnmpV1Packet nameResponse = (SnmpV1Packet)target.Request(namePdu, param);
 
-                            treeView1.Nodes[0].Nodes[alljj].Nodes.Add(result2.Pdu.VbList[0].Value.ToString());
+                            treeView1.Nodes[0].Nodes[alljj].Nodes.Add(nameResponse.Pdu.VbList[0].Value.ToString());
                             treeView1.Nodes[0].Nodes[alljj].ToolTipText = pduip;
-                            treeView1.Nodes[ii].Nodes[jj].Nodes.Add(result2.Pdu.VbList[0].Value.ToString());
+                            treeView1.Nodes[ii].Nodes[jj].Nodes.Add(nameResponse.Pdu.VbList[0].Value.ToString());
                             treeView1.Nodes[ii].Nodes[jj].ToolTipText = pduip;
 
                         }
@@ -248,8 +248,8 @@ namespace WindowsFormsApplication2
             if (sccess == 1)
             {
                 DateTime dtNow = DateTime.Now;
-                string nowData1= dtNow.ToString("yyyy/MM/dd");
-                string nowData2 = dtNow.ToString("HH:mm:ss");
+                string nowDate= dtNow.ToString("yyyy/MM/dd");
+                string nowTime = dtNow.ToString("HH:mm:ss");
 
                 if (staracc == "1")
                 {
@@ -275,11 +275,11 @@ namespace WindowsFormsApplication2
             {
                 int i;
                 indexnum = 1;
-                OleDbCommand dt = new OleDbCommand();
-                dt.CommandType = CommandType.Text;
-                dt.Connection = conn;
-                dt.CommandText = "SELECT groupname,devicename FROM userinfo where statu = '1'";
-                OleDbDataReader MyDataReader = dt.ExecuteReader();
+                OleDbCommand command = new OleDbCommand();
+                command.CommandType = CommandType.Text;
+                command.Connection = conn;
+                command.CommandText = "SELECT groupname,devicename FROM userinfo where statu = '1'";
+                OleDbDataReader MyDataReader = command.ExecuteReader();
                 DataTable MyTable = new DataTable();
                 int colCount = MyDataReader.FieldCount;
                 for (i = 0; i < colCount; i++)
@@ -307,8 +307,8 @@ namespace WindowsFormsApplication2
                                     // .1.3.6.1.2.1.1.5.0) get a thread, and an "N/A" still counts
                                     // as an answer. The probes run here one after another, so each
                                     // silent unit delays the rest by about a second.
-                                    ParameterizedThreadStart ParStart = new ParameterizedThreadStart(loadapp);
-                                    Thread thread = new Thread(ParStart);
+                                    ParameterizedThreadStart threadStart = new ParameterizedThreadStart(loadapp);
+                                    Thread thread = new Thread(threadStart);
                                     // Threads created this way are foreground, so the process
                                     // stays alive until each one returns.
                                     thread.Start(device);
@@ -322,7 +322,7 @@ namespace WindowsFormsApplication2
                 //关闭连接
                 MyDataReader.Close();
                 //释放资源
-                dt.Dispose();
+                command.Dispose();
                 //关闭连接
                 conn.Close();
             }
@@ -340,11 +340,11 @@ namespace WindowsFormsApplication2
             {
                 int i;
                 indexnum = 1;
-                OleDbCommand dt = new OleDbCommand();
-                dt.CommandType = CommandType.Text;
-                dt.Connection = conn;
-                dt.CommandText = "SELECT groupname,devicename FROM userinfo where statu = '1'";
-                OleDbDataReader MyDataReader = dt.ExecuteReader();
+                OleDbCommand command = new OleDbCommand();
+                command.CommandType = CommandType.Text;
+                command.Connection = conn;
+                command.CommandText = "SELECT groupname,devicename FROM userinfo where statu = '1'";
+                OleDbDataReader MyDataReader = command.ExecuteReader();
                 DataTable MyTable = new DataTable();
                 int colCount = MyDataReader.FieldCount;
                 for (i = 0; i < colCount; i++)
@@ -374,7 +374,7 @@ namespace WindowsFormsApplication2
                                 param.Version = SnmpVersion.Ver2;
                                 IpAddress agent = new IpAddress(ip);
                                 UdpTarget target = new UdpTarget((IPAddress)agent, 161, 1000, 0);
-                                String current = "0";
+                                String deviceCurrent = "0";
                                 /*-------------判断是否存在--------------------------------*/
 
                                 if (pduadd(".1.3.6.1.4.1.17420.1.2.5.0", ip) != "iperror")
@@ -383,64 +383,64 @@ namespace WindowsFormsApplication2
                                     if (pduadd(".1.3.6.1.4.1.17420.1.2.10.7.0", ip) == "N/A" & pduadd(".1.3.6.1.4.1.17420.2.2.9.1", ip) == "N/A")
                                     {
                                         /*-----取每一路电流------*/
-                                        String inputstr = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", ip);
-                                        String[] pduarray = inputstr.Split(',');
+                                        String outletCountText = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", ip);
+                                        String[] outletCountFields = outletCountText.Split(',');
                                         // The input count comes from the first comma field, as in
                                         // pduload; a count of "N/A" means no inputs.
-                                        int inputs = pduarray[0] == "N/A" ? 0 : int.Parse(pduarray[0]);
+                                        int outletCount = outletCountFields[0] == "N/A" ? 0 : int.Parse(outletCountFields[0]);
                                         Pdu pdu = new Pdu(PduType.Get);
-                                        String[] currenta = new String[inputs];
-                                        for (int i1 = 1; i1 <= inputs; i1++)
+                                        String[] outletValues = new String[outletCount];
+                                        for (int i1 = 1; i1 <= outletCount; i1++)
                                         {
-                                            currenta[i1-1] = pduadd(".1.3.6.1.4.1.17420.1.2.9." + i1 + ".11.0", ip);
+                                            outletValues[i1-1] = pduadd(".1.3.6.1.4.1.17420.1.2.9." + i1 + ".11.0", ip);
                                         }
                                         /*-----取每一路电流------*/
-                                        current = "0";
-                                        for (int i2 = 1; i2 <= inputs; i2++)
+                                        deviceCurrent = "0";
+                                        for (int i2 = 1; i2 <= outletCount; i2++)
                                         {
                                             // Readings on this unit type are in tenths, so a raw
                                             // "123" adds 12.3. An input that reads "N/A" or
                                             // "iperror" adds nothing.
-                                            if (currenta[i2-1] != "N/A" & currenta[i2-1] != "iperror")
-                                                groupsum = groupsum + float.Parse(currenta[i2-1].ToString())/10;
+                                            if (outletValues[i2-1] != "N/A" & outletValues[i2-1] != "iperror")
+                                                groupsum = groupsum + float.Parse(outletValues[i2-1].ToString())/10;
                                         }
                                     }
                                     else if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", ip) != "N/A")
                                     {
                                         /*-----increasecdu------*/
-                                        String inputstr = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", ip);
-                                        String[] pduarray = inputstr.Split(',');
-                                        int inputs = pduarray[0] == "N/A" ? 0 : int.Parse(pduarray[0]);
+                                        String outletCountText = pduadd(".1.3.6.1.4.1.17420.1.2.5.0", ip);
+                                        String[] outletCountFields = outletCountText.Split(',');
+                                        int outletCount = outletCountFields[0] == "N/A" ? 0 : int.Parse(outletCountFields[0]);
                                         Pdu pdu = new Pdu(PduType.Get);
-                                        String[] currenta = new String[inputs];
-                                        for (int i1 = 1; i1 <= inputs; i1++)
+                                        String[] outletValues = new String[outletCount];
+                                        for (int i1 = 1; i1 <= outletCount; i1++)
                                         {
 
-                                            String sv = "0";
-                                            string string1 = pduadd(".1.3.6.1.4.1.17420.2.3." + i1 + ".2", ip);
+                                            String outletValue = "0";
+                                            string reply = pduadd(".1.3.6.1.4.1.17420.2.3." + i1 + ".2", ip);
                                             // An input that reads "N/A" or "iperror" counts as 0.
-                                            if (string1 != "N/A" & string1 != "iperror") { sv = string1; }
-                                            currenta[i1 - 1] = sv;
+                                            if (reply != "N/A" & reply != "iperror") { outletValue = reply; }
+                                            outletValues[i1 - 1] = outletValue;
 
                                         }
                                         /*-----increasecdu------*/
-                                        current = "0";
-                                        for (int i1 = 1; i1 <= inputs; i1++)
+                                        deviceCurrent = "0";
+                                        for (int i1 = 1; i1 <= outletCount; i1++)
                                         {
                                             // Readings here are in hundredths, so a raw "1234"
                                             // adds 12.34.
-                                            groupsum = groupsum + float.Parse(currenta[i1 - 1].ToString()) / 100;
+                                            groupsum = groupsum + float.Parse(outletValues[i1 - 1].ToString()) / 100;
                                         }
                                     }
                                     else
                                     {
                                         /*-----单个计量点-----*/
-                                        current = "0";
-                                        current = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
+                                        deviceCurrent = "0";
+                                        deviceCurrent = pduadd(".1.3.6.1.4.1.17420.1.3.7.0", ip);
                                         // The meter reads in hundredths, so a raw "2140" adds
                                         // 21.4. A meter that reads "N/A" or "iperror" adds nothing.
-                                        if (current != "N/A" & current != "iperror")
-                                            groupsum = groupsum + float.Parse(current) / 100;
+                                        if (deviceCurrent != "N/A" & deviceCurrent != "iperror")
+                                            groupsum = groupsum + float.Parse(deviceCurrent) / 100;
                                     }
                                 }
 
@@ -454,7 +454,7 @@ namespace WindowsFormsApplication2
                 //关闭连接
                 MyDataReader.Close();
                 //释放资源
-                dt.Dispose();
+                command.Dispose();
                 //关闭连接
                 conn.Close();
             }
@@ -475,15 +475,15 @@ namespace WindowsFormsApplication2
             conn.Open();
             try
             {
-                OleDbCommand dt = new OleDbCommand();
-                dt.CommandType = CommandType.Text;
-                dt.Connection = conn;
+                OleDbCommand command = new OleDbCommand();
+                command.CommandType = CommandType.Text;
+                command.Connection = conn;
                 // Columns as used below: 0 is the type ("mysql" or "mssql"), 1 the server, 2 the
                 // database, 3 the user, 4 the password and 5 a flag. Each row triggers its own
                 // insert. A flag of "1" sends it to the named server. Any other flag sends it to
                 // the local Access file. A flag of "1" with another type writes nothing.
-                dt.CommandText = "SELECT * FROM databaseinfo ";
-                OleDbDataReader MyDataReader = dt.ExecuteReader();
+                command.CommandText = "SELECT * FROM databaseinfo ";
+                OleDbDataReader MyDataReader = command.ExecuteReader();
                 DataTable MyTable = new DataTable();
                 int colCount = MyDataReader.FieldCount;
                 for (int i = 0; i < colCount; i++)
@@ -498,21 +498,21 @@ namespace WindowsFormsApplication2
                         if (MyDataReader[0].ToString() == "mysql")
                         {
                             /*------------mysql-------------------*/
-                            MySqlConnection myConnection1 = null;
+                            MySqlConnection mySqlConnection = null;
                             try
                             {
-                                string strcon1 = "server=" + MyDataReader[1].ToString() + ";uid=" + MyDataReader[3].ToString() + ";pwd=" + MyDataReader[4].ToString() + ";database=" + MyDataReader[2].ToString() + "";
-                                myConnection1 = new MySqlConnection(strcon1);
-                                MySqlCommand cmdMySql1 = myConnection1.CreateCommand();
-                                myConnection1.Open();
-                                cmdMySql1.CommandText = "insert into groupinfo(groupname,grouptime,curent) values (@groupname,@grouptime,@curent)";
-                                cmdMySql1.Parameters.AddWithValue("@groupname", groupname);
+                                string connectionString = "server=" + MyDataReader[1].ToString() + ";uid=" + MyDataReader[3].ToString() + ";pwd=" + MyDataReader[4].ToString() + ";database=" + MyDataReader[2].ToString() + "";
+                                mySqlConnection = new MySqlConnection(connectionString);
+                                MySqlCommand mySqlCommand = mySqlConnection.CreateCommand();
+                                mySqlConnection.Open();
+                                mySqlCommand.CommandText = "insert into groupinfo(groupname,grouptime,curent) values (@groupname,@grouptime,@curent)";
+                                mySqlCommand.Parameters.AddWithValue("@groupname", groupname);
                                 // In a custom format, '/' and ':' are replaced by the current
                                 // culture's date and time separators, so the stored text can
                                 // differ between machines.
-                                cmdMySql1.Parameters.AddWithValue("@grouptime", dtNow.ToString("yyyy/MM/dd HH:mm:ss"));
-                                cmdMySql1.Parameters.AddWithValue("@curent", current);
-                                cmdMySql1.ExecuteNonQuery();
+                                mySqlCommand.Parameters.AddWithValue("@grouptime", dtNow.ToString("yyyy/MM/dd HH:mm:ss"));
+                                mySqlCommand.Parameters.AddWithValue("@curent", current);
+                                mySqlCommand.ExecuteNonQuery();
                             }
                             catch (Exception ex)
                             {
@@ -521,9 +521,9 @@ namespace WindowsFormsApplication2
                                 DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                 if (dr == DialogResult.Yes)
                                 {
-                                    databassetting f2 = new databassetting();
-                                    f2.TopLevel = true;
-                                    f2.Show();
+                                    databassetting settingsForm = new databassetting();
+                                    settingsForm.TopLevel = true;
+                                    settingsForm.Show();
                                 }
                                 if (dr == DialogResult.No)
                                 {
@@ -534,27 +534,27 @@ namespace WindowsFormsApplication2
                             }
                             finally
                             {
-                                if (myConnection1 != null) myConnection1.Close();
+                                if (mySqlConnection != null) mySqlConnection.Close();
                             }
                             /*------------mysql-------------------*/
                         }
                         else if (MyDataReader[0].ToString() == "mssql")
                         {
                             /*------------mssql-------------------*/
-                            SqlConnection myConnection = null;
+                            SqlConnection sqlServerConnection = null;
                             try
                             {
-                                string strcon = "server=" + MyDataReader[1].ToString() + ";uid=" + MyDataReader[3].ToString() + ";pwd=" + MyDataReader[4].ToString() + ";database=" + MyDataReader[2].ToString() + "";
-                                myConnection = new SqlConnection(strcon);
-                                SqlCommand cmdMySql = myConnection.CreateCommand();
-                                myConnection.Open();
-                                cmdMySql.CommandText = "insert into groupinfo(groupname,grouptime,curent)  values (@groupname,@grouptime,@curent)";
+                                string connectionString = "server=" + MyDataReader[1].ToString() + ";uid=" + MyDataReader[3].ToString() + ";pwd=" + MyDataReader[4].ToString() + ";database=" + MyDataReader[2].ToString() + "";
+                                sqlServerConnection = new SqlConnection(connectionString);
+                                SqlCommand sqlServerCommand = sqlServerConnection.CreateCommand();
+                                sqlServerConnection.Open();
+                                sqlServerCommand.CommandText = "insert into groupinfo(groupname,grouptime,curent)  values (@groupname,@grouptime,@curent)";
                                 // SqlClient rejects a parameter whose value is null, so null is
                                 // mapped to DBNull.
-                                cmdMySql.Parameters.AddWithValue("@groupname", (object)groupname ?? DBNull.Value);
-                                cmdMySql.Parameters.AddWithValue("@grouptime", dtNow.ToString("yyyy/MM/dd HH:mm:ss"));
-                                cmdMySql.Parameters.AddWithValue("@curent", (object)current ?? DBNull.Value);
-                                cmdMySql.ExecuteNonQuery();
+                                sqlServerCommand.Parameters.AddWithValue("@groupname", (object)groupname ?? DBNull.Value);
+                                sqlServerCommand.Parameters.AddWithValue("@grouptime", dtNow.ToString("yyyy/MM/dd HH:mm:ss"));
+                                sqlServerCommand.Parameters.AddWithValue("@curent", (object)current ?? DBNull.Value);
+                                sqlServerCommand.ExecuteNonQuery();
 
                             }
                             catch (Exception ex)
@@ -562,9 +562,9 @@ namespace WindowsFormsApplication2
                                 DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                 if (dr == DialogResult.Yes)
                                 {
-                                    databassetting f2 = new databassetting();
-                                    f2.TopLevel = true;
-                                    f2.Show();
+                                    databassetting settingsForm = new databassetting();
+                                    settingsForm.TopLevel = true;
+                                    settingsForm.Show();
                                 }
                                 if (dr == DialogResult.No)
                                 {
@@ -575,7 +575,7 @@ namespace WindowsFormsApplication2
                             }
                             finally
                             {
-                                if (myConnection != null) myConnection.Close();
+                                if (sqlServerConnection != null) sqlServerConnection.Close();
                             }
                             /*------------mssql-------------------*/
                         }
@@ -637,15 +637,15 @@ namespace WindowsFormsApplication2
                     // form1_Load.
                     timer1.Enabled = false;
                     timer2.Enabled = false;
-                    deviceeditdevice f2 = new deviceeditdevice();
-                    f2.TopLevel = true;
+                    deviceeditdevice editor = new deviceeditdevice();
+                    editor.TopLevel = true;
                     // Passed as "<node text>,<parent text>". A null SelectedNode or a node without
                     // a parent throws here.
-                    f2.TextBoxMsg = treeView1.SelectedNode.Text.ToString() + "," + treeView1.SelectedNode.Parent.Text.ToString();
-                    f2.Show();
+                    editor.TextBoxMsg = treeView1.SelectedNode.Text.ToString() + "," + treeView1.SelectedNode.Parent.Text.ToString();
+                    editor.Show();
                     // The handler is attached after Show, but both run on the UI thread, so the
                     // editor cannot close before this line.
-                    f2.FormClosed += new FormClosedEventHandler(form1_Load);
+                    editor.FormClosed += new FormClosedEventHandler(form1_Load);
                 }
                 else{
                     MessageBox.Show("Selection is not a Device");
