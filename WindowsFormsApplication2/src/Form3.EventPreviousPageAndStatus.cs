@@ -36,15 +36,15 @@ namespace WindowsFormsApplication2
             {
                 label38.Text = "Hotname:         " + deviceid;
                 //connect to the second tab view
-                OleDbConnection conn1 = new OleDbConnection();
-                conn1.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
-                conn1.Open();
+                OleDbConnection settingsConnection = new OleDbConnection();
+                settingsConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                settingsConnection.Open();
 
                 try
                 {
                     OleDbCommand cmd = new OleDbCommand();
                     cmd.CommandType = CommandType.Text;
-                    cmd.Connection = conn1;
+                    cmd.Connection = settingsConnection;
                     cmd.CommandText = "Select * from databaseinfo ";
                     OleDbDataReader datareader = cmd.ExecuteReader();
                     DataTable dt_schema = new DataTable();
@@ -92,10 +92,10 @@ namespace WindowsFormsApplication2
                                         conn = new MySqlConnection(connStr);
                                         MySqlCommand cmd1 = conn.CreateCommand();
                                         conn.Open();
-                                        MySqlDataAdapter adma = new MySqlDataAdapter(sql, conn);
-                                        DataTable dtt = new DataTable("log");
-                                        adma.Fill(dtt);
-                                        dataGridView5.DataSource = dtt;
+                                        MySqlDataAdapter adapter = new MySqlDataAdapter(sql, conn);
+                                        DataTable eventTable = new DataTable("log");
+                                        adapter.Fill(eventTable);
+                                        dataGridView5.DataSource = eventTable;
                                         //set the column name
                                         dataGridView5.Columns[0].HeaderText = "Time";
                                         dataGridView5.Columns[1].HeaderText = "IP";
@@ -114,9 +114,9 @@ namespace WindowsFormsApplication2
                                         DialogResult dr = MessageBox.Show(ee + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (dr == DialogResult.Yes)
                                         {
-                                            databassetting da = new databassetting();
-                                            da.TopLevel = true;
-                                            da.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
                                         }
                                         if (dr == DialogResult.No)
                                         {
@@ -156,10 +156,10 @@ namespace WindowsFormsApplication2
                                         conn = new SqlConnection(connStr);
                                         SqlCommand cmd1 = conn.CreateCommand();
                                         conn.Open();
-                                        SqlDataAdapter adma = new SqlDataAdapter(sql, conn);
-                                        DataTable dtt = new DataTable("log");
-                                        adma.Fill(dtt);
-                                        dataGridView5.DataSource = dtt;
+                                        SqlDataAdapter adapter = new SqlDataAdapter(sql, conn);
+                                        DataTable eventTable = new DataTable("log");
+                                        adapter.Fill(eventTable);
+                                        dataGridView5.DataSource = eventTable;
                                         //set the column name
                                         dataGridView5.Columns[0].HeaderText = "Time";
                                         dataGridView5.Columns[1].HeaderText = "IP";
@@ -177,9 +177,9 @@ namespace WindowsFormsApplication2
                                         DialogResult dr = MessageBox.Show(ee + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (dr == DialogResult.Yes)
                                         {
-                                            databassetting da = new databassetting();
-                                            da.TopLevel = true;
-                                            da.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
                                         }
                                         if (dr == DialogResult.No)
                                         {
@@ -219,10 +219,10 @@ namespace WindowsFormsApplication2
                                 OleDbCommand oleDbCommand = new OleDbCommand(sql, conn);
                                 conn.Open();
                                 oleDbCommand.CommandType = CommandType.Text;
-                                OleDbDataAdapter adma = new OleDbDataAdapter(oleDbCommand);
-                                DataTable dtt = new DataTable();
-                                try { adma.Fill(dtt); } finally { conn.Close(); }
-                                dataGridView5.DataSource = dtt;
+                                OleDbDataAdapter adapter = new OleDbDataAdapter(oleDbCommand);
+                                DataTable eventTable = new DataTable();
+                                try { adapter.Fill(eventTable); } finally { conn.Close(); }
+                                dataGridView5.DataSource = eventTable;
 
                                 //set the column name
                                 dataGridView5.Columns[0].HeaderText = "Time";
@@ -250,7 +250,7 @@ namespace WindowsFormsApplication2
                 }
                 finally
                 {
-                    conn1.Close();
+                    settingsConnection.Close();
                 }
             }
         }
@@ -311,7 +311,7 @@ namespace WindowsFormsApplication2
                 }
                 while (datareader.Read())
                 {
-                    string[] line = new string[count];
+                    string[] rowList = new string[count];
                     // A local, so a tick does not replace the group the user selected.
                     string groupname = datareader[0].ToString();
                     devicename = datareader[1].ToString();
@@ -325,15 +325,15 @@ namespace WindowsFormsApplication2
                             // devicename holds a comma-separated list of device IPs. indexjj is
                             // the position inside the group; alljj counts across all groups and
                             // restarts at 0 each tick.
-                            string[] ssss = devicename.Split(',');//split the devicename 1.1.1.1,1.1.1.2
+                            string[] devicelist = devicename.Split(',');//split the devicename 1.1.1.1,1.1.1.2
                             indexjj = 0;
-                            foreach (String strsdd in ssss)
+                            foreach (String device in devicelist)
                             {
                                 
                                 num3 = 0;
                                 num4 = 0;
 
-                                ip = strsdd;
+                                ip = device;
                                 try
                                 {
                                     // Add throws ArgumentException once the ip is already a key,
@@ -373,14 +373,14 @@ namespace WindowsFormsApplication2
                                     treeView1.Nodes[int.Parse(indexnum.ToString())].ImageIndex = 0;
                                     treeView1.Nodes[0].SelectedImageIndex = 0;
                                     treeView1.Nodes[int.Parse(indexnum.ToString())].SelectedImageIndex = 0;
-                                    ParameterizedThreadStart pts1;
-                                    pts1 = new ParameterizedThreadStart(sendemail);
-                                    Thread t1 = new Thread(pts1);
+                                    ParameterizedThreadStart threadStart;
+                                    threadStart = new ParameterizedThreadStart(sendemail);
+                                    Thread thread = new Thread(threadStart);
                                     // The argument is one comma-joined string, "ip,group
                                     // index,index in group,overall index", so sendemail must split
                                     // it in this order. A new thread starts for every device on
                                     // every tick.
-                                    t1.Start(ip + "," + indexnum.ToString() + "," + indexjj.ToString() + "," + alljj.ToString());
+                                    thread.Start(ip + "," + indexnum.ToString() + "," + indexjj.ToString() + "," + alljj.ToString());
                                 }
                                 catch (Exception ee)
                                 {
@@ -489,9 +489,9 @@ namespace WindowsFormsApplication2
 
         private void removePerOutletDataLogToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            removiepo a = new removiepo();
-            a.TopLevel = true;
-            a.Show();
+            removiepo removeForm = new removiepo();
+            removeForm.TopLevel = true;
+            removeForm.Show();
         }
 
         //language setting
@@ -531,12 +531,12 @@ namespace WindowsFormsApplication2
 
         private void languagesToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            languages lan = new languages();
-            lan.TopLevel = true;
-            lan.Show();
+            languages languageForm = new languages();
+            languageForm.TopLevel = true;
+            languageForm.Show();
             // The main form reloads whenever the language window closes. Each click opens a new
             // window with its own handler.
-            lan.FormClosed += form1_Load;
+            languageForm.FormClosed += form1_Load;
         }
 
         protected override void Dispose(bool disposing)
