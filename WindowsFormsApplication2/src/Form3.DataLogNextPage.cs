@@ -33,7 +33,7 @@ namespace WindowsFormsApplication2
             DataTable dt;
             int columns;
             int i;
-            string text;
+            string columnName;
 
             // Level "0" and level "1"/"2" are separate checks, but one string can match at most
             // one of them.
@@ -74,8 +74,8 @@ namespace WindowsFormsApplication2
                         columns = dr.FieldCount;// 獲取列數
                         for (i = 0; i < columns; i++)
                         {
-                            text = dr.GetName(i);
-                            dt.Columns.Add(text);
+                            columnName = dr.GetName(i);
+                            dt.Columns.Add(columnName);
                         }
                         // Every row is visited, and each row that leads to a successful fetch adds
                         // one more to page. With several such rows, one click moves more than one
@@ -103,11 +103,11 @@ namespace WindowsFormsApplication2
                                         {
 
                                             string cs = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
-                                            string text2;
+                                            string sql;
                                             MySqlConnection conn = new MySqlConnection(cs);
                                             MySqlCommand cmd2 = conn.CreateCommand();
                                             conn.Open();
-                                            text2 = "";
+                                            sql = "";
                                             // "All Device" is a fixed value that means no group
                                             // filter.
                                             if (groupname == "All Device")
@@ -118,14 +118,14 @@ namespace WindowsFormsApplication2
                                                     // selected, SelectedItem is null and ToString
                                                     // throws, and the catch below reports it as a
                                                     // database failure. Page 2 skips page 1's rows.
-                                                    text2 = "Select  * from groupinfo  ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    sql = "Select  * from groupinfo  ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
                                                 else
                                                 {
                                                     // This is MySQL LIMIT offset,count. For page size 10
                                                     // and page "2" it builds LIMIT 20,10: skip the 20
                                                     // rows of pages 1 and 2, return 10.
-                                                    text2 = "Select  * from groupinfo    ORDER BY grouptime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    sql = "Select  * from groupinfo    ORDER BY grouptime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
 
                                             }
@@ -133,17 +133,17 @@ namespace WindowsFormsApplication2
                                             {
                                                 if (page.Text == "1")
                                                 {
-                                                    text2 = "Select  * from groupinfo  where groupname= @groupname ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    sql = "Select  * from groupinfo  where groupname= @groupname ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                                 }
                                                 else
                                                 {
-                                                    text2 = "Select  * from groupinfo  where groupname= @groupname ORDER BY grouptime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                    sql = "Select  * from groupinfo  where groupname= @groupname ORDER BY grouptime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
                                                 }
 
                                             }
 
-                                            cmd2.CommandText = text2;
+                                            cmd2.CommandText = sql;
                                             // The group name is bound as a parameter, not pasted
                                             // into the SQL text.
                                             cmd2.Parameters.AddWithValue("@groupname", groupname);
@@ -171,9 +171,8 @@ namespace WindowsFormsApplication2
                                             page.Text = (int.Parse(page.Text) + 1).ToString();
 
                                         }
-                                        catch (Exception exception)
+                                        catch (Exception ex)
                                         {
-                                            Exception ex = exception;
                                             DialogResult result;
                                             // Yes opens the settings form as a separate window and
                                             // leaves this form open. No closes this form.
@@ -181,9 +180,9 @@ namespace WindowsFormsApplication2
 
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting temp = new databassetting();
-                                                temp.TopLevel = true;
-                                                temp.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (result == DialogResult.No)
                                             {
@@ -202,11 +201,11 @@ namespace WindowsFormsApplication2
                                         {
 
                                             string cs = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
-                                            string text3;
+                                            string sql;
                                             SqlConnection conn = new SqlConnection(cs);
                                             SqlCommand cmd2 = conn.CreateCommand();
                                             conn.Open();
-                                            text3 = "";
+                                            sql = "";
                                             if (groupname == "All Device")
                                             {
                                                 // SQL Server paging with TOP and NOT IN. It skips
@@ -215,13 +214,13 @@ namespace WindowsFormsApplication2
                                                 // For size 10 and page "2", the inner TOP is 20. All
                                                 // rows that share a skipped grouptime value are
                                                 // excluded.
-                                                text3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] ) ORDER BY [grouptime]";
+                                                sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                             }
                                             else
                                             {
-                                                text3 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= @groupname AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= @groupname ORDER BY [grouptime] ) ORDER BY [grouptime]";
+                                                sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= @groupname AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= @groupname ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                             }
-                                            cmd2.CommandText = text3;
+                                            cmd2.CommandText = sql;
                                             // The value is bound as a parameter, not pasted into
                                             // the SQL text.
                                             cmd2.Parameters.AddWithValue("@groupname", groupname);
@@ -240,17 +239,16 @@ namespace WindowsFormsApplication2
                                             page.Text = (int.Parse(page.Text) + 1).ToString();
 
                                         }
-                                        catch (Exception exception)
+                                        catch (Exception ex)
                                         {
-                                            Exception ex = exception;
                                             DialogResult result;
                                             result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting temp = new databassetting();
-                                                temp.TopLevel = true;
-                                                temp.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (result == DialogResult.No)
                                             {
@@ -276,29 +274,29 @@ namespace WindowsFormsApplication2
                                     // This branch has no inner try. Any failure here goes to the
                                     // outer catch, which shows only the message and does not offer
                                     // the settings form.
-                                    string text2 = "";
+                                    string sql = "";
 
 
-                                    string FileName = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";
+                                    string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";
 
                                     // Jet SQL has no LIMIT clause, so the Access path uses the
                                     // same TOP and NOT IN paging as SQL Server.
                                     if (groupname == "All Device")
                                     {
-                                        text2 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] ) ORDER BY [grouptime]";
+                                        sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo  ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                     }
 
                                     else
                                     {
                                         // "?" is a positional placeholder. OleDb ignores parameter
                                         // names and binds parameters in the order they were added.
-                                        text2 = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= ? AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= ? ORDER BY [grouptime] ) ORDER BY [grouptime]";
+                                        sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= ? AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= ? ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                     }
 
 
 
-                                    OleDbConnection cnn2 = new OleDbConnection(FileName);
-                                    OleDbCommand cmd2 = new OleDbCommand(text2, cnn2);
+                                    OleDbConnection cnn2 = new OleDbConnection(connectionString);
+                                    OleDbCommand cmd2 = new OleDbCommand(sql, cnn2);
                                     // One value per placeholder (the group and its sub-select),
                                     // added only when the query contains them, because OleDb binds
                                     // strictly by position.
@@ -346,9 +344,8 @@ namespace WindowsFormsApplication2
 
 
                     }
-                    catch (Exception exception)
+                    catch (Exception ex)
                     {
-                        Exception ex = exception;
 
                         // This shows only the message. The inner handlers show the full exception
                         // text and offer the settings form.
@@ -404,8 +401,8 @@ namespace WindowsFormsApplication2
                         columns = dr.FieldCount;// 獲取列數
                         for (i = 0; i < columns; i++)
                         {
-                            text = dr.GetName(i);
-                            dt.Columns.Add(text);
+                            columnName = dr.GetName(i);
+                            dt.Columns.Add(columnName);
                         }
                         while (dr.Read())
                         {
@@ -428,31 +425,31 @@ namespace WindowsFormsApplication2
                                         {
 
                                             string cs = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
-                                            string text4;
+                                            string sql;
                                             MySqlConnection conn = new MySqlConnection(cs);
                                             MySqlCommand cmd2 = conn.CreateCommand();
                                             conn.Open();
-                                            text4 = "";
+                                            sql = "";
                                             if (page.Text == "1")
                                             {
                                                 // The seven columns are named explicitly, so header
                                                 // indices 0 to 6 below line up with them whatever
                                                 // else pduinfo holds. Page 2 skips page 1's rows.
-                                                text4 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid ORDER BY pdudate LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid ORDER BY pdudate LIMIT " + comboBox2.SelectedItem.ToString() + "," + comboBox2.SelectedItem.ToString();
                                             }
                                             else
                                             {
                                                 // For page size 10 and page "3" this builds LIMIT
                                                 // 30,10: skip 30 rows, return 10.
-                                                text4 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid ORDER BY pdudate LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid ORDER BY pdudate LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
                                             }
                                             // Level "2" pages the input's rows of pduinfo2 with the
                                             // same offset.
                                             if (level == "2")
-                                                text4 = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY pdutime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY pdutime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
-                                            cmd2.CommandText = text4;
+                                            cmd2.CommandText = sql;
                                             // deviceid is bound as a parameter, not pasted into
                                             // the SQL text.
                                             cmd2.Parameters.AddWithValue("@deviceid", deviceid);
@@ -487,9 +484,8 @@ namespace WindowsFormsApplication2
                                             page.Text = (int.Parse(page.Text) + 1).ToString();
 
                                         }
-                                        catch (Exception exception)
+                                        catch (Exception ex)
                                         {
-                                            Exception ex = exception;
                                             DialogResult result;
                                             // Yes opens the settings form in its own window. No
                                             // closes this form.
@@ -497,9 +493,9 @@ namespace WindowsFormsApplication2
 
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting temp = new databassetting();
-                                                temp.TopLevel = true;
-                                                temp.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (result == DialogResult.No)
                                             {
@@ -518,7 +514,7 @@ namespace WindowsFormsApplication2
                                         {
 
                                             string cs = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
-                                            string text5;
+                                            string sql;
                                             SqlConnection conn = new SqlConnection(cs);
                                             SqlCommand cmd2 = conn.CreateCommand();
                                             conn.Open();
@@ -527,13 +523,13 @@ namespace WindowsFormsApplication2
                                             // pdudate. For page size 10 and page "1", the device's
                                             // first 10 dates in ascending order are skipped. Rows
                                             // that share a skipped date are all left out.
-                                            text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= @deviceid ORDER BY [pdudate] ) ORDER BY [pdudate]";
+                                            sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @deviceid AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= @deviceid ORDER BY [pdudate] ) ORDER BY [pdudate]";
                                             // Level "2" pages the input's rows of pduinfo2 the same
                                             // way.
                                             if (level == "2")
-                                                text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] ) ORDER BY [pdutime]";
+                                                sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] ) ORDER BY [pdutime]";
 
-                                            cmd2.CommandText = text5;
+                                            cmd2.CommandText = sql;
                                             cmd2.Parameters.AddWithValue("@deviceid", deviceid);
                                             cmd2.Parameters.AddWithValue("@pduname", lv3name);
                                             SqlDataAdapter da = new SqlDataAdapter(cmd2);
@@ -561,17 +557,16 @@ namespace WindowsFormsApplication2
                                             page.Text = (int.Parse(page.Text) + 1).ToString();
 
                                         }
-                                        catch (Exception exception)
+                                        catch (Exception ex)
                                         {
-                                            Exception ex = exception;
                                             DialogResult result;
                                             result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting temp = new databassetting();
-                                                temp.TopLevel = true;
-                                                temp.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (result == DialogResult.No)
                                             {
@@ -594,22 +589,22 @@ namespace WindowsFormsApplication2
 
                                     // This branch has no inner try, so errors reach the outer
                                     // catch and show only their message.
-                                    string FileName = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";
+                                    string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";
 
 
 
                                     // The "?" marks are positional, and the parameters added below
                                     // fill them whatever their names: the device, then the device
                                     // of the sub-select.
-                                    string text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= ? ORDER BY [pdudate] ) ORDER BY [pdudate]";
+                                    string sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? AND  [pdudate] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdudate] from pduinfo where ip= ? ORDER BY [pdudate] ) ORDER BY [pdudate]";
                                     // Level "2" pages the input's rows of pduinfo2 (ip and name,
                                     // in both the query and its sub-select).
                                     if (level == "2")
-                                        text5 = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= ? AND pduname= ? ORDER BY [pdutime] ) ORDER BY [pdutime]";
+                                        sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= ? AND pduname= ? ORDER BY [pdutime] ) ORDER BY [pdutime]";
 
 
-                                    OleDbConnection cnn2 = new OleDbConnection(FileName);
-                                    OleDbCommand cmd2 = new OleDbCommand(text5, cnn2);
+                                    OleDbConnection cnn2 = new OleDbConnection(connectionString);
+                                    OleDbCommand cmd2 = new OleDbCommand(sql, cnn2);
                                     cmd2.Parameters.AddWithValue("@deviceid", deviceid);
                                     if (level == "2") cmd2.Parameters.AddWithValue("@pduname", lv3name);
                                     cmd2.Parameters.AddWithValue("@deviceid", deviceid);
@@ -658,9 +653,8 @@ namespace WindowsFormsApplication2
                             }
                         }
                     }
-                    catch (Exception exception)
+                    catch (Exception ex)
                     {
-                        Exception ex = exception;
 
                         // This reports parse errors and Access failures from the device view with
                         // their message only.
