@@ -60,8 +60,8 @@ namespace WindowsFormsApplication2
 
                         for (int i = 0; i < fieldcount; i++)
                         {
-                            String name = reader.GetName(i);
-                            t.Columns.Add(name);
+                            String columnName = reader.GetName(i);
+                            t.Columns.Add(columnName);
                         }
                         // Every databaseinfo row runs its own query and reassigns dataGridView4,
                         // so with several rows the last one decides what is shown. An empty
@@ -85,12 +85,12 @@ namespace WindowsFormsApplication2
                                         // branch builds the same string from the same columns.
                                         string connectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString()
                                                                                             + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
-                                        MySqlConnection cj = new MySqlConnection(connectionString);
+                                        MySqlConnection serverConnection = new MySqlConnection(connectionString);
 
                                         // create a DB command
-                                        MySqlCommand ccf = cj.CreateCommand();
-                                        cj.Open();
-                                        string command3 = "";//query
+                                        MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                        serverConnection.Open();
+                                        string sql = "";//query
 
                                         // "All Device" means no group filter: the query then
                                         // covers every group in groupinfo.
@@ -101,17 +101,17 @@ namespace WindowsFormsApplication2
                                             // dateTimePicker6 as the end.
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
+                                                DateTime monthDate = dateTimePicker7.Value;
                                                 // "MM" gives a two-digit month such as "03", which
                                                 // the SQL reads as the number 3. month() ignores the
                                                 // year, so year() narrows it to the picker's year. The
                                                 // month pickers below follow the same rule.
-                                                var month = datetime1.ToString("MM");
-                                                command3 = "Select * from groupinfo where month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
+                                                var month = monthDate.ToString("MM");
+                                                sql = "Select * from groupinfo where month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
                                             }
                                             else//daily
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select
                                                 // The end of the range is widened by a day because
                                                 // the bounds are bare dates, which compare as
                                                 // midnight, and BETWEEN includes both ends. Picking
@@ -119,19 +119,18 @@ namespace WindowsFormsApplication2
                                                 // the 13th, so a reading at 23:59 on the 12th still
                                                 // falls inside. The same bounds are repeated in the
                                                 // other daily branches below.
-                                                DateTime datetime1b = datetime1;
                                                 // In a .NET custom format the '/' stands for the
                                                 // current culture's date separator. The date text
                                                 // placed in the SQL therefore follows the machine's
                                                 // regional settings and is not always written with a
                                                 // slash.
-                                                fromupdateday = datetime1b.ToString("yyyy/MM/dd");
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
                                                 // A start S and an end E give bounds S to E+1, so an
                                                 // end before the start returns nothing.
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                                DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                                toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                                command3 = "Select * from groupinfo where " +
+                                                DateTime toDate = dateTimePicker6.Value;// daily select
+                                                DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                                toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                                sql = "Select * from groupinfo where " +
                                                  " grouptime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY grouptime DESC";
                                             }
                                         }
@@ -139,35 +138,34 @@ namespace WindowsFormsApplication2
                                         {                                           
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
-                                                var month = datetime1.ToString("MM");
-                                                command3 = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
+                                                DateTime monthDate = dateTimePicker7.Value;
+                                                var month = monthDate.ToString("MM");
+                                                sql = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
                                             }
                                             else//daily
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1;
-                                                fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                                DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                                toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                                command3 = "Select * from groupinfo where groupname= @groupname" +
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                                DateTime toDate = dateTimePicker6.Value;// daily select
+                                                DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                                toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                                sql = "Select * from groupinfo where groupname= @groupname" +
                                                 " AND grouptime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY grouptime DESC";
                                             }
 
                                         }
                                         
-                                        MySqlDataAdapter sda4 = new MySqlDataAdapter(command3, cj);
+                                        MySqlDataAdapter serverAdapter = new MySqlDataAdapter(sql, serverConnection);
                                         // Named parameters are matched by name, so @groupname can
                                         // be added even when the "All Device" query has no
                                         // placeholder for it. A null groupname passes the
                                         // emptiness check above and binds as an empty string.
-                                        sda4.SelectCommand.Parameters.AddWithValue("@groupname", groupname ?? "");
-                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@groupname", groupname ?? "");
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
-                                        DataTable dt3 = new DataTable("log");
-                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
-                                        dataGridView4.DataSource = dt3;
+                                        DataTable logTable = new DataTable("log");
+                                        try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                        dataGridView4.DataSource = logTable;
                                     }
                                     catch (Exception ex)
                                     {
@@ -180,9 +178,9 @@ namespace WindowsFormsApplication2
                                         result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (result == System.Windows.Forms.DialogResult.Yes)
                                         {
-                                            databassetting f = new databassetting();
-                                            f.TopLevel = true;
-                                            f.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
                                         }
                                         if (result == System.Windows.Forms.DialogResult.No)
                                         {
@@ -202,32 +200,31 @@ namespace WindowsFormsApplication2
                                     {
                                         string connectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString()
                                                                                         + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
-                                        SqlConnection cj = new SqlConnection(connectionString);
+                                        SqlConnection serverConnection = new SqlConnection(connectionString);
                                         // create a DB command
-                                        SqlCommand ccf = cj.CreateCommand();
-                                        cj.Open();
+                                        SqlCommand serverCommand = serverConnection.CreateCommand();
+                                        serverConnection.Open();
 
-                                        string command3 = "";//query
+                                        string sql = "";//query
                                        
                                         if (groupname == "All Device")
                                         {
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
-                                                var month = datetime1.ToString("MM");
+                                                DateTime monthDate = dateTimePicker7.Value;
+                                                var month = monthDate.ToString("MM");
 
-                                                command3 = "Select * from groupinfo where month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime ";
+                                                sql = "Select * from groupinfo where month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime ";
                                             }
                                             else//daily
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1;
-                                                fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                                DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                                toupdatday = datetime3b.ToString("yyyy/MM/dd");
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                                DateTime toDate = dateTimePicker6.Value;// daily select
+                                                DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                                toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
 
-                                                command3 = "Select * from groupinfo where " +
+                                                sql = "Select * from groupinfo where " +
                                                  "grouptime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY grouptime DESC";
                                             }
                                         }
@@ -235,33 +232,32 @@ namespace WindowsFormsApplication2
                                         {                                           
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
-                                                var month = datetime1.ToString("MM");                                                
-                                                command3 = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
+                                                DateTime monthDate = dateTimePicker7.Value;
+                                                var month = monthDate.ToString("MM");                                                
+                                                sql = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
                                             }
                                             else//daily
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1;
-                                                fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                                DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                                toupdatday = datetime3b.ToString("yyyy/MM/dd");
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                                DateTime toDate = dateTimePicker6.Value;// daily select
+                                                DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                                toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
                                                 
-                                                command3 = "Select * from groupinfo where groupname= @groupname" +
+                                                sql = "Select * from groupinfo where groupname= @groupname" +
                                                 " AND grouptime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY grouptime DESC";
                                                 
                                             }
 
                                         }
                                         
-                                        SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
-                                        sda4.SelectCommand.Parameters.AddWithValue("@groupname", groupname ?? "");
-                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                        SqlDataAdapter serverAdapter = new SqlDataAdapter(sql, serverConnection);
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@groupname", groupname ?? "");
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
-                                        DataTable dt3 = new DataTable("log");
-                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
-                                        dataGridView4.DataSource = dt3;
+                                        DataTable logTable = new DataTable("log");
+                                        try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                        dataGridView4.DataSource = logTable;
                                     }
                                     catch (Exception ex)
                                     {
@@ -269,9 +265,9 @@ namespace WindowsFormsApplication2
                                         result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (result == System.Windows.Forms.DialogResult.Yes)
                                         {
-                                            databassetting f = new databassetting();
-                                            f.TopLevel = true;
-                                            f.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
                                         }
                                         if (result == System.Windows.Forms.DialogResult.No)
                                         {
@@ -288,26 +284,25 @@ namespace WindowsFormsApplication2
                                 // This path is taken when the flag is not "1". It uses the same
                                 // fixed file that holds databaseinfo.
                                 string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";//pdu.mdb放置位置
-                                string command3 = "";//query
+                                string sql = "";//query
                                 
                                  if (groupname == "All Device")
                                 {
                                     if (radioButton5.Checked)//month
                                     {
-                                        DateTime datetime1 = dateTimePicker7.Value;
-                                        var month = datetime1.ToString("MM");                                        
-                                        command3 = "Select * from groupinfo where  month(grouptime) =" + month +" AND year(grouptime) = ? ORDER BY grouptime DESC";
+                                        DateTime monthDate = dateTimePicker7.Value;
+                                        var month = monthDate.ToString("MM");                                        
+                                        sql = "Select * from groupinfo where  month(grouptime) =" + month +" AND year(grouptime) = ? ORDER BY grouptime DESC";
                                     }
                                     else//daily
                                     {
-                                        DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                        DateTime datetime1b = datetime1;
-                                        fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                        DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                        DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                        toupdatday = datetime3b.ToString("yyyy/MM/dd");                                        
+                                        DateTime fromDate = dateTimePicker5.Value;// daily select
+                                        fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                        DateTime toDate = dateTimePicker6.Value;// daily select
+                                        DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                        toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");                                        
                                         
-                                        command3 = "Select * from groupinfo where " +
+                                        sql = "Select * from groupinfo where " +
                                          " grouptime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY grouptime DESC";
                                     }
                                 }
@@ -315,20 +310,19 @@ namespace WindowsFormsApplication2
                                 {                                           
                                     if (radioButton5.Checked)//month
                                     {
-                                        DateTime datetime1 = dateTimePicker7.Value;
-                                        var month = datetime1.ToString("MM");                                        
-                                        command3 = "Select * from groupinfo where groupname= ?" + " AND month(grouptime) =" + month +" AND year(grouptime) = ? ORDER BY grouptime DESC";
+                                        DateTime monthDate = dateTimePicker7.Value;
+                                        var month = monthDate.ToString("MM");                                        
+                                        sql = "Select * from groupinfo where groupname= ?" + " AND month(grouptime) =" + month +" AND year(grouptime) = ? ORDER BY grouptime DESC";
                                     }
                                     else//daily
                                     {
-                                        DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                        DateTime datetime1b = datetime1;
-                                        fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                        DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                        DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                        toupdatday = datetime3b.ToString("yyyy/MM/dd");                                        
+                                        DateTime fromDate = dateTimePicker5.Value;// daily select
+                                        fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                        DateTime toDate = dateTimePicker6.Value;// daily select
+                                        DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                        toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");                                        
                                         
-                                        command3 = "Select * from groupinfo where groupname= ?" +
+                                        sql = "Select * from groupinfo where groupname= ?" +
                                         " AND grouptime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY grouptime DESC";
                                         
                                     }
@@ -336,7 +330,7 @@ namespace WindowsFormsApplication2
                                 }
 
                                 OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                OleDbCommand cmd = new OleDbCommand(command3, conn2);
+                                OleDbCommand cmd = new OleDbCommand(sql, conn2);
                                 // OleDb binds by position, so each parameter is added only when the
                                 // query text has its '?': the group's unless "All Device", then the
                                 // year's in month mode.
@@ -350,11 +344,11 @@ namespace WindowsFormsApplication2
                                 conn2.Open();
                                 cmd.CommandType = CommandType.Text;
                                 OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
-                                DataTable dtt = new DataTable();
-                                try { ad.Fill(dtt); } finally { conn2.Close(); }
+                                DataTable logTable = new DataTable();
+                                try { ad.Fill(logTable); } finally { conn2.Close(); }
                                 // For levels 0 and 1 no headers are set, so the grid shows the
                                 // database column names as they come back.
-                                dataGridView4.DataSource = dtt;
+                                dataGridView4.DataSource = logTable;
                                 #endregion
                             }
                         }
@@ -395,8 +389,8 @@ namespace WindowsFormsApplication2
 
                         for (int i = 0; i < fieldcount; i++)
                         {
-                            String name = reader.GetName(i);
-                            t.Columns.Add(name);
+                            String columnName = reader.GetName(i);
+                            t.Columns.Add(columnName);
                         }
                         while (reader.Read())
                         {
@@ -410,44 +404,43 @@ namespace WindowsFormsApplication2
                                     {
                                         string connectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString()
                                                                                             + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
-                                        MySqlConnection cj = new MySqlConnection(connectionString);
+                                        MySqlConnection serverConnection = new MySqlConnection(connectionString);
 
                                         // create a DB command
-                                        MySqlCommand ccf = cj.CreateCommand();
-                                        cj.Open();
-                                        string command3 = "";//query
+                                        MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                        serverConnection.Open();
+                                        string sql = "";//query
 
                                         // The unit queries name their columns, so the grid shows
                                         // them in this order whatever the table's own column order
                                         // is.
                                         if (radioButton5.Checked)//month
                                         {
-                                            DateTime datetime1 = dateTimePicker7.Value;
-                                            var month = datetime1.ToString("MM");
+                                            DateTime monthDate = dateTimePicker7.Value;
+                                            var month = monthDate.ToString("MM");
 
-                                            command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity  from pduinfo where ip= @ip" +
+                                            sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity  from pduinfo where ip= @ip" +
                                                      " AND month(pdudate) =" + month+ " AND year(pdudate) = @year ORDER BY pdudate DESC";
                                         }
                                         else//daily
                                         {
-                                            DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                            DateTime datetime1b = datetime1;
-                                            fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                            DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                            DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                            toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                            command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip" +
+                                            DateTime fromDate = dateTimePicker5.Value;// daily select
+                                            fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                            DateTime toDate = dateTimePicker6.Value;// daily select
+                                            DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                            toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                            sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip" +
                                              " AND pdudate BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdudate DESC";
 														 
                                         }
 
-                                        MySqlDataAdapter sda4 = new MySqlDataAdapter(command3, cj);
-                                        sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
-                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                        MySqlDataAdapter serverAdapter = new MySqlDataAdapter(sql, serverConnection);
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
-                                        DataTable dt3 = new DataTable("log");
-                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
-                                        dataGridView4.DataSource = dt3;
+                                        DataTable logTable = new DataTable("log");
+                                        try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                        dataGridView4.DataSource = logTable;
                                     }
                                     catch (Exception ex)
                                     {
@@ -455,9 +448,9 @@ namespace WindowsFormsApplication2
                                         result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (result == System.Windows.Forms.DialogResult.Yes)
                                         {
-                                            databassetting f = new databassetting();
-                                            f.TopLevel = true;
-                                            f.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
                                         }
                                         if (result == System.Windows.Forms.DialogResult.No)
                                         {
@@ -474,40 +467,39 @@ namespace WindowsFormsApplication2
                                     {
                                         string connectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString()
                                                                                         + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
-                                        SqlConnection cj = new SqlConnection(connectionString);
+                                        SqlConnection serverConnection = new SqlConnection(connectionString);
                                         // create a DB command
-                                        SqlCommand ccf = cj.CreateCommand();
-                                        cj.Open();
+                                        SqlCommand serverCommand = serverConnection.CreateCommand();
+                                        serverConnection.Open();
 
-                                        string command3 = "";//query
+                                        string sql = "";//query
                                         if (radioButton5.Checked)//month
                                         {
-                                            DateTime datetime1 = dateTimePicker7.Value;
-                                            var month = datetime1.ToString("MM");
+                                            DateTime monthDate = dateTimePicker7.Value;
+                                            var month = monthDate.ToString("MM");
 
-                                            command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip" +
+                                            sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip" +
                                                      " AND month(pdudate) =" + month+ " AND year(pdudate) = @year ORDER BY pdudate DESC";
                                         }
                                         else//daily
                                         {
-                                            DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                            DateTime datetime1b = datetime1;
-                                            fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                            DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                            DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                            toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                            command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip" +
+                                            DateTime fromDate = dateTimePicker5.Value;// daily select
+                                            fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                            DateTime toDate = dateTimePicker6.Value;// daily select
+                                            DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                            toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                            sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip" +
                                              " AND pdudate BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdudate DESC";
                                            
                                         }
                                        
-                                        SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
-                                        sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
-                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                        SqlDataAdapter serverAdapter = new SqlDataAdapter(sql, serverConnection);
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
-                                        DataTable dt3 = new DataTable("log");
-                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
-                                        dataGridView4.DataSource = dt3;
+                                        DataTable logTable = new DataTable("log");
+                                        try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                        dataGridView4.DataSource = logTable;
                                     }
                                     catch (Exception ex)
                                     {
@@ -515,9 +507,9 @@ namespace WindowsFormsApplication2
                                         result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (result == System.Windows.Forms.DialogResult.Yes)
                                         {
-                                            databassetting f = new databassetting();
-                                            f.TopLevel = true;
-                                            f.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
                                         }
                                         if (result == System.Windows.Forms.DialogResult.No)
                                         {
@@ -532,33 +524,32 @@ namespace WindowsFormsApplication2
                             {
                                 #region access
                                 string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";//pdu.mdb放置位置
-                                string command3 = "";//query
+                                string sql = "";//query
                                 
                                 
                                 if (radioButton5.Checked)//month
                                 {
-                                    DateTime datetime1 = dateTimePicker7.Value;
-                                    var month = datetime1.ToString("MM");
+                                    DateTime monthDate = dateTimePicker7.Value;
+                                    var month = monthDate.ToString("MM");
 
-                                    command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ?" +
+                                    sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ?" +
                                                      " AND month(pdudate) =" + month + " AND year(pdudate) = ? ORDER BY pdudate DESC";
                                 }
                                 else//daily
                                 {
-                                    DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                    DateTime datetime1b = datetime1;
-                                    fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                    DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                    DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                    toupdatday = datetime3b.ToString("yyyy/MM/dd");
+                                    DateTime fromDate = dateTimePicker5.Value;// daily select
+                                    fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                    DateTime toDate = dateTimePicker6.Value;// daily select
+                                    DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                    toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
 
-                                    command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ?" +
+                                    sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ?" +
                                      " AND pdudate BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdudate DESC";
 
                                 }
 
                                 OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                OleDbCommand cmd = new OleDbCommand(command3, conn2);
+                                OleDbCommand cmd = new OleDbCommand(sql, conn2);
                                 // The ip fills the first '?', and in month mode the year the last.
                                 cmd.Parameters.AddWithValue("?", deviceid ?? "");
                                 if (radioButton5.Checked)
@@ -566,9 +557,9 @@ namespace WindowsFormsApplication2
                                 conn2.Open();
                                 cmd.CommandType = CommandType.Text;
                                 OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
-                                DataTable dtt = new DataTable();
-                                try { ad.Fill(dtt); } finally { conn2.Close(); }
-                                dataGridView4.DataSource = dtt;
+                                DataTable logTable = new DataTable();
+                                try { ad.Fill(logTable); } finally { conn2.Close(); }
+                                dataGridView4.DataSource = logTable;
                                 #endregion
                             }
                         }
@@ -611,8 +602,8 @@ namespace WindowsFormsApplication2
 
                         for (int i = 0; i < fieldcount; i++)
                         {
-                            String name = reader.GetName(i);
-                            t.Columns.Add(name);
+                            String columnName = reader.GetName(i);
+                            t.Columns.Add(columnName);
                         }
                         while (reader.Read())
                         {
@@ -626,11 +617,11 @@ namespace WindowsFormsApplication2
                                     {
                                         string connectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString()
                                                                                             + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
-                                        MySqlConnection cj = new MySqlConnection(connectionString);
+                                        MySqlConnection serverConnection = new MySqlConnection(connectionString);
 
                                         // create a DB command
-                                        MySqlCommand ccf = cj.CreateCommand();
-                                        cj.Open();
+                                        MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                        serverConnection.Open();
 
                                         
 
@@ -642,42 +633,41 @@ namespace WindowsFormsApplication2
                                         // code, which addresses columns by index.
                                         if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceid) != "N/A")
                                         {                                         
-                                            string command3 = "";//query   
+                                            string sql = "";//query   
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
-                                                var month = datetime1.ToString("MM");
+                                                DateTime monthDate = dateTimePicker7.Value;
+                                                var month = monthDate.ToString("MM");
 
-                                                command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
+                                                sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
                                                          " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else//daily
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1;
-                                                fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                                DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                                toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                                command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                                DateTime toDate = dateTimePicker6.Value;// daily select
+                                                DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                                toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                                sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
                                                  " AND pduname=@pduname" +
                                                  " AND pdutime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdutime DESC";
 
                                             }             
 
-                                            MySqlDataAdapter sda4 = new MySqlDataAdapter(command3, cj);
-                                            sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                            MySqlDataAdapter serverAdapter = new MySqlDataAdapter(sql, serverConnection);
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
                                             // lv3name narrows the rows to one name under this ip.
                                             // A null value binds as an empty string.
-                                            sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
-                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
-                                            DataTable dt3 = new DataTable("log");
-                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                            DataTable logTable = new DataTable("log");
+                                            try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
                                             // Binding a new DataSource regenerates the grid
                                             // columns, so headers and widths must be set after
                                             // this assignment or they are lost.
-                                            dataGridView4.DataSource = dt3;
+                                            dataGridView4.DataSource = logTable;
 
                                             // Headers and widths are set by column index and
                                             // depend on the order of the SELECT list above. If a
@@ -706,35 +696,35 @@ namespace WindowsFormsApplication2
                                         }
                                         else
                                         {
-                                            string command3 = "";//query   
+                                            string sql = "";//query   
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
-                                                var month = datetime1.ToString("MM");
+                                                DateTime monthDate = dateTimePicker7.Value;
+                                                var month = monthDate.ToString("MM");
 
-                                                command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
                                                          " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else//daily
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select                                               
-                                                fromupdateday = datetime1.ToString("yyyy/MM/dd");
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select                                               
-                                                toupdatday = datetime3.AddDays(1d).ToString("yyyy/MM/dd");
-                                                command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select                                               
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                                DateTime toDate = dateTimePicker6.Value;// daily select                                               
+                                                toupdatday = toDate.AddDays(1d).ToString("yyyy/MM/dd");
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
                                                  " AND pduname=@pduname" +
                                                  " AND pdutime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdutime DESC";
 
                                             }
 
-                                            MySqlDataAdapter sda4 = new MySqlDataAdapter(command3, cj);
-                                            sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
-                                            sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
-                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
-                                            DataTable dt3 = new DataTable("log");
-                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
-                                            dataGridView4.DataSource = dt3;
+                                            MySqlDataAdapter serverAdapter = new MySqlDataAdapter(sql, serverConnection);
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                            DataTable logTable = new DataTable("log");
+                                            try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                            dataGridView4.DataSource = logTable;
 
                                             dataGridView4.Columns[0].HeaderText = "Name";
                                             dataGridView4.Columns[1].HeaderText = "Time";
@@ -755,9 +745,9 @@ namespace WindowsFormsApplication2
                                         result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (result == System.Windows.Forms.DialogResult.Yes)
                                         {
-                                            databassetting f = new databassetting();
-                                            f.TopLevel = true;
-                                            f.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
                                         }
                                         if (result == System.Windows.Forms.DialogResult.No)
                                         {
@@ -774,10 +764,10 @@ namespace WindowsFormsApplication2
                                     {
                                         string connectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString()
                                                                                         + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
-                                        SqlConnection cj = new SqlConnection(connectionString);
+                                        SqlConnection serverConnection = new SqlConnection(connectionString);
                                         // create a DB command
-                                        SqlCommand ccf = cj.CreateCommand();
-                                        cj.Open();
+                                        SqlCommand serverCommand = serverConnection.CreateCommand();
+                                        serverConnection.Open();
 
                                         #region branch
 
@@ -785,37 +775,36 @@ namespace WindowsFormsApplication2
                                         // from the same OID.
                                         if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceid) != "N/A")
                                         {
-                                            string command3 = "";//query   
+                                            string sql = "";//query   
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
-                                                var month = datetime1.ToString("MM");
+                                                DateTime monthDate = dateTimePicker7.Value;
+                                                var month = monthDate.ToString("MM");
 
-                                                command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
+                                                sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
                                                          " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1;
-                                                fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                                DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                                toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                                command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                                DateTime toDate = dateTimePicker6.Value;// daily select
+                                                DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                                toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                                sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
                                                  " AND pduname=@pduname" +
                                                  " AND pdutime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdutime DESC";
 
                                             }                                       
 
-                                            SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
-                                            sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
-                                            sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
-                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
-                                            DataTable dt3 = new DataTable("log");
-                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
-                                            dataGridView4.DataSource = dt3;
+                                            SqlDataAdapter serverAdapter = new SqlDataAdapter(sql, serverConnection);
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                            DataTable logTable = new DataTable("log");
+                                            try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                            dataGridView4.DataSource = logTable;
 
 
                                             dataGridView4.Columns[0].HeaderText = "Name";
@@ -836,37 +825,36 @@ namespace WindowsFormsApplication2
                                         }
                                         else
                                         {
-                                            string command3 = "";//query   
+                                            string sql = "";//query   
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
-                                                var month = datetime1.ToString("MM");
+                                                DateTime monthDate = dateTimePicker7.Value;
+                                                var month = monthDate.ToString("MM");
 
-                                                command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
                                                          " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else//daily
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1;
-                                                fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                                DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                                toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                                command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                                DateTime toDate = dateTimePicker6.Value;// daily select
+                                                DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                                toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
                                                  " AND pduname=@pduname" +
                                                  " AND pdutime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdutime DESC";
 
                                             }                                                  
 
-                                            SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
-                                            sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
-                                            sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
-                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
-                                            DataTable dt3 = new DataTable("log");
-                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
-                                            dataGridView4.DataSource = dt3;
+                                            SqlDataAdapter serverAdapter = new SqlDataAdapter(sql, serverConnection);
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                            DataTable logTable = new DataTable("log");
+                                            try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                            dataGridView4.DataSource = logTable;
 
 
                                             dataGridView4.Columns[0].HeaderText = "Name";
@@ -887,9 +875,9 @@ namespace WindowsFormsApplication2
                                         result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (result == System.Windows.Forms.DialogResult.Yes)
                                         {
-                                            databassetting f = new databassetting();
-                                            f.TopLevel = true;
-                                            f.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
                                         }
                                         if (result == System.Windows.Forms.DialogResult.No)
                                         {
@@ -921,16 +909,16 @@ namespace WindowsFormsApplication2
                                     comboBox1.Items.Add("V");
                                     comboBox1.Items.Add("A");
                                     comboBox1.Items.Add("PF");
-                                    string command3 = "";//query
+                                    string sql = "";//query
                                     // The rows of the picked month or range for this ip and name,
                                     // newest first, with the same bounds as the other branches.
                                     // Its curent column is the one headed VA below.
-                                    command3 = "Select pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" + " AND pduname=?" + (radioButton5.Checked ? " AND month(pdutime) = ? AND year(pdutime) = ?" : " AND pdutime BETWEEN ? AND ?") + " ORDER BY pdutime DESC";
+                                    sql = "Select pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" + " AND pduname=?" + (radioButton5.Checked ? " AND month(pdutime) = ? AND year(pdutime) = ?" : " AND pdutime BETWEEN ? AND ?") + " ORDER BY pdutime DESC";
                                    
 
 
                                     OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                    OleDbCommand cmd = new OleDbCommand(command3, conn2);
+                                    OleDbCommand cmd = new OleDbCommand(sql, conn2);
                                     // OleDb fills '?' placeholders in the order the parameters are
                                     // added, and the name passed is ignored. The ip must be added
                                     // before the name to match "ip= ? AND pduname=?". Swapping
@@ -950,9 +938,9 @@ namespace WindowsFormsApplication2
                                     conn2.Open();
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
-                                    DataTable dtt = new DataTable();
-                                    try { ad.Fill(dtt); } finally { conn2.Close(); }
-                                    dataGridView4.DataSource = dtt;
+                                    DataTable logTable = new DataTable();
+                                    try { ad.Fill(logTable); } finally { conn2.Close(); }
+                                    dataGridView4.DataSource = logTable;
 
                                     dataGridView4.Columns[0].HeaderText = "Name";
                                     dataGridView4.Columns[1].HeaderText = "Time";
@@ -1034,34 +1022,33 @@ namespace WindowsFormsApplication2
                                 }
                                 else if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceid) != "N/A")
                                 {
-                                    string command3 = "";//query
+                                    string sql = "";//query
                                     if (radioButton5.Checked)//month
                                     {
-                                        DateTime datetime1 = dateTimePicker7.Value;
-                                        var month = datetime1.ToString("MM");
+                                        DateTime monthDate = dateTimePicker7.Value;
+                                        var month = monthDate.ToString("MM");
 
                                         // Placeholder order here is ip, pduname, year, matching the
                                         // order of the parameters added below.
-                                        command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" +
+                                        sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" +
                                                  " AND pduname=?" +
                                                  " AND month(pdutime) =" + month + " AND year(pdutime) = ? ORDER BY pdutime DESC";
                                     }
                                     else//daily
                                     {
-                                        DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                        DateTime datetime1b = datetime1;
-                                        fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                        DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                        DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                        toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                        command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" +
+                                        DateTime fromDate = dateTimePicker5.Value;// daily select
+                                        fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                        DateTime toDate = dateTimePicker6.Value;// daily select
+                                        DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                        toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                        sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" +
                                          " AND pduname=?" +
                                          " AND pdutime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdutime DESC";
                                     }
 
 
                                     OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                    OleDbCommand cmd = new OleDbCommand(command3, conn2);
+                                    OleDbCommand cmd = new OleDbCommand(sql, conn2);
                                     cmd.Parameters.AddWithValue("?", deviceid ?? "");
                                     cmd.Parameters.AddWithValue("?", lv3name ?? "");
                                     if (radioButton5.Checked)
@@ -1069,9 +1056,9 @@ namespace WindowsFormsApplication2
                                     conn2.Open();
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
-                                    DataTable dtt = new DataTable();
-                                    try { ad.Fill(dtt); } finally { conn2.Close(); }
-                                    dataGridView4.DataSource = dtt;
+                                    DataTable logTable = new DataTable();
+                                    try { ad.Fill(logTable); } finally { conn2.Close(); }
+                                    dataGridView4.DataSource = logTable;
                                     dataGridView4.Columns[0].HeaderText = "Name";
                                     dataGridView4.Columns[1].HeaderText = "Time";
                                     dataGridView4.Columns[2].HeaderText = "Kw";
@@ -1091,31 +1078,30 @@ namespace WindowsFormsApplication2
                                 }
                                 else
                                 {
-                                    string command3 = "";//query
+                                    string sql = "";//query
                                     if (radioButton5.Checked)//month
                                     {
-                                        DateTime datetime1 = dateTimePicker7.Value;
-                                        var month = datetime1.ToString("MM");
+                                        DateTime monthDate = dateTimePicker7.Value;
+                                        var month = monthDate.ToString("MM");
 
-                                        command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= ?" +
+                                        sql = "Select pduname,pdutime,curent from pduinfo2 where ip= ?" +
                                                  " AND pduname=?" +
                                                  " AND month(pdutime) =" + month + " AND year(pdutime) = ? ORDER BY pdutime DESC";
                                     }                                            
                                     else//daily
                                     {
-                                        DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                        DateTime datetime1b = datetime1;
-                                        fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                        DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                        DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                        toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                        command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= ?" +
+                                        DateTime fromDate = dateTimePicker5.Value;// daily select
+                                        fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                        DateTime toDate = dateTimePicker6.Value;// daily select
+                                        DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                        toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                        sql = "Select pduname,pdutime,curent from pduinfo2 where ip= ?" +
                                          " AND pduname=?" +
                                          " AND pdutime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdutime DESC";
                                     }
 
                                     OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                    OleDbCommand cmd = new OleDbCommand(command3, conn2);
+                                    OleDbCommand cmd = new OleDbCommand(sql, conn2);
                                     // Added in placeholder order: the ip first, then the name, then
                                     // in month mode the year.
                                     cmd.Parameters.AddWithValue("?", deviceid ?? "");
@@ -1125,9 +1111,9 @@ namespace WindowsFormsApplication2
                                     conn2.Open();
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
-                                    DataTable dtt = new DataTable();
-                                    try { ad.Fill(dtt); } finally { conn2.Close(); }
-                                    dataGridView4.DataSource = dtt;
+                                    DataTable logTable = new DataTable();
+                                    try { ad.Fill(logTable); } finally { conn2.Close(); }
+                                    dataGridView4.DataSource = logTable;
                                     dataGridView4.Columns[0].HeaderText = "Name";
                                     dataGridView4.Columns[1].HeaderText = "Time";
                                     dataGridView4.Columns[2].HeaderText = "Current";
@@ -1177,9 +1163,9 @@ namespace WindowsFormsApplication2
             }
             timer1.Enabled = false;
             timer2.Enabled = false;
-            int num = 0;
+            int indexInAll = 0;
             staracc = "0";
-            string value = "";
+            string sysName = "";
             // Node 0 is always "All Device", so group nodes start at index 1.
             treeView1.Nodes.Clear();
             treeView1.Nodes.Add("All Device");
@@ -1192,7 +1178,7 @@ namespace WindowsFormsApplication2
                 oleDbConnection.Open();
                 // Index of the current group node. It only advances for non-empty group names,
                 // matching the nodes actually added.
-                int num2 = 1;
+                int groupNodeIndex = 1;
                 OleDbCommand oleDbCommand = new OleDbCommand();
                 oleDbCommand.CommandType = CommandType.Text;
                 oleDbCommand.Connection = oleDbConnection;
@@ -1202,12 +1188,12 @@ namespace WindowsFormsApplication2
                 int fieldCount = oleDbDataReader.FieldCount;
                 for (int i = 0; i < fieldCount; i++)
                 {
-                    string name = oleDbDataReader.GetName(i);
-                    dataTable.Columns.Add(name);
+                    string columnName = oleDbDataReader.GetName(i);
+                    dataTable.Columns.Add(columnName);
                 }
                 while (oleDbDataReader.Read())
                 {
-                    string[] array = new string[fieldCount];
+                    string[] vals = new string[fieldCount];
                     groupname = oleDbDataReader[0].ToString();
                     devicename = oleDbDataReader[1].ToString();
                     if (groupname != "")
@@ -1215,21 +1201,20 @@ namespace WindowsFormsApplication2
                         treeView1.Nodes.Add(groupname);
                         if (devicename != "")
                         {
-                            string[] array2 = devicename.Split(new char[]
+                            string[] addresses = devicename.Split(new char[]
                             {
                                 ','
                             });
-                            // num3 counts units within this group, num counts units across all
-                            // groups; pduload receives both.
-                            int num3 = 0;
-                            string[] array3 = array2;
+                            // indexInGroup counts units within this group, indexInAll counts
+                            // units across all groups; pduload receives both.
+                            int indexInGroup = 0;
                             int j = 0;
-                            while (j < array3.Length)
+                            while (j < addresses.Length)
                             {
-                                string text = array3[j];
+                                string address = addresses[j];
                                 if (button6.Text == "1")
                                 {
-                                    ip = text;
+                                    ip = address;
                                     OctetString o = new OctetString("public");
                                     AgentParameters agentParameters = new AgentParameters(o);
                                     agentParameters.Version = SnmpVersion.Ver1;
@@ -1243,37 +1228,37 @@ namespace WindowsFormsApplication2
                                     try
                                     {
                                         SnmpV1Packet snmpV1Packet = (SnmpV1Packet)udpTarget.Request(pdu, agentParameters);
-                                        value = snmpV1Packet.Pdu.VbList[0].Value.ToString();
-                                        treeView1.Nodes[num2].Nodes.Add(value);
-                                        treeView1.Nodes[0].Nodes.Add(value);
+                                        sysName = snmpV1Packet.Pdu.VbList[0].Value.ToString();
+                                        treeView1.Nodes[groupNodeIndex].Nodes.Add(sysName);
+                                        treeView1.Nodes[0].Nodes.Add(sysName);
                                         // Details are only loaded when the name query succeeds.
-                                        pduload(this.ip, num2, num3, num);
+                                        pduload(this.ip, groupNodeIndex, indexInGroup, indexInAll);
                                     }
                                     catch (Exception)
                                     {
-                                        // On a failed query the address is shown instead. num3 and
-                                        // num still advance so later indices stay aligned with
-                                        // tree positions.
-                                        treeView1.Nodes[num2].Nodes.Add(this.ip);
+                                        // On a failed query the address is shown instead.
+                                        // indexInGroup and indexInAll still advance so later
+                                        // indices stay aligned with tree positions.
+                                        treeView1.Nodes[groupNodeIndex].Nodes.Add(this.ip);
                                         treeView1.Nodes[0].Nodes.Add(this.ip);
                                     }
                                     udpTarget.Dispose();
-                                    num3++;
-                                    num++;
+                                    indexInGroup++;
+                                    indexInAll++;
                                 }
                                 else
                                 {
-                                    ip = text;
+                                    ip = address;
                                     treeView1.Nodes[0].Nodes.Add(this.ip);
-                                    treeView1.Nodes[num2].Nodes.Add(this.ip);
-                                    pduload(this.ip, num2, num3, num);
-                                    num3++;
-                                    num++;
+                                    treeView1.Nodes[groupNodeIndex].Nodes.Add(this.ip);
+                                    pduload(this.ip, groupNodeIndex, indexInGroup, indexInAll);
+                                    indexInGroup++;
+                                    indexInAll++;
                                 }
                                 j++;
                             }
                         }
-                        num2++;
+                        groupNodeIndex++;
                     }
                 }
                 // The mode flips after each rebuild, so consecutive calls alternate between names
@@ -1314,8 +1299,8 @@ namespace WindowsFormsApplication2
         /// </summary>
         private void button11_Click(object sender, EventArgs e)
         {
-            string date11 = "";
-            string date222 = "";
+            string fromDateOrMonth = "";
+            string toDate = "";
             OleDbConnection Conn = new OleDbConnection();
             Conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";
             try
@@ -1348,15 +1333,15 @@ namespace WindowsFormsApplication2
                                 MySqlConnection connection = new MySqlConnection(MyConString);
                                 MySqlCommand command = connection.CreateCommand();
                                 connection.Open();
-                                string MyConString1 = "";
+                                string sql = "";
                                 if (radioButton7.Checked == true)
                                 {
                                     DateTime time = dateTimePicker10.Value;
                                     // "MM" gives two digits and int.Parse drops the zero, so March
                                     // becomes 3. The year is compared too, so only that month of the
                                     // picker's year is returned.
-                                    date11 = (time.ToString("MM"));
-                                    MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' AND year(eventtime) = @year ORDER BY eventtime DESC ";
+                                    fromDateOrMonth = (time.ToString("MM"));
+                                    sql = "Select * from events where  month(eventtime) ='" + int.Parse(fromDateOrMonth) + "' AND year(eventtime) = @year ORDER BY eventtime DESC ";
                                 }
                                 else
                                 {
@@ -1368,13 +1353,13 @@ namespace WindowsFormsApplication2
                                     time = time.Date;
                                     // The "/" in a custom format is replaced by the current
                                     // culture's date separator.
-                                    date11 = (time.ToString("yyyy/MM/dd"));
+                                    fromDateOrMonth = (time.ToString("yyyy/MM/dd"));
                                     time = dateTimePicker9.Value;
                                     time = time.AddDays(1);
-                                    date222 = (time.ToString("yyyy/MM/dd"));
-                                    MyConString1 = "Select * from events where  eventtime BETWEEN '" + date11 + "' AND '" + date222 + "' ORDER BY eventtime DESC";
+                                    toDate = (time.ToString("yyyy/MM/dd"));
+                                    sql = "Select * from events where  eventtime BETWEEN '" + fromDateOrMonth + "' AND '" + toDate + "' ORDER BY eventtime DESC";
                                 }
-                                MySqlDataAdapter dataAdapter = new MySqlDataAdapter(MyConString1, connection);
+                                MySqlDataAdapter dataAdapter = new MySqlDataAdapter(sql, connection);
                                 dataAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker10.Value.Year);
                                 DataTable dataTable = new DataTable("log");
                                 try { dataAdapter.Fill(dataTable); } finally { connection.Close(); }
@@ -1384,14 +1369,14 @@ namespace WindowsFormsApplication2
                             {
                                 // Yes opens the database settings form. No closes this whole form,
                                 // not just the query.
-                                DialogResult dr1 = MessageBox.Show(ee.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                if (dr1 == System.Windows.Forms.DialogResult.Yes)
+                                DialogResult result = MessageBox.Show(ee.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                if (result == System.Windows.Forms.DialogResult.Yes)
                                 {
                                     databassetting settingsForm = new databassetting();
                                     settingsForm.TopLevel = true;
                                     settingsForm.Show();
                                 }
-                                if (dr1 == System.Windows.Forms.DialogResult.No)
+                                if (result == System.Windows.Forms.DialogResult.No)
                                 {
                                     MessageBox.Show("Good bye");
                                     this.Close();
@@ -1407,24 +1392,24 @@ namespace WindowsFormsApplication2
                                 SqlConnection connection = new SqlConnection(MyConString);
                                 SqlCommand command = connection.CreateCommand();
                                 connection.Open();
-                                string MyConString1 = "";
+                                string sql = "";
                                 if (radioButton7.Checked == true)
                                 {
                                     DateTime time = dateTimePicker10.Value;
-                                    date11 = (time.ToString("MM"));
-                                    MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' AND year(eventtime) = @year ORDER BY eventtime DESC";
+                                    fromDateOrMonth = (time.ToString("MM"));
+                                    sql = "Select * from events where  month(eventtime) ='" + int.Parse(fromDateOrMonth) + "' AND year(eventtime) = @year ORDER BY eventtime DESC";
                                 }
                                 else
                                 {
                                     DateTime time = dateTimePicker8.Value;
                                     time = time.Date;
-                                    date11 = (time.ToString("yyyy/MM/dd"));
+                                    fromDateOrMonth = (time.ToString("yyyy/MM/dd"));
                                     time = dateTimePicker9.Value;
                                     time = time.AddDays(1);
-                                    date222 = (time.ToString("yyyy/MM/dd"));
-                                    MyConString1 = "Select * from events where  eventtime BETWEEN '" + date11 + "' AND '" + date222 + "' ORDER BY eventtime DESC";
+                                    toDate = (time.ToString("yyyy/MM/dd"));
+                                    sql = "Select * from events where  eventtime BETWEEN '" + fromDateOrMonth + "' AND '" + toDate + "' ORDER BY eventtime DESC";
                                 }
-                                SqlDataAdapter dataAdapter = new SqlDataAdapter(MyConString1, connection);
+                                SqlDataAdapter dataAdapter = new SqlDataAdapter(sql, connection);
                                 dataAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker10.Value.Year);
                                 DataTable dataTable = new DataTable("log");
                                 try { dataAdapter.Fill(dataTable); } finally { connection.Close(); }
@@ -1432,14 +1417,14 @@ namespace WindowsFormsApplication2
                             }
                             catch (Exception ee)
                             {
-                                DialogResult dr1 = MessageBox.Show(ee.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                if (dr1 == System.Windows.Forms.DialogResult.Yes)
+                                DialogResult result = MessageBox.Show(ee.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                if (result == System.Windows.Forms.DialogResult.Yes)
                                 {
                                     databassetting settingsForm = new databassetting();
                                     settingsForm.TopLevel = true;
                                     settingsForm.Show();
                                 }
-                                if (dr1 == System.Windows.Forms.DialogResult.No)
+                                if (result == System.Windows.Forms.DialogResult.No)
                                 {
                                     MessageBox.Show("Good bye");
                                     this.Close();
@@ -1453,25 +1438,25 @@ namespace WindowsFormsApplication2
                     {
                         // Local results go to dataGridView5, like the server queries above.
                         string ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";
-                        string MyConString1 = "";
+                        string sql = "";
                         if (radioButton7.Checked == true)
                         {
                             DateTime time = dateTimePicker10.Value;
-                            date11 = (time.ToString("MM"));
-                            MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' AND year(eventtime) = ? ORDER BY eventtime DESC";
+                            fromDateOrMonth = (time.ToString("MM"));
+                            sql = "Select * from events where  month(eventtime) ='" + int.Parse(fromDateOrMonth) + "' AND year(eventtime) = ? ORDER BY eventtime DESC";
                         }
                         else
                         {
                             DateTime time = dateTimePicker8.Value;
                             time = time.Date;
-                            date11 = (time.ToString("yyyy/MM/dd"));
+                            fromDateOrMonth = (time.ToString("yyyy/MM/dd"));
                             time = dateTimePicker9.Value;
                             time = time.AddDays(1);
-                            date222 = (time.ToString("yyyy/MM/dd"));
-                            MyConString1 = "Select * from events where eventtime BETWEEN '" + date11 + "' AND '" + date222 + "' ORDER BY eventtime DESC";
+                            toDate = (time.ToString("yyyy/MM/dd"));
+                            sql = "Select * from events where eventtime BETWEEN '" + fromDateOrMonth + "' AND '" + toDate + "' ORDER BY eventtime DESC";
                         }
                         OleDbConnection connection = new OleDbConnection(ConnectionString);
-                        OleDbCommand command = new OleDbCommand(MyConString1, connection);
+                        OleDbCommand command = new OleDbCommand(sql, connection);
                         if (radioButton7.Checked == true)
                             command.Parameters.AddWithValue("?", dateTimePicker10.Value.Year);
                         connection.Open();
