@@ -69,8 +69,8 @@ namespace WindowsFormsApplication2
 
                         for (int i = 0; i < fieldcount; i++)
                         {
-                            String name = reader.GetName(i);
-                            t.Columns.Add(name);
+                            String columnName = reader.GetName(i);
+                            t.Columns.Add(columnName);
                         }
                         // Every databaseinfo row runs its own query and reassigns dataGridView4,
                         // so with several rows the last one decides what is shown. An empty
@@ -94,12 +94,12 @@ namespace WindowsFormsApplication2
                                         // branch builds the same string from the same columns.
                                         string connectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString()
                                                                                             + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
-                                        MySqlConnection cj = new MySqlConnection(connectionString);
+                                        MySqlConnection serverConnection = new MySqlConnection(connectionString);
 
                                         // create a DB command
-                                        MySqlCommand ccf = cj.CreateCommand();
-                                        cj.Open();
-                                        string command3 = "";//query
+                                        MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                        serverConnection.Open();
+                                        string sql = "";//query
 
                                         // "All Device" means no group filter: the query then
                                         // covers every group in groupinfo.
@@ -110,17 +110,17 @@ namespace WindowsFormsApplication2
                                             // dateTimePicker6 as the end.
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
+                                                DateTime monthDate = dateTimePicker7.Value;
                                                 // "MM" gives a two-digit month such as "03", which
                                                 // the SQL reads as the number 3. month() ignores the
                                                 // year, so year() narrows it to the picker's year. The
                                                 // month pickers below follow the same rule.
-                                                var month = datetime1.ToString("MM");
-                                                command3 = "Select * from groupinfo where month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
+                                                var month = monthDate.ToString("MM");
+                                                sql = "Select * from groupinfo where month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
                                             }
                                             else//daily
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select
                                                 // The end of the range is widened by a day because
                                                 // the bounds are bare dates, which compare as
                                                 // midnight, and BETWEEN includes both ends. Picking
@@ -128,19 +128,18 @@ namespace WindowsFormsApplication2
                                                 // the 13th, so a reading at 23:59 on the 12th still
                                                 // falls inside. The same bounds are repeated in the
                                                 // other daily branches below.
-                                                DateTime datetime1b = datetime1;
                                                 // In a .NET custom format the '/' stands for the
                                                 // current culture's date separator. The date text
                                                 // placed in the SQL therefore follows the machine's
                                                 // regional settings and is not always written with a
                                                 // slash.
-                                                fromupdateday = datetime1b.ToString("yyyy/MM/dd");
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
                                                 // A start S and an end E give bounds S to E+1, so an
                                                 // end before the start returns nothing.
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                                DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                                toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                                command3 = "Select * from groupinfo where " +
+                                                DateTime toDate = dateTimePicker6.Value;// daily select
+                                                DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                                toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                                sql = "Select * from groupinfo where " +
                                                  " grouptime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY grouptime DESC";
                                             }
                                         }
@@ -148,35 +147,34 @@ namespace WindowsFormsApplication2
                                         {                                           
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
-                                                var month = datetime1.ToString("MM");
-                                                command3 = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
+                                                DateTime monthDate = dateTimePicker7.Value;
+                                                var month = monthDate.ToString("MM");
+                                                sql = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
                                             }
                                             else//daily
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1;
-                                                fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                                DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                                toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                                command3 = "Select * from groupinfo where groupname= @groupname" +
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                                DateTime toDate = dateTimePicker6.Value;// daily select
+                                                DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                                toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                                sql = "Select * from groupinfo where groupname= @groupname" +
                                                 " AND grouptime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY grouptime DESC";
                                             }
 
                                         }
                                         
-                                        MySqlDataAdapter sda4 = new MySqlDataAdapter(command3, cj);
+                                        MySqlDataAdapter serverAdapter = new MySqlDataAdapter(sql, serverConnection);
                                         // Named parameters are matched by name, so @groupname can
                                         // be added even when the "All Device" query has no
                                         // placeholder for it. A null groupname passes the
                                         // emptiness check above and binds as an empty string.
-                                        sda4.SelectCommand.Parameters.AddWithValue("@groupname", groupname ?? "");
-                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@groupname", groupname ?? "");
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
-                                        DataTable dt3 = new DataTable("log");
-                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
-                                        dataGridView4.DataSource = dt3;
+                                        DataTable logTable = new DataTable("log");
+                                        try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                        dataGridView4.DataSource = logTable;
                                     }
                                     catch (Exception ex)
                                     {
@@ -189,9 +187,9 @@ namespace WindowsFormsApplication2
                                         result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (result == System.Windows.Forms.DialogResult.Yes)
                                         {
-                                            databassetting f = new databassetting();
-                                            f.TopLevel = true;
-                                            f.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
                                         }
                                         if (result == System.Windows.Forms.DialogResult.No)
                                         {
@@ -211,32 +209,31 @@ namespace WindowsFormsApplication2
                                     {
                                         string connectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString()
                                                                                         + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
-                                        SqlConnection cj = new SqlConnection(connectionString);
+                                        SqlConnection serverConnection = new SqlConnection(connectionString);
                                         // create a DB command
-                                        SqlCommand ccf = cj.CreateCommand();
-                                        cj.Open();
+                                        SqlCommand serverCommand = serverConnection.CreateCommand();
+                                        serverConnection.Open();
 
-                                        string command3 = "";//query
+                                        string sql = "";//query
                                        
                                         if (groupname == "All Device")
                                         {
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
-                                                var month = datetime1.ToString("MM");
+                                                DateTime monthDate = dateTimePicker7.Value;
+                                                var month = monthDate.ToString("MM");
 
-                                                command3 = "Select * from groupinfo where month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime ";
+                                                sql = "Select * from groupinfo where month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime ";
                                             }
                                             else//daily
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1;
-                                                fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                                DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                                toupdatday = datetime3b.ToString("yyyy/MM/dd");
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                                DateTime toDate = dateTimePicker6.Value;// daily select
+                                                DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                                toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
 
-                                                command3 = "Select * from groupinfo where " +
+                                                sql = "Select * from groupinfo where " +
                                                  "grouptime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY grouptime DESC";
                                             }
                                         }
@@ -244,33 +241,32 @@ namespace WindowsFormsApplication2
                                         {                                           
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
-                                                var month = datetime1.ToString("MM");                                                
-                                                command3 = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
+                                                DateTime monthDate = dateTimePicker7.Value;
+                                                var month = monthDate.ToString("MM");                                                
+                                                sql = "Select * from groupinfo where groupname= @groupname" + " AND month(grouptime) =" + month +" AND year(grouptime) = @year ORDER BY grouptime DESC";
                                             }
                                             else//daily
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1;
-                                                fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                                DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                                toupdatday = datetime3b.ToString("yyyy/MM/dd");
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                                DateTime toDate = dateTimePicker6.Value;// daily select
+                                                DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                                toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
                                                 
-                                                command3 = "Select * from groupinfo where groupname= @groupname" +
+                                                sql = "Select * from groupinfo where groupname= @groupname" +
                                                 " AND grouptime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY grouptime DESC";
                                                 
                                             }
 
                                         }
                                         
-                                        SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
-                                        sda4.SelectCommand.Parameters.AddWithValue("@groupname", groupname ?? "");
-                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                        SqlDataAdapter serverAdapter = new SqlDataAdapter(sql, serverConnection);
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@groupname", groupname ?? "");
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
-                                        DataTable dt3 = new DataTable("log");
-                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
-                                        dataGridView4.DataSource = dt3;
+                                        DataTable logTable = new DataTable("log");
+                                        try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                        dataGridView4.DataSource = logTable;
                                     }
                                     catch (Exception ex)
                                     {
@@ -278,9 +274,9 @@ namespace WindowsFormsApplication2
                                         result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (result == System.Windows.Forms.DialogResult.Yes)
                                         {
-                                            databassetting f = new databassetting();
-                                            f.TopLevel = true;
-                                            f.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
                                         }
                                         if (result == System.Windows.Forms.DialogResult.No)
                                         {
@@ -297,26 +293,25 @@ namespace WindowsFormsApplication2
                                 // This path is taken when the flag is not "1". It uses the same
                                 // fixed file that holds databaseinfo.
                                 string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";//pdu.mdb放置位置
-                                string command3 = "";//query
+                                string sql = "";//query
                                 
                                  if (groupname == "All Device")
                                 {
                                     if (radioButton5.Checked)//month
                                     {
-                                        DateTime datetime1 = dateTimePicker7.Value;
-                                        var month = datetime1.ToString("MM");                                        
-                                        command3 = "Select * from groupinfo where  month(grouptime) =" + month +" AND year(grouptime) = ? ORDER BY grouptime DESC";
+                                        DateTime monthDate = dateTimePicker7.Value;
+                                        var month = monthDate.ToString("MM");                                        
+                                        sql = "Select * from groupinfo where  month(grouptime) =" + month +" AND year(grouptime) = ? ORDER BY grouptime DESC";
                                     }
                                     else//daily
                                     {
-                                        DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                        DateTime datetime1b = datetime1;
-                                        fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                        DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                        DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                        toupdatday = datetime3b.ToString("yyyy/MM/dd");                                        
+                                        DateTime fromDate = dateTimePicker5.Value;// daily select
+                                        fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                        DateTime toDate = dateTimePicker6.Value;// daily select
+                                        DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                        toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");                                        
                                         
-                                        command3 = "Select * from groupinfo where " +
+                                        sql = "Select * from groupinfo where " +
                                          " grouptime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY grouptime DESC";
                                     }
                                 }
@@ -324,20 +319,19 @@ namespace WindowsFormsApplication2
                                 {                                           
                                     if (radioButton5.Checked)//month
                                     {
-                                        DateTime datetime1 = dateTimePicker7.Value;
-                                        var month = datetime1.ToString("MM");                                        
-                                        command3 = "Select * from groupinfo where groupname= ?" + " AND month(grouptime) =" + month +" AND year(grouptime) = ? ORDER BY grouptime DESC";
+                                        DateTime monthDate = dateTimePicker7.Value;
+                                        var month = monthDate.ToString("MM");                                        
+                                        sql = "Select * from groupinfo where groupname= ?" + " AND month(grouptime) =" + month +" AND year(grouptime) = ? ORDER BY grouptime DESC";
                                     }
                                     else//daily
                                     {
-                                        DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                        DateTime datetime1b = datetime1;
-                                        fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                        DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                        DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                        toupdatday = datetime3b.ToString("yyyy/MM/dd");                                        
+                                        DateTime fromDate = dateTimePicker5.Value;// daily select
+                                        fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                        DateTime toDate = dateTimePicker6.Value;// daily select
+                                        DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                        toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");                                        
                                         
-                                        command3 = "Select * from groupinfo where groupname= ?" +
+                                        sql = "Select * from groupinfo where groupname= ?" +
                                         " AND grouptime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY grouptime DESC";
                                         
                                     }
@@ -345,7 +339,7 @@ namespace WindowsFormsApplication2
                                 }
 
                                 OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                OleDbCommand cmd = new OleDbCommand(command3, conn2);
+                                OleDbCommand cmd = new OleDbCommand(sql, conn2);
                                 // OleDb binds by position, so each parameter is added only when the
                                 // query text has its '?': the group's unless "All Device", then the
                                 // year's in month mode.
@@ -359,11 +353,11 @@ namespace WindowsFormsApplication2
                                 conn2.Open();
                                 cmd.CommandType = CommandType.Text;
                                 OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
-                                DataTable dtt = new DataTable();
-                                try { ad.Fill(dtt); } finally { conn2.Close(); }
+                                DataTable logTable = new DataTable();
+                                try { ad.Fill(logTable); } finally { conn2.Close(); }
                                 // For levels 0 and 1 no headers are set, so the grid shows the
                                 // database column names as they come back.
-                                dataGridView4.DataSource = dtt;
+                                dataGridView4.DataSource = logTable;
                                 conn2.Close();
                                 #endregion
                             }
@@ -407,8 +401,8 @@ namespace WindowsFormsApplication2
 
                         for (int i = 0; i < fieldcount; i++)
                         {
-                            String name = reader.GetName(i);
-                            t.Columns.Add(name);
+                            String columnName = reader.GetName(i);
+                            t.Columns.Add(columnName);
                         }
                         while (reader.Read())
                         {
@@ -422,44 +416,43 @@ namespace WindowsFormsApplication2
                                     {
                                         string connectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString()
                                                                                             + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
-                                        MySqlConnection cj = new MySqlConnection(connectionString);
+                                        MySqlConnection serverConnection = new MySqlConnection(connectionString);
 
                                         // create a DB command
-                                        MySqlCommand ccf = cj.CreateCommand();
-                                        cj.Open();
-                                        string command3 = "";//query
+                                        MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                        serverConnection.Open();
+                                        string sql = "";//query
 
                                         // The unit queries name their columns, so the grid shows
                                         // them in this order whatever the table's own column order
                                         // is.
                                         if (radioButton5.Checked)//month
                                         {
-                                            DateTime datetime1 = dateTimePicker7.Value;
-                                            var month = datetime1.ToString("MM");
+                                            DateTime monthDate = dateTimePicker7.Value;
+                                            var month = monthDate.ToString("MM");
 
-                                            command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity  from pduinfo where ip= @ip" +
+                                            sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity  from pduinfo where ip= @ip" +
                                                      " AND month(pdudate) =" + month+ " AND year(pdudate) = @year ORDER BY pdudate DESC";
                                         }
                                         else//daily
                                         {
-                                            DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                            DateTime datetime1b = datetime1;
-                                            fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                            DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                            DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                            toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                            command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip" +
+                                            DateTime fromDate = dateTimePicker5.Value;// daily select
+                                            fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                            DateTime toDate = dateTimePicker6.Value;// daily select
+                                            DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                            toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                            sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip" +
                                              " AND pdudate BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdudate DESC";
 														 
                                         }
 
-                                        MySqlDataAdapter sda4 = new MySqlDataAdapter(command3, cj);
-                                        sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
-                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                        MySqlDataAdapter serverAdapter = new MySqlDataAdapter(sql, serverConnection);
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
-                                        DataTable dt3 = new DataTable("log");
-                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
-                                        dataGridView4.DataSource = dt3;
+                                        DataTable logTable = new DataTable("log");
+                                        try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                        dataGridView4.DataSource = logTable;
                                     }
                                     catch (Exception ex)
                                     {
@@ -467,9 +460,9 @@ namespace WindowsFormsApplication2
                                         result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (result == System.Windows.Forms.DialogResult.Yes)
                                         {
-                                            databassetting f = new databassetting();
-                                            f.TopLevel = true;
-                                            f.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
                                         }
                                         if (result == System.Windows.Forms.DialogResult.No)
                                         {
@@ -486,40 +479,39 @@ namespace WindowsFormsApplication2
                                     {
                                         string connectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString()
                                                                                         + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
-                                        SqlConnection cj = new SqlConnection(connectionString);
+                                        SqlConnection serverConnection = new SqlConnection(connectionString);
                                         // create a DB command
-                                        SqlCommand ccf = cj.CreateCommand();
-                                        cj.Open();
+                                        SqlCommand serverCommand = serverConnection.CreateCommand();
+                                        serverConnection.Open();
 
-                                        string command3 = "";//query
+                                        string sql = "";//query
                                         if (radioButton5.Checked)//month
                                         {
-                                            DateTime datetime1 = dateTimePicker7.Value;
-                                            var month = datetime1.ToString("MM");
+                                            DateTime monthDate = dateTimePicker7.Value;
+                                            var month = monthDate.ToString("MM");
 
-                                            command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip" +
+                                            sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip" +
                                                      " AND month(pdudate) =" + month+ " AND year(pdudate) = @year ORDER BY pdudate DESC";
                                         }
                                         else//daily
                                         {
-                                            DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                            DateTime datetime1b = datetime1;
-                                            fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                            DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                            DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                            toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                            command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip" +
+                                            DateTime fromDate = dateTimePicker5.Value;// daily select
+                                            fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                            DateTime toDate = dateTimePicker6.Value;// daily select
+                                            DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                            toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                            sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip" +
                                              " AND pdudate BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdudate DESC";
                                            
                                         }
                                        
-                                        SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
-                                        sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
-                                        sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                        SqlDataAdapter serverAdapter = new SqlDataAdapter(sql, serverConnection);
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                        serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
 
-                                        DataTable dt3 = new DataTable("log");
-                                        try { sda4.Fill(dt3); } finally { cj.Close(); }
-                                        dataGridView4.DataSource = dt3;
+                                        DataTable logTable = new DataTable("log");
+                                        try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                        dataGridView4.DataSource = logTable;
                                     }
                                     catch (Exception ex)
                                     {
@@ -527,9 +519,9 @@ namespace WindowsFormsApplication2
                                         result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (result == System.Windows.Forms.DialogResult.Yes)
                                         {
-                                            databassetting f = new databassetting();
-                                            f.TopLevel = true;
-                                            f.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
                                         }
                                         if (result == System.Windows.Forms.DialogResult.No)
                                         {
@@ -544,33 +536,32 @@ namespace WindowsFormsApplication2
                             {
                                 #region access
                                 string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";//pdu.mdb放置位置
-                                string command3 = "";//query
+                                string sql = "";//query
                                 
                                 
                                 if (radioButton5.Checked)//month
                                 {
-                                    DateTime datetime1 = dateTimePicker7.Value;
-                                    var month = datetime1.ToString("MM");
+                                    DateTime monthDate = dateTimePicker7.Value;
+                                    var month = monthDate.ToString("MM");
 
-                                    command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ?" +
+                                    sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ?" +
                                                      " AND month(pdudate) =" + month + " AND year(pdudate) = ? ORDER BY pdudate DESC";
                                 }
                                 else//daily
                                 {
-                                    DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                    DateTime datetime1b = datetime1;
-                                    fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                    DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                    DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                    toupdatday = datetime3b.ToString("yyyy/MM/dd");
+                                    DateTime fromDate = dateTimePicker5.Value;// daily select
+                                    fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                    DateTime toDate = dateTimePicker6.Value;// daily select
+                                    DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                    toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
 
-                                    command3 = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ?" +
+                                    sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ?" +
                                      " AND pdudate BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdudate DESC";
 
                                 }
 
                                 OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                OleDbCommand cmd = new OleDbCommand(command3, conn2);
+                                OleDbCommand cmd = new OleDbCommand(sql, conn2);
                                 // The ip fills the first '?', and in month mode the year the last.
                                 cmd.Parameters.AddWithValue("?", deviceid ?? "");
                                 if (radioButton5.Checked)
@@ -578,9 +569,9 @@ namespace WindowsFormsApplication2
                                 conn2.Open();
                                 cmd.CommandType = CommandType.Text;
                                 OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
-                                DataTable dtt = new DataTable();
-                                try { ad.Fill(dtt); } finally { conn2.Close(); }
-                                dataGridView4.DataSource = dtt;
+                                DataTable logTable = new DataTable();
+                                try { ad.Fill(logTable); } finally { conn2.Close(); }
+                                dataGridView4.DataSource = logTable;
                                 conn2.Close();
                                 #endregion
                             }
@@ -624,8 +615,8 @@ namespace WindowsFormsApplication2
 
                         for (int i = 0; i < fieldcount; i++)
                         {
-                            String name = reader.GetName(i);
-                            t.Columns.Add(name);
+                            String columnName = reader.GetName(i);
+                            t.Columns.Add(columnName);
                         }
                         while (reader.Read())
                         {
@@ -639,11 +630,11 @@ namespace WindowsFormsApplication2
                                     {
                                         string connectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString()
                                                                                             + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
-                                        MySqlConnection cj = new MySqlConnection(connectionString);
+                                        MySqlConnection serverConnection = new MySqlConnection(connectionString);
 
                                         // create a DB command
-                                        MySqlCommand ccf = cj.CreateCommand();
-                                        cj.Open();
+                                        MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                        serverConnection.Open();
 
                                         
 
@@ -655,42 +646,41 @@ namespace WindowsFormsApplication2
                                         // code, which addresses columns by index.
                                         if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceid) != "N/A")
                                         {                                         
-                                            string command3 = "";//query   
+                                            string sql = "";//query   
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
-                                                var month = datetime1.ToString("MM");
+                                                DateTime monthDate = dateTimePicker7.Value;
+                                                var month = monthDate.ToString("MM");
 
-                                                command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
+                                                sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
                                                          " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else//daily
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1;
-                                                fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                                DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                                toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                                command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                                DateTime toDate = dateTimePicker6.Value;// daily select
+                                                DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                                toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                                sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
                                                  " AND pduname=@pduname" +
                                                  " AND pdutime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdutime DESC";
 
                                             }             
 
-                                            MySqlDataAdapter sda4 = new MySqlDataAdapter(command3, cj);
-                                            sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                            MySqlDataAdapter serverAdapter = new MySqlDataAdapter(sql, serverConnection);
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
                                             // lv3name narrows the rows to one name under this ip.
                                             // A null value binds as an empty string.
-                                            sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
-                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
-                                            DataTable dt3 = new DataTable("log");
-                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                            DataTable logTable = new DataTable("log");
+                                            try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
                                             // Binding a new DataSource regenerates the grid
                                             // columns, so headers and widths must be set after
                                             // this assignment or they are lost.
-                                            dataGridView4.DataSource = dt3;
+                                            dataGridView4.DataSource = logTable;
 
                                             // Headers and widths are set by column index and
                                             // depend on the order of the SELECT list above. If a
@@ -719,35 +709,35 @@ namespace WindowsFormsApplication2
                                         }
                                         else
                                         {
-                                            string command3 = "";//query   
+                                            string sql = "";//query   
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
-                                                var month = datetime1.ToString("MM");
+                                                DateTime monthDate = dateTimePicker7.Value;
+                                                var month = monthDate.ToString("MM");
 
-                                                command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
                                                          " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else//daily
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select                                               
-                                                fromupdateday = datetime1.ToString("yyyy/MM/dd");
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select                                               
-                                                toupdatday = datetime3.AddDays(1d).ToString("yyyy/MM/dd");
-                                                command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select                                               
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                                DateTime toDate = dateTimePicker6.Value;// daily select                                               
+                                                toupdatday = toDate.AddDays(1d).ToString("yyyy/MM/dd");
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
                                                  " AND pduname=@pduname" +
                                                  " AND pdutime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdutime DESC";
 
                                             }
 
-                                            MySqlDataAdapter sda4 = new MySqlDataAdapter(command3, cj);
-                                            sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
-                                            sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
-                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
-                                            DataTable dt3 = new DataTable("log");
-                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
-                                            dataGridView4.DataSource = dt3;
+                                            MySqlDataAdapter serverAdapter = new MySqlDataAdapter(sql, serverConnection);
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                            DataTable logTable = new DataTable("log");
+                                            try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                            dataGridView4.DataSource = logTable;
 
                                             dataGridView4.Columns[0].HeaderText = "Name";
                                             dataGridView4.Columns[1].HeaderText = "Time";
@@ -768,9 +758,9 @@ namespace WindowsFormsApplication2
                                         result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (result == System.Windows.Forms.DialogResult.Yes)
                                         {
-                                            databassetting f = new databassetting();
-                                            f.TopLevel = true;
-                                            f.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
                                         }
                                         if (result == System.Windows.Forms.DialogResult.No)
                                         {
@@ -787,10 +777,10 @@ namespace WindowsFormsApplication2
                                     {
                                         string connectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString()
                                                                                         + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
-                                        SqlConnection cj = new SqlConnection(connectionString);
+                                        SqlConnection serverConnection = new SqlConnection(connectionString);
                                         // create a DB command
-                                        SqlCommand ccf = cj.CreateCommand();
-                                        cj.Open();
+                                        SqlCommand serverCommand = serverConnection.CreateCommand();
+                                        serverConnection.Open();
 
                                         #region branch
 
@@ -798,37 +788,36 @@ namespace WindowsFormsApplication2
                                         // from the same OID.
                                         if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceid) != "N/A")
                                         {
-                                            string command3 = "";//query   
+                                            string sql = "";//query   
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
-                                                var month = datetime1.ToString("MM");
+                                                DateTime monthDate = dateTimePicker7.Value;
+                                                var month = monthDate.ToString("MM");
 
-                                                command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
+                                                sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
                                                          " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1;
-                                                fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                                DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                                toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                                command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                                DateTime toDate = dateTimePicker6.Value;// daily select
+                                                DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                                toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                                sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip" +
                                                  " AND pduname=@pduname" +
                                                  " AND pdutime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdutime DESC";
 
                                             }                                       
 
-                                            SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
-                                            sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
-                                            sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
-                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
-                                            DataTable dt3 = new DataTable("log");
-                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
-                                            dataGridView4.DataSource = dt3;
+                                            SqlDataAdapter serverAdapter = new SqlDataAdapter(sql, serverConnection);
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                            DataTable logTable = new DataTable("log");
+                                            try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                            dataGridView4.DataSource = logTable;
 
 
                                             dataGridView4.Columns[0].HeaderText = "Name";
@@ -849,37 +838,36 @@ namespace WindowsFormsApplication2
                                         }
                                         else
                                         {
-                                            string command3 = "";//query   
+                                            string sql = "";//query   
                                             if (radioButton5.Checked)//month
                                             {
-                                                DateTime datetime1 = dateTimePicker7.Value;
-                                                var month = datetime1.ToString("MM");
+                                                DateTime monthDate = dateTimePicker7.Value;
+                                                var month = monthDate.ToString("MM");
 
-                                                command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
                                                          " AND pduname=@pduname" +
                                                          " AND month(pdutime) =" + month + " AND year(pdutime) = @year ORDER BY pdutime DESC";
                                             }
                                             else//daily
                                             {
-                                                DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                                DateTime datetime1b = datetime1;
-                                                fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                                DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                                DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                                toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                                command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
+                                                DateTime fromDate = dateTimePicker5.Value;// daily select
+                                                fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                                DateTime toDate = dateTimePicker6.Value;// daily select
+                                                DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                                toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip" +
                                                  " AND pduname=@pduname" +
                                                  " AND pdutime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdutime DESC";
 
                                             }                                                  
 
-                                            SqlDataAdapter sda4 = new SqlDataAdapter(command3, cj);
-                                            sda4.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
-                                            sda4.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
-                                            sda4.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
-                                            DataTable dt3 = new DataTable("log");
-                                            try { sda4.Fill(dt3); } finally { cj.Close(); }
-                                            dataGridView4.DataSource = dt3;
+                                            SqlDataAdapter serverAdapter = new SqlDataAdapter(sql, serverConnection);
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
+                                            serverAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker7.Value.Year);
+                                            DataTable logTable = new DataTable("log");
+                                            try { serverAdapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                            dataGridView4.DataSource = logTable;
 
 
                                             dataGridView4.Columns[0].HeaderText = "Name";
@@ -900,9 +888,9 @@ namespace WindowsFormsApplication2
                                         result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (result == System.Windows.Forms.DialogResult.Yes)
                                         {
-                                            databassetting f = new databassetting();
-                                            f.TopLevel = true;
-                                            f.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
                                         }
                                         if (result == System.Windows.Forms.DialogResult.No)
                                         {
@@ -934,16 +922,16 @@ namespace WindowsFormsApplication2
                                     comboBox1.Items.Add("V");
                                     comboBox1.Items.Add("A");
                                     comboBox1.Items.Add("PF");
-                                    string command3 = "";//query
+                                    string sql = "";//query
                                     // The rows of the picked month or range for this ip and name,
                                     // newest first, with the same bounds as the other branches.
                                     // Its curent column is the one headed VA below.
-                                    command3 = "Select pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" + " AND pduname=?" + (radioButton5.Checked ? " AND month(pdutime) = ? AND year(pdutime) = ?" : " AND pdutime BETWEEN ? AND ?") + " ORDER BY pdutime DESC";
+                                    sql = "Select pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" + " AND pduname=?" + (radioButton5.Checked ? " AND month(pdutime) = ? AND year(pdutime) = ?" : " AND pdutime BETWEEN ? AND ?") + " ORDER BY pdutime DESC";
                                    
 
 
                                     OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                    OleDbCommand cmd = new OleDbCommand(command3, conn2);
+                                    OleDbCommand cmd = new OleDbCommand(sql, conn2);
                                     // OleDb fills '?' placeholders in the order the parameters are
                                     // added, and the name passed is ignored. The ip must be added
                                     // before the name to match "ip= ? AND pduname=?". Swapping
@@ -963,9 +951,9 @@ namespace WindowsFormsApplication2
                                     conn2.Open();
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
-                                    DataTable dtt = new DataTable();
-                                    try { ad.Fill(dtt); } finally { conn2.Close(); }
-                                    dataGridView4.DataSource = dtt;
+                                    DataTable logTable = new DataTable();
+                                    try { ad.Fill(logTable); } finally { conn2.Close(); }
+                                    dataGridView4.DataSource = logTable;
 
                                     dataGridView4.Columns[0].HeaderText = "Name";
                                     dataGridView4.Columns[1].HeaderText = "Time";
@@ -1048,34 +1036,33 @@ namespace WindowsFormsApplication2
                                 }
                                 else if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceid) != "N/A")
                                 {
-                                    string command3 = "";//query
+                                    string sql = "";//query
                                     if (radioButton5.Checked)//month
                                     {
-                                        DateTime datetime1 = dateTimePicker7.Value;
-                                        var month = datetime1.ToString("MM");
+                                        DateTime monthDate = dateTimePicker7.Value;
+                                        var month = monthDate.ToString("MM");
 
                                         // Placeholder order here is ip, pduname, year, matching the
                                         // order of the parameters added below.
-                                        command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" +
+                                        sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" +
                                                  " AND pduname=?" +
                                                  " AND month(pdutime) =" + month + " AND year(pdutime) = ? ORDER BY pdutime DESC";
                                     }
                                     else//daily
                                     {
-                                        DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                        DateTime datetime1b = datetime1;
-                                        fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                        DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                        DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                        toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                        command3 = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" +
+                                        DateTime fromDate = dateTimePicker5.Value;// daily select
+                                        fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                        DateTime toDate = dateTimePicker6.Value;// daily select
+                                        DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                        toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                        sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ?" +
                                          " AND pduname=?" +
                                          " AND pdutime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdutime DESC";
                                     }
 
 
                                     OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                    OleDbCommand cmd = new OleDbCommand(command3, conn2);
+                                    OleDbCommand cmd = new OleDbCommand(sql, conn2);
                                     cmd.Parameters.AddWithValue("?", deviceid ?? "");
                                     cmd.Parameters.AddWithValue("?", lv3name ?? "");
                                     if (radioButton5.Checked)
@@ -1083,9 +1070,9 @@ namespace WindowsFormsApplication2
                                     conn2.Open();
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
-                                    DataTable dtt = new DataTable();
-                                    try { ad.Fill(dtt); } finally { conn2.Close(); }
-                                    dataGridView4.DataSource = dtt;
+                                    DataTable logTable = new DataTable();
+                                    try { ad.Fill(logTable); } finally { conn2.Close(); }
+                                    dataGridView4.DataSource = logTable;
                                     dataGridView4.Columns[0].HeaderText = "Name";
                                     dataGridView4.Columns[1].HeaderText = "Time";
                                     dataGridView4.Columns[2].HeaderText = "Kw";
@@ -1106,31 +1093,30 @@ namespace WindowsFormsApplication2
                                 }
                                 else
                                 {
-                                    string command3 = "";//query
+                                    string sql = "";//query
                                     if (radioButton5.Checked)//month
                                     {
-                                        DateTime datetime1 = dateTimePicker7.Value;
-                                        var month = datetime1.ToString("MM");
+                                        DateTime monthDate = dateTimePicker7.Value;
+                                        var month = monthDate.ToString("MM");
 
-                                        command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= ?" +
+                                        sql = "Select pduname,pdutime,curent from pduinfo2 where ip= ?" +
                                                  " AND pduname=?" +
                                                  " AND month(pdutime) =" + month + " AND year(pdutime) = ? ORDER BY pdutime DESC";
                                     }                                            
                                     else//daily
                                     {
-                                        DateTime datetime1 = dateTimePicker5.Value;// daily select
-                                        DateTime datetime1b = datetime1;
-                                        fromupdateday = datetime1b.ToString("yyyy/MM/dd");
-                                        DateTime datetime3 = dateTimePicker6.Value;// daily select
-                                        DateTime datetime3b = datetime3.AddDays(1d);//一天後
-                                        toupdatday = datetime3b.ToString("yyyy/MM/dd");
-                                        command3 = "Select pduname,pdutime,curent from pduinfo2 where ip= ?" +
+                                        DateTime fromDate = dateTimePicker5.Value;// daily select
+                                        fromupdateday = fromDate.ToString("yyyy/MM/dd");
+                                        DateTime toDate = dateTimePicker6.Value;// daily select
+                                        DateTime dayAfterToDate = toDate.AddDays(1d);//一天後
+                                        toupdatday = dayAfterToDate.ToString("yyyy/MM/dd");
+                                        sql = "Select pduname,pdutime,curent from pduinfo2 where ip= ?" +
                                          " AND pduname=?" +
                                          " AND pdutime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdutime DESC";
                                     }
 
                                     OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                    OleDbCommand cmd = new OleDbCommand(command3, conn2);
+                                    OleDbCommand cmd = new OleDbCommand(sql, conn2);
                                     // Added in placeholder order: the ip first, then the name, then
                                     // in month mode the year.
                                     cmd.Parameters.AddWithValue("?", deviceid ?? "");
@@ -1140,9 +1126,9 @@ namespace WindowsFormsApplication2
                                     conn2.Open();
                                     cmd.CommandType = CommandType.Text;
                                     OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
-                                    DataTable dtt = new DataTable();
-                                    try { ad.Fill(dtt); } finally { conn2.Close(); }
-                                    dataGridView4.DataSource = dtt;
+                                    DataTable logTable = new DataTable();
+                                    try { ad.Fill(logTable); } finally { conn2.Close(); }
+                                    dataGridView4.DataSource = logTable;
                                     dataGridView4.Columns[0].HeaderText = "Name";
                                     dataGridView4.Columns[1].HeaderText = "Time";
                                     dataGridView4.Columns[2].HeaderText = "Current";
