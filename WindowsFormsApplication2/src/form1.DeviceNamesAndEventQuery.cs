@@ -42,9 +42,9 @@ namespace WindowsFormsApplication2
             timer2.Enabled = false;
             // Counts the devices added across all groups. It is passed to pduload next to the
             // per-group index.
-            int la = 0;
+            int indexInAll = 0;
             staracc = "0";
-            string date ="";
+            string sysName ="";
             treeView1.Nodes.Clear();
             treeView1.Nodes.Add("All Device");
             OleDbConnection Conn = new OleDbConnection();
@@ -56,7 +56,7 @@ namespace WindowsFormsApplication2
                 Conn.Open();
                 // Group nodes start at index 1 because node 0 is "All Device". This counter must
                 // track the index of the group node just added.
-                int loginfo = 1;
+                int groupNodeIndex = 1;
                 OleDbCommand cmd = new OleDbCommand();
                 cmd.CommandType = CommandType.Text;
                 cmd.Connection = Conn;
@@ -74,21 +74,21 @@ namespace WindowsFormsApplication2
                     string[] vals = new string[cols];
                     groupname = (dr[0]).ToString();
                     devicename = (dr[1]).ToString();
-                    // A row with an empty group name adds no node and does not advance loginfo, so
-                    // the indexes stay aligned with the tree.
+                    // A row with an empty group name adds no node and does not advance groupNodeIndex,
+                    // so the indexes stay aligned with the tree.
                     if (groupname != "")
                     {
                         treeView1.Nodes.Add(groupname);
                         if(devicename !="")
                         {
                         // devicename holds a comma-separated list of unit addresses for the group.
-                        string[] values = devicename.Split(',');
-                        int loginfo2 = 0;
-                        foreach (string value in values)
+                        string[] addresses = devicename.Split(',');
+                        int indexInGroup = 0;
+                        foreach (string address in addresses)
                         {
                             if (button6.Text == "1")
                             {
-                                ip = value;
+                                ip = address;
                                 // A unit is added only when pduadd does not return "N/A" for this
                                 // OID. Units that fail the check get no node and use no index.
                                 string ponname = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", ip);
@@ -113,48 +113,48 @@ namespace WindowsFormsApplication2
                                     try
                                     {
                                         SnmpV1Packet result = (SnmpV1Packet)target.Request(pdu, param);
-                                        date = result.Pdu.VbList[0].Value.ToString();
+                                        sysName = result.Pdu.VbList[0].Value.ToString();
 
                                         // Each unit appears twice: under its own group and under
                                         // "All Device".
-                                        treeView1.Nodes[loginfo].Nodes.Add(date);
-                                        treeView1.Nodes[0].Nodes.Add(date);
-                                        pduload(ip, loginfo, loginfo2, la);
+                                        treeView1.Nodes[groupNodeIndex].Nodes.Add(sysName);
+                                        treeView1.Nodes[0].Nodes.Add(sysName);
+                                        pduload(ip, groupNodeIndex, indexInGroup, indexInAll);
                                     }
                                     catch (Exception e1)
                                     {
                                         // If the name query fails, the unit is still listed under
                                         // its IP. pduload is not called for it in this mode.
-                                        treeView1.Nodes[loginfo].Nodes.Add(ip);
+                                        treeView1.Nodes[groupNodeIndex].Nodes.Add(ip);
                                         treeView1.Nodes[0].Nodes.Add(ip);
                                     }
                                     target.Dispose();
                                     // Both indexes advance only for units that were added. This
                                     // keeps them equal to the child positions under the group
                                     // node.
-                                    loginfo2++;
-                                    la++;
+                                    indexInGroup++;
+                                    indexInAll++;
                                 }
                             }
                             else
                             {
-                                ip = value;
+                                ip = address;
                                 string ponname = pduadd(".1.3.6.1.4.1.17420.1.4.42.0", ip);
                                 if (ponname != "N/A")
                                 {
                                     treeView1.Nodes[0].Nodes.Add(ip);
-                                    treeView1.Nodes[loginfo].Nodes.Add(ip);
+                                    treeView1.Nodes[groupNodeIndex].Nodes.Add(ip);
 
-                                    pduload(ip, loginfo, loginfo2, la);
-                                    loginfo2++;
-                                    la++;
+                                    pduload(ip, groupNodeIndex, indexInGroup, indexInAll);
+                                    indexInGroup++;
+                                    indexInAll++;
                                 }
                             }
                         }
                         }
                         // Advanced once per non-empty group, even when its device list is empty,
                         // because the group node was added.
-                        loginfo++;
+                        groupNodeIndex++;
                     }
 
 
@@ -199,8 +199,8 @@ namespace WindowsFormsApplication2
         /// </summary>
         private void button11_Click(object sender, EventArgs e)
         {
-            string date11 = "";
-            string date222 = "";
+            string fromDateOrMonth = "";
+            string toDate = "";
             OleDbConnection Conn = new OleDbConnection();
             Conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";
             try
@@ -234,15 +234,15 @@ namespace WindowsFormsApplication2
                                 connection = new MySqlConnection(MyConString);
                                 MySqlCommand command = connection.CreateCommand();
                                 connection.Open();
-                                string MyConString1 = "";
+                                string sql = "";
                                 if (radioButton7.Checked == true)
                                 {
                                     DateTime time = dateTimePicker10.Value;
                                     // "MM" gives two digits and int.Parse drops the zero, so March
                                     // becomes 3. The year is compared too, so only that month of the
                                     // picker's year is returned.
-                                    date11 = (time.ToString("MM"));
-                                    MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' AND year(eventtime) = @year ORDER BY eventtime DESC ";
+                                    fromDateOrMonth = (time.ToString("MM"));
+                                    sql = "Select * from events where  month(eventtime) ='" + int.Parse(fromDateOrMonth) + "' AND year(eventtime) = @year ORDER BY eventtime DESC ";
                                 }
                                 else
                                 {
@@ -254,13 +254,13 @@ namespace WindowsFormsApplication2
                                     time = time.Date;
                                     // The "/" in a custom format is replaced by the current
                                     // culture's date separator.
-                                    date11 = (time.ToString("yyyy/MM/dd"));
+                                    fromDateOrMonth = (time.ToString("yyyy/MM/dd"));
                                     time = dateTimePicker9.Value;
                                     time = time.AddDays(1);
-                                    date222 = (time.ToString("yyyy/MM/dd"));
-                                    MyConString1 = "Select * from events where  eventtime BETWEEN '" + date11 + "' AND '" + date222 + "' ORDER BY eventtime DESC";
+                                    toDate = (time.ToString("yyyy/MM/dd"));
+                                    sql = "Select * from events where  eventtime BETWEEN '" + fromDateOrMonth + "' AND '" + toDate + "' ORDER BY eventtime DESC";
                                 }
-                                MySqlDataAdapter dataAdapter = new MySqlDataAdapter(MyConString1, connection);
+                                MySqlDataAdapter dataAdapter = new MySqlDataAdapter(sql, connection);
                                 dataAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker10.Value.Year);
                                 DataTable dataTable = new DataTable("log");
                                 dataAdapter.Fill(dataTable);
@@ -270,14 +270,14 @@ namespace WindowsFormsApplication2
                             {
                                 // Yes opens the database settings form. No closes this whole form,
                                 // not just the query.
-                                DialogResult dr1 = MessageBox.Show(ee.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                if (dr1 == System.Windows.Forms.DialogResult.Yes)
+                                DialogResult result = MessageBox.Show(ee.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                if (result == System.Windows.Forms.DialogResult.Yes)
                                 {
                                     databassetting settingsForm = new databassetting();
                                     settingsForm.TopLevel = true;
                                     settingsForm.Show();
                                 }
-                                if (dr1 == System.Windows.Forms.DialogResult.No)
+                                if (result == System.Windows.Forms.DialogResult.No)
                                 {
                                     MessageBox.Show("Good bye");
                                     this.Close();
@@ -295,24 +295,24 @@ namespace WindowsFormsApplication2
                                 connection = new SqlConnection(MyConString);
                                 SqlCommand command = connection.CreateCommand();
                                 connection.Open();
-                                string MyConString1 = "";
+                                string sql = "";
                                 if (radioButton7.Checked == true)
                                 {
                                     DateTime time = dateTimePicker10.Value;
-                                    date11 = (time.ToString("MM"));
-                                    MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' AND year(eventtime) = @year ORDER BY eventtime DESC";
+                                    fromDateOrMonth = (time.ToString("MM"));
+                                    sql = "Select * from events where  month(eventtime) ='" + int.Parse(fromDateOrMonth) + "' AND year(eventtime) = @year ORDER BY eventtime DESC";
                                 }
                                 else
                                 {
                                     DateTime time = dateTimePicker8.Value;
                                     time = time.Date;
-                                    date11 = (time.ToString("yyyy/MM/dd"));
+                                    fromDateOrMonth = (time.ToString("yyyy/MM/dd"));
                                     time = dateTimePicker9.Value;
                                     time = time.AddDays(1);
-                                    date222 = (time.ToString("yyyy/MM/dd"));
-                                    MyConString1 = "Select * from events where  eventtime BETWEEN '" + date11 + "' AND '" + date222 + "' ORDER BY eventtime DESC";
+                                    toDate = (time.ToString("yyyy/MM/dd"));
+                                    sql = "Select * from events where  eventtime BETWEEN '" + fromDateOrMonth + "' AND '" + toDate + "' ORDER BY eventtime DESC";
                                 }
-                                SqlDataAdapter dataAdapter = new SqlDataAdapter(MyConString1, connection);
+                                SqlDataAdapter dataAdapter = new SqlDataAdapter(sql, connection);
                                 dataAdapter.SelectCommand.Parameters.AddWithValue("@year", dateTimePicker10.Value.Year);
                                 DataTable dataTable = new DataTable("log");
                                 dataAdapter.Fill(dataTable);
@@ -320,14 +320,14 @@ namespace WindowsFormsApplication2
                             }
                             catch (Exception ee)
                             {
-                                DialogResult dr1 = MessageBox.Show(ee.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                if (dr1 == System.Windows.Forms.DialogResult.Yes)
+                                DialogResult result = MessageBox.Show(ee.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                if (result == System.Windows.Forms.DialogResult.Yes)
                                 {
                                     databassetting settingsForm = new databassetting();
                                     settingsForm.TopLevel = true;
                                     settingsForm.Show();
                                 }
-                                if (dr1 == System.Windows.Forms.DialogResult.No)
+                                if (result == System.Windows.Forms.DialogResult.No)
                                 {
                                     MessageBox.Show("Good bye");
                                     this.Close();
@@ -342,25 +342,25 @@ namespace WindowsFormsApplication2
                     {
                         // Local results go to dataGridView5, like the server queries above.
                         string ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + "C:\\pdu.mdb";
-                        string MyConString1 = "";
+                        string sql = "";
                         if (radioButton7.Checked == true)
                         {
                             DateTime time = dateTimePicker10.Value;
-                            date11 = (time.ToString("MM"));
-                            MyConString1 = "Select * from events where  month(eventtime) ='" + int.Parse(date11) + "' AND year(eventtime) = ? ORDER BY eventtime DESC";
+                            fromDateOrMonth = (time.ToString("MM"));
+                            sql = "Select * from events where  month(eventtime) ='" + int.Parse(fromDateOrMonth) + "' AND year(eventtime) = ? ORDER BY eventtime DESC";
                         }
                         else
                         {
                             DateTime time = dateTimePicker8.Value;
                             time = time.Date;
-                            date11 = (time.ToString("yyyy/MM/dd"));
+                            fromDateOrMonth = (time.ToString("yyyy/MM/dd"));
                             time = dateTimePicker9.Value;
                             time = time.AddDays(1);
-                            date222 = (time.ToString("yyyy/MM/dd"));
-                            MyConString1 = "Select * from events where eventtime BETWEEN '" + date11 + "' AND '" + date222 + "' ORDER BY eventtime DESC";
+                            toDate = (time.ToString("yyyy/MM/dd"));
+                            sql = "Select * from events where eventtime BETWEEN '" + fromDateOrMonth + "' AND '" + toDate + "' ORDER BY eventtime DESC";
                         }
                         OleDbConnection connection = new OleDbConnection(ConnectionString);
-                        OleDbCommand command = new OleDbCommand(MyConString1, connection);
+                        OleDbCommand command = new OleDbCommand(sql, connection);
                         if (radioButton7.Checked == true)
                             command.Parameters.AddWithValue("?", dateTimePicker10.Value.Year);
                         connection.Open();
