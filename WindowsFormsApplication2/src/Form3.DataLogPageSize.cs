@@ -190,9 +190,9 @@ namespace WindowsFormsApplication2
                                             result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting f4 = new databassetting();
-                                                f4.TopLevel = true;
-                                                f4.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (result == DialogResult.No)
@@ -252,9 +252,9 @@ namespace WindowsFormsApplication2
                                             result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting f4 = new databassetting();
-                                                f4.TopLevel = true;
-                                                f4.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (result == DialogResult.No)
@@ -443,9 +443,9 @@ namespace WindowsFormsApplication2
                                             result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting f4 = new databassetting();
-                                                f4.TopLevel = true;
-                                                f4.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (result == DialogResult.No)
@@ -507,9 +507,9 @@ namespace WindowsFormsApplication2
                                             result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting f4 = new databassetting();
-                                                f4.TopLevel = true;
-                                                f4.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (result == DialogResult.No)
@@ -686,9 +686,9 @@ namespace WindowsFormsApplication2
                                             result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting f4 = new databassetting();
-                                                f4.TopLevel = true;
-                                                f4.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (result == DialogResult.No)
@@ -744,9 +744,9 @@ namespace WindowsFormsApplication2
                                             result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting f4 = new databassetting();
-                                                f4.TopLevel = true;
-                                                f4.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (result == DialogResult.No)
@@ -903,9 +903,9 @@ namespace WindowsFormsApplication2
                                             result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting f4 = new databassetting();
-                                                f4.TopLevel = true;
-                                                f4.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (result == DialogResult.No)
@@ -958,9 +958,9 @@ namespace WindowsFormsApplication2
                                             result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting f4 = new databassetting();
-                                                f4.TopLevel = true;
-                                                f4.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (result == DialogResult.No)
@@ -1152,9 +1152,9 @@ namespace WindowsFormsApplication2
                                             result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting f4 = new databassetting();
-                                                f4.TopLevel = true;
-                                                f4.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (result == DialogResult.No)
@@ -1234,9 +1234,9 @@ namespace WindowsFormsApplication2
                                             result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting f4 = new databassetting();
-                                                f4.TopLevel = true;
-                                                f4.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (result == DialogResult.No)

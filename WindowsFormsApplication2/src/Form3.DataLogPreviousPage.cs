@@ -158,9 +158,9 @@ namespace WindowsFormsApplication2
                                             DialogResult dialogresult = MessageBox.Show(e2.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (dialogresult == DialogResult.Yes)
                                             {
-                                                databassetting form2 = new databassetting();
-                                                form2.TopLevel = true;
-                                                form2.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (dialogresult == DialogResult.No)
                                             {
@@ -241,9 +241,9 @@ namespace WindowsFormsApplication2
                                             DialogResult dialogresult = MessageBox.Show(e1.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (dialogresult == DialogResult.Yes)
                                             {
-                                                databassetting form2 = new databassetting();
-                                                form2.TopLevel = true;
-                                                form2.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (dialogresult == DialogResult.No)
                                             {
@@ -429,9 +429,9 @@ namespace WindowsFormsApplication2
                                             DialogResult dialogresult = MessageBox.Show(e2.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (dialogresult == DialogResult.Yes)
                                             {
-                                                databassetting form2 = new databassetting();
-                                                form2.TopLevel = true;
-                                                form2.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (dialogresult == DialogResult.No)
                                             {
@@ -516,9 +516,9 @@ namespace WindowsFormsApplication2
                                             DialogResult dialogresult = MessageBox.Show(e1.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (dialogresult == DialogResult.Yes)
                                             {
-                                                databassetting form2 = new databassetting();
-                                                form2.TopLevel = true;
-                                                form2.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (dialogresult == DialogResult.No)
                                             {

@@ -131,9 +131,9 @@ namespace WindowsFormsApplication2
 
                                     if (dr == DialogResult.Yes)
                                     {
-                                        databassetting a = new databassetting();
-                                        a.TopLevel = true;
-                                        a.Show();
+                                        databassetting settingsForm = new databassetting();
+                                        settingsForm.TopLevel = true;
+                                        settingsForm.Show();
 
 
                                     }
@@ -194,9 +194,9 @@ namespace WindowsFormsApplication2
 
                                     if (dr == DialogResult.Yes)
                                     {
-                                        databassetting a = new databassetting();
-                                        a.TopLevel = true;
-                                        a.Show();
+                                        databassetting settingsForm = new databassetting();
+                                        settingsForm.TopLevel = true;
+                                        settingsForm.Show();
 
 
                                     }
@@ -339,9 +339,9 @@ namespace WindowsFormsApplication2
 
                                     if (dr == DialogResult.Yes)
                                     {
-                                        databassetting a = new databassetting();
-                                        a.TopLevel = true;
-                                        a.Show();
+                                        databassetting settingsForm = new databassetting();
+                                        settingsForm.TopLevel = true;
+                                        settingsForm.Show();
 
 
                                     }
@@ -400,9 +400,9 @@ namespace WindowsFormsApplication2
 
                                     if (dr == DialogResult.Yes)
                                     {
-                                        databassetting a = new databassetting();
-                                        a.TopLevel = true;
-                                        a.Show();
+                                        databassetting settingsForm = new databassetting();
+                                        settingsForm.TopLevel = true;
+                                        settingsForm.Show();
 
 
                                     }
@@ -565,9 +565,9 @@ namespace WindowsFormsApplication2
 
                                     if (dr == DialogResult.Yes)
                                     {
-                                        databassetting a = new databassetting();
-                                        a.TopLevel = true;
-                                        a.Show();
+                                        databassetting settingsForm = new databassetting();
+                                        settingsForm.TopLevel = true;
+                                        settingsForm.Show();
 
 
                                     }
@@ -642,9 +642,9 @@ namespace WindowsFormsApplication2
 
                                     if (dr == DialogResult.Yes)
                                     {
-                                        databassetting a = new databassetting();
-                                        a.TopLevel = true;
-                                        a.Show();
+                                        databassetting settingsForm = new databassetting();
+                                        settingsForm.TopLevel = true;
+                                        settingsForm.Show();
 
 
                                     }

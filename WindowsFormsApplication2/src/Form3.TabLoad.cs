@@ -152,9 +152,9 @@ namespace WindowsFormsApplication2
                                                 // ShowDialog, so this handler does not wait for new
                                                 // settings. The grid reloads only on a later tab
                                                 // change.
-                                                databassetting d2 = new databassetting();
-                                                d2.TopLevel = true;
-                                                d2.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (dr == DialogResult.No)
@@ -230,9 +230,9 @@ namespace WindowsFormsApplication2
                                             DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (dr == DialogResult.Yes)
                                             {
-                                                databassetting d2 = new databassetting();
-                                                d2.TopLevel = true;
-                                                d2.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (dr == DialogResult.No)
@@ -436,9 +436,9 @@ namespace WindowsFormsApplication2
                                             DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (dr == DialogResult.Yes)
                                             {
-                                                databassetting d2 = new databassetting();
-                                                d2.TopLevel = true;
-                                                d2.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (dr == DialogResult.No)
@@ -519,9 +519,9 @@ namespace WindowsFormsApplication2
                                             DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (dr == DialogResult.Yes)
                                             {
-                                                databassetting d2 = new databassetting();
-                                                d2.TopLevel = true;
-                                                d2.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (dr == DialogResult.No)
@@ -769,9 +769,9 @@ namespace WindowsFormsApplication2
                                             DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (dr == DialogResult.Yes)
                                             {
-                                                databassetting d2 = new databassetting();
-                                                d2.TopLevel = true;
-                                                d2.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (dr == DialogResult.No)
@@ -894,9 +894,9 @@ namespace WindowsFormsApplication2
                                             DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (dr == DialogResult.Yes)
                                             {
-                                                databassetting d2 = new databassetting();
-                                                d2.TopLevel = true;
-                                                d2.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (dr == DialogResult.No)
@@ -1124,9 +1124,9 @@ namespace WindowsFormsApplication2
                                     DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                     if (dr == DialogResult.Yes)
                                     {
-                                        databassetting d2 = new databassetting();
-                                        d2.TopLevel = true;
-                                        d2.Show();
+                                        databassetting settingsForm = new databassetting();
+                                        settingsForm.TopLevel = true;
+                                        settingsForm.Show();
 
                                     }
                                     if (dr == DialogResult.No)
@@ -1194,9 +1194,9 @@ namespace WindowsFormsApplication2
                                     DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                     if (dr == DialogResult.Yes)
                                     {
-                                        databassetting d2 = new databassetting();
-                                        d2.TopLevel = true;
-                                        d2.Show();
+                                        databassetting settingsForm = new databassetting();
+                                        settingsForm.TopLevel = true;
+                                        settingsForm.Show();
 
                                     }
                                     if (dr == DialogResult.No)

@@ -57,10 +57,10 @@ namespace WindowsFormsApplication2
 
         private void databaseSettingToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            databassetting frmdatabaseset = new databassetting();
+            databassetting settingsForm = new databassetting();
 
-            frmdatabaseset.TopLevel = true;
-            frmdatabaseset.Show();
+            settingsForm.TopLevel = true;
+            settingsForm.Show();
         }
 
         private void scanSubnetToolStripMenuItem_Click(object sender, EventArgs e)

@@ -204,9 +204,9 @@ namespace WindowsFormsApplication2
 
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting db = new databassetting();
-                                                db.TopLevel = true;
-                                                db.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (result == DialogResult.No)
                                             {
@@ -272,9 +272,9 @@ namespace WindowsFormsApplication2
 
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting db = new databassetting();
-                                                db.TopLevel = true;
-                                                db.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (result == DialogResult.No)
                                             {
@@ -447,9 +447,9 @@ namespace WindowsFormsApplication2
 
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting db = new databassetting();
-                                                db.TopLevel = true;
-                                                db.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (result == DialogResult.No)
                                             {
@@ -520,9 +520,9 @@ namespace WindowsFormsApplication2
 
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting db = new databassetting();
-                                                db.TopLevel = true;
-                                                db.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (result == DialogResult.No)
                                             {
@@ -815,9 +815,9 @@ namespace WindowsFormsApplication2
 
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting db = new databassetting();
-                                                db.TopLevel = true;
-                                                db.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (result == DialogResult.No)
                                             {
@@ -878,9 +878,9 @@ namespace WindowsFormsApplication2
 
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting db = new databassetting();
-                                                db.TopLevel = true;
-                                                db.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (result == DialogResult.No)
                                             {
@@ -1039,9 +1039,9 @@ namespace WindowsFormsApplication2
 
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting db = new databassetting();
-                                                db.TopLevel = true;
-                                                db.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (result == DialogResult.No)
                                             {
@@ -1101,9 +1101,9 @@ namespace WindowsFormsApplication2
 
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting db = new databassetting();
-                                                db.TopLevel = true;
-                                                db.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (result == DialogResult.No)
                                             {
@@ -1307,9 +1307,9 @@ namespace WindowsFormsApplication2
 
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting db = new databassetting();
-                                                db.TopLevel = true;
-                                                db.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (result == DialogResult.No)
                                             {
@@ -1405,9 +1405,9 @@ namespace WindowsFormsApplication2
 
                                             if (result == DialogResult.Yes)
                                             {
-                                                databassetting db = new databassetting();
-                                                db.TopLevel = true;
-                                                db.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
                                             }
                                             if (result == DialogResult.No)
                                             {

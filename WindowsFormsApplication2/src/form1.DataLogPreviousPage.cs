@@ -144,9 +144,9 @@ namespace WindowsFormsApplication2
                                         if (dlgResult == DialogResult.Yes)
                                         {
 
-                                            databassetting childform = new databassetting();
-                                            childform.TopLevel = true;
-                                            childform.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
 
                                         }
                                         if (dlgResult == DialogResult.No)
@@ -244,9 +244,9 @@ namespace WindowsFormsApplication2
                                         if (dlgResult == DialogResult.Yes)
                                         {
 
-                                            databassetting childform = new databassetting();
-                                            childform.TopLevel = true;
-                                            childform.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
 
                                         }
                                         if (dlgResult == DialogResult.No)
@@ -477,9 +477,9 @@ namespace WindowsFormsApplication2
                                             if (dlgResult == DialogResult.Yes)
                                             {
 
-                                                databassetting childform = new databassetting();
-                                                childform.TopLevel = true;
-                                                childform.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (dlgResult == DialogResult.No)
@@ -572,9 +572,9 @@ namespace WindowsFormsApplication2
                                             if (dlgResult == DialogResult.Yes)
                                             {
 
-                                                databassetting childform = new databassetting();
-                                                childform.TopLevel = true;
-                                                childform.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (dlgResult == DialogResult.No)

@@ -119,9 +119,9 @@ namespace WindowsFormsApplication2
 
         if (dr == DialogResult.Yes) 
 		{
-		databassetting setmydatabase = new databassetting();
-		setmydatabase.TopLevel = true;
-		setmydatabase.Show(); 
+		databassetting settingsForm = new databassetting();
+		settingsForm.TopLevel = true;
+		settingsForm.Show(); 
 		}
 		if (dr == DialogResult.No) 
 		{
@@ -170,9 +170,9 @@ namespace WindowsFormsApplication2
      DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         if (dr == DialogResult.Yes) 
 		{
-		databassetting setmydatabase = new databassetting();
-		setmydatabase.TopLevel = true;
-		setmydatabase.Show(); 
+		databassetting settingsForm = new databassetting();
+		settingsForm.TopLevel = true;
+		settingsForm.Show(); 
 		
 		}
 		if (dr == DialogResult.No) 
@@ -280,9 +280,9 @@ namespace WindowsFormsApplication2
      	DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         if (dr == DialogResult.Yes) 
 		{
-		databassetting setmydatabase = new databassetting();
-		setmydatabase.TopLevel = true;
-		setmydatabase.Show(); 
+		databassetting settingsForm = new databassetting();
+		settingsForm.TopLevel = true;
+		settingsForm.Show(); 
 		
 		}
 		if (dr == DialogResult.No) 
@@ -331,9 +331,9 @@ namespace WindowsFormsApplication2
      DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         if (dr == DialogResult.Yes) 
 		{
-		databassetting setmydatabase = new databassetting();
-		setmydatabase.TopLevel = true;
-		setmydatabase.Show(); 
+		databassetting settingsForm = new databassetting();
+		settingsForm.TopLevel = true;
+		settingsForm.Show(); 
 		
 		}
 		if (dr == DialogResult.No) 
@@ -454,9 +454,9 @@ namespace WindowsFormsApplication2
      	DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         if (dr == DialogResult.Yes) 
 		{
-		databassetting setmydatabase = new databassetting();
-		setmydatabase.TopLevel = true;
-		setmydatabase.Show(); 
+		databassetting settingsForm = new databassetting();
+		settingsForm.TopLevel = true;
+		settingsForm.Show(); 
 		
 		}
 		if (dr == DialogResult.No) 
@@ -513,9 +513,9 @@ namespace WindowsFormsApplication2
      DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         if (dr == DialogResult.Yes) 
 		{
-		databassetting setmydatabase = new databassetting();
-		setmydatabase.TopLevel = true;
-		setmydatabase.Show(); 
+		databassetting settingsForm = new databassetting();
+		settingsForm.TopLevel = true;
+		settingsForm.Show(); 
 		
 		}
 		if (dr == DialogResult.No) 
@@ -660,9 +660,9 @@ namespace WindowsFormsApplication2
      	DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         if (dr == DialogResult.Yes) 
 		{
-		databassetting setmydatabase = new databassetting();
-		setmydatabase.TopLevel = true;
-		setmydatabase.Show(); 
+		databassetting settingsForm = new databassetting();
+		settingsForm.TopLevel = true;
+		settingsForm.Show(); 
 		
 		}
 		if (dr == DialogResult.No) 
@@ -718,9 +718,9 @@ namespace WindowsFormsApplication2
      DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         if (dr == DialogResult.Yes) 
 		{
-		databassetting setmydatabase = new databassetting();
-		setmydatabase.TopLevel = true;
-		setmydatabase.Show(); 
+		databassetting settingsForm = new databassetting();
+		settingsForm.TopLevel = true;
+		settingsForm.Show(); 
 		
 		}
 		if (dr == DialogResult.No) 

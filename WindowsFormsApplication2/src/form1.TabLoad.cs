@@ -214,9 +214,9 @@ namespace WindowsFormsApplication2
                                             // read loop keep running while the settings form is
                                             // open. The grid is not reloaded here when settings
                                             // change.
-                                            databassetting a = new databassetting();
-                                            a.TopLevel = true;
-                                            a.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
 
                                         }
                                         if (dr == DialogResult.No)
@@ -321,9 +321,9 @@ namespace WindowsFormsApplication2
                                         dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                         if (dr == DialogResult.Yes)
                                         {
-                                            databassetting a = new databassetting();
-                                            a.TopLevel = true;
-                                            a.Show();
+                                            databassetting settingsForm = new databassetting();
+                                            settingsForm.TopLevel = true;
+                                            settingsForm.Show();
 
                                         }
                                         if (dr == DialogResult.No)
@@ -588,9 +588,9 @@ namespace WindowsFormsApplication2
                                             dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (dr == DialogResult.Yes)
                                             {
-                                                databassetting a = new databassetting();
-                                                a.TopLevel = true;
-                                                a.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (dr == DialogResult.No)
@@ -695,9 +695,9 @@ namespace WindowsFormsApplication2
                                             dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             if (dr == DialogResult.Yes)
                                             {
-                                                databassetting a = new databassetting();
-                                                a.TopLevel = true;
-                                                a.Show();
+                                                databassetting settingsForm = new databassetting();
+                                                settingsForm.TopLevel = true;
+                                                settingsForm.Show();
 
                                             }
                                             if (dr == DialogResult.No)
@@ -1092,9 +1092,9 @@ namespace WindowsFormsApplication2
                                                 dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                                 if (dr == DialogResult.Yes)
                                                 {
-                                                    databassetting a = new databassetting();
-                                                    a.TopLevel = true;
-                                                    a.Show();
+                                                    databassetting settingsForm = new databassetting();
+                                                    settingsForm.TopLevel = true;
+                                                    settingsForm.Show();
 
                                                 }
                                                 if (dr == DialogResult.No)
@@ -1256,9 +1256,9 @@ namespace WindowsFormsApplication2
                                                 dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                                 if (dr == DialogResult.Yes)
                                                 {
-                                                    databassetting a = new databassetting();
-                                                    a.TopLevel = true;
-                                                    a.Show();
+                                                    databassetting settingsForm = new databassetting();
+                                                    settingsForm.TopLevel = true;
+                                                    settingsForm.Show();
 
                                                 }
                                                 if (dr == DialogResult.No)
@@ -1659,9 +1659,9 @@ namespace WindowsFormsApplication2
                                     dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                     if (dr == DialogResult.Yes)
                                     {
-                                        databassetting a = new databassetting();
-                                        a.TopLevel = true;
-                                        a.Show();
+                                        databassetting settingsForm = new databassetting();
+                                        settingsForm.TopLevel = true;
+                                        settingsForm.Show();
 
                                     }
                                     if (dr == DialogResult.No)
@@ -1745,9 +1745,9 @@ namespace WindowsFormsApplication2
                                     dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                     if (dr == DialogResult.Yes)
                                     {
-                                        databassetting a = new databassetting();
-                                        a.TopLevel = true;
-                                        a.Show();
+                                        databassetting settingsForm = new databassetting();
+                                        settingsForm.TopLevel = true;
+                                        settingsForm.Show();
 
                                     }
                                     if (dr == DialogResult.No)

@@ -93,9 +93,9 @@ namespace WindowsFormsApplication2
                             DialogResult dr1 = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                             if (dr1 == DialogResult.Yes)
                             {
-                                databassetting f = new databassetting();
-                                f.TopLevel = true;
-                                f.Show();
+                                databassetting settingsForm = new databassetting();
+                                settingsForm.TopLevel = true;
+                                settingsForm.Show();
                             }
                             if (dr1 == DialogResult.No)
                             {

@@ -303,9 +303,9 @@ namespace WindowsFormsApplication2
                                 result12 = MessageBox.Show(exp.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                 if (result12 == DialogResult.Yes)
                                 {
-                                    databassetting databassetting1 = new databassetting();
-                                    databassetting1.TopLevel = true;
-                                    databassetting1.Show();
+                                    databassetting settingsForm = new databassetting();
+                                    settingsForm.TopLevel = true;
+                                    settingsForm.Show();
                                 }
                                 if (result12 == DialogResult.No)
                                 {
@@ -330,9 +330,9 @@ namespace WindowsFormsApplication2
                                 result12 = MessageBox.Show(exp.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                 if (result12 == DialogResult.Yes)
                                 {
-                                    databassetting databassetting1 = new databassetting();
-                                    databassetting1.TopLevel = true;
-                                    databassetting1.Show();
+                                    databassetting settingsForm = new databassetting();
+                                    settingsForm.TopLevel = true;
+                                    settingsForm.Show();
                                 }
                                 if (result12 == DialogResult.No)
                                 {
