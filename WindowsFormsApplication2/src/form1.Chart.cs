@@ -11,15 +11,15 @@ namespace WindowsFormsApplication2
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The order of each array must match the combo box index, because the entry at that
-            // index names the series and is used again to look it up when adding points. strArray2
-            // covers indexes 0–5 and strArray3 covers 0–3.
-            string[] strArray = new string[9]{ "Current", "Voltage", "Freq", "PF", "Temp1", "Humidity1", "Kw", "Kwh", "A" };
-            string[] strArray2 = new string[6]{ "Current2", "Voltage2", "Freq2", "PF2", "Temp2", "Humidity2" };
-            string[] strArray3 = new string[4]{ "Current3", "Voltage3", "Freq3", "PF3" };
+            // index names the series and is used again to look it up when adding points.
+            // secondSeriesNames covers indexes 0–5 and thirdSeriesNames covers 0–3.
+            string[] firstSeriesNames = new string[9]{ "Current", "Voltage", "Freq", "PF", "Temp1", "Humidity1", "Kw", "Kwh", "A" };
+            string[] secondSeriesNames = new string[6]{ "Current2", "Voltage2", "Freq2", "PF2", "Temp2", "Humidity2" };
+            string[] thirdSeriesNames = new string[4]{ "Current3", "Voltage3", "Freq3", "PF3" };
             if (level == "1")
             {
                 // Single & evaluates both sides, so pduadd runs on every selection even when the
-                // index is above 3. Index 0–3 is also the only range strArray3 covers.
+                // index is above 3. Index 0–3 is also the only range thirdSeriesNames covers.
                 if ((int.Parse(comboBox1.SelectedIndex.ToString()) <= 3) & (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceid) == "N/A"))
                 {
                     if (int.Parse(comboBox1.SelectedIndex.ToString()) == 0)
@@ -41,13 +41,13 @@ namespace WindowsFormsApplication2
                     // Series names must be unique in the collection, so clearing first keeps the
                     // re-added names from throwing on a repeat selection.
                     chart1.Series.Clear();
-                    Series series = new Series(strArray[int.Parse(comboBox1.SelectedIndex.ToString())]);
+                    Series series = new Series(firstSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]);
                     // The second argument sets how many Y values each point of this series holds.
-                    Series series2 = new Series(strArray2[int.Parse(comboBox1.SelectedIndex.ToString())], 2);
-                    Series series3 = new Series(strArray3[int.Parse(comboBox1.SelectedIndex.ToString())], 3);
+                    Series secondSeries = new Series(secondSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())], 2);
+                    Series thirdSeries = new Series(thirdSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())], 3);
                     chart1.Series.Add(series);
-                    chart1.Series.Add(series2);
-                    chart1.Series.Add(series3);
+                    chart1.Series.Add(secondSeries);
+                    chart1.Series.Add(thirdSeries);
                     chart1.Series[0].ChartType = SeriesChartType.Spline;
                     chart1.Series[1].ChartType = SeriesChartType.Spline;
                     chart1.Series[2].ChartType = SeriesChartType.Spline;
@@ -60,12 +60,12 @@ namespace WindowsFormsApplication2
                         // reading is one "/"-separated string, so "10.2/10.5/9.8" splits into
                         // three values plotted at the same time, one point per row in each series.
                         // A single value ("4.2") gives only the first point, an empty one none.
-                        string[] strArray4 = dataGridView4.Rows[i].Cells[int.Parse(comboBox1.SelectedIndex.ToString()) + 1].Value.ToString().Split('/');
+                        string[] readingParts = dataGridView4.Rows[i].Cells[int.Parse(comboBox1.SelectedIndex.ToString()) + 1].Value.ToString().Split('/');
                         // The parts of this row, once.
                         {
-                            if (strArray4[0] != "") chart1.Series[strArray[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { strArray4[0] });
-                            if (strArray4.Length > 1) chart1.Series[strArray2[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { strArray4[1] });
-                            if (strArray4.Length > 2) chart1.Series[strArray3[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { strArray4[2] });
+                            if (readingParts[0] != "") chart1.Series[firstSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { readingParts[0] });
+                            if (readingParts.Length > 1) chart1.Series[secondSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { readingParts[1] });
+                            if (readingParts.Length > 2) chart1.Series[thirdSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { readingParts[2] });
                         }
                     }
                 }
@@ -80,21 +80,22 @@ namespace WindowsFormsApplication2
                         chart1.Titles[1].Text = "Humidity(%)";
                     }
                     chart1.Series.Clear();
-                    Series series4 = new Series(strArray[int.Parse(comboBox1.SelectedIndex.ToString())]);
-                    Series series5 = new Series(strArray2[int.Parse(comboBox1.SelectedIndex.ToString())], 2);
-                    chart1.Series.Add(series4);
-                    chart1.Series.Add(series5);
+                    Series series = new Series(firstSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]);
+                    Series secondSeries = new Series(secondSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())], 2);
+                    chart1.Series.Add(series);
+                    chart1.Series.Add(secondSeries);
                     chart1.Series[0].ChartType = SeriesChartType.Spline;
                     chart1.Series[1].ChartType = SeriesChartType.Spline;
                     for (int i = 0; i < dataGridView4.Rows.Count; i++)
                     {
                         // Only two parts are read here, so "23.5/24.1" gives the Temp1 and Temp2
-                        // points, one of each per row. A cell without "/" makes strArray4[1] throw.
-                        string[] strArray4 = dataGridView4.Rows[i].Cells[int.Parse(comboBox1.SelectedIndex.ToString()) + 1].Value.ToString().Split('/');
+                        // points, one of each per row. A cell without "/" makes readingParts[1]
+                        // throw.
+                        string[] readingParts = dataGridView4.Rows[i].Cells[int.Parse(comboBox1.SelectedIndex.ToString()) + 1].Value.ToString().Split('/');
                         // The two parts of this row, once.
                         {
-                            chart1.Series[strArray[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { strArray4[0] });
-                            chart1.Series[strArray2[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { strArray4[1] });
+                            chart1.Series[firstSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { readingParts[0] });
+                            chart1.Series[secondSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[i].Cells[0].Value, new object[] { readingParts[1] });
                         }
                     }
                 }
@@ -110,7 +111,7 @@ namespace WindowsFormsApplication2
                 // left cleared, with at most the title changed.
                 if (comboBox1.SelectedIndex.ToString() == "0")
                 {
-                    Series series = new Series(strArray[int.Parse(comboBox1.SelectedIndex.ToString())]);
+                    Series series = new Series(firstSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]);
                     chart1.Series.Add(series);
                     chart1.Series[0].ChartType = SeriesChartType.Spline;
                     for (int j = 0; j < dataGridView4.Rows.Count; j++)
@@ -118,7 +119,7 @@ namespace WindowsFormsApplication2
                         // This grid layout keeps the timestamp in column 1 and the value in column
                         // 2, unlike the level "1" layout.
                         string y = dataGridView4.Rows[j].Cells[2].Value.ToString();
-                        chart1.Series[strArray[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[j].Cells[1].Value, new object[] { y });
+                        chart1.Series[firstSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[j].Cells[1].Value, new object[] { y });
                     }
                 }
             }
@@ -150,7 +151,7 @@ namespace WindowsFormsApplication2
                 {
                     if (comboBox1.SelectedIndex.ToString() == "1")
                     {
-                        Series series = new Series(strArray[int.Parse(comboBox1.SelectedIndex.ToString())]);
+                        Series series = new Series(firstSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]);
                         chart1.Titles[1].Text = "Voltage(V)";
                         chart1.Series.Add(series);
                         chart1.Series[0].ChartType = SeriesChartType.Spline;
@@ -158,26 +159,26 @@ namespace WindowsFormsApplication2
                         {
                             // Here voltage is read from column 4, current from column 5 and PF
                             // from column 6, with the time in column 1.
-                            string str2 = dataGridView4.Rows[k].Cells[4].Value.ToString();
-                            chart1.Series[strArray[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[k].Cells[1].Value, new object[] { str2 });
+                            string reading = dataGridView4.Rows[k].Cells[4].Value.ToString();
+                            chart1.Series[firstSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[k].Cells[1].Value, new object[] { reading });
                         }
                     }
                     if (comboBox1.SelectedIndex.ToString() == "3")
                     {
-                        Series series = new Series(strArray[int.Parse(comboBox1.SelectedIndex.ToString())]);
+                        Series series = new Series(firstSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]);
                         chart1.Titles[1].Text = "PF";
                         chart1.Series.Add(series);
                         chart1.Series[0].ChartType = SeriesChartType.Spline;
                         for (int k = 0; k < dataGridView4.Rows.Count; k++)
                         {
-                            string str2 = dataGridView4.Rows[k].Cells[6].Value.ToString();
-                            chart1.Series[strArray[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[k].Cells[1].Value, new object[] { str2 });
+                            string reading = dataGridView4.Rows[k].Cells[6].Value.ToString();
+                            chart1.Series[firstSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[k].Cells[1].Value, new object[] { reading });
                         }
                     }
                     if (comboBox1.SelectedIndex.ToString() == "0")
                     {
-                        // This literal name must stay equal to strArray[0], because points are
-                        // added by looking that name up.
+                        // This literal name must stay equal to firstSeriesNames[0], because points
+                        // are added by looking that name up.
                         Series series = new Series("Current");
                         if (int.Parse(comboBox1.SelectedIndex.ToString()) == 0)
                         {
@@ -187,20 +188,20 @@ namespace WindowsFormsApplication2
                         chart1.Series[0].ChartType = SeriesChartType.Spline;
                         for (int k = 0; k < dataGridView4.Rows.Count; k++)
                         {
-                            string str2 = dataGridView4.Rows[k].Cells[5].Value.ToString();
-                            chart1.Series[strArray[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[k].Cells[1].Value, new object[] { str2 });
+                            string reading = dataGridView4.Rows[k].Cells[5].Value.ToString();
+                            chart1.Series[firstSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[k].Cells[1].Value, new object[] { reading });
                         }
                     }
                 }
                 else if (comboBox1.SelectedIndex.ToString() == "0")
                 {
-                    Series series = new Series(strArray[int.Parse(comboBox1.SelectedIndex.ToString())]);
+                    Series series = new Series(firstSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]);
                     chart1.Series.Add(series);
                     chart1.Series[0].ChartType = SeriesChartType.Spline;
                     for (int k = 0; k < dataGridView4.Rows.Count; k++)
                     {
-                        string str2 = dataGridView4.Rows[k].Cells[2].Value.ToString();
-                        chart1.Series[strArray[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[k].Cells[1].Value, new object[] { str2 });
+                        string reading = dataGridView4.Rows[k].Cells[2].Value.ToString();
+                        chart1.Series[firstSeriesNames[int.Parse(comboBox1.SelectedIndex.ToString())]].Points.AddXY(dataGridView4.Rows[k].Cells[1].Value, new object[] { reading });
                     }
                 }
             }
