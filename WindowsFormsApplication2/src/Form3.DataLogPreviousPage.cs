@@ -75,15 +75,15 @@ namespace WindowsFormsApplication2
                                     // never moves below page 1.
                                     if (Convert.ToInt32(this.page.Text) > 1)
                                     {
-                                        MySqlConnection mysql = null;
+                                        MySqlConnection serverConnection = null;
                                         try
                                         {
 
-                                            string com = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="+reader[2].ToString();
-                                            mysql = new MySqlConnection(com);
-                                            MySqlCommand cmd1 = mysql.CreateCommand();
+                                            string serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="+reader[2].ToString();
+                                            serverConnection = new MySqlConnection(serverConnectionString);
+                                            MySqlCommand serverCommand = serverConnection.CreateCommand();
 
-                                            mysql.Open();
+                                            serverConnection.Open();
                                             string sql = "";
                                         
                                             // The page is lowered before the query is built, so
@@ -126,17 +126,17 @@ namespace WindowsFormsApplication2
                                                 }
                                             }
 
-                                            MySqlDataAdapter da = new MySqlDataAdapter(sql, mysql);
+                                            MySqlDataAdapter da = new MySqlDataAdapter(sql, serverConnection);
                                             // The value is bound on both paths, but only the
                                             // filtered query refers to @groupname.
                                             da.SelectCommand.Parameters.AddWithValue("@groupname", this.groupname);
 
-                                            DataTable t111 = new DataTable("log");
-                                            da.Fill(t111);
+                                            DataTable logTable = new DataTable("log");
+                                            da.Fill(logTable);
                                             // Binding a new DataTable regenerates the grid
                                             // columns, so headers and widths must be set after
                                             // this line, not before.
-                                            dataGridView4.DataSource = t111;
+                                            dataGridView4.DataSource = logTable;
 
 
                                             // Only the first three columns are named and sized.
@@ -168,7 +168,7 @@ namespace WindowsFormsApplication2
                                                 this.Close();
                                             }
                                         }
-                                        finally { if (mysql != null) mysql.Close(); }
+                                        finally { if (serverConnection != null) serverConnection.Close(); }
                                     }
 
                                 }
@@ -177,18 +177,18 @@ namespace WindowsFormsApplication2
                                     // As in the other branches, page 1 has nothing before it.
                                     if (Convert.ToInt32(this.page.Text) > 1)
                                     { 
-                                        SqlConnection mysql = null;
+                                        SqlConnection serverConnection = null;
                                         try
                                         {
 
                                             // The connection string is put together from the
                                             // active databaseinfo row in the same order as for
                                             // MySQL.
-                                            string com = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="+reader[2].ToString();
-                                            mysql = new SqlConnection(com);
-                                            SqlCommand cmd1 = mysql.CreateCommand();
+                                            string serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="+reader[2].ToString();
+                                            serverConnection = new SqlConnection(serverConnectionString);
+                                            SqlCommand serverCommand = serverConnection.CreateCommand();
 
-                                            mysql.Open();
+                                            serverConnection.Open();
                                             string sql = "";
                                             if (this.groupname == "All Device")
                                             {
@@ -221,12 +221,12 @@ namespace WindowsFormsApplication2
                                                 sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " * from groupinfo" + " where" + (this.groupname == "All Device" ? "" : " groupname= @groupname AND") + "  [grouptime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [grouptime] from groupinfo " + (this.groupname == "All Device" ? "" : "where groupname= @groupname ") + " ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                             }
 
-                                            SqlDataAdapter da = new SqlDataAdapter(sql, mysql);
+                                            SqlDataAdapter da = new SqlDataAdapter(sql, serverConnection);
                                             da.SelectCommand.Parameters.AddWithValue("@groupname", this.groupname);
 
-                                            DataTable t111 = new DataTable("log");
-                                            da.Fill(t111);
-                                            dataGridView4.DataSource = t111;
+                                            DataTable logTable = new DataTable("log");
+                                            da.Fill(logTable);
+                                            dataGridView4.DataSource = logTable;
 
 
                                             this.dataGridView4.Columns[0].HeaderText = "Group Name";
@@ -251,7 +251,7 @@ namespace WindowsFormsApplication2
                                                 this.Close();
                                             }
                                         }
-                                        finally { if (mysql != null) mysql.Close(); }
+                                        finally { if (serverConnection != null) serverConnection.Close(); }
 
                                     }
                                 }
@@ -267,7 +267,7 @@ namespace WindowsFormsApplication2
                                 if (Convert.ToInt32(this.page.Text) > 1)
                                 {    
                                     string sql = "";
-                                    string connestr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                                    string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                     if (this.groupname == "All Device")
                                     {
                                         sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " * from groupinfo" + " where  [grouptime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * Convert.ToInt32(this.page.Text)) + " [grouptime] from groupinfo " + " ORDER BY [grouptime] )";
@@ -288,23 +288,23 @@ namespace WindowsFormsApplication2
                                     {
                                         sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " * from groupinfo" + " where" + (this.groupname == "All Device" ? "" : " groupname= ? AND") + "  [grouptime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [grouptime] from groupinfo " + (this.groupname == "All Device" ? "" : "where groupname= ? ") + " ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                     }
-                                    OleDbConnection connection1 = new OleDbConnection(connestr);
-                                    OleDbCommand cmd1 = new OleDbCommand(sql, connection1);
+                                    OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                    OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
                                     // OleDb binds placeholders by position, not by name. The "All
                                     // Device" queries have no "?", so one value is added for each
                                     // "?" the text holds.
                                     for (int mark = sql.IndexOf('?'); mark >= 0; mark = sql.IndexOf('?', mark + 1))
                                     {
-                                        cmd1.Parameters.AddWithValue("?", this.groupname);
+                                        accessCommand.Parameters.AddWithValue("?", this.groupname);
                                     }
-                                    connection1.Open();
-                                    cmd1.CommandType = CommandType.Text;
+                                    accessConnection.Open();
+                                    accessCommand.CommandType = CommandType.Text;
 
-                                    OleDbDataAdapter adp = new OleDbDataAdapter(cmd1);
+                                    OleDbDataAdapter adp = new OleDbDataAdapter(accessCommand);
 
-                                    DataTable dt = new DataTable();
-                                    try { adp.Fill(dt); } finally { connection1.Close(); }
-                                    dataGridView4.DataSource = dt;
+                                    DataTable logTable = new DataTable();
+                                    try { adp.Fill(logTable); } finally { accessConnection.Close(); }
+                                    dataGridView4.DataSource = logTable;
                                     this.dataGridView4.Columns[0].HeaderText = "Group Name";
                                     this.dataGridView4.Columns[1].HeaderText = "Time";
                                     this.dataGridView4.Columns[2].HeaderText = "Current";
@@ -360,15 +360,15 @@ namespace WindowsFormsApplication2
                                 {
                                     if (Convert.ToInt32(this.page.Text) > 1)
                                     {
-                                        MySqlConnection mysql = null;
+                                        MySqlConnection serverConnection = null;
                                         try
                                         {
 
-                                            string com = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="+reader[2].ToString();
-                                            mysql = new MySqlConnection(com);
-                                            MySqlCommand cmd1 = mysql.CreateCommand();
+                                            string serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="+reader[2].ToString();
+                                            serverConnection = new MySqlConnection(serverConnectionString);
+                                            MySqlCommand serverCommand = serverConnection.CreateCommand();
 
-                                            mysql.Open();
+                                            serverConnection.Open();
                                             string sql = "";
                                         
                                             // As in the group view, the page is lowered before the
@@ -392,13 +392,13 @@ namespace WindowsFormsApplication2
                                                 sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY pdutime LIMIT " + Convert.ToInt32(this.comboBox2.SelectedItem) * (Convert.ToInt32(page.Text) - 1) + "," + this.comboBox2.SelectedItem + "";
                                                 
 
-                                            MySqlDataAdapter da = new MySqlDataAdapter(sql, mysql);
+                                            MySqlDataAdapter da = new MySqlDataAdapter(sql, serverConnection);
                                             da.SelectCommand.Parameters.AddWithValue("@deviceid", this.deviceid);
                                             da.SelectCommand.Parameters.AddWithValue("@pduname", this.lv3name);
 
-                                            DataTable t111 = new DataTable("log");
-                                            da.Fill(t111);
-                                            dataGridView4.DataSource = t111;
+                                            DataTable logTable = new DataTable("log");
+                                            da.Fill(logTable);
+                                            dataGridView4.DataSource = logTable;
 
 
                                             // Only the first seven grid columns get a header and
@@ -439,7 +439,7 @@ namespace WindowsFormsApplication2
                                                 this.Close();
                                             }
                                         }
-                                        finally { if (mysql != null) mysql.Close(); }
+                                        finally { if (serverConnection != null) serverConnection.Close(); }
                                     }
 
                                 }
@@ -449,15 +449,15 @@ namespace WindowsFormsApplication2
                                     // guard as the other device branches.
                                     if (Convert.ToInt32(this.page.Text) > 1)
                                     {
-                                        SqlConnection mysql = null;
+                                        SqlConnection serverConnection = null;
                                         try
                                         {
 
-                                            string com = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="+reader[2].ToString();
-                                            mysql = new SqlConnection(com);
-                                            SqlCommand cmd1 = mysql.CreateCommand();
+                                            string serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="+reader[2].ToString();
+                                            serverConnection = new SqlConnection(serverConnectionString);
+                                            SqlCommand serverCommand = serverConnection.CreateCommand();
 
-                                            mysql.Open();
+                                            serverConnection.Open();
                                             string sql = "";
                                            
                                             // With no NOT IN clause this query shows the first
@@ -484,13 +484,13 @@ namespace WindowsFormsApplication2
                                             if (this.level == "2")
                                                 sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND  [pdutime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] ) ORDER BY [pdutime]";
 
-                                            SqlDataAdapter da = new SqlDataAdapter(sql, mysql);
+                                            SqlDataAdapter da = new SqlDataAdapter(sql, serverConnection);
                                             da.SelectCommand.Parameters.AddWithValue("@deviceid", this.deviceid);
                                             da.SelectCommand.Parameters.AddWithValue("@pduname", this.lv3name);
 
-                                            DataTable t111 = new DataTable("log");
-                                            da.Fill(t111);
-                                            dataGridView4.DataSource = t111;
+                                            DataTable logTable = new DataTable("log");
+                                            da.Fill(logTable);
+                                            dataGridView4.DataSource = logTable;
                                             if (this.level == "1")
                                             {
 
@@ -526,7 +526,7 @@ namespace WindowsFormsApplication2
                                                 this.Close();
                                             }
                                         }
-                                        finally { if (mysql != null) mysql.Close(); }
+                                        finally { if (serverConnection != null) serverConnection.Close(); }
 
                                     }
                                 }
@@ -539,7 +539,7 @@ namespace WindowsFormsApplication2
                                 if (Convert.ToInt32(this.page.Text) > 1)
                                 {
                                     
-                                    string connestr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                                    string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                     string sql = "";
                                     // The first-page query holds one "?", the later pages' two.
                                     sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= ? ORDER BY pdudate" ;
@@ -560,23 +560,23 @@ namespace WindowsFormsApplication2
                                     // sub-select skips nothing.
                                     if (this.level == "2")
                                         sql = "Select TOP " + this.comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? AND  [pdutime] NOT IN (Select TOP " + Convert.ToInt32(Convert.ToInt32(this.comboBox2.SelectedItem.ToString()) * (Convert.ToInt32(this.page.Text) - 1)) + " [pdutime] from pduinfo2 where ip= ? AND pduname= ? ORDER BY [pdutime] ) ORDER BY [pdutime]";
-                                    OleDbConnection connection1 = new OleDbConnection(connestr);
-                                    OleDbCommand cmd1 = new OleDbCommand(sql, connection1);
+                                    OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                    OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
                                     // OleDb ignores the "?" name given here; only the order of
                                     // parameters matters. The later pages' sub-select takes the
                                     // device (and input) again.
-                                    cmd1.Parameters.AddWithValue("?", this.deviceid);
-                                    if (this.level == "2") cmd1.Parameters.AddWithValue("?", this.lv3name);
-                                    if (sql.Contains("NOT IN")) cmd1.Parameters.AddWithValue("?", this.deviceid);
-                                    if (this.level == "2") cmd1.Parameters.AddWithValue("?", this.lv3name);
-                                    connection1.Open();
-                                    cmd1.CommandType = CommandType.Text;
+                                    accessCommand.Parameters.AddWithValue("?", this.deviceid);
+                                    if (this.level == "2") accessCommand.Parameters.AddWithValue("?", this.lv3name);
+                                    if (sql.Contains("NOT IN")) accessCommand.Parameters.AddWithValue("?", this.deviceid);
+                                    if (this.level == "2") accessCommand.Parameters.AddWithValue("?", this.lv3name);
+                                    accessConnection.Open();
+                                    accessCommand.CommandType = CommandType.Text;
 
-                                    OleDbDataAdapter adp = new OleDbDataAdapter(cmd1);
+                                    OleDbDataAdapter adp = new OleDbDataAdapter(accessCommand);
 
-                                    DataTable dt = new DataTable();
-                                    try { adp.Fill(dt); } finally { connection1.Close(); }
-                                    dataGridView4.DataSource = dt;
+                                    DataTable logTable = new DataTable();
+                                    try { adp.Fill(logTable); } finally { accessConnection.Close(); }
+                                    dataGridView4.DataSource = logTable;
                                     if (this.level == "1")
                                     {
                                     this.dataGridView4.Columns[0].HeaderText = "Date";
