@@ -67,13 +67,13 @@ namespace WindowsFormsApplication2
                                     try
                                     {
                                         
-                                        string myConnString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
+                                        string serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
 
-                                        MySqlConnection myconn = new MySqlConnection(myConnString);
+                                        MySqlConnection serverConnection = new MySqlConnection(serverConnectionString);
                                         
-                                        MySqlCommand mymd = myconn.CreateCommand();
-                                        myconn.Open();
-                                        string SQLString="";
+                                        MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                        serverConnection.Open();
+                                        string sql="";
                                        
                                         // page.Text is decremented before the query runs. It
                                         // already names the page being fetched, and it stays
@@ -83,7 +83,7 @@ namespace WindowsFormsApplication2
                                         {
                                             if (page.Text == "1")
                                             {
-                                                SQLString = "Select  * from groupinfo  ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString();
+                                                sql = "Select  * from groupinfo  ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString();
                                             }
                                             else
                                             {
@@ -91,20 +91,20 @@ namespace WindowsFormsApplication2
                                                 // × (new page − 1). With 20 per page, going from
                                                 // page 3 to 2 gives "LIMIT 20,20", rows 21–40. Page
                                                 // 1 needs no offset.
-                                                SQLString = "Select  * from groupinfo  ORDER BY grouptime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," +comboBox2.SelectedItem.ToString() ;
+                                                sql = "Select  * from groupinfo  ORDER BY grouptime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," +comboBox2.SelectedItem.ToString() ;
                                             }
                                         }
                                         else
                                         {
                                             if (page.Text == "1")
                                             {
-                                                SQLString = "Select  * from groupinfo " +
+                                                sql = "Select  * from groupinfo " +
                                                     " where " +
                                  "groupname= @groupname ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString();
                                             }
                                             else
                                             {
-                                                SQLString = "Select  * from groupinfo " +
+                                                sql = "Select  * from groupinfo " +
                                                     " where " +
                                     "groupname= @groupname ORDER BY grouptime LIMIT " +
                                    (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," +
@@ -112,13 +112,13 @@ namespace WindowsFormsApplication2
                                             }
                                            
                                         }
-                                        MySqlDataAdapter adapter = new MySqlDataAdapter(SQLString, myconn);
+                                        MySqlDataAdapter adapter = new MySqlDataAdapter(sql, serverConnection);
                                         // Added for both query forms; only the filtered one
                                         // references @groupname.
                                         adapter.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
-                                        DataTable ptable = new DataTable("log");
-                                        try { adapter.Fill(ptable); } finally { myconn.Close(); }
-                                        dataGridView4.DataSource = ptable;
+                                        DataTable logTable = new DataTable("log");
+                                        try { adapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                        dataGridView4.DataSource = logTable;
                                         // Headers and widths are addressed by index, so
                                         // groupinfo's first three columns must be group name, time
                                         // and current. The three widths add up to 880.
@@ -169,13 +169,13 @@ namespace WindowsFormsApplication2
                                     {
 
 
-                                        string myConnString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
+                                        string serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
 
-                                        SqlConnection myconn = new SqlConnection(myConnString);
+                                        SqlConnection serverConnection = new SqlConnection(serverConnectionString);
 
-                                        SqlCommand mymd = myconn.CreateCommand();
-                                        myconn.Open();
-                                        string SQLString="";
+                                        SqlCommand serverCommand = serverConnection.CreateCommand();
+                                        serverConnection.Open();
+                                        string sql="";
                                         if (groupname == "All Device")
                                         {
                                             
@@ -185,14 +185,14 @@ namespace WindowsFormsApplication2
                                             // value before the decrement below. With 20 per page
                                             // and page 3, the first 60 grouptime values are
                                             // excluded.
-                                            SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" + 
+                                            sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" + 
                                  "  [grouptime] NOT IN " + 
                                  "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo " +
                                  " ORDER BY [grouptime] )";
                                         }
                                         else
                                         {                                          
-                                            SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
+                                            sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
                                  " groupname= @groupname" +
                                  " AND" +
                                  "  [grouptime] NOT IN " +
@@ -206,12 +206,12 @@ namespace WindowsFormsApplication2
                                         page.Text = (int.Parse(page.Text) - 1).ToString();
                                        if (page.Text == "1")
                                         {
-                                            SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo " + (groupname == "All Device" ? "" : "where groupname= @groupname ") + "ORDER BY grouptime ";
+                                            sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo " + (groupname == "All Device" ? "" : "where groupname= @groupname ") + "ORDER BY grouptime ";
                                            
                                         }
                                         else
                                         {
-                                            SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
+                                            sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
                                 (groupname == "All Device" ? "" : " groupname= @groupname") +
                                 (groupname == "All Device" ? "" : " AND") +
                                 "  [grouptime] NOT IN " +
@@ -220,12 +220,12 @@ namespace WindowsFormsApplication2
                                         }
                                         
                                        
-                                        SqlDataAdapter adapter = new SqlDataAdapter(SQLString, myconn);
+                                        SqlDataAdapter adapter = new SqlDataAdapter(sql, serverConnection);
                                         adapter.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
-                                        DataTable ptable = new DataTable("log");
-                                        try { adapter.Fill(ptable); } finally { myconn.Close(); }
+                                        DataTable logTable = new DataTable("log");
+                                        try { adapter.Fill(logTable); } finally { serverConnection.Close(); }
 
-                                        dataGridView4.DataSource = ptable;
+                                        dataGridView4.DataSource = logTable;
                                         dataGridView4.Columns[0].HeaderText = "Group Name";
                                         dataGridView4.Columns[1].HeaderText = "Time";
                                         dataGridView4.Columns[2].HeaderText = "Current";
@@ -268,14 +268,14 @@ namespace WindowsFormsApplication2
                             // NOT IN scheme as SQL Server.
                             if (int.Parse(page.Text) > 1)
                             {
-                                string SQLString = "";
+                                string sql = "";
                                 string connectionstring;
                                 connectionstring = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                 
 
                                 if (groupname == "All Device")
                                 {
-                                    SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
+                                    sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
                          "  [grouptime] NOT IN " +
                          "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo " +
                          " ORDER BY [grouptime] )";
@@ -283,7 +283,7 @@ namespace WindowsFormsApplication2
                                 }
                                 else
                                 {
-                                    SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
+                                    sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
                                  " groupname= ?" +
                                  " AND" +
                                  "  [grouptime] NOT IN " +
@@ -296,12 +296,12 @@ namespace WindowsFormsApplication2
                                 page.Text = (int.Parse(page.Text) - 1).ToString();
                                 if (page.Text == "1")
                                 {
-                                    SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo " + (groupname == "All Device" ? "" : "where groupname= ? ") + "ORDER BY grouptime ";
+                                    sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo " + (groupname == "All Device" ? "" : "where groupname= ? ") + "ORDER BY grouptime ";
 
                                 }
                                 else
                                 {
-                                    SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
+                                    sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where" +
                             (groupname == "All Device" ? "" : " groupname= ?") +
                             (groupname == "All Device" ? "" : " AND") +
                             "  [grouptime] NOT IN " +
@@ -310,21 +310,21 @@ namespace WindowsFormsApplication2
                                 }
 
 
-                                OleDbConnection aAcessConnection = new OleDbConnection(connectionstring);
-                                OleDbCommand aAccessCommand = new OleDbCommand(SQLString, aAcessConnection);
-                                aAcessConnection.Open();
-                                aAccessCommand.CommandType = CommandType.Text;
+                                OleDbConnection accessConnection = new OleDbConnection(connectionstring);
+                                OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
+                                accessConnection.Open();
+                                accessCommand.CommandType = CommandType.Text;
                                 // OleDb placeholders are positional, and the "All Device" forms
                                 // have none, so one value is added for each "?" in the text.
-                                for (int mark = SQLString.IndexOf('?'); mark >= 0; mark = SQLString.IndexOf('?', mark + 1))
+                                for (int mark = sql.IndexOf('?'); mark >= 0; mark = sql.IndexOf('?', mark + 1))
                                 {
-                                    aAccessCommand.Parameters.AddWithValue("?", groupname);
+                                    accessCommand.Parameters.AddWithValue("?", groupname);
                                 }
-                                OleDbDataAdapter adapter = new OleDbDataAdapter(aAccessCommand);
-                                DataTable ptable = new DataTable();
-                                try { adapter.Fill(ptable); } finally { aAcessConnection.Close(); }
+                                OleDbDataAdapter adapter = new OleDbDataAdapter(accessCommand);
+                                DataTable logTable = new DataTable();
+                                try { adapter.Fill(logTable); } finally { accessConnection.Close(); }
 
-                               dataGridView4.DataSource = ptable;
+                               dataGridView4.DataSource = logTable;
                                 dataGridView4.Columns[0].HeaderText = "Group Name";
                                 dataGridView4.Columns[1].HeaderText = "Time";
                                 dataGridView4.Columns[2].HeaderText = "Current";
@@ -399,15 +399,15 @@ namespace WindowsFormsApplication2
 
                                             
 
-                                            string myConnString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
+                                            string serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
 
-                                            MySqlConnection myconn = new MySqlConnection(myConnString);
+                                            MySqlConnection serverConnection = new MySqlConnection(serverConnectionString);
 
-                                            MySqlCommand mymd = myconn.CreateCommand();
-                                            myconn.Open();
+                                            MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                            serverConnection.Open();
 
 
-                                            string SQLString = "";
+                                            string sql = "";
                                            
                                             // Decremented before the query, so the new value picks
                                             // the LIMIT form below.
@@ -417,7 +417,7 @@ namespace WindowsFormsApplication2
 
                             // Page 1 takes the first size rows. Later pages use offset size ×
                             // (page − 1), e.g. page 2 at 20 per page gives "LIMIT 20,20".
-                            SQLString = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                            sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
                             "ip= @deviceid ORDER BY pdudate LIMIT " + comboBox2.SelectedItem.ToString();
 
 
@@ -425,13 +425,13 @@ namespace WindowsFormsApplication2
                         }
                                             else
                                             {
-                                                SQLString = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                                                sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
                                  "ip= @deviceid ORDER BY pdudate LIMIT " +
                                 (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," +
                                 comboBox2.SelectedItem.ToString();
                                             }
                                             if (level == "2")
-                                                SQLString = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY pdutime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," + comboBox2.SelectedItem.ToString();
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY pdutime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
 
 
@@ -439,15 +439,15 @@ namespace WindowsFormsApplication2
 
 
 
-                                            MySqlDataAdapter adapter = new MySqlDataAdapter(SQLString, myconn);
+                                            MySqlDataAdapter adapter = new MySqlDataAdapter(sql, serverConnection);
                                             // The value bound to @deviceid is matched against the
                                             // ip column.
                                             adapter.SelectCommand.Parameters.AddWithValue("@deviceid", deviceid);
                                             adapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
-                                            DataTable ptable = new DataTable("log");
-                                            try { adapter.Fill(ptable); } finally { myconn.Close(); }
+                                            DataTable logTable = new DataTable("log");
+                                            try { adapter.Fill(logTable); } finally { serverConnection.Close(); }
 
-                                            dataGridView4.DataSource = ptable;
+                                            dataGridView4.DataSource = logTable;
                                             if (level == "1")
                                             {
                                             dataGridView4.Columns[0].HeaderText = "Date";
@@ -500,15 +500,15 @@ namespace WindowsFormsApplication2
                                     {
                                         try
                                         {
-                                            string myConnString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
+                                            string serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString() + "";
 
-                                            SqlConnection myconn = new SqlConnection(myConnString);
+                                            SqlConnection serverConnection = new SqlConnection(serverConnectionString);
 
-                                            SqlCommand mymd = myconn.CreateCommand();
-                                            myconn.Open();
+                                            SqlCommand serverCommand = serverConnection.CreateCommand();
+                                            serverConnection.Open();
                                             // Page 1 form: the earliest size rows for this ip,
                                             // with no NOT IN filter.
-                                            string SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                                            string sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
                                           "ip= @deviceid ORDER BY [pdudate]";
 
                                             page.Text = (int.Parse(page.Text) - 1).ToString();
@@ -523,26 +523,26 @@ namespace WindowsFormsApplication2
                                                 // Later pages exclude the first size × (page − 1)
                                                 // pdudate values of this ip. At 20 per page, going
                                                 // to page 3 excludes 40.
-                                                SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                                                sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
          "ip= @deviceid AND " +
          " [pdudate] NOT IN " +
          "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdudate] from pduinfo where ip= @deviceid " +
          " ORDER BY [pdudate] ) ORDER BY [pdudate]";
                                             }
                                             if (level == "2")
-                                                SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] ) ORDER BY [pdutime]";
+                                                sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] ) ORDER BY [pdutime]";
 
 
 
 
-                                            SqlDataAdapter adapter = new SqlDataAdapter(SQLString, myconn);
+                                            SqlDataAdapter adapter = new SqlDataAdapter(sql, serverConnection);
                                             // SqlClient binds by name, so the single @deviceid
                                             // serves either query form.
                                             adapter.SelectCommand.Parameters.AddWithValue("@deviceid", deviceid);
                                             adapter.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
-                                            DataTable ptable = new DataTable("log");
-                                            try { adapter.Fill(ptable); } finally { myconn.Close(); }
-                                            dataGridView4.DataSource = ptable;
+                                            DataTable logTable = new DataTable("log");
+                                            try { adapter.Fill(logTable); } finally { serverConnection.Close(); }
+                                            dataGridView4.DataSource = logTable;
                                             if (level == "1")
                                             {
                                             dataGridView4.Columns[0].HeaderText = "Date";
@@ -596,7 +596,7 @@ namespace WindowsFormsApplication2
                                 if (int.Parse(page.Text) > 1)
                                 {
                                     string connectionstring;
-                                    string SQLString = "";
+                                    string sql = "";
                                     connectionstring = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                     // pduadd is called with an OID string and deviceid. When it
                                     // returns "3" at level "2", the page is read from pduinfo2
@@ -616,7 +616,7 @@ namespace WindowsFormsApplication2
                                     {
                                         // Same paging rule as the SQL Server device branch, with
                                         // "?" placeholders for OleDb.
-                                        SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                                        sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
                                       "ip= ? ORDER BY [pdudate]";
 
 
@@ -630,7 +630,7 @@ namespace WindowsFormsApplication2
                                        }
                                         else
                                         {
-                                            SQLString = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
+                                            sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where " +
      "ip= ? AND " +
      " [pdudate] NOT IN " +
      "(Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * (int.Parse(page.Text) - 1)).ToString() + " [pdudate] from pduinfo where ip= ? " +
@@ -642,23 +642,23 @@ namespace WindowsFormsApplication2
 
 
 
-                                        OleDbConnection conn3 = new OleDbConnection(connectionstring);
-                                        OleDbCommand mymd = new OleDbCommand(SQLString, conn3);
-                                        conn3.Open();
+                                        OleDbConnection accessConnection = new OleDbConnection(connectionstring);
+                                        OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
+                                        accessConnection.Open();
 
-                                        mymd.CommandType = CommandType.Text;
+                                        accessCommand.CommandType = CommandType.Text;
                                         // The later-page form has a second "?" in its NOT IN
                                         // subquery.
-                                        mymd.Parameters.AddWithValue("?", deviceid);
+                                        accessCommand.Parameters.AddWithValue("?", deviceid);
                                         if (page.Text != "1")
-                                            mymd.Parameters.AddWithValue("?", deviceid);
-                                        OleDbDataAdapter adapter = new OleDbDataAdapter(mymd);
-                                        DataTable ptable = new DataTable();
-                                        try { adapter.Fill(ptable); } finally { conn3.Close(); }
+                                            accessCommand.Parameters.AddWithValue("?", deviceid);
+                                        OleDbDataAdapter adapter = new OleDbDataAdapter(accessCommand);
+                                        DataTable logTable = new DataTable();
+                                        try { adapter.Fill(logTable); } finally { accessConnection.Close(); }
                                         // The grid is rebound on every call, and headers and
                                         // widths are set again afterwards because the columns are
                                         // regenerated from the new table.
-                                        dataGridView4.DataSource = ptable;
+                                        dataGridView4.DataSource = logTable;
                                         dataGridView4.Columns[0].HeaderText = "Date";
                                         dataGridView4.Columns[1].HeaderText = "Current";
                                         dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -722,7 +722,7 @@ namespace WindowsFormsApplication2
             // First-page form: the first count rows for this ip and pduname, with the ORDER BY
             // appended below. count is pasted into the SQL text, so it
             // must be a number Access accepts after TOP.
-            string SQLSring = "                  SELECT    TOP " + count +" pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf " +
+            string sql = "                  SELECT    TOP " + count +" pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf " +
                           "     FROM     pduinfo2  data" +               
                           "                   WHERE    ip= ? " +
                           "                     AND      pduname=?   ";
@@ -734,7 +734,7 @@ namespace WindowsFormsApplication2
                 // The subquery is deliberately left open here: its closing parenthesis comes with
                 // the ORDER BY further down. With count "20" and page "2" the subquery returns the first 20 pdutime
                 // values to exclude.
-                SQLSring = "  SELECT TOP " + count + "          data.*" +
+                sql = "  SELECT TOP " + count + "          data.*" +
                 " FROM   (" +
 
                     "                     SELECT   pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf " +
@@ -768,17 +768,17 @@ namespace WindowsFormsApplication2
             /*
             if (radioButton4.Checked)
             {
-                SQLSring += " AND Val(YEAR(pdutime)) >= " +
+                sql += " AND Val(YEAR(pdutime)) >= " +
                         "                  Val('" + dateTimePicker5.Text.Substring(0, 4) + "') ";
-                SQLSring += " AND Val(MONTH(pdutime)) >= " +
+                sql += " AND Val(MONTH(pdutime)) >= " +
                              "                  Val('" + dateTimePicker5.Text.Substring(5, 2) + "') ";
-                SQLSring += " AND Val(DAY(pdutime)) >= " +
+                sql += " AND Val(DAY(pdutime)) >= " +
                               "                  Val('" + dateTimePicker5.Text.Substring(8, 2) + "') ";
-                SQLSring += " AND Val(YEAR(pdutime)) <= " +
+                sql += " AND Val(YEAR(pdutime)) <= " +
                              "                  Val('" + dateTimePicker6.Text.Substring(0, 4) + "') ";
-                SQLSring += " AND Val(MONTH(pdutime)) <= " +
+                sql += " AND Val(MONTH(pdutime)) <= " +
                              "                  Val('" + dateTimePicker6.Text.Substring(5, 2) + "') ";
-                SQLSring += " AND Val(DAY(pdutime)) <= " +
+                sql += " AND Val(DAY(pdutime)) <= " +
                                "                  Val('" + dateTimePicker6.Text.Substring(8, 2) + "') ";
             }
             else
@@ -786,9 +786,9 @@ namespace WindowsFormsApplication2
 
               // Without radioButton4 only a lower bound applies, taken from dateTimePicker7's year
               // and month. The day is not checked.
-              SQLSring += " AND Val(YEAR(pdutime)) >= " +
+              sql += " AND Val(YEAR(pdutime)) >= " +
                        "                  Val('" + dateTimePicker7.Text.Substring(0, 4) + "') ";
-                SQLSring += " AND Val(MONTH(pdutime)) >= " +
+                sql += " AND Val(MONTH(pdutime)) >= " +
                             "                  Val('" + dateTimePicker7.Text.Substring(5, 2) + "') ";
 
             }
@@ -797,56 +797,56 @@ namespace WindowsFormsApplication2
             // Page 1 only needs its ORDER BY. On later pages this ORDER BY ends the NOT IN
             // subquery with ")", and the page itself is ordered by pdutime after it.
             if (page == "1")
-            { SQLSring =SQLSring+ "  ORDER BY [pdutime]  "; 
+            { sql =sql+ "  ORDER BY [pdutime]  "; 
             }
             else
-            { SQLSring = SQLSring + "  ORDER BY [pdutime])  ORDER BY data.[pdutime]  ";
+            { sql = sql + "  ORDER BY [pdutime])  ORDER BY data.[pdutime]  ";
             /*
             if (radioButton4.Checked)
             {
-                SQLSring += " AND Val(YEAR(data.pdutime)) >= " +
+                sql += " AND Val(YEAR(data.pdutime)) >= " +
                         "                  Val('" + dateTimePicker5.Text.Substring(0, 4) + "') ";
-                SQLSring += " AND Val(MONTH(data.pdutime)) >= " +
+                sql += " AND Val(MONTH(data.pdutime)) >= " +
                              "                  Val('" + dateTimePicker5.Text.Substring(5, 2) + "') ";
-                SQLSring += " AND Val(DAY(data.pdutime)) >= " +
+                sql += " AND Val(DAY(data.pdutime)) >= " +
                               "                  Val('" + dateTimePicker5.Text.Substring(8, 2) + "') ";
-                SQLSring += " AND Val(YEAR(data.pdutime)) <= " +
+                sql += " AND Val(YEAR(data.pdutime)) <= " +
                              "                  Val('" + dateTimePicker6.Text.Substring(0, 4) + "') ";
-                SQLSring += " AND Val(MONTH(data.pdutime)) <= " +
+                sql += " AND Val(MONTH(data.pdutime)) <= " +
                              "                  Val('" + dateTimePicker6.Text.Substring(5, 2) + "') ";
-                SQLSring += " AND Val(DAY(data.pdutime)) <= " +
+                sql += " AND Val(DAY(data.pdutime)) <= " +
                                "                  Val('" + dateTimePicker6.Text.Substring(8, 2) + "') ";
             }
             else
             {
-                SQLSring += " AND Val(YEAR(data.pdutime)) >= " +
+                sql += " AND Val(YEAR(data.pdutime)) >= " +
                         "                  Val('" + dateTimePicker7.Text.Substring(0, 4) + "') ";
-                SQLSring += " AND Val(MONTH(data.pdutime)) >= " +
+                sql += " AND Val(MONTH(data.pdutime)) >= " +
                              "                  Val('" + dateTimePicker7.Text.Substring(5, 2) + "') ";
             }
             */
             }
 
-            OleDbConnection conn3 = new OleDbConnection(connectionstring);
-            OleDbCommand mymd = new OleDbCommand(SQLSring, conn3);
-            conn3.Open();
+            OleDbConnection accessConnection = new OleDbConnection(connectionstring);
+            OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
+            accessConnection.Open();
 
-            mymd.CommandType = CommandType.Text;
+            accessCommand.CommandType = CommandType.Text;
             // OleDb binds parameters by position and ignores the "?" names, so values must be
             // added in the order the placeholders appear: ip, then pduname.
-            mymd.Parameters.AddWithValue("?", ip);
-            mymd.Parameters.AddWithValue("?", name);
+            accessCommand.Parameters.AddWithValue("?", ip);
+            accessCommand.Parameters.AddWithValue("?", name);
             // Later pages carry a second ip/pduname pair inside the NOT IN subquery, four
             // placeholders in all. Page 1 has only two.
             if (page != "1")
             {
-                mymd.Parameters.AddWithValue("?", ip);
-                mymd.Parameters.AddWithValue("?", name);
+                accessCommand.Parameters.AddWithValue("?", ip);
+                accessCommand.Parameters.AddWithValue("?", name);
             }
-            OleDbDataAdapter adapter = new OleDbDataAdapter(mymd);
-            DataTable ptable = new DataTable();
-            try { adapter.Fill(ptable); } finally { conn3.Close(); }
-            dataGridView4.DataSource = ptable;
+            OleDbDataAdapter adapter = new OleDbDataAdapter(accessCommand);
+            DataTable logTable = new DataTable();
+            try { adapter.Fill(logTable); } finally { accessConnection.Close(); }
+            dataGridView4.DataSource = logTable;
 
             // Eight headers for the eight selected columns, in SELECT order. The English set is
             // applied first, so any culture not matched below keeps it.
