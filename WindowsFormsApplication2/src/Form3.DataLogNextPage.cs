@@ -102,11 +102,11 @@ namespace WindowsFormsApplication2
                                         try
                                         {
 
-                                            string cs = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
+                                            string serverConnectionString = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
                                             string sql;
-                                            MySqlConnection conn = new MySqlConnection(cs);
-                                            MySqlCommand cmd2 = conn.CreateCommand();
-                                            conn.Open();
+                                            MySqlConnection serverConnection = new MySqlConnection(serverConnectionString);
+                                            MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                            serverConnection.Open();
                                             sql = "";
                                             // "All Device" is a fixed value that means no group
                                             // filter.
@@ -143,15 +143,15 @@ namespace WindowsFormsApplication2
 
                                             }
 
-                                            cmd2.CommandText = sql;
+                                            serverCommand.CommandText = sql;
                                             // The group name is bound as a parameter, not pasted
                                             // into the SQL text.
-                                            cmd2.Parameters.AddWithValue("@groupname", groupname);
-                                            MySqlDataAdapter da = new MySqlDataAdapter(cmd2);
+                                            serverCommand.Parameters.AddWithValue("@groupname", groupname);
+                                            MySqlDataAdapter da = new MySqlDataAdapter(serverCommand);
 
-                                            DataTable dt2 = new DataTable("log");
-                                            try { da.Fill(dt2); } finally { conn.Close(); }
-                                            dataGridView4.DataSource = dt2;
+                                            DataTable logTable = new DataTable("log");
+                                            try { da.Fill(logTable); } finally { serverConnection.Close(); }
+                                            dataGridView4.DataSource = logTable;
 
                                             // The headers are set by position on SELECT * results.
                                             // They assume groupinfo has at least three columns, in
@@ -200,11 +200,11 @@ namespace WindowsFormsApplication2
                                         try
                                         {
 
-                                            string cs = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
+                                            string serverConnectionString = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
                                             string sql;
-                                            SqlConnection conn = new SqlConnection(cs);
-                                            SqlCommand cmd2 = conn.CreateCommand();
-                                            conn.Open();
+                                            SqlConnection serverConnection = new SqlConnection(serverConnectionString);
+                                            SqlCommand serverCommand = serverConnection.CreateCommand();
+                                            serverConnection.Open();
                                             sql = "";
                                             if (groupname == "All Device")
                                             {
@@ -220,14 +220,14 @@ namespace WindowsFormsApplication2
                                             {
                                                 sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= @groupname AND  [grouptime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [grouptime] from groupinfo where groupname= @groupname ORDER BY [grouptime] ) ORDER BY [grouptime]";
                                             }
-                                            cmd2.CommandText = sql;
+                                            serverCommand.CommandText = sql;
                                             // The value is bound as a parameter, not pasted into
                                             // the SQL text.
-                                            cmd2.Parameters.AddWithValue("@groupname", groupname);
-                                            SqlDataAdapter da = new SqlDataAdapter(cmd2);
-                                            DataTable dt2 = new DataTable("log");
-                                            try { da.Fill(dt2); } finally { conn.Close(); }
-                                            dataGridView4.DataSource = dt2;
+                                            serverCommand.Parameters.AddWithValue("@groupname", groupname);
+                                            SqlDataAdapter da = new SqlDataAdapter(serverCommand);
+                                            DataTable logTable = new DataTable("log");
+                                            try { da.Fill(logTable); } finally { serverConnection.Close(); }
+                                            dataGridView4.DataSource = logTable;
                                             dataGridView4.Columns[0].HeaderText = "Group Name";
                                             dataGridView4.Columns[1].HeaderText = "Time";
                                             dataGridView4.Columns[2].HeaderText = "Current";
@@ -295,29 +295,29 @@ namespace WindowsFormsApplication2
 
 
 
-                                    OleDbConnection cnn2 = new OleDbConnection(connectionString);
-                                    OleDbCommand cmd2 = new OleDbCommand(sql, cnn2);
+                                    OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                    OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
                                     // One value per placeholder (the group and its sub-select),
                                     // added only when the query contains them, because OleDb binds
                                     // strictly by position.
                                     if (groupname != "All Device")
                                     {
-                                        cmd2.Parameters.AddWithValue("@groupname", groupname);
-                                        cmd2.Parameters.AddWithValue("@groupname", groupname);
+                                        accessCommand.Parameters.AddWithValue("@groupname", groupname);
+                                        accessCommand.Parameters.AddWithValue("@groupname", groupname);
                                     }
-                                    cnn2.Open();
+                                    accessConnection.Open();
                                     /// 設定執行方式text
-                                    cmd2.CommandType = CommandType.Text;
+                                    accessCommand.CommandType = CommandType.Text;
 
                                     // 建立 OleDbAdapter
-                                    OleDbDataAdapter da = new OleDbDataAdapter(cmd2);
+                                    OleDbDataAdapter da = new OleDbDataAdapter(accessCommand);
                                     // 建立 Table
-                                    DataTable dt2 = new DataTable();
+                                    DataTable logTable = new DataTable();
 
                                     // Table(dt) 跟 Adapter(da) 綁定在一起
-                                    try { da.Fill(dt2); } finally { cnn2.Close(); }    // 將資料表填入Table
+                                    try { da.Fill(logTable); } finally { accessConnection.Close(); }    // 將資料表填入Table
 
-                                    dataGridView4.DataSource = dt2;
+                                    dataGridView4.DataSource = logTable;
 
                                     // This uses the same positional headers as the server
                                     // branches, so groupinfo's first three columns must be group
@@ -424,11 +424,11 @@ namespace WindowsFormsApplication2
                                         try
                                         {
 
-                                            string cs = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
+                                            string serverConnectionString = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
                                             string sql;
-                                            MySqlConnection conn = new MySqlConnection(cs);
-                                            MySqlCommand cmd2 = conn.CreateCommand();
-                                            conn.Open();
+                                            MySqlConnection serverConnection = new MySqlConnection(serverConnectionString);
+                                            MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                            serverConnection.Open();
                                             sql = "";
                                             if (page.Text == "1")
                                             {
@@ -449,16 +449,16 @@ namespace WindowsFormsApplication2
                                             if (level == "2")
                                                 sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY pdutime LIMIT " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + "," + comboBox2.SelectedItem.ToString();
 
-                                            cmd2.CommandText = sql;
+                                            serverCommand.CommandText = sql;
                                             // deviceid is bound as a parameter, not pasted into
                                             // the SQL text.
-                                            cmd2.Parameters.AddWithValue("@deviceid", deviceid);
-                                            cmd2.Parameters.AddWithValue("@pduname", lv3name);
-                                            MySqlDataAdapter da = new MySqlDataAdapter(cmd2);
+                                            serverCommand.Parameters.AddWithValue("@deviceid", deviceid);
+                                            serverCommand.Parameters.AddWithValue("@pduname", lv3name);
+                                            MySqlDataAdapter da = new MySqlDataAdapter(serverCommand);
 
-                                            DataTable dt2 = new DataTable("log");
-                                            try { da.Fill(dt2); } finally { conn.Close(); }
-                                            dataGridView4.DataSource = dt2;
+                                            DataTable logTable = new DataTable("log");
+                                            try { da.Fill(logTable); } finally { serverConnection.Close(); }
+                                            dataGridView4.DataSource = logTable;
 
                                             if (level == "1")
                                             {
@@ -513,11 +513,11 @@ namespace WindowsFormsApplication2
                                         try
                                         {
 
-                                            string cs = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
+                                            string serverConnectionString = "server=" + dr[1].ToString() + ";uid=" + dr[3].ToString() + ";pwd=" + dr[4].ToString() + ";database=" + dr[2].ToString();
                                             string sql;
-                                            SqlConnection conn = new SqlConnection(cs);
-                                            SqlCommand cmd2 = conn.CreateCommand();
-                                            conn.Open();
+                                            SqlConnection serverConnection = new SqlConnection(serverConnectionString);
+                                            SqlCommand serverCommand = serverConnection.CreateCommand();
+                                            serverConnection.Open();
 
                                             // This uses the same TOP and NOT IN paging, keyed on
                                             // pdudate. For page size 10 and page "1", the device's
@@ -529,13 +529,13 @@ namespace WindowsFormsApplication2
                                             if (level == "2")
                                                 sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @deviceid AND pduname= @pduname AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= @deviceid AND pduname= @pduname ORDER BY [pdutime] ) ORDER BY [pdutime]";
 
-                                            cmd2.CommandText = sql;
-                                            cmd2.Parameters.AddWithValue("@deviceid", deviceid);
-                                            cmd2.Parameters.AddWithValue("@pduname", lv3name);
-                                            SqlDataAdapter da = new SqlDataAdapter(cmd2);
-                                            DataTable dt2 = new DataTable("log");
-                                            try { da.Fill(dt2); } finally { conn.Close(); }
-                                            dataGridView4.DataSource = dt2;
+                                            serverCommand.CommandText = sql;
+                                            serverCommand.Parameters.AddWithValue("@deviceid", deviceid);
+                                            serverCommand.Parameters.AddWithValue("@pduname", lv3name);
+                                            SqlDataAdapter da = new SqlDataAdapter(serverCommand);
+                                            DataTable logTable = new DataTable("log");
+                                            try { da.Fill(logTable); } finally { serverConnection.Close(); }
+                                            dataGridView4.DataSource = logTable;
                                             if (level == "1")
                                             {
                                             dataGridView4.Columns[0].HeaderText = "Date";
@@ -603,27 +603,27 @@ namespace WindowsFormsApplication2
                                         sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? AND  [pdutime] NOT IN (Select TOP " + (int.Parse(comboBox2.SelectedItem.ToString()) * int.Parse(page.Text)).ToString() + " [pdutime] from pduinfo2 where ip= ? AND pduname= ? ORDER BY [pdutime] ) ORDER BY [pdutime]";
 
 
-                                    OleDbConnection cnn2 = new OleDbConnection(connectionString);
-                                    OleDbCommand cmd2 = new OleDbCommand(sql, cnn2);
-                                    cmd2.Parameters.AddWithValue("@deviceid", deviceid);
-                                    if (level == "2") cmd2.Parameters.AddWithValue("@pduname", lv3name);
-                                    cmd2.Parameters.AddWithValue("@deviceid", deviceid);
-                                    if (level == "2") cmd2.Parameters.AddWithValue("@pduname", lv3name);
-                                    cnn2.Open();
+                                    OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                    OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
+                                    accessCommand.Parameters.AddWithValue("@deviceid", deviceid);
+                                    if (level == "2") accessCommand.Parameters.AddWithValue("@pduname", lv3name);
+                                    accessCommand.Parameters.AddWithValue("@deviceid", deviceid);
+                                    if (level == "2") accessCommand.Parameters.AddWithValue("@pduname", lv3name);
+                                    accessConnection.Open();
                                     /// 設定執行方式text
-                                    cmd2.CommandType = CommandType.Text;
+                                    accessCommand.CommandType = CommandType.Text;
 
                                     // 建立 OleDbAdapter
-                                    OleDbDataAdapter da = new OleDbDataAdapter(cmd2);
+                                    OleDbDataAdapter da = new OleDbDataAdapter(accessCommand);
                                     // 建立 Table
-                                    DataTable dt2 = new DataTable();
+                                    DataTable logTable = new DataTable();
 
                                     // Table(dt) 跟 Adapter(da) 綁定在一起
-                                    try { da.Fill(dt2); } finally { cnn2.Close(); }    // 將資料表填入Table
+                                    try { da.Fill(logTable); } finally { accessConnection.Close(); }    // 將資料表填入Table
 
                                     // The columns come from the explicit select list, so the seven
                                     // headers below match them by index.
-                                    dataGridView4.DataSource = dt2;
+                                    dataGridView4.DataSource = logTable;
                                     if (level == "1")
                                     {
 
