@@ -96,9 +96,9 @@ namespace WindowsFormsApplication2
                             for (i = 0; i < nfields; i++)
                             {
                                 //Add the columns as defined in the Table
-                                string lv1columnname = ThisReader.GetName(i);
+                                string columnName = ThisReader.GetName(i);
 
-                                ThisDataTable.Columns.Add(lv1columnname);
+                                ThisDataTable.Columns.Add(columnName);
                             }
 
 
@@ -118,7 +118,7 @@ namespace WindowsFormsApplication2
                                     if (ThisReader[0].ToString() == "mysql")
                                     {
 
-                                        string myConnectionString;
+                                        string serverConnectionString;
                                         MySqlConnection conn = null;
 
                                         try
@@ -127,8 +127,8 @@ namespace WindowsFormsApplication2
                                             // databaseinfo row. Field order and string order
                                             // differ: the database is field 2 but comes last here,
                                             // after uid and pwd.
-                                            myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            conn = new MySqlConnection(myConnectionString);
+                                            serverConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
+                                            conn = new MySqlConnection(serverConnectionString);
 
                                             MySqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
@@ -152,15 +152,15 @@ namespace WindowsFormsApplication2
                                             // text simply does not reference it.
                                             da.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
 
-                                            DataTable tb = new DataTable("log");
+                                            DataTable logTable = new DataTable("log");
                                             // A fresh DataTable per query keeps rows from earlier
                                             // databaseinfo rows or earlier selections from piling
                                             // up in the grid.
-                                            da.Fill(tb);
+                                            da.Fill(logTable);
                                             // The columns indexed below are the ones this binding
                                             // produces, so the header and width settings must come
                                             // after it, never before.
-                                            dataGridView4.DataSource = tb;
+                                            dataGridView4.DataSource = logTable;
 
                                             // Headers and widths are set by index, so they depend
                                             // on the column order that Select * returns from
@@ -207,13 +207,13 @@ namespace WindowsFormsApplication2
                                     }
                                     else if (ThisReader[0].ToString() == "mssql")
                                     {
-                                        string myConnectionString;
+                                        string serverConnectionString;
                                         SqlConnection conn = null;
 
                                         try
                                         {
-                                            myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            conn = new SqlConnection(myConnectionString);
+                                            serverConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
+                                            conn = new SqlConnection(serverConnectionString);
                                             SqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
 
@@ -234,9 +234,9 @@ namespace WindowsFormsApplication2
                                             // reference it, as in the MySQL branch.
                                             da.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
 
-                                            DataTable tb = new DataTable("log");
-                                            da.Fill(tb);
-                                            dataGridView4.DataSource = tb;
+                                            DataTable logTable = new DataTable("log");
+                                            da.Fill(logTable);
+                                            dataGridView4.DataSource = logTable;
                                             dataGridView4.Columns[0].HeaderText = "Group Name";
                                             dataGridView4.Columns[1].HeaderText = "Time";
                                             dataGridView4.Columns[2].HeaderText = "Current";
@@ -277,7 +277,7 @@ namespace WindowsFormsApplication2
                                     // Microsoft.Jet.OLEDB.4.0 is available only to 32-bit
                                     // processes. Both this connection and the databaseinfo
                                     // connection need the application to run as 32-bit.
-                                    String m_sConnection = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                                    String connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                     if (groupname == "All Device")
                                     {
                                         sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo ORDER BY grouptime ";
@@ -289,26 +289,26 @@ namespace WindowsFormsApplication2
                                         // @groupname.
                                         sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " * from groupinfo where groupname= ? ORDER BY grouptime ";
                                     }
-                                    OleDbConnection oConnection = new OleDbConnection(m_sConnection);
-                                     OleDbCommand oCommand =new OleDbCommand(sql,oConnection);
+                                    OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                     OleDbCommand accessCommand =new OleDbCommand(sql,accessConnection);
                                     // OLE DB binds parameters by position, not by name. One value
                                     // is added for each ? in the text. The All Device text has no
                                     // placeholder, so nothing is added for it.
                                     if (groupname != "All Device")
                                     {
-                                        oCommand.Parameters.AddWithValue("?", groupname);
+                                        accessCommand.Parameters.AddWithValue("?", groupname);
                                     }
-                                    oConnection.Open();
+                                    accessConnection.Open();
 
                             // Text is already the default command type. Setting it after Open does
                             // not change how the query runs.
-                            oCommand.CommandType = CommandType.Text;
+                            accessCommand.CommandType = CommandType.Text;
 
-                            OleDbDataAdapter da = new OleDbDataAdapter(oCommand);
+                            OleDbDataAdapter da = new OleDbDataAdapter(accessCommand);
 
-                            DataTable tb = new DataTable();
-                            try { da.Fill(tb); } finally { oConnection.Close(); }
-                            dataGridView4.DataSource = tb;
+                            DataTable logTable = new DataTable();
+                            try { da.Fill(logTable); } finally { accessConnection.Close(); }
+                            dataGridView4.DataSource = logTable;
                             // Same three-column group layout as the server branches, indexed after
                             // the binding above.
                             dataGridView4.Columns[0].HeaderText = "Group Name";
@@ -376,9 +376,9 @@ namespace WindowsFormsApplication2
                             for (i = 0; i < nfields; i++)
                             {
                                 //Add the columns as defined in the Table
-                                string lv1columnname = ThisReader.GetName(i);
+                                string columnName = ThisReader.GetName(i);
 
-                                ThisDataTable.Columns.Add(lv1columnname);
+                                ThisDataTable.Columns.Add(columnName);
                             }
 
 
@@ -390,12 +390,12 @@ namespace WindowsFormsApplication2
                                 {
                                     if (ThisReader[0].ToString() == "mysql")
                                     {
-                                        string myConnectionString;
+                                        string serverConnectionString;
                                         MySqlConnection conn = null;
                                         try
                                         {
-                                            myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            conn = new MySqlConnection(myConnectionString);
+                                            serverConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
+                                            conn = new MySqlConnection(serverConnectionString);
                                             MySqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
 
@@ -411,11 +411,11 @@ namespace WindowsFormsApplication2
                                             MySqlDataAdapter da = new MySqlDataAdapter(sql, conn);
                                             da.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                             da.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
-                                            DataTable tb = new DataTable("log");
-                                            da.Fill(tb);
+                                            DataTable logTable = new DataTable("log");
+                                            da.Fill(logTable);
                                             // Binding comes first so that the seven generated
                                             // columns exist before they are indexed.
-                                            dataGridView4.DataSource = tb;
+                                            dataGridView4.DataSource = logTable;
 
                                             if (level == "1")
                                             {
@@ -460,12 +460,12 @@ namespace WindowsFormsApplication2
                                     }
                                     else if (ThisReader[0].ToString() == "mssql")
                                     {
-                                        string myConnectionString;
+                                        string serverConnectionString;
                                         SqlConnection conn = null;
                                         try
                                         {
-                                            myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            conn = new SqlConnection(myConnectionString);
+                                            serverConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
+                                            conn = new SqlConnection(serverConnectionString);
                                             SqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
 
@@ -477,9 +477,9 @@ namespace WindowsFormsApplication2
                                             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
                                             da.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                             da.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
-                                            DataTable tb = new DataTable("log");
-                                            da.Fill(tb);
-                                            dataGridView4.DataSource = tb;
+                                            DataTable logTable = new DataTable("log");
+                                            da.Fill(logTable);
+                                            dataGridView4.DataSource = logTable;
                                             if (level == "1")
                                             {
 
@@ -528,29 +528,29 @@ namespace WindowsFormsApplication2
                                 }
                                 else
                                 {
-                                    String m_sConnection = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                                    String connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                     // Same column list as the server texts, so the same seven
                                     // headers and widths apply. The single ? takes deviceid.
                                     String sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? ORDER BY pdudate ";
                                     if (level == "2")
                                         sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? ORDER BY pdutime ";
                                    
-                                                                OleDbConnection oConnection = new OleDbConnection(m_sConnection);
-                                                                OleDbCommand  oCommand = new OleDbCommand(sql,oConnection);
+                                                                OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                                                OleDbCommand  accessCommand = new OleDbCommand(sql,accessConnection);
                                     // One positional value for each ? in the text: deviceid, and
                                     // for level "2" the input's name.
-                                    oCommand.Parameters.AddWithValue("?", deviceid);
-                                    if (level == "2") oCommand.Parameters.AddWithValue("?", lv3name);
-                                    oConnection.Open();
+                                    accessCommand.Parameters.AddWithValue("?", deviceid);
+                                    if (level == "2") accessCommand.Parameters.AddWithValue("?", lv3name);
+                                    accessConnection.Open();
 
-                                    oCommand.CommandType = CommandType.Text;
+                                    accessCommand.CommandType = CommandType.Text;
 
-                                    OleDbDataAdapter da = new OleDbDataAdapter(oCommand);
+                                    OleDbDataAdapter da = new OleDbDataAdapter(accessCommand);
 
-                            DataTable tb = new DataTable();
-                            try { da.Fill(tb); } finally { oConnection.Close(); }
+                            DataTable logTable = new DataTable();
+                            try { da.Fill(logTable); } finally { accessConnection.Close(); }
                            
-                            dataGridView4.DataSource = tb;
+                            dataGridView4.DataSource = logTable;
                             if (level == "1")
                             {
                             dataGridView4.Columns[0].HeaderText = "Date";
@@ -625,9 +625,9 @@ namespace WindowsFormsApplication2
                             for (i = 0; i < nfields; i++)
                             {
                                 //Add the columns as defined in the Table
-                                string lv1columnname = ThisReader.GetName(i);
+                                string columnName = ThisReader.GetName(i);
 
-                                ThisDataTable.Columns.Add(lv1columnname);
+                                ThisDataTable.Columns.Add(columnName);
                             }
 
 
@@ -637,13 +637,13 @@ namespace WindowsFormsApplication2
                                 {
                                     if (ThisReader[0].ToString() == "mysql")
                                     {
-                                        string myConnectionString;
+                                        string serverConnectionString;
                                         MySqlConnection conn = null;
 
                                         try
                                         {
-                                            myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            conn = new MySqlConnection(myConnectionString);
+                                            serverConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
+                                            conn = new MySqlConnection(serverConnectionString);
 
                                             MySqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
@@ -666,9 +666,9 @@ namespace WindowsFormsApplication2
                                             // name otherwise.
                                             da.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
 
-                                            DataTable tb = new DataTable("log");
-                                            da.Fill(tb);
-                                            dataGridView4.DataSource = tb;
+                                            DataTable logTable = new DataTable("log");
+                                            da.Fill(logTable);
+                                            dataGridView4.DataSource = logTable;
 
                                             dataGridView4.Columns[0].HeaderText = "Group Name";
                                             dataGridView4.Columns[1].HeaderText = "Time";
@@ -703,13 +703,13 @@ namespace WindowsFormsApplication2
                                     }
                                     else if (ThisReader[0].ToString() == "mssql")
                                     {
-                                        string myConnectionString;
+                                        string serverConnectionString;
                                         SqlConnection conn = null;
 
                                         try
                                         {
-                                            myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            conn = new SqlConnection(myConnectionString);
+                                            serverConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
+                                            conn = new SqlConnection(serverConnectionString);
                                             SqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
 
@@ -726,9 +726,9 @@ namespace WindowsFormsApplication2
                                             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
                                             da.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
 
-                                            DataTable tb = new DataTable("log");
-                                            da.Fill(tb);
-                                            dataGridView4.DataSource = tb;
+                                            DataTable logTable = new DataTable("log");
+                                            da.Fill(logTable);
+                                            dataGridView4.DataSource = logTable;
                                             dataGridView4.Columns[0].HeaderText = "Group Name";
                                             dataGridView4.Columns[1].HeaderText = "Time";
                                             dataGridView4.Columns[2].HeaderText = "Current";
@@ -764,7 +764,7 @@ namespace WindowsFormsApplication2
                                 else
                                 {
                                     String sql = "";
-                                    String m_sConnection = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                                    String connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                     if (groupname == "All Device")
                                     {
                                         // Same unfiltered, unordered load as the server branches.
@@ -775,23 +775,23 @@ namespace WindowsFormsApplication2
                                         sql = "Select * from groupinfo where groupname= ? ORDER BY grouptime DESC";
                                     }
                                    
-                                    OleDbConnection oConnection = new OleDbConnection(m_sConnection);
-                                                                OleDbCommand  oCommand = new OleDbCommand(sql,oConnection);
+                                    OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                                                OleDbCommand  accessCommand = new OleDbCommand(sql,accessConnection);
                                     // No ? in the All Device text, so no positional value is added
                                     // for it.
                                     if (groupname != "All Device")
                                     {
-                                        oCommand.Parameters.AddWithValue("?", groupname);
+                                        accessCommand.Parameters.AddWithValue("?", groupname);
                                     }
-                                    oConnection.Open();
+                                    accessConnection.Open();
 
-                                    oCommand.CommandType = CommandType.Text;
+                                    accessCommand.CommandType = CommandType.Text;
 
-                                    OleDbDataAdapter da = new OleDbDataAdapter(oCommand);
+                                    OleDbDataAdapter da = new OleDbDataAdapter(accessCommand);
 
-                            DataTable tb = new DataTable();
-                            try { da.Fill(tb); } finally { oConnection.Close(); }
-                            dataGridView4.DataSource = tb;
+                            DataTable logTable = new DataTable();
+                            try { da.Fill(logTable); } finally { accessConnection.Close(); }
+                            dataGridView4.DataSource = logTable;
                             dataGridView4.Columns[0].HeaderText = "Group Name";
                             dataGridView4.Columns[1].HeaderText = "Time";
                             dataGridView4.Columns[2].HeaderText = "Current";
@@ -850,9 +850,9 @@ namespace WindowsFormsApplication2
                             for (i = 0; i < nfields; i++)
                             {
                                 //Add the columns as defined in the Table
-                                string lv1columnname = ThisReader.GetName(i);
+                                string columnName = ThisReader.GetName(i);
 
-                                ThisDataTable.Columns.Add(lv1columnname);
+                                ThisDataTable.Columns.Add(columnName);
                             }
 
 
@@ -862,12 +862,12 @@ namespace WindowsFormsApplication2
                                 {
                                     if (ThisReader[0].ToString() == "mysql")
                                     {
-                                        string myConnectionString;
+                                        string serverConnectionString;
                                         MySqlConnection conn = null;
                                         try
                                         {
-                                            myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            conn = new MySqlConnection(myConnectionString);
+                                            serverConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
+                                            conn = new MySqlConnection(serverConnectionString);
 
                                             MySqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
@@ -877,9 +877,9 @@ namespace WindowsFormsApplication2
                                             string sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip ORDER BY pdudate DESC";
                                             MySqlDataAdapter da = new MySqlDataAdapter(sql, conn);
                                             da.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
-                                            DataTable tb = new DataTable("log");
-                                            da.Fill(tb);
-                                            dataGridView4.DataSource = tb;
+                                            DataTable logTable = new DataTable("log");
+                                            da.Fill(logTable);
+                                            dataGridView4.DataSource = logTable;
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
                                             dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -920,21 +920,21 @@ namespace WindowsFormsApplication2
                                     }
                                     else if (ThisReader[0].ToString() == "mssql")
                                     {
-                                        string myConnectionString;
+                                        string serverConnectionString;
                                         SqlConnection conn = null;
                                         try
                                         {
-                                            myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            conn = new SqlConnection(myConnectionString);
+                                            serverConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
+                                            conn = new SqlConnection(serverConnectionString);
                                             SqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
 
                                             string sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip ORDER BY pdudate DESC";
                                             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
                                             da.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
-                                            DataTable tb = new DataTable("log");
-                                            da.Fill(tb);
-                                            dataGridView4.DataSource = tb;
+                                            DataTable logTable = new DataTable("log");
+                                            da.Fill(logTable);
+                                            dataGridView4.DataSource = logTable;
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
                                             dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -979,24 +979,24 @@ namespace WindowsFormsApplication2
                                 }
                                 else
                                 {
-                                    String m_sConnection = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                                    String connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
 
                                     // Same text as the server branches with a positional ? for
                                     // deviceid.
                                     String sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? ORDER BY pdudate DESC";
-                                                   OleDbConnection oConnection = new OleDbConnection(m_sConnection);
-                                                     OleDbCommand  oCommand = new OleDbCommand(sql,oConnection);
-                                    oCommand.Parameters.AddWithValue("?", deviceid);
-                                    oConnection.Open();
+                                                   OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                                     OleDbCommand  accessCommand = new OleDbCommand(sql,accessConnection);
+                                    accessCommand.Parameters.AddWithValue("?", deviceid);
+                                    accessConnection.Open();
 
-                                    oCommand.CommandType = CommandType.Text;
+                                    accessCommand.CommandType = CommandType.Text;
 
-                                    OleDbDataAdapter da = new OleDbDataAdapter(oCommand);
+                                    OleDbDataAdapter da = new OleDbDataAdapter(accessCommand);
 
-                            DataTable tb = new DataTable();
-                            try { da.Fill(tb); } finally { oConnection.Close(); }
+                            DataTable logTable = new DataTable();
+                            try { da.Fill(logTable); } finally { accessConnection.Close(); }
                            
-                            dataGridView4.DataSource = tb;
+                            dataGridView4.DataSource = logTable;
                             dataGridView4.Columns[0].HeaderText = "Date";
                             dataGridView4.Columns[1].HeaderText = "Current";
                             dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -1062,9 +1062,9 @@ namespace WindowsFormsApplication2
                             for (i = 0; i < nfields; i++)
                             {
                                 //Add the columns as defined in the Table
-                                string lv1columnname = ThisReader.GetName(i);
+                                string columnName = ThisReader.GetName(i);
 
-                                ThisDataTable.Columns.Add(lv1columnname);
+                                ThisDataTable.Columns.Add(columnName);
                             }
 
 
@@ -1074,12 +1074,12 @@ namespace WindowsFormsApplication2
                                 {
                                     if (ThisReader[0].ToString() == "mysql")
                                     {
-                                        string myConnectionString;
+                                        string serverConnectionString;
                                         MySqlConnection conn = null;
                                         try
                                         {
-                                            myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            conn = new MySqlConnection(myConnectionString);
+                                            serverConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
+                                            conn = new MySqlConnection(serverConnectionString);
 
                                             MySqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
@@ -1103,9 +1103,9 @@ namespace WindowsFormsApplication2
                                                 // lv3name is bound to @pduname; the filter uses both
                                                 // values together.
                                                 da.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
-                                                DataTable tb = new DataTable("log");
-                                                da.Fill(tb);
-                                                dataGridView4.DataSource = tb;
+                                                DataTable logTable = new DataTable("log");
+                                                da.Fill(logTable);
+                                                dataGridView4.DataSource = logTable;
                                                 dataGridView4.Columns[0].HeaderText = "Name";
                                                 dataGridView4.Columns[1].HeaderText = "Time";
                                                 dataGridView4.Columns[2].HeaderText = "Kw";
@@ -1130,9 +1130,9 @@ namespace WindowsFormsApplication2
                                                 MySqlDataAdapter da = new MySqlDataAdapter(sql, conn);
                                                 da.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                                 da.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
-                                                DataTable tb = new DataTable("log");
-                                                da.Fill(tb);
-                                                dataGridView4.DataSource = tb;
+                                                DataTable logTable = new DataTable("log");
+                                                da.Fill(logTable);
+                                                dataGridView4.DataSource = logTable;
                                                 dataGridView4.Columns[0].HeaderText = "Name";
                                                 dataGridView4.Columns[1].HeaderText = "Time";
                                                 dataGridView4.Columns[2].HeaderText = "Current";
@@ -1169,12 +1169,12 @@ namespace WindowsFormsApplication2
                                     }
                                     else if (ThisReader[0].ToString() == "mssql")
                                     {
-                                        string myConnectionString;
+                                        string serverConnectionString;
                                         SqlConnection conn = null;
                                         try
                                         {
-                                            myConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
-                                            conn = new SqlConnection(myConnectionString);
+                                            serverConnectionString = "server=" + ThisReader[1].ToString() + ";uid=" + ThisReader[3].ToString() + ";pwd=" + ThisReader[4].ToString() + ";database=" + ThisReader[2].ToString();
+                                            conn = new SqlConnection(serverConnectionString);
                                             SqlCommand cmd = conn.CreateCommand();
                                             conn.Open();
 
@@ -1188,9 +1188,9 @@ namespace WindowsFormsApplication2
                                                 SqlDataAdapter da = new SqlDataAdapter(sql, conn);
                                                 da.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                                 da.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
-                                                DataTable tb = new DataTable("log");
-                                                da.Fill(tb);
-                                                dataGridView4.DataSource = tb;
+                                                DataTable logTable = new DataTable("log");
+                                                da.Fill(logTable);
+                                                dataGridView4.DataSource = logTable;
                                                 dataGridView4.Columns[0].HeaderText = "Name";
                                                 dataGridView4.Columns[1].HeaderText = "Time";
                                                 dataGridView4.Columns[2].HeaderText = "Kw";
@@ -1213,9 +1213,9 @@ namespace WindowsFormsApplication2
                                                 SqlDataAdapter da = new SqlDataAdapter(sql, conn);
                                                 da.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                                 da.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
-                                                DataTable tb = new DataTable("log");
-                                                da.Fill(tb);
-                                                dataGridView4.DataSource = tb;
+                                                DataTable logTable = new DataTable("log");
+                                                da.Fill(logTable);
+                                                dataGridView4.DataSource = logTable;
                                                 dataGridView4.Columns[0].HeaderText = "Name";
                                                 dataGridView4.Columns[1].HeaderText = "Time";
                                                 dataGridView4.Columns[2].HeaderText = "Current";
@@ -1255,7 +1255,7 @@ namespace WindowsFormsApplication2
                                 }
                                 else
                                 {
-                                    string m_sConnection = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                                    string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                     // The Access branch makes the same pduadd check once, before
                                     // choosing which pduinfo2 query to run.
                                     if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceid) != "N/A")
@@ -1264,19 +1264,19 @@ namespace WindowsFormsApplication2
                                         // lv3name so that they bind to ip and pduname in that
                                         // order.
                                         string sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ? AND pduname=? ORDER BY pdutime DESC";
-                                        OleDbConnection oConnection = new OleDbConnection(m_sConnection);
-                                     OleDbCommand  oCommand = new OleDbCommand(sql,oConnection);
-                                    oCommand.Parameters.AddWithValue("?", deviceid);
-                                    oCommand.Parameters.AddWithValue("?", lv3name);
-                                    oConnection.Open();
+                                        OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                     OleDbCommand  accessCommand = new OleDbCommand(sql,accessConnection);
+                                    accessCommand.Parameters.AddWithValue("?", deviceid);
+                                    accessCommand.Parameters.AddWithValue("?", lv3name);
+                                    accessConnection.Open();
 
-                                    oCommand.CommandType = CommandType.Text;
+                                    accessCommand.CommandType = CommandType.Text;
 
-                                    OleDbDataAdapter da = new OleDbDataAdapter(oCommand);
+                                    OleDbDataAdapter da = new OleDbDataAdapter(accessCommand);
 
-                                 DataTable tb = new DataTable();
-                            try { da.Fill(tb); } finally { oConnection.Close(); }
-                                        dataGridView4.DataSource = tb;
+                                 DataTable logTable = new DataTable();
+                            try { da.Fill(logTable); } finally { accessConnection.Close(); }
+                                        dataGridView4.DataSource = logTable;
                                         dataGridView4.Columns[0].HeaderText = "Name";
                                         dataGridView4.Columns[1].HeaderText = "Time";
                                         dataGridView4.Columns[2].HeaderText = "Kw";
@@ -1298,20 +1298,20 @@ namespace WindowsFormsApplication2
                                     else
                                     {
                                         String sql = "Select pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname=? ORDER BY pdutime DESC";
-                                        OleDbConnection oConnection = new OleDbConnection(m_sConnection);
-                                     OleDbCommand  oCommand = new OleDbCommand(sql,oConnection);
+                                        OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                     OleDbCommand  accessCommand = new OleDbCommand(sql,accessConnection);
                                     // Same positional order as above: ip first, then pduname.
-                                    oCommand.Parameters.AddWithValue("?", deviceid);
-                                    oCommand.Parameters.AddWithValue("?", lv3name);
-                                    oConnection.Open();
+                                    accessCommand.Parameters.AddWithValue("?", deviceid);
+                                    accessCommand.Parameters.AddWithValue("?", lv3name);
+                                    accessConnection.Open();
 
-                                    oCommand.CommandType = CommandType.Text;
+                                    accessCommand.CommandType = CommandType.Text;
 
-                                    OleDbDataAdapter da = new OleDbDataAdapter(oCommand);
+                                    OleDbDataAdapter da = new OleDbDataAdapter(accessCommand);
 
-                            DataTable tb = new DataTable();
-                            try { da.Fill(tb); } finally { oConnection.Close(); }
-                                        dataGridView4.DataSource = tb;
+                            DataTable logTable = new DataTable();
+                            try { da.Fill(logTable); } finally { accessConnection.Close(); }
+                                        dataGridView4.DataSource = logTable;
                                         dataGridView4.Columns[0].HeaderText = "Name";
                                         dataGridView4.Columns[1].HeaderText = "Time";
                                         dataGridView4.Columns[2].HeaderText = "Current";
