@@ -34,7 +34,7 @@ namespace WindowsFormsApplication2
             DataTable tb;
             int fieldcount;
             int j;
-            string name;
+            string columnName;
 
 
 
@@ -112,8 +112,8 @@ namespace WindowsFormsApplication2
                             fieldcount = rd.FieldCount;
                             for (int i = 0; i < fieldcount; i++)
                             {
-                                name = rd.GetName(i);
-                                tb.Columns.Add(name);
+                                columnName = rd.GetName(i);
+                                tb.Columns.Add(columnName);
                             }
                             while (rd.Read())
                             {
@@ -136,13 +136,13 @@ namespace WindowsFormsApplication2
                                             // columns 1, 3, 4 and 2, in that order, as server,
                                             // uid, pwd and database. The values are inserted as
                                             // stored.
-                                            string server = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
-                                            MySqlConnection conn = new MySqlConnection(server);
+                                            string serverConnectionString = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
+                                            MySqlConnection conn = new MySqlConnection(serverConnectionString);
 
                                             MySqlCommand command = conn.CreateCommand();
 
                                             conn.Open();
-                                            string strCmd = "";
+                                            string sql = "";
                                             // "All Device" is the groupname that means no filter.
                                             // The same test must guard the parameter below, since
                                             // a query naming @groupname needs that parameter bound
@@ -152,23 +152,23 @@ namespace WindowsFormsApplication2
                                                 // MySQL takes the row cap as LIMIT at the end of the
                                                 // query. The SQL Server and Access queries put TOP n
                                                 // right after SELECT. All take the earliest rows.
-                                                strCmd = "Select * from groupinfo " + "ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString();
+                                                sql = "Select * from groupinfo " + "ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString();
                                             }
                                             else
                                             {
-                                                strCmd = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString();
+                                                sql = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime LIMIT " + comboBox2.SelectedItem.ToString();
                                             }
 
-                                            MySqlDataAdapter sda = new MySqlDataAdapter(strCmd, conn);
+                                            MySqlDataAdapter sda = new MySqlDataAdapter(sql, conn);
                                             if (groupname != "All Device")
                                             {
                                                 sda.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
                                             }
 
 
-                                            DataTable dt = new DataTable("log");
+                                            DataTable logTable = new DataTable("log");
 
-                                            try { sda.Fill(dt); } finally { conn.Close(); }
+                                            try { sda.Fill(logTable); } finally { conn.Close(); }
 
                                             // A new DataTable as DataSource regenerates the
                                             // auto-created grid columns. Columns[0], [1] and [2]
@@ -177,7 +177,7 @@ namespace WindowsFormsApplication2
                                             // with fewer columns throws
                                             // ArgumentOutOfRangeException, and the catch below
                                             // reports it.
-                                            dataGridView4.DataSource = dt;
+                                            dataGridView4.DataSource = logTable;
 
 
                                             dataGridView4.Columns[0].HeaderText = "Group Name";
@@ -221,38 +221,38 @@ namespace WindowsFormsApplication2
                                         {
                                             // The SQL Server connection string is built from the
                                             // same columns in the same order as the MySQL one.
-                                            string server = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
-                                            SqlConnection conn = new SqlConnection(server);
+                                            string serverConnectionString = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
+                                            SqlConnection conn = new SqlConnection(serverConnectionString);
 
                                             SqlCommand command = conn.CreateCommand();
 
                                             conn.Open();
 
-                                            string strCmd = "";
+                                            string sql = "";
                                             if (groupname == "All Device")
                                             {
                                                 // TOP n with grouptime ascending returns the n
                                                 // earliest rows. The uncapped branch sorts a named
                                                 // group newest first.
-                                                strCmd = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "* from groupinfo " + "ORDER BY grouptime ";
+                                                sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "* from groupinfo " + "ORDER BY grouptime ";
                                             }
                                             else
                                             {
-                                                strCmd = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "* from groupinfo where groupname= @groupname ORDER BY grouptime ";
+                                                sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "* from groupinfo where groupname= @groupname ORDER BY grouptime ";
                                             }
 
                                             System.Data.SqlClient.SqlDataAdapter sda =
-                      new System.Data.SqlClient.SqlDataAdapter(strCmd, conn);
+                      new System.Data.SqlClient.SqlDataAdapter(sql, conn);
                                             if (groupname != "All Device")
                                             {
                                                 sda.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
                                             }
 
-                                            DataTable dt = new DataTable("log");
+                                            DataTable logTable = new DataTable("log");
 
-                                            try { sda.Fill(dt); } finally { conn.Close(); }
+                                            try { sda.Fill(logTable); } finally { conn.Close(); }
 
-                                            dataGridView4.DataSource = dt;
+                                            dataGridView4.DataSource = logTable;
 
 
                                             dataGridView4.Columns[0].HeaderText = "Group Name";
@@ -289,38 +289,38 @@ namespace WindowsFormsApplication2
                                     // Rows not flagged "1" read from the local Access file. The
                                     // same path string appears in Conn and in each local branch,
                                     // so moving the file means changing every copy.
-                                    String strCmd = "";
+                                    String sql = "";
                                     string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                     if (groupname == "All Device")
                                     {
-                                        strCmd = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "* from groupinfo " + "ORDER BY grouptime ";
+                                        sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "* from groupinfo " + "ORDER BY grouptime ";
                                     }
                                     else
                                     {
                                         // The OLE DB provider uses positional "?" placeholders.
                                         // Parameters bind in the order they are added, not by
                                         // name.
-                                        strCmd = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "* from groupinfo where groupname= ? ORDER BY grouptime ";
+                                        sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "* from groupinfo where groupname= ? ORDER BY grouptime ";
 
                                     }
                                     // Runs on its own connection to the same file, while rd is
                                     // still reading databaseinfo over Conn.
                                     OleDbConnection conn = new OleDbConnection(connectionString);
-                                    OleDbCommand ina = new OleDbCommand(strCmd, conn);
+                                    OleDbCommand accessCommand = new OleDbCommand(sql, conn);
                                     if (groupname != "All Device")
                                     {
-                                        ina.Parameters.AddWithValue("?", groupname);
+                                        accessCommand.Parameters.AddWithValue("?", groupname);
                                     }
                                     conn.Open();
-                                    ina.CommandType = CommandType.Text;
-                                    OleDbDataAdapter sda = new OleDbDataAdapter(ina);
+                                    accessCommand.CommandType = CommandType.Text;
+                                    OleDbDataAdapter sda = new OleDbDataAdapter(accessCommand);
                                     //Creating a object to add the data from data adaptor via datatable
-                                    DataTable dt = new DataTable();
+                                    DataTable logTable = new DataTable();
                                     //Adding data from the adaptor object to datatable
-                                    try { sda.Fill(dt); } finally { conn.Close(); }
+                                    try { sda.Fill(logTable); } finally { conn.Close(); }
                                     //Displaying the data in the datagridview
 
-                                    dataGridView4.DataSource = dt;
+                                    dataGridView4.DataSource = logTable;
 
 
                                     dataGridView4.Columns[0].HeaderText = "Group Name";
@@ -375,8 +375,8 @@ namespace WindowsFormsApplication2
                             fieldcount = rd.FieldCount;
                             for (int i = 0; i < fieldcount; i++)
                             {
-                                name = rd.GetName(i);
-                                tb.Columns.Add(name);
+                                columnName = rd.GetName(i);
+                                tb.Columns.Add(columnName);
                             }
                             while (rd.Read())
                             {
@@ -387,8 +387,8 @@ namespace WindowsFormsApplication2
                                         try
                                         {
 
-                                            string server = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
-                                            MySqlConnection conn = new MySqlConnection(server);
+                                            string serverConnectionString = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
+                                            MySqlConnection conn = new MySqlConnection(serverConnectionString);
 
                                             MySqlCommand command = conn.CreateCommand();
 
@@ -398,22 +398,22 @@ namespace WindowsFormsApplication2
                                             // The seven selected columns set the grid's column
                                             // indexes. Date, Current, Voltage, Freq., PF, Temp.
                                             // and Humidity below follow that order.
-                                            String strCmd = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo " + "where ip= @ip ORDER BY pdudate LIMIT " + comboBox2.SelectedItem.ToString();
+                                            String sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo " + "where ip= @ip ORDER BY pdudate LIMIT " + comboBox2.SelectedItem.ToString();
                                             if (level == "2")
-                                                strCmd = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime LIMIT " + comboBox2.SelectedItem.ToString();
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime LIMIT " + comboBox2.SelectedItem.ToString();
 
-                                            MySqlDataAdapter sda = new MySqlDataAdapter(strCmd, conn);
+                                            MySqlDataAdapter sda = new MySqlDataAdapter(sql, conn);
                                             // MySqlClient binds parameters by name, so "@ip" here
                                             // must match the placeholder in the query text.
                                             sda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                             sda.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
 
 
-                                            DataTable dt = new DataTable("log");
+                                            DataTable logTable = new DataTable("log");
 
-                                            try { sda.Fill(dt); } finally { conn.Close(); }
+                                            try { sda.Fill(logTable); } finally { conn.Close(); }
 
-                                            dataGridView4.DataSource = dt;
+                                            dataGridView4.DataSource = logTable;
 
 
                                             if (level == "1")
@@ -462,8 +462,8 @@ namespace WindowsFormsApplication2
                                     {
                                         try
                                         {
-                                            string server = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
-                                            SqlConnection conn = new SqlConnection(server);
+                                            string serverConnectionString = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
+                                            SqlConnection conn = new SqlConnection(serverConnectionString);
 
                                             SqlCommand command = conn.CreateCommand();
 
@@ -471,24 +471,24 @@ namespace WindowsFormsApplication2
 
                                             // TOP n with pdudate ascending returns the n oldest
                                             // readings for this ip.
-                                            String strCmd = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @ip ORDER BY pdudate ";
+                                            String sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= @ip ORDER BY pdudate ";
                                             if (level == "2")
-                                                strCmd = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime ";
+                                                sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime ";
 
 
 
                                             System.Data.SqlClient.SqlDataAdapter sda =
-                      new System.Data.SqlClient.SqlDataAdapter(strCmd, conn);
+                      new System.Data.SqlClient.SqlDataAdapter(sql, conn);
                                             // SqlClient also binds by name, so the "@ip" here must
                                             // match the query text.
                                             sda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                             sda.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
 
-                                            DataTable dt = new DataTable("log");
+                                            DataTable logTable = new DataTable("log");
 
-                                            try { sda.Fill(dt); } finally { conn.Close(); }
+                                            try { sda.Fill(logTable); } finally { conn.Close(); }
 
-                                            dataGridView4.DataSource = dt;
+                                            dataGridView4.DataSource = logTable;
 
                                             if (level == "1")
                                             {
@@ -559,25 +559,25 @@ namespace WindowsFormsApplication2
                                         // pdupf map to Name, Time, VA, Kw, Kwh, V, A and PF. The
                                         // oldest rows come first, as in the pduinfo queries of this
                                         // branch and in the following pages (UpdateC600Log).
-                                        String strCmd = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2" + " where ip= ? AND pduname= ? ORDER BY pdutime";
+                                        String sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2" + " where ip= ? AND pduname= ? ORDER BY pdutime";
 
                                         OleDbConnection conn = new OleDbConnection(connectionString);
-                                        OleDbCommand ina = new OleDbCommand(strCmd, conn);
+                                        OleDbCommand accessCommand = new OleDbCommand(sql, conn);
                                         // Added in placeholder order: deviceid fills ip, then
                                         // lv3name fills pduname. Swapping these two lines swaps
                                         // the filters.
-                                        ina.Parameters.AddWithValue("?", deviceid);
-                                        ina.Parameters.AddWithValue("?", lv3name);
+                                        accessCommand.Parameters.AddWithValue("?", deviceid);
+                                        accessCommand.Parameters.AddWithValue("?", lv3name);
                                         conn.Open();
-                                        ina.CommandType = CommandType.Text;
-                                        OleDbDataAdapter sda = new OleDbDataAdapter(ina);
+                                        accessCommand.CommandType = CommandType.Text;
+                                        OleDbDataAdapter sda = new OleDbDataAdapter(accessCommand);
                                         //Creating a object to add the data from data adaptor via datatable
-                                        DataTable dt = new DataTable();
+                                        DataTable logTable = new DataTable();
                                         //Adding data from the adaptor object to datatable
-                                        try { sda.Fill(dt); } finally { conn.Close(); }
+                                        try { sda.Fill(logTable); } finally { conn.Close(); }
                                         //Displaying the data in the datagridview
 
-                                        dataGridView4.DataSource = dt;
+                                        dataGridView4.DataSource = logTable;
 
 
                                         dataGridView4.Columns[0].HeaderText = "Name";
@@ -664,22 +664,22 @@ namespace WindowsFormsApplication2
                                         // Seven pduinfo columns in the order of the headers below.
                                         // pdudate ascending returns the n oldest readings for this
                                         // ip.
-                                        String strCmd = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= ? ORDER BY pdudate ";
+                                        String sql = "Select TOP " + comboBox2.SelectedItem.ToString() + " " + "pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo" + " where ip= ? ORDER BY pdudate ";
 
 
                                         OleDbConnection conn = new OleDbConnection(connectionString);
-                                        OleDbCommand ina = new OleDbCommand(strCmd, conn);
-                                        ina.Parameters.AddWithValue("?", deviceid);
+                                        OleDbCommand accessCommand = new OleDbCommand(sql, conn);
+                                        accessCommand.Parameters.AddWithValue("?", deviceid);
                                         conn.Open();
-                                        ina.CommandType = CommandType.Text;
-                                        OleDbDataAdapter sda = new OleDbDataAdapter(ina);
+                                        accessCommand.CommandType = CommandType.Text;
+                                        OleDbDataAdapter sda = new OleDbDataAdapter(accessCommand);
                                         //Creating a object to add the data from data adaptor via datatable
-                                        DataTable dt = new DataTable();
+                                        DataTable logTable = new DataTable();
                                         //Adding data from the adaptor object to datatable
-                                        try { sda.Fill(dt); } finally { conn.Close(); }
+                                        try { sda.Fill(logTable); } finally { conn.Close(); }
                                         //Displaying the data in the datagridview
 
-                                        dataGridView4.DataSource = dt;
+                                        dataGridView4.DataSource = logTable;
 
 
                                         dataGridView4.Columns[0].HeaderText = "Date";
@@ -753,8 +753,8 @@ namespace WindowsFormsApplication2
                             fieldcount = rd.FieldCount;
                             for (int i = 0; i < fieldcount; i++)
                             {
-                                name = rd.GetName(i);
-                                tb.Columns.Add(name);
+                                columnName = rd.GetName(i);
+                                tb.Columns.Add(columnName);
                             }
                             while (rd.Read())
                             {
@@ -765,37 +765,37 @@ namespace WindowsFormsApplication2
                                         try
                                         {
 
-                                            string server = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
-                                            MySqlConnection conn = new MySqlConnection(server);
+                                            string serverConnectionString = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
+                                            MySqlConnection conn = new MySqlConnection(serverConnectionString);
 
                                             MySqlCommand command = conn.CreateCommand();
 
                                             conn.Open();
-                                            string strCmd = "";
+                                            string sql = "";
                                             if (groupname == "All Device")
                                             {
                                                 // For "All Device" there is no ORDER BY, so row
                                                 // order is left to the server. A named group is
                                                 // sorted newest first.
-                                                strCmd = "Select * from groupinfo";
+                                                sql = "Select * from groupinfo";
                                             }
                                             else
                                             {
-                                                strCmd = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime DESC";
+                                                sql = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime DESC";
                                             }
 
-                                            MySqlDataAdapter sda = new MySqlDataAdapter(strCmd, conn);
+                                            MySqlDataAdapter sda = new MySqlDataAdapter(sql, conn);
                                             if (groupname != "All Device")
                                             {
                                                 sda.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
                                             }
 
 
-                                            DataTable dt = new DataTable("log");
+                                            DataTable logTable = new DataTable("log");
 
-                                            try { sda.Fill(dt); } finally { conn.Close(); }
+                                            try { sda.Fill(logTable); } finally { conn.Close(); }
 
-                                            dataGridView4.DataSource = dt;
+                                            dataGridView4.DataSource = logTable;
 
 
                                             dataGridView4.Columns[0].HeaderText = "Group Name";
@@ -830,35 +830,35 @@ namespace WindowsFormsApplication2
                                     {
                                         try
                                         {
-                                            string server = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
-                                            SqlConnection conn = new SqlConnection(server);
+                                            string serverConnectionString = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
+                                            SqlConnection conn = new SqlConnection(serverConnectionString);
 
                                             SqlCommand command = conn.CreateCommand();
 
                                             conn.Open();
 
-                                            string strCmd = "";
+                                            string sql = "";
                                             if (groupname == "All Device")
                                             {
-                                                strCmd = "Select * from groupinfo";
+                                                sql = "Select * from groupinfo";
                                             }
                                             else
                                             {
-                                                strCmd = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime DESC";
+                                                sql = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime DESC";
                                             }
 
                                             System.Data.SqlClient.SqlDataAdapter sda =
-                      new System.Data.SqlClient.SqlDataAdapter(strCmd, conn);
+                      new System.Data.SqlClient.SqlDataAdapter(sql, conn);
                                             if (groupname != "All Device")
                                             {
                                                 sda.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
                                             }
 
-                                            DataTable dt = new DataTable("log");
+                                            DataTable logTable = new DataTable("log");
 
-                                            try { sda.Fill(dt); } finally { conn.Close(); }
+                                            try { sda.Fill(logTable); } finally { conn.Close(); }
 
-                                            dataGridView4.DataSource = dt;
+                                            dataGridView4.DataSource = logTable;
 
 
                                             dataGridView4.Columns[0].HeaderText = "Group Name";
@@ -892,36 +892,36 @@ namespace WindowsFormsApplication2
                                 }
                                 else
                                 {
-                                    String strCmd = "";
+                                    String sql = "";
                                     string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                     // Same "All Device" rule as the external stores: the test here
                                     // and the one guarding the parameter below must agree.
                                     if (groupname == "All Device")
                                     {
-                                        strCmd = "Select * from groupinfo";
+                                        sql = "Select * from groupinfo";
                                     }
                                     else
                                     {
                                         // A named group is sorted newest first, matching the MySQL
                                         // and SQL Server queries in this branch.
-                                        strCmd = "Select * from groupinfo where groupname= ? ORDER BY grouptime DESC";
+                                        sql = "Select * from groupinfo where groupname= ? ORDER BY grouptime DESC";
                                     }
                                     OleDbConnection conn = new OleDbConnection(connectionString);
-                                    OleDbCommand ina = new OleDbCommand(strCmd, conn);
+                                    OleDbCommand accessCommand = new OleDbCommand(sql, conn);
                                     if (groupname != "All Device")
                                     {
-                                        ina.Parameters.AddWithValue("?", groupname);
+                                        accessCommand.Parameters.AddWithValue("?", groupname);
                                     }
                                     conn.Open();
-                                    ina.CommandType = CommandType.Text;
-                                    OleDbDataAdapter sda = new OleDbDataAdapter(ina);
+                                    accessCommand.CommandType = CommandType.Text;
+                                    OleDbDataAdapter sda = new OleDbDataAdapter(accessCommand);
                                     //Creating a object to add the data from data adaptor via datatable
-                                    DataTable dt = new DataTable();
+                                    DataTable logTable = new DataTable();
                                     //Adding data from the adaptor object to datatable
-                                    try { sda.Fill(dt); } finally { conn.Close(); }
+                                    try { sda.Fill(logTable); } finally { conn.Close(); }
                                     //Displaying the data in the datagridview
 
-                                    dataGridView4.DataSource = dt;
+                                    dataGridView4.DataSource = logTable;
 
 
                                     dataGridView4.Columns[0].HeaderText = "Group Name";
@@ -976,8 +976,8 @@ namespace WindowsFormsApplication2
                             fieldcount = rd.FieldCount;
                             for (int i = 0; i < fieldcount; i++)
                             {
-                                name = rd.GetName(i);
-                                tb.Columns.Add(name);
+                                columnName = rd.GetName(i);
+                                tb.Columns.Add(columnName);
                             }
                             while (rd.Read())
                             {
@@ -988,8 +988,8 @@ namespace WindowsFormsApplication2
                                         try
                                         {
 
-                                            string server = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
-                                            MySqlConnection conn = new MySqlConnection(server);
+                                            string serverConnectionString = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
+                                            MySqlConnection conn = new MySqlConnection(serverConnectionString);
 
                                             MySqlCommand command = conn.CreateCommand();
 
@@ -998,17 +998,17 @@ namespace WindowsFormsApplication2
 
                                             // DESC puts the newest readings first here, while the
                                             // capped branch returns pdudate ascending.
-                                            String strCmd = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo " + "where ip= @ip ORDER BY pdudate DESC";
+                                            String sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo " + "where ip= @ip ORDER BY pdudate DESC";
 
-                                            MySqlDataAdapter sda = new MySqlDataAdapter(strCmd, conn);
+                                            MySqlDataAdapter sda = new MySqlDataAdapter(sql, conn);
                                             sda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
 
 
-                                            DataTable dt = new DataTable("log");
+                                            DataTable logTable = new DataTable("log");
 
-                                            try { sda.Fill(dt); } finally { conn.Close(); }
+                                            try { sda.Fill(logTable); } finally { conn.Close(); }
 
-                                            dataGridView4.DataSource = dt;
+                                            dataGridView4.DataSource = logTable;
 
 
                                             dataGridView4.Columns[0].HeaderText = "Date";
@@ -1054,25 +1054,25 @@ namespace WindowsFormsApplication2
                                     {
                                         try
                                         {
-                                            string server = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
-                                            SqlConnection conn = new SqlConnection(server);
+                                            string serverConnectionString = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
+                                            SqlConnection conn = new SqlConnection(serverConnectionString);
 
                                             SqlCommand command = conn.CreateCommand();
 
                                             conn.Open();
 
-                                            String strCmd = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo " + "where ip= @ip ORDER BY pdudate DESC";
+                                            String sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo " + "where ip= @ip ORDER BY pdudate DESC";
 
 
                                             System.Data.SqlClient.SqlDataAdapter sda =
-                      new System.Data.SqlClient.SqlDataAdapter(strCmd, conn);
+                      new System.Data.SqlClient.SqlDataAdapter(sql, conn);
                                             sda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
 
-                                            DataTable dt = new DataTable("log");
+                                            DataTable logTable = new DataTable("log");
 
-                                            try { sda.Fill(dt); } finally { conn.Close(); }
+                                            try { sda.Fill(logTable); } finally { conn.Close(); }
 
-                                            dataGridView4.DataSource = dt;
+                                            dataGridView4.DataSource = logTable;
 
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
@@ -1122,25 +1122,25 @@ namespace WindowsFormsApplication2
 
                                     // Same seven columns and header order as the external stores.
                                     // Only the "?" placeholder differs.
-                                    String strCmd = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo " + "where ip= ? ORDER BY pdudate DESC";
+                                    String sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo " + "where ip= ? ORDER BY pdudate DESC";
 
 
 
 
                                     OleDbConnection conn = new OleDbConnection(connectionString);
-                                    OleDbCommand ina = new OleDbCommand(strCmd, conn);
+                                    OleDbCommand accessCommand = new OleDbCommand(sql, conn);
                                     // A single positional parameter, so deviceid fills ip.
-                                    ina.Parameters.AddWithValue("?", deviceid);
+                                    accessCommand.Parameters.AddWithValue("?", deviceid);
                                     conn.Open();
-                                    ina.CommandType = CommandType.Text;
-                                    OleDbDataAdapter sda = new OleDbDataAdapter(ina);
+                                    accessCommand.CommandType = CommandType.Text;
+                                    OleDbDataAdapter sda = new OleDbDataAdapter(accessCommand);
                                     //Creating a object to add the data from data adaptor via datatable
-                                    DataTable dt = new DataTable();
+                                    DataTable logTable = new DataTable();
                                     //Adding data from the adaptor object to datatable
-                                    try { sda.Fill(dt); } finally { conn.Close(); }
+                                    try { sda.Fill(logTable); } finally { conn.Close(); }
                                     //Displaying the data in the datagridview
 
-                                    dataGridView4.DataSource = dt;
+                                    dataGridView4.DataSource = logTable;
 
 
                                     dataGridView4.Columns[0].HeaderText = "Date";
@@ -1205,8 +1205,8 @@ namespace WindowsFormsApplication2
                             fieldcount = rd.FieldCount;
                             for (int i = 0; i < fieldcount; i++)
                             {
-                                name = rd.GetName(i);
-                                tb.Columns.Add(name);
+                                columnName = rd.GetName(i);
+                                tb.Columns.Add(columnName);
                             }
                             while (rd.Read())
                             {
@@ -1217,8 +1217,8 @@ namespace WindowsFormsApplication2
                                         try
                                         {
 
-                                            string server = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
-                                            MySqlConnection conn = new MySqlConnection(server);
+                                            string serverConnectionString = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
+                                            MySqlConnection conn = new MySqlConnection(serverConnectionString);
 
                                             MySqlCommand command = conn.CreateCommand();
 
@@ -1236,20 +1236,20 @@ namespace WindowsFormsApplication2
                                                 // pdutime→Time, pdukw→Kw, pdukwh→Kwh, pduv→V,
                                                 // pdua→A, pdupf→PF. Unlike the capped eight-column
                                                 // query, curent is not selected here.
-                                                String strCmd = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 " + "where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
+                                                String sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 " + "where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
 
-                                                MySqlDataAdapter sda = new MySqlDataAdapter(strCmd, conn);
+                                                MySqlDataAdapter sda = new MySqlDataAdapter(sql, conn);
                                                 sda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                                 // Both filters bind by name, so lv3name must hold
                                                 // the pduname value saved in the log rows.
                                                 sda.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
 
 
-                                                DataTable dt = new DataTable("log");
+                                                DataTable logTable = new DataTable("log");
 
-                                                try { sda.Fill(dt); } finally { conn.Close(); }
+                                                try { sda.Fill(logTable); } finally { conn.Close(); }
 
-                                                dataGridView4.DataSource = dt;
+                                                dataGridView4.DataSource = logTable;
 
 
                                                 dataGridView4.Columns[0].HeaderText = "Name";
@@ -1273,18 +1273,18 @@ namespace WindowsFormsApplication2
 
                                                 // Three columns only, with curent shown under the
                                                 // Current header at 293 + 293 + 294 = 880 pixels.
-                                                String strCmd = "Select pduname,pdutime,curent from pduinfo2 " + "where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
+                                                String sql = "Select pduname,pdutime,curent from pduinfo2 " + "where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
 
-                                                MySqlDataAdapter sda = new MySqlDataAdapter(strCmd, conn);
+                                                MySqlDataAdapter sda = new MySqlDataAdapter(sql, conn);
                                                 sda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                                 sda.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
 
 
-                                                DataTable dt = new DataTable("log");
+                                                DataTable logTable = new DataTable("log");
 
-                                                try { sda.Fill(dt); } finally { conn.Close(); }
+                                                try { sda.Fill(logTable); } finally { conn.Close(); }
 
-                                                dataGridView4.DataSource = dt;
+                                                dataGridView4.DataSource = logTable;
 
 
                                                 dataGridView4.Columns[0].HeaderText = "Name";
@@ -1322,8 +1322,8 @@ namespace WindowsFormsApplication2
                                     {
                                         try
                                         {
-                                            string server = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
-                                            SqlConnection conn = new SqlConnection(server);
+                                            string serverConnectionString = "server=" + rd[1].ToString() + ";uid=" + rd[3].ToString() + ";pwd=" + rd[4].ToString() + ";database=" + rd[2].ToString() + "";
+                                            SqlConnection conn = new SqlConnection(serverConnectionString);
 
                                             SqlCommand command = conn.CreateCommand();
 
@@ -1335,19 +1335,19 @@ namespace WindowsFormsApplication2
                                             {
 
 
-                                                String strCmd = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 " + "where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
+                                                String sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 " + "where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
 
 
                                                 System.Data.SqlClient.SqlDataAdapter sda =
-                      new System.Data.SqlClient.SqlDataAdapter(strCmd, conn);
+                      new System.Data.SqlClient.SqlDataAdapter(sql, conn);
                                                 sda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                                 sda.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
 
-                                                DataTable dt = new DataTable("log");
+                                                DataTable logTable = new DataTable("log");
 
-                                                try { sda.Fill(dt); } finally { conn.Close(); }
+                                                try { sda.Fill(logTable); } finally { conn.Close(); }
 
-                                                dataGridView4.DataSource = dt;
+                                                dataGridView4.DataSource = logTable;
 
 
                                                 dataGridView4.Columns[0].HeaderText = "Name";
@@ -1370,19 +1370,19 @@ namespace WindowsFormsApplication2
                                             {
 
 
-                                                String strCmd = "Select pduname,pdutime,curent from pduinfo2 " + "where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
+                                                String sql = "Select pduname,pdutime,curent from pduinfo2 " + "where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
 
 
                                                 System.Data.SqlClient.SqlDataAdapter sda =
-                      new System.Data.SqlClient.SqlDataAdapter(strCmd, conn);
+                      new System.Data.SqlClient.SqlDataAdapter(sql, conn);
                                                 sda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                                 sda.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
 
-                                                DataTable dt = new DataTable("log");
+                                                DataTable logTable = new DataTable("log");
 
-                                                try { sda.Fill(dt); } finally { conn.Close(); }
+                                                try { sda.Fill(logTable); } finally { conn.Close(); }
 
-                                                dataGridView4.DataSource = dt;
+                                                dataGridView4.DataSource = logTable;
 
 
                                                 dataGridView4.Columns[0].HeaderText = "Name";
@@ -1430,27 +1430,27 @@ namespace WindowsFormsApplication2
                                     {
 
 
-                                        String strCmd = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 " + "where ip= ? AND pduname= ? ORDER BY pdutime DESC";
+                                        String sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 " + "where ip= ? AND pduname= ? ORDER BY pdutime DESC";
 
 
 
 
                                         OleDbConnection conn = new OleDbConnection(connectionString);
-                                        OleDbCommand ina = new OleDbCommand(strCmd, conn);
+                                        OleDbCommand accessCommand = new OleDbCommand(sql, conn);
                                         // Positional order again: deviceid for ip, then lv3name
                                         // for pduname.
-                                        ina.Parameters.AddWithValue("?", deviceid);
-                                        ina.Parameters.AddWithValue("?", lv3name);
+                                        accessCommand.Parameters.AddWithValue("?", deviceid);
+                                        accessCommand.Parameters.AddWithValue("?", lv3name);
                                         conn.Open();
-                                        ina.CommandType = CommandType.Text;
-                                        OleDbDataAdapter sda = new OleDbDataAdapter(ina);
+                                        accessCommand.CommandType = CommandType.Text;
+                                        OleDbDataAdapter sda = new OleDbDataAdapter(accessCommand);
                                         //Creating a object to add the data from data adaptor via datatable
-                                        DataTable dt = new DataTable();
+                                        DataTable logTable = new DataTable();
                                         //Adding data from the adaptor object to datatable
-                                        try { sda.Fill(dt); } finally { conn.Close(); }
+                                        try { sda.Fill(logTable); } finally { conn.Close(); }
                                         //Displaying the data in the datagridview
 
-                                        dataGridView4.DataSource = dt;
+                                        dataGridView4.DataSource = logTable;
 
 
                                         dataGridView4.Columns[0].HeaderText = "Name";
@@ -1475,22 +1475,22 @@ namespace WindowsFormsApplication2
                                     {
                                         // Fallback used when pduadd returns "N/A". It reads the
                                         // three pduinfo2 columns, newest first.
-                                        String strCmd = "Select pduname,pdutime,curent from pduinfo2 " + "where ip= ? AND pduname= ? ORDER BY pdutime DESC";
+                                        String sql = "Select pduname,pdutime,curent from pduinfo2 " + "where ip= ? AND pduname= ? ORDER BY pdutime DESC";
 
                                         OleDbConnection conn = new OleDbConnection(connectionString);
-                                        OleDbCommand ina = new OleDbCommand(strCmd, conn);
-                                        ina.Parameters.AddWithValue("?", deviceid);
-                                        ina.Parameters.AddWithValue("?", lv3name);
+                                        OleDbCommand accessCommand = new OleDbCommand(sql, conn);
+                                        accessCommand.Parameters.AddWithValue("?", deviceid);
+                                        accessCommand.Parameters.AddWithValue("?", lv3name);
                                         conn.Open();
-                                        ina.CommandType = CommandType.Text;
-                                        OleDbDataAdapter sda = new OleDbDataAdapter(ina);
+                                        accessCommand.CommandType = CommandType.Text;
+                                        OleDbDataAdapter sda = new OleDbDataAdapter(accessCommand);
                                         //Creating a object to add the data from data adaptor via datatable
-                                        DataTable dt = new DataTable();
+                                        DataTable logTable = new DataTable();
                                         //Adding data from the adaptor object to datatable
-                                        try { sda.Fill(dt); } finally { conn.Close(); }
+                                        try { sda.Fill(logTable); } finally { conn.Close(); }
                                         //Displaying the data in the datagridview
 
-                                        dataGridView4.DataSource = dt;
+                                        dataGridView4.DataSource = logTable;
 
 
                                         dataGridView4.Columns[0].HeaderText = "Name";
