@@ -60,46 +60,46 @@ namespace WindowsFormsApplication2
                 try
                 {
 
-                    OleDbCommand q = new OleDbCommand();
-                    q.CommandType = CommandType.Text;
-                    q.Connection = conn;
+                    OleDbCommand cmdSelect = new OleDbCommand();
+                    cmdSelect.CommandType = CommandType.Text;
+                    cmdSelect.Connection = conn;
                     // The databaseinfo columns are read by position: 0 is the engine name, 1 the
                     // server, 2 the database, 3 the user id, 4 the password, and 5 the flag that
                     // picks a server over the local file.
-                    q.CommandText = "Select * from databaseinfo ";
-                    OleDbDataReader DR = q.ExecuteReader();
+                    cmdSelect.CommandText = "Select * from databaseinfo ";
+                    OleDbDataReader myReader = cmdSelect.ExecuteReader();
                     DataTable dt = new DataTable();
-                    int colCount = DR.FieldCount;
+                    int colCount = myReader.FieldCount;
                     for (int i = 0; i < colCount; i++)
                     {
-                        string colName = DR.GetName(i);
+                        string colName = myReader.GetName(i);
                         dt.Columns.Add(colName);
                     }
                     // Each settings row rebinds the grid in turn. With more than one row, the grid
                     // ends up showing the result of the last row read.
-                    while (DR.Read())
+                    while (myReader.Read())
                     {
 
                         // Any flag other than "1" reads events from the local Access file. With
                         // the flag set, an engine name other than "mysql" or "mssql" leaves the
                         // grid as it was.
-                        if (DR[5].ToString() == "1")
+                        if (myReader[5].ToString() == "1")
                         {
-                            if (DR[0].ToString() == "mysql")
+                            if (myReader[0].ToString() == "mysql")
                             {
-                                MySql.Data.MySqlClient.MySqlConnection myConnection = null;
+                                MySql.Data.MySqlClient.MySqlConnection serverConnection = null;
                                 try
                                 {
-                                    string myConnectionString = "server=" + DR[1].ToString() + ";uid=" + DR[3].ToString() + ";pwd=" + DR[4].ToString() + ";database=" + DR[2].ToString();
-                                    myConnection = new MySql.Data.MySqlClient.MySqlConnection(myConnectionString);
-                                    MySql.Data.MySqlClient.MySqlCommand myCommand = myConnection.CreateCommand();
-                                    myConnection.Open();
+                                    string serverConnectionString = "server=" + myReader[1].ToString() + ";uid=" + myReader[3].ToString() + ";pwd=" + myReader[4].ToString() + ";database=" + myReader[2].ToString();
+                                    serverConnection = new MySql.Data.MySqlClient.MySqlConnection(serverConnectionString);
+                                    MySql.Data.MySqlClient.MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                    serverConnection.Open();
                                     // MySQL puts the row count after LIMIT. SQL Server and Access
                                     // get the same first page with TOP.
-                                    string mysqlstring = "Select eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT " + comboBox3.SelectedItem.ToString();
-                                    MySql.Data.MySqlClient.MySqlDataAdapter adp = new MySql.Data.MySqlClient.MySqlDataAdapter(mysqlstring, myConnection);
-                                    DataTable dt1 = new DataTable("log");
-                                    adp.Fill(dt1);
+                                    string sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT " + comboBox3.SelectedItem.ToString();
+                                    MySql.Data.MySqlClient.MySqlDataAdapter adp = new MySql.Data.MySqlClient.MySqlDataAdapter(sql, serverConnection);
+                                    DataTable logTable = new DataTable("log");
+                                    adp.Fill(logTable);
 
 
 
@@ -107,7 +107,7 @@ namespace WindowsFormsApplication2
                                     // pdu, event). The header and width settings below go by
                                     // index, so they must come after this assignment and follow
                                     // that order.
-                                    dataGridView5.DataSource = dt1;
+                                    dataGridView5.DataSource = logTable;
 
                                     dataGridView5.Columns[0].HeaderText = "Time";
                                     dataGridView5.Columns[1].HeaderText = "IP";
@@ -127,9 +127,9 @@ namespace WindowsFormsApplication2
                                     // A failed connection or query offers the settings form. Yes
                                     // opens databassetting without waiting for it to close, and No
                                     // closes this form.
-                                    DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                    DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
-                                    if (dr == DialogResult.Yes)
+                                    if (result == DialogResult.Yes)
                                     {
                                         databassetting settingsForm = new databassetting();
                                         settingsForm.TopLevel = true;
@@ -137,7 +137,7 @@ namespace WindowsFormsApplication2
 
 
                                     }
-                                    if (dr == DialogResult.No)
+                                    if (result == DialogResult.No)
                                     {
                                         MessageBox.Show("Good bye");
                                         Close();
@@ -149,31 +149,31 @@ namespace WindowsFormsApplication2
                                 }
                                 finally
                                 {
-                                    if (myConnection != null) myConnection.Close();
+                                    if (serverConnection != null) serverConnection.Close();
                                 }
 
 
                             }
 
-                            if (DR[0].ToString() == "mssql")
+                            if (myReader[0].ToString() == "mssql")
                             {
-                                SqlConnection myConnection = null;
+                                SqlConnection serverConnection = null;
                                 try
                                 {
-                                    string myConnectionString = "server=" + DR[1].ToString() + ";uid=" + DR[3].ToString() + ";pwd=" + DR[4].ToString() + ";database=" + DR[2].ToString();
-                                    myConnection = new SqlConnection(myConnectionString);
-                                    SqlCommand myCommand = myConnection.CreateCommand();
-                                    myConnection.Open();
+                                    string serverConnectionString = "server=" + myReader[1].ToString() + ";uid=" + myReader[3].ToString() + ";pwd=" + myReader[4].ToString() + ";database=" + myReader[2].ToString();
+                                    serverConnection = new SqlConnection(serverConnectionString);
+                                    SqlCommand serverCommand = serverConnection.CreateCommand();
+                                    serverConnection.Open();
                                     // SQL Server form of the first page: TOP takes the page size
                                     // in place of LIMIT.
-                                    string mysqlstring = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events ORDER BY eventtime";
-                                    SqlDataAdapter adp = new SqlDataAdapter(mysqlstring, myConnection);
-                                    DataTable dt1 = new DataTable("log");
-                                    adp.Fill(dt1);
+                                    string sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events ORDER BY eventtime";
+                                    SqlDataAdapter adp = new SqlDataAdapter(sql, serverConnection);
+                                    DataTable logTable = new DataTable("log");
+                                    adp.Fill(logTable);
 
 
 
-                                    dataGridView5.DataSource = dt1;
+                                    dataGridView5.DataSource = logTable;
 
                                     dataGridView5.Columns[0].HeaderText = "Time";
                                     dataGridView5.Columns[1].HeaderText = "IP";
@@ -190,9 +190,9 @@ namespace WindowsFormsApplication2
                                 catch (Exception ex)
                                 {
 
-                                    DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                    DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
-                                    if (dr == DialogResult.Yes)
+                                    if (result == DialogResult.Yes)
                                     {
                                         databassetting settingsForm = new databassetting();
                                         settingsForm.TopLevel = true;
@@ -200,7 +200,7 @@ namespace WindowsFormsApplication2
 
 
                                     }
-                                    if (dr == DialogResult.No)
+                                    if (result == DialogResult.No)
                                     {
                                         MessageBox.Show("Good bye");
                                         Close();
@@ -212,7 +212,7 @@ namespace WindowsFormsApplication2
                                 }
                                 finally
                                 {
-                                    if (myConnection != null) myConnection.Close();
+                                    if (serverConnection != null) serverConnection.Close();
                                 }
 
 
@@ -222,26 +222,26 @@ namespace WindowsFormsApplication2
 
                         else
                         {
-                            string strAccessConn = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                            string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                             // With the flag not set, the events table in the same C:\pdu.mdb file
                             // is read, using TOP like SQL Server.
-                            string strAccessSelect = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events ORDER BY eventtime";
-                            OleDbConnection MyAccessConn = new OleDbConnection(strAccessConn);
-                            OleDbCommand MyAccessCommand = new OleDbCommand(strAccessSelect, MyAccessConn);
+                            string sql = "Select TOP " + comboBox3.SelectedItem.ToString() + " eventtime,ip,pdu,event from events ORDER BY eventtime";
+                            OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                            OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
 
 
-                            MyAccessConn.Open();
+                            accessConnection.Open();
 
-                            MyAccessCommand.CommandType = CommandType.Text;
-                            OleDbDataAdapter da = new OleDbDataAdapter(MyAccessCommand);
-                            DataTable dt1 = new DataTable();
+                            accessCommand.CommandType = CommandType.Text;
+                            OleDbDataAdapter da = new OleDbDataAdapter(accessCommand);
+                            DataTable logTable = new DataTable();
 
-                            try { da.Fill(dt1); } finally { MyAccessConn.Close(); }
-
-
+                            try { da.Fill(logTable); } finally { accessConnection.Close(); }
 
 
-                            dataGridView5.DataSource = dt1;
+
+
+                            dataGridView5.DataSource = logTable;
 
                             dataGridView5.Columns[0].HeaderText = "Time";
                             dataGridView5.Columns[1].HeaderText = "IP";
@@ -277,48 +277,48 @@ namespace WindowsFormsApplication2
             {
                 // The "ALL" branch follows the same settings lookup as above but loads the whole
                 // events table.
-                OleDbConnection conn1 = new OleDbConnection();
-                conn1.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
-                conn1.Open();
+                OleDbConnection conn = new OleDbConnection();
+                conn.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
+                conn.Open();
 
                 try
                 {
 
-                    OleDbCommand q = new OleDbCommand();
-                    q.CommandType = CommandType.Text;
-                    q.Connection = conn1;
-                    q.CommandText = "Select * from databaseinfo ";
-                    OleDbDataReader DR = q.ExecuteReader();
+                    OleDbCommand cmdSelect = new OleDbCommand();
+                    cmdSelect.CommandType = CommandType.Text;
+                    cmdSelect.Connection = conn;
+                    cmdSelect.CommandText = "Select * from databaseinfo ";
+                    OleDbDataReader myReader = cmdSelect.ExecuteReader();
                     DataTable dt = new DataTable();
-                    int colCount = DR.FieldCount;
+                    int colCount = myReader.FieldCount;
                     for (int i = 0; i < colCount; i++)
                     {
-                        string colName = DR.GetName(i);
+                        string colName = myReader.GetName(i);
                         dt.Columns.Add(colName);
                     }
-                    while (DR.Read())
+                    while (myReader.Read())
                     {
 
-                        if (DR[5].ToString() == "1")
+                        if (myReader[5].ToString() == "1")
                         {
-                            if (DR[0].ToString() == "mysql")
+                            if (myReader[0].ToString() == "mysql")
                             {
-                                MySql.Data.MySqlClient.MySqlConnection myConnection = null;
+                                MySql.Data.MySqlClient.MySqlConnection serverConnection = null;
                                 try
                                 {
-                                    string myConnectionString = "server=" + DR[1].ToString() + ";uid=" + DR[3].ToString() + ";pwd=" + DR[4].ToString() + ";database=" + DR[2].ToString();
-                                    myConnection = new MySql.Data.MySqlClient.MySqlConnection(myConnectionString);
-                                    MySql.Data.MySqlClient.MySqlCommand myCommand = myConnection.CreateCommand();
-                                    myConnection.Open();
+                                    string serverConnectionString = "server=" + myReader[1].ToString() + ";uid=" + myReader[3].ToString() + ";pwd=" + myReader[4].ToString() + ";database=" + myReader[2].ToString();
+                                    serverConnection = new MySql.Data.MySqlClient.MySqlConnection(serverConnectionString);
+                                    MySql.Data.MySqlClient.MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                    serverConnection.Open();
                                     // Unlike the paged queries, "ALL" sorts the rows newest first.
-                                    string mysqlstring = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
-                                    MySql.Data.MySqlClient.MySqlDataAdapter adp = new MySql.Data.MySqlClient.MySqlDataAdapter(mysqlstring, myConnection);
-                                    DataTable dt1 = new DataTable("log");
-                                    adp.Fill(dt1);
+                                    string sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
+                                    MySql.Data.MySqlClient.MySqlDataAdapter adp = new MySql.Data.MySqlClient.MySqlDataAdapter(sql, serverConnection);
+                                    DataTable logTable = new DataTable("log");
+                                    adp.Fill(logTable);
 
 
 
-                                    dataGridView5.DataSource = dt1;
+                                    dataGridView5.DataSource = logTable;
 
                                     dataGridView5.Columns[0].HeaderText = "Time";
                                     dataGridView5.Columns[1].HeaderText = "IP";
@@ -335,9 +335,9 @@ namespace WindowsFormsApplication2
                                 catch (Exception ex)
                                 {
 
-                                    DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                    DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
-                                    if (dr == DialogResult.Yes)
+                                    if (result == DialogResult.Yes)
                                     {
                                         databassetting settingsForm = new databassetting();
                                         settingsForm.TopLevel = true;
@@ -345,7 +345,7 @@ namespace WindowsFormsApplication2
 
 
                                     }
-                                    if (dr == DialogResult.No)
+                                    if (result == DialogResult.No)
                                     {
                                         MessageBox.Show("Good bye");
                                         Close();
@@ -357,29 +357,29 @@ namespace WindowsFormsApplication2
                                 }
                                 finally
                                 {
-                                    if (myConnection != null) myConnection.Close();
+                                    if (serverConnection != null) serverConnection.Close();
                                 }
 
 
                             }
 
-                            if (DR[0].ToString() == "mssql")
+                            if (myReader[0].ToString() == "mssql")
                             {
-                                SqlConnection myConnection = null;
+                                SqlConnection serverConnection = null;
                                 try
                                 {
-                                    string myConnectionString = "server=" + DR[1].ToString() + ";uid=" + DR[3].ToString() + ";pwd=" + DR[4].ToString() + ";database=" + DR[2].ToString();
-                                    myConnection = new SqlConnection(myConnectionString);
-                                    SqlCommand myCommand = myConnection.CreateCommand();
-                                    myConnection.Open();
-                                    string mysqlstring = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
-                                    SqlDataAdapter adp = new SqlDataAdapter(mysqlstring, myConnection);
-                                    DataTable dt1 = new DataTable("log");
-                                    adp.Fill(dt1);
+                                    string serverConnectionString = "server=" + myReader[1].ToString() + ";uid=" + myReader[3].ToString() + ";pwd=" + myReader[4].ToString() + ";database=" + myReader[2].ToString();
+                                    serverConnection = new SqlConnection(serverConnectionString);
+                                    SqlCommand serverCommand = serverConnection.CreateCommand();
+                                    serverConnection.Open();
+                                    string sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
+                                    SqlDataAdapter adp = new SqlDataAdapter(sql, serverConnection);
+                                    DataTable logTable = new DataTable("log");
+                                    adp.Fill(logTable);
 
 
 
-                                    dataGridView5.DataSource = dt1;
+                                    dataGridView5.DataSource = logTable;
 
                                     dataGridView5.Columns[0].HeaderText = "Time";
                                     dataGridView5.Columns[1].HeaderText = "IP";
@@ -396,9 +396,9 @@ namespace WindowsFormsApplication2
                                 catch (Exception ex)
                                 {
 
-                                    DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                    DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
-                                    if (dr == DialogResult.Yes)
+                                    if (result == DialogResult.Yes)
                                     {
                                         databassetting settingsForm = new databassetting();
                                         settingsForm.TopLevel = true;
@@ -406,7 +406,7 @@ namespace WindowsFormsApplication2
 
 
                                     }
-                                    if (dr == DialogResult.No)
+                                    if (result == DialogResult.No)
                                     {
                                         MessageBox.Show("Good bye");
                                         Close();
@@ -418,7 +418,7 @@ namespace WindowsFormsApplication2
                                 }
                                 finally
                                 {
-                                    if (myConnection != null) myConnection.Close();
+                                    if (serverConnection != null) serverConnection.Close();
                                 }
 
                             }
@@ -428,25 +428,25 @@ namespace WindowsFormsApplication2
 
                         else
                         {
-                            string strAccessConn = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                            string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                             // Access form of "ALL": the whole table, newest first.
-                            string strAccessSelect = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
-                            OleDbConnection MyAccessConn = new OleDbConnection(strAccessConn);
-                            OleDbCommand MyAccessCommand = new OleDbCommand(strAccessSelect, MyAccessConn);
+                            string sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
+                            OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                            OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
 
 
-                            MyAccessConn.Open();
+                            accessConnection.Open();
 
-                            MyAccessCommand.CommandType = CommandType.Text;
-                            OleDbDataAdapter da = new OleDbDataAdapter(MyAccessCommand);
-                            DataTable dt1 = new DataTable();
+                            accessCommand.CommandType = CommandType.Text;
+                            OleDbDataAdapter da = new OleDbDataAdapter(accessCommand);
+                            DataTable logTable = new DataTable();
 
-                            try { da.Fill(dt1); } finally { MyAccessConn.Close(); }
-
-
+                            try { da.Fill(logTable); } finally { accessConnection.Close(); }
 
 
-                            dataGridView5.DataSource = dt1;
+
+
+                            dataGridView5.DataSource = logTable;
 
                             dataGridView5.Columns[0].HeaderText = "Time";
                             dataGridView5.Columns[1].HeaderText = "IP";
@@ -471,7 +471,7 @@ namespace WindowsFormsApplication2
                 }
                 finally
                 {
-                    conn1.Close();
+                    conn.Close();
                 }
 
 
@@ -501,47 +501,47 @@ namespace WindowsFormsApplication2
             try
             {
 
-                OleDbCommand q = new OleDbCommand();
-                q.CommandType = CommandType.Text;
-                q.Connection = conn;
-                q.CommandText = "Select * from databaseinfo ";
-                OleDbDataReader DR = q.ExecuteReader();
+                OleDbCommand cmdSelect = new OleDbCommand();
+                cmdSelect.CommandType = CommandType.Text;
+                cmdSelect.Connection = conn;
+                cmdSelect.CommandText = "Select * from databaseinfo ";
+                OleDbDataReader myReader = cmdSelect.ExecuteReader();
                 DataTable dt = new DataTable();
-                int colCount = DR.FieldCount;
+                int colCount = myReader.FieldCount;
                 for (int i = 0; i < colCount; i++)
                 {
-                    string colName = DR.GetName(i);
+                    string colName = myReader.GetName(i);
                     dt.Columns.Add(colName);
                 }
-                while (DR.Read())
+                while (myReader.Read())
                 {
 
-                    if (DR[5].ToString() == "1")
+                    if (myReader[5].ToString() == "1")
                     {
-                        if (DR[0].ToString() == "mysql")
+                        if (myReader[0].ToString() == "mysql")
                         {
                             // Only moves forward while pages remain. For example, with 3 pages and
                             // page2 = 3 the click is ignored.
                             if (int.Parse(page2.Text) < int.Parse(countoage2.Text))
                             {
-                                MySql.Data.MySqlClient.MySqlConnection myConnection = null;
+                                MySql.Data.MySqlClient.MySqlConnection serverConnection = null;
                                 try
                                 {
-                                    string myConnectionString = "server=" + DR[1].ToString() + ";uid=" + DR[3].ToString() + ";pwd=" + DR[4].ToString() + ";database=" + DR[2].ToString();
-                                    myConnection = new MySql.Data.MySqlClient.MySqlConnection(myConnectionString);
-                                    MySql.Data.MySqlClient.MySqlCommand myCommand = myConnection.CreateCommand();
-                                    myConnection.Open();
+                                    string serverConnectionString = "server=" + myReader[1].ToString() + ";uid=" + myReader[3].ToString() + ";pwd=" + myReader[4].ToString() + ";database=" + myReader[2].ToString();
+                                    serverConnection = new MySql.Data.MySqlClient.MySqlConnection(serverConnectionString);
+                                    MySql.Data.MySqlClient.MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                    serverConnection.Open();
                                     // MySQL takes LIMIT offset,count. With size 20 and page2 = 1
                                     // the offset is 20, which gives rows 21–40, and page2 then
                                     // becomes 2.
-                                    string mysqlstring = "Select  eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT " + (int.Parse(comboBox3.SelectedItem.ToString()) * int.Parse(page2.Text)).ToString() + "," + comboBox3.SelectedItem.ToString();
-                                    MySql.Data.MySqlClient.MySqlDataAdapter adp = new MySql.Data.MySqlClient.MySqlDataAdapter(mysqlstring, myConnection);
-                                    DataTable dt1 = new DataTable("log");
-                                    adp.Fill(dt1);
+                                    string sql = "Select  eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT " + (int.Parse(comboBox3.SelectedItem.ToString()) * int.Parse(page2.Text)).ToString() + "," + comboBox3.SelectedItem.ToString();
+                                    MySql.Data.MySqlClient.MySqlDataAdapter adp = new MySql.Data.MySqlClient.MySqlDataAdapter(sql, serverConnection);
+                                    DataTable logTable = new DataTable("log");
+                                    adp.Fill(logTable);
 
 
 
-                                    dataGridView5.DataSource = dt1;
+                                    dataGridView5.DataSource = logTable;
 
                                     dataGridView5.Columns[0].HeaderText = "Time";
                                     dataGridView5.Columns[1].HeaderText = "IP";
@@ -561,9 +561,9 @@ namespace WindowsFormsApplication2
                                 catch (Exception ex)
                                 {
 
-                                    DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                    DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
-                                    if (dr == DialogResult.Yes)
+                                    if (result == DialogResult.Yes)
                                     {
                                         databassetting settingsForm = new databassetting();
                                         settingsForm.TopLevel = true;
@@ -571,7 +571,7 @@ namespace WindowsFormsApplication2
 
 
                                     }
-                                    if (dr == DialogResult.No)
+                                    if (result == DialogResult.No)
                                     {
                                         MessageBox.Show("Good bye");
                                         Close();
@@ -583,7 +583,7 @@ namespace WindowsFormsApplication2
                                 }
                                 finally
                                 {
-                                    if (myConnection != null) myConnection.Close();
+                                    if (serverConnection != null) serverConnection.Close();
                                 }
 
 
@@ -593,34 +593,34 @@ namespace WindowsFormsApplication2
 
                         }
 
-                        if (DR[0].ToString() == "mssql")
+                        if (myReader[0].ToString() == "mssql")
                         {
                             // The same forward-only check as for MySQL.
                             if (int.Parse(page2.Text) < int.Parse(countoage2.Text))
                             {
-                                SqlConnection myConnection = null;
+                                SqlConnection serverConnection = null;
                                 try
                                 {
-                                    string myConnectionString = "server=" + DR[1].ToString() + ";uid=" + DR[3].ToString() + ";pwd=" + DR[4].ToString() + ";database=" + DR[2].ToString();
-                                    myConnection = new SqlConnection(myConnectionString);
-                                    SqlCommand myCommand = myConnection.CreateCommand();
-                                    myConnection.Open();
+                                    string serverConnectionString = "server=" + myReader[1].ToString() + ";uid=" + myReader[3].ToString() + ";pwd=" + myReader[4].ToString() + ";database=" + myReader[2].ToString();
+                                    serverConnection = new SqlConnection(serverConnectionString);
+                                    SqlCommand serverCommand = serverConnection.CreateCommand();
+                                    serverConnection.Open();
                                     // TOP takes no offset, so the rows to skip are left out with
                                     // NOT IN. The subquery takes the first size × page2 eventtime
                                     // values in ascending order, and the outer TOP returns the
                                     // next size rows. For example, size 20 and page2 = 2 exclude
                                     // the 40 earliest times and return 20 more.
-                                    string mysqlstring = "Select TOP " + comboBox3.SelectedItem.ToString()
+                                    string sql = "Select TOP " + comboBox3.SelectedItem.ToString()
                         + " eventtime,ip,pdu,event from events where [eventtime]NOT IN (Select TOP "
                         + (int.Parse(comboBox3.SelectedItem.ToString()) * int.Parse(page2.Text)).ToString()
                         + " [eventtime] from events  ORDER BY [eventtime] ) ORDER BY [eventtime]";
-                                    SqlDataAdapter adp = new SqlDataAdapter(mysqlstring, myConnection);
-                                    DataTable dt1 = new DataTable("log");
-                                    adp.Fill(dt1);
+                                    SqlDataAdapter adp = new SqlDataAdapter(sql, serverConnection);
+                                    DataTable logTable = new DataTable("log");
+                                    adp.Fill(logTable);
 
 
 
-                                    dataGridView5.DataSource = dt1;
+                                    dataGridView5.DataSource = logTable;
 
                                     dataGridView5.Columns[0].HeaderText = "Time";
                                     dataGridView5.Columns[1].HeaderText = "IP";
@@ -638,9 +638,9 @@ namespace WindowsFormsApplication2
                                 catch (Exception ex)
                                 {
 
-                                    DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                    DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
-                                    if (dr == DialogResult.Yes)
+                                    if (result == DialogResult.Yes)
                                     {
                                         databassetting settingsForm = new databassetting();
                                         settingsForm.TopLevel = true;
@@ -648,7 +648,7 @@ namespace WindowsFormsApplication2
 
 
                                     }
-                                    if (dr == DialogResult.No)
+                                    if (result == DialogResult.No)
                                     {
                                         MessageBox.Show("Good bye");
                                         Close();
@@ -660,7 +660,7 @@ namespace WindowsFormsApplication2
                                 }
                                 finally
                                 {
-                                    if (myConnection != null) myConnection.Close();
+                                    if (serverConnection != null) serverConnection.Close();
                                 }
 
 
@@ -679,31 +679,31 @@ namespace WindowsFormsApplication2
                         // catch, which shows only the message and leaves page2 unchanged.
                         if (int.Parse(page2.Text) < int.Parse(countoage2.Text))
                         {
-                            string strAccessConn = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                            string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                             // Same skip pattern as SQL Server, since Access TOP also has no
                             // offset. For example, size 10 and page2 = 3 leave out the 30 earliest
                             // eventtime values.
-                            string strAccessSelect = "Select TOP " + comboBox3.SelectedItem.ToString()
+                            string sql = "Select TOP " + comboBox3.SelectedItem.ToString()
                          + " eventtime,ip,pdu,event from events where [eventtime]NOT IN (Select TOP "
                          + (int.Parse(comboBox3.SelectedItem.ToString()) * int.Parse(page2.Text)).ToString()
                          + " [eventtime] from events  ORDER BY [eventtime] ) ORDER BY [eventtime]";
 
-                            OleDbConnection MyAccessConn = new OleDbConnection(strAccessConn);
-                            OleDbCommand MyAccessCommand = new OleDbCommand(strAccessSelect, MyAccessConn);
+                            OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                            OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
 
 
-                            MyAccessConn.Open();
+                            accessConnection.Open();
 
-                            MyAccessCommand.CommandType = CommandType.Text;
-                            OleDbDataAdapter da = new OleDbDataAdapter(MyAccessCommand);
-                            DataTable dt1 = new DataTable();
+                            accessCommand.CommandType = CommandType.Text;
+                            OleDbDataAdapter da = new OleDbDataAdapter(accessCommand);
+                            DataTable logTable = new DataTable();
 
-                            try { da.Fill(dt1); } finally { MyAccessConn.Close(); }
-
-
+                            try { da.Fill(logTable); } finally { accessConnection.Close(); }
 
 
-                            dataGridView5.DataSource = dt1;
+
+
+                            dataGridView5.DataSource = logTable;
 
                             dataGridView5.Columns[0].HeaderText = "Time";
                             dataGridView5.Columns[1].HeaderText = "IP";
