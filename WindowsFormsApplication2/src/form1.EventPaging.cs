@@ -47,26 +47,26 @@ namespace WindowsFormsApplication2
               }
           if(comboBox3.SelectedItem.ToString()!="ALL")
           {
-            var OleDbConnection = new System.Data.OleDb.OleDbConnection();
-            OleDbConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
+            var settingsConnection = new System.Data.OleDb.OleDbConnection();
+            settingsConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
                + "Data Source=C:\\pdu.mdb";
             // The settings file is opened in the try, so a failure to open C:\pdu.mdb is shown by
             // the catch below.
       
             try
              {      
-                OleDbConnection.Open();
+                settingsConnection.Open();
                 System.Data.OleDb.OleDbCommand cmdSelect = new System.Data.OleDb.OleDbCommand();
                 cmdSelect.CommandType = System.Data.CommandType.Text;
-                cmdSelect.Connection = OleDbConnection;
+                cmdSelect.Connection = settingsConnection;
                 cmdSelect.CommandText = "Select * from databaseinfo ";
                 System.Data.OleDb.OleDbDataReader myReader = cmdSelect.ExecuteReader();
                 System.Data.DataTable newTable = new System.Data.DataTable();
                 // databaseinfo is read by position: 0 type, 1 server, 2 database, 3 uid, 4 pwd, 5
                 // flag. Only rows whose flag is "1" are used. If several are flagged, each loads
                 // in turn and the grid keeps the last one.
-                int i = myReader.FieldCount;
-                for (int k = 0; k < i; k++)
+                int fieldCount = myReader.FieldCount;
+                for (int k = 0; k < fieldCount; k++)
                 {
                    String sName = myReader.GetName(k);
                    newTable.Columns.Add(sName);
@@ -79,25 +79,25 @@ namespace WindowsFormsApplication2
                     {
             if(myReader[0].ToString() == "mysql"){		
    
-            MySqlConnection conn1 = null;
+            MySqlConnection serverConnection = null;
             try
             {	
             // The connection string is built from the settings row: server from column 1, uid 3,
             // pwd 4, database 2.
-            string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
-            conn1 = new MySqlConnection(cs);
-            MySqlCommand cmd1 = conn1.CreateCommand();
-            conn1.Open();
+            string serverConnectionString = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
+            serverConnection = new MySqlConnection(serverConnectionString);
+            MySqlCommand serverCommand = serverConnection.CreateCommand();
+            serverConnection.Open();
 
 			//select data 
-            string stringmssql;
+            string sql;
             // The first MySQL page takes the n earliest events with LIMIT n, in the time order the
             // next and previous pages skip by. The "ALL" view below sorts newest first.
-            stringmssql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT "+comboBox3.SelectedItem.ToString();
-            MySqlDataAdapter adp = new MySqlDataAdapter(stringmssql,conn1);
-            DataTable dt = new DataTable("log");
-			adp.Fill(dt);
-			dataGridView5.DataSource = dt;
+            sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT "+comboBox3.SelectedItem.ToString();
+            MySqlDataAdapter adp = new MySqlDataAdapter(sql,serverConnection);
+            DataTable logTable = new DataTable("log");
+			adp.Fill(logTable);
+			dataGridView5.DataSource = logTable;
 
 			dataGridView5.Columns[0].HeaderText  = "Time";
 			dataGridView5.Columns[1].HeaderText  = "IP";
@@ -115,43 +115,43 @@ namespace WindowsFormsApplication2
         {
      	// Yes opens the settings form without blocking and leaves this form open. No closes this
      	// form, and FormClosed then ends the whole program.
-     	DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+     	DialogResult result = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
-        if (dr == DialogResult.Yes) 
+        if (result == DialogResult.Yes) 
 		{
 		databassetting settingsForm = new databassetting();
 		settingsForm.TopLevel = true;
 		settingsForm.Show(); 
 		}
-		if (dr == DialogResult.No) 
+		if (result == DialogResult.No) 
 		{
 		MessageBox.Show("Good bye");
 		this.Close();
 		}
         }
-        finally { if (conn1 != null) conn1.Close(); }
+        finally { if (serverConnection != null) serverConnection.Close(); }
 		}
 		else if(myReader[0].ToString() == "mssql")
 		{
-		SqlConnection conn1 = null;
+		SqlConnection serverConnection = null;
 		try
 			{		
-            string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
+            string serverConnectionString = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
 			//连接
-            conn1 = new SqlConnection(cs);
+            serverConnection = new SqlConnection(serverConnectionString);
 
 
-			SqlCommand cmd1 = conn1.CreateCommand();
-            conn1.Open();
+			SqlCommand serverCommand = serverConnection.CreateCommand();
+            serverConnection.Open();
 
 			//select data 
-            string stringmssql;
+            string sql;
             // SQL Server limits rows with TOP rather than LIMIT.
-            stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events ORDER BY [eventtime]";
-            SqlDataAdapter adp = new SqlDataAdapter(stringmssql,conn1);
-            DataTable dt = new DataTable("log");
-			adp.Fill(dt);
-			dataGridView5.DataSource = dt;
+            sql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events ORDER BY [eventtime]";
+            SqlDataAdapter adp = new SqlDataAdapter(sql,serverConnection);
+            DataTable logTable = new DataTable("log");
+			adp.Fill(logTable);
+			dataGridView5.DataSource = logTable;
 
 			dataGridView5.Columns[0].HeaderText  = "Time";
 			dataGridView5.Columns[1].HeaderText  = "IP";
@@ -167,35 +167,35 @@ namespace WindowsFormsApplication2
  	    }
         catch (Exception ex)
         {
-     DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-        if (dr == DialogResult.Yes) 
+     DialogResult result = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+        if (result == DialogResult.Yes) 
 		{
 		databassetting settingsForm = new databassetting();
 		settingsForm.TopLevel = true;
 		settingsForm.Show(); 
 		
 		}
-		if (dr == DialogResult.No) 
+		if (result == DialogResult.No) 
 		{
 		MessageBox.Show("Good bye");
 		this.Close();
 		}
         }
-        finally { if (conn1 != null) conn1.Close(); }
+        finally { if (serverConnection != null) serverConnection.Close(); }
 		}
 		}
 		else
 		{
-		string constr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+		string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
         string sql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events ORDER BY [eventtime],ip,pdu";
-        System.Data.OleDb.OleDbConnection conn = new System.Data.OleDb.OleDbConnection(constr);
-        System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(sql, conn);
-        conn.Open();
-        cmd.CommandType = CommandType.Text;
-        System.Data.OleDb.OleDbDataAdapter adp = new System.Data.OleDb.OleDbDataAdapter(cmd);
-        System.Data.DataTable dt = new System.Data.DataTable();
-        try { adp.Fill(dt); } finally { conn.Close(); }
-        dataGridView5.DataSource = dt;
+        System.Data.OleDb.OleDbConnection accessConnection = new System.Data.OleDb.OleDbConnection(connectionString);
+        System.Data.OleDb.OleDbCommand accessCommand = new System.Data.OleDb.OleDbCommand(sql, accessConnection);
+        accessConnection.Open();
+        accessCommand.CommandType = CommandType.Text;
+        System.Data.OleDb.OleDbDataAdapter adp = new System.Data.OleDb.OleDbDataAdapter(accessCommand);
+        System.Data.DataTable logTable = new System.Data.DataTable();
+        try { adp.Fill(logTable); } finally { accessConnection.Close(); }
+        dataGridView5.DataSource = logTable;
 
         dataGridView5.Columns[0].HeaderText  = "Time";
         dataGridView5.Columns[1].HeaderText  = "IP";
@@ -205,7 +205,7 @@ namespace WindowsFormsApplication2
 		dataGridView5.Columns[1].Width = 160;
 		dataGridView5.Columns[2].Width = 100;
 		dataGridView5.Columns[3].Width = 430;
-		conn.Close();
+		accessConnection.Close();
 		}
       }
       }
@@ -215,25 +215,25 @@ namespace WindowsFormsApplication2
       // Access branch. The server branches have their own catch with the settings prompt.
       MessageBox.Show(ex.Message);
       }
-      finally { OleDbConnection.Close(); }
+      finally { settingsConnection.Close(); }
            }
 		   else
 		   {
-            var OleDbConnection = new System.Data.OleDb.OleDbConnection();
-            OleDbConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
+            var settingsConnection = new System.Data.OleDb.OleDbConnection();
+            settingsConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
              + "Data Source=C:\\pdu.mdb";
       
             try
              {      
-                OleDbConnection.Open();
+                settingsConnection.Open();
                 System.Data.OleDb.OleDbCommand cmdSelect = new System.Data.OleDb.OleDbCommand();
                 cmdSelect.CommandType = System.Data.CommandType.Text;
-                cmdSelect.Connection = OleDbConnection;
+                cmdSelect.Connection = settingsConnection;
                 cmdSelect.CommandText = "Select * from databaseinfo ";
                 System.Data.OleDb.OleDbDataReader myReader = cmdSelect.ExecuteReader();
                 System.Data.DataTable newTable = new System.Data.DataTable();
-                int i = myReader.FieldCount;
-                for (int k = 0; k < i; k++)
+                int fieldCount = myReader.FieldCount;
+                for (int k = 0; k < fieldCount; k++)
                 {
                    String sName = myReader.GetName(k);
                    newTable.Columns.Add(sName);
@@ -246,22 +246,22 @@ namespace WindowsFormsApplication2
                     {
             if(myReader[0].ToString() == "mysql"){		
    
-            MySqlConnection conn1 = null;
+            MySqlConnection serverConnection = null;
             try
             {	
-            string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
-            conn1 = new MySqlConnection(cs);
-            MySqlCommand cmd1 = conn1.CreateCommand();
-            conn1.Open();
+            string serverConnectionString = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
+            serverConnection = new MySqlConnection(serverConnectionString);
+            MySqlCommand serverCommand = serverConnection.CreateCommand();
+            serverConnection.Open();
 
 			//select data 
-            string stringmssql;
+            string sql;
             // The "ALL" view loads every event, newest first.
-            stringmssql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
-            MySqlDataAdapter adp = new MySqlDataAdapter(stringmssql,conn1);
-            DataTable dt = new DataTable("log");
-			adp.Fill(dt);
-			dataGridView5.DataSource = dt;
+            sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
+            MySqlDataAdapter adp = new MySqlDataAdapter(sql,serverConnection);
+            DataTable logTable = new DataTable("log");
+			adp.Fill(logTable);
+			dataGridView5.DataSource = logTable;
 
 			 dataGridView5.Columns[0].HeaderText  = "Time";
 			 dataGridView5.Columns[1].HeaderText  = "IP";
@@ -277,42 +277,42 @@ namespace WindowsFormsApplication2
  	    }
         catch (Exception ex)
         {
-     	DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-        if (dr == DialogResult.Yes) 
+     	DialogResult result = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+        if (result == DialogResult.Yes) 
 		{
 		databassetting settingsForm = new databassetting();
 		settingsForm.TopLevel = true;
 		settingsForm.Show(); 
 		
 		}
-		if (dr == DialogResult.No) 
+		if (result == DialogResult.No) 
 		{
 		MessageBox.Show("Good bye");
 		this.Close();
 		}
         }
-        finally { if (conn1 != null) conn1.Close(); }
+        finally { if (serverConnection != null) serverConnection.Close(); }
 		}
 		else if(myReader[0].ToString() == "mssql")
 		{
-		SqlConnection conn1 = null;
+		SqlConnection serverConnection = null;
 		try
 			{		
-            string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
+            string serverConnectionString = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
 			//连接
-            conn1 = new SqlConnection(cs);
+            serverConnection = new SqlConnection(serverConnectionString);
 
 
-			SqlCommand cmd1 = conn1.CreateCommand();
-            conn1.Open();
+			SqlCommand serverCommand = serverConnection.CreateCommand();
+            serverConnection.Open();
 
 			//select data 
-            string stringmssql;
-            stringmssql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
-            SqlDataAdapter adp = new SqlDataAdapter(stringmssql,conn1);
-            DataTable dt = new DataTable("log");
-			adp.Fill(dt);
-			dataGridView5.DataSource = dt;
+            string sql;
+            sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
+            SqlDataAdapter adp = new SqlDataAdapter(sql,serverConnection);
+            DataTable logTable = new DataTable("log");
+			adp.Fill(logTable);
+			dataGridView5.DataSource = logTable;
 
 			dataGridView5.Columns[0].HeaderText  = "Time";
 			dataGridView5.Columns[1].HeaderText  = "IP";
@@ -328,35 +328,35 @@ namespace WindowsFormsApplication2
  	    }
         catch (Exception ex)
         {
-     DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-        if (dr == DialogResult.Yes) 
+     DialogResult result = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+        if (result == DialogResult.Yes) 
 		{
 		databassetting settingsForm = new databassetting();
 		settingsForm.TopLevel = true;
 		settingsForm.Show(); 
 		
 		}
-		if (dr == DialogResult.No) 
+		if (result == DialogResult.No) 
 		{
 		MessageBox.Show("Good bye");
 		this.Close();
 		}
         }
-        finally { if (conn1 != null) conn1.Close(); }
+        finally { if (serverConnection != null) serverConnection.Close(); }
 		}
 		}
 		else
 		{
-		string constr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+		string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
         string sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
-        System.Data.OleDb.OleDbConnection conn = new System.Data.OleDb.OleDbConnection(constr);
-        System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(sql, conn);
-        conn.Open();
-        cmd.CommandType = CommandType.Text;
-        System.Data.OleDb.OleDbDataAdapter adp = new System.Data.OleDb.OleDbDataAdapter(cmd);
-        System.Data.DataTable dt = new System.Data.DataTable();
-        try { adp.Fill(dt); } finally { conn.Close(); }
-        dataGridView5.DataSource = dt;
+        System.Data.OleDb.OleDbConnection accessConnection = new System.Data.OleDb.OleDbConnection(connectionString);
+        System.Data.OleDb.OleDbCommand accessCommand = new System.Data.OleDb.OleDbCommand(sql, accessConnection);
+        accessConnection.Open();
+        accessCommand.CommandType = CommandType.Text;
+        System.Data.OleDb.OleDbDataAdapter adp = new System.Data.OleDb.OleDbDataAdapter(accessCommand);
+        System.Data.DataTable logTable = new System.Data.DataTable();
+        try { adp.Fill(logTable); } finally { accessConnection.Close(); }
+        dataGridView5.DataSource = logTable;
 
         dataGridView5.Columns[0].HeaderText  = "Time";
         dataGridView5.Columns[1].HeaderText  = "IP";
@@ -366,7 +366,7 @@ namespace WindowsFormsApplication2
 		dataGridView5.Columns[1].Width = 160;
 		dataGridView5.Columns[2].Width = 100;
 		dataGridView5.Columns[3].Width = 430;
-		conn.Close();
+		accessConnection.Close();
 		}
       }
       }
@@ -374,7 +374,7 @@ namespace WindowsFormsApplication2
       {
       MessageBox.Show(ex.Message);
       }
-      finally { OleDbConnection.Close(); }
+      finally { settingsConnection.Close(); }
         }
         }
 
@@ -387,21 +387,21 @@ namespace WindowsFormsApplication2
         {
 		// The wait cursor lasts only until this handler returns and the message loop resets it.
 		System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-            var OleDbConnection = new System.Data.OleDb.OleDbConnection();
-            OleDbConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
+            var settingsConnection = new System.Data.OleDb.OleDbConnection();
+            settingsConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
                + "Data Source=C:\\pdu.mdb";
       
             try
              {      
-                OleDbConnection.Open();
+                settingsConnection.Open();
                 System.Data.OleDb.OleDbCommand cmdSelect = new System.Data.OleDb.OleDbCommand();
                 cmdSelect.CommandType = System.Data.CommandType.Text;
-                cmdSelect.Connection = OleDbConnection;
+                cmdSelect.Connection = settingsConnection;
                 cmdSelect.CommandText = "Select * from databaseinfo ";
                 System.Data.OleDb.OleDbDataReader myReader = cmdSelect.ExecuteReader();
                 System.Data.DataTable newTable = new System.Data.DataTable();
-                int i = myReader.FieldCount;
-                for (int k = 0; k < i; k++)
+                int fieldCount = myReader.FieldCount;
+                for (int k = 0; k < fieldCount; k++)
                 {
                    String sName = myReader.GetName(k);
                    newTable.Columns.Add(sName);
@@ -418,23 +418,23 @@ namespace WindowsFormsApplication2
             // no-op.
             if(int.Parse(page2.Text)<int.Parse(countoage2.Text)){			
    
-            MySqlConnection conn1 = null;
+            MySqlConnection serverConnection = null;
             try
             {	
-            string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
-            conn1 = new MySqlConnection(cs);
-            MySqlCommand cmd1 = conn1.CreateCommand();
-            conn1.Open();
+            string serverConnectionString = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
+            serverConnection = new MySqlConnection(serverConnectionString);
+            MySqlCommand serverCommand = serverConnection.CreateCommand();
+            serverConnection.Open();
 
 			//select data 
-            string stringmssql;
+            string sql;
             // The offset is size*page taken before page2 is incremented. From page 1 with size 20
             // this is LIMIT 20,20, which is rows 21 to 40, and page2 then reads 2.
-            stringmssql = "Select  eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT "+(int.Parse(comboBox3.SelectedItem.ToString())*int.Parse(page2.Text)).ToString()+","+comboBox3.SelectedItem.ToString();
-            MySqlDataAdapter adp = new MySqlDataAdapter(stringmssql,conn1);
-            DataTable dt = new DataTable("log");
-			adp.Fill(dt);
-			dataGridView5.DataSource = dt;
+            sql = "Select  eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT "+(int.Parse(comboBox3.SelectedItem.ToString())*int.Parse(page2.Text)).ToString()+","+comboBox3.SelectedItem.ToString();
+            MySqlDataAdapter adp = new MySqlDataAdapter(sql,serverConnection);
+            DataTable logTable = new DataTable("log");
+			adp.Fill(logTable);
+			dataGridView5.DataSource = logTable;
 
 			dataGridView5.Columns[0].HeaderText  = "Time";
 			dataGridView5.Columns[1].HeaderText  = "IP";
@@ -451,49 +451,49 @@ namespace WindowsFormsApplication2
  	    }
         catch (Exception ex)
         {
-     	DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-        if (dr == DialogResult.Yes) 
+     	DialogResult result = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+        if (result == DialogResult.Yes) 
 		{
 		databassetting settingsForm = new databassetting();
 		settingsForm.TopLevel = true;
 		settingsForm.Show(); 
 		
 		}
-		if (dr == DialogResult.No) 
+		if (result == DialogResult.No) 
 		{
 		MessageBox.Show("Good bye");
 		this.Close();
 		}
         }
-        finally { if (conn1 != null) conn1.Close(); }
+        finally { if (serverConnection != null) serverConnection.Close(); }
 		}
 		}
 		else if(myReader[0].ToString() == "mssql")
 		{
 		
 		if(int.Parse(page2.Text)<int.Parse(countoage2.Text)){		
-		SqlConnection conn1 = null;
+		SqlConnection serverConnection = null;
 		try
 			{		
-            string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
+            string serverConnectionString = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
 			//连接
-            conn1 = new SqlConnection(cs);
+            serverConnection = new SqlConnection(serverConnectionString);
 
 
-			SqlCommand cmd1 = conn1.CreateCommand();
-            conn1.Open();
+			SqlCommand serverCommand = serverConnection.CreateCommand();
+            serverConnection.Open();
 
 			//select data 
-            string stringmssql;
+            string sql;
             // SQL Server has no offset form here, so the page skips the first size*page event
             // times in ascending order and takes TOP size of what remains. With size 20 on page 2,
             // the 40 earliest eventtime values are excluded. Any row whose eventtime equals a
             // skipped value is skipped too.
-            stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events where [eventtime]NOT IN (Select TOP "+(int.Parse(comboBox3.SelectedItem.ToString())*int.Parse(page2.Text)).ToString()+" [eventtime] from events  ORDER BY [eventtime] ) ORDER BY [eventtime]";
-            SqlDataAdapter adp = new SqlDataAdapter(stringmssql,conn1);
-            DataTable dt = new DataTable("log");
-			adp.Fill(dt);
-			dataGridView5.DataSource = dt;
+            sql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events where [eventtime]NOT IN (Select TOP "+(int.Parse(comboBox3.SelectedItem.ToString())*int.Parse(page2.Text)).ToString()+" [eventtime] from events  ORDER BY [eventtime] ) ORDER BY [eventtime]";
+            SqlDataAdapter adp = new SqlDataAdapter(sql,serverConnection);
+            DataTable logTable = new DataTable("log");
+			adp.Fill(logTable);
+			dataGridView5.DataSource = logTable;
 
 			dataGridView5.Columns[0].HeaderText  = "Time";
 			dataGridView5.Columns[1].HeaderText  = "IP";
@@ -510,21 +510,21 @@ namespace WindowsFormsApplication2
  	    }
         catch (Exception ex)
         {
-     DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-        if (dr == DialogResult.Yes) 
+     DialogResult result = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+        if (result == DialogResult.Yes) 
 		{
 		databassetting settingsForm = new databassetting();
 		settingsForm.TopLevel = true;
 		settingsForm.Show(); 
 		
 		}
-		if (dr == DialogResult.No) 
+		if (result == DialogResult.No) 
 		{
 		MessageBox.Show("Good bye");
 		this.Close();
 		}
         }
-        finally { if (conn1 != null) conn1.Close(); }
+        finally { if (serverConnection != null) serverConnection.Close(); }
 		}
 		}
 		}
@@ -543,7 +543,7 @@ namespace WindowsFormsApplication2
       {
       MessageBox.Show(ex.Message);
       }
-      finally { OleDbConnection.Close(); }
+      finally { settingsConnection.Close(); }
 			
         }		
 
@@ -553,7 +553,7 @@ namespace WindowsFormsApplication2
 	   /// </summary>
 	   private void updateEventPage(string page,string count)
 	   {
-	   string constr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+	   string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
         // Page 1 needs no skip and takes the first count rows ordered by time.
         string sql = "Select TOP "+ count +" eventtime,ip,pdu,event from events where [eventtime] ORDER BY [eventtime]";
 		if(page != "1")
@@ -563,14 +563,14 @@ namespace WindowsFormsApplication2
 		// shown. Rows equal in all three columns share one key.
 		sql = "Select TOP "+ count +" eventtime,ip,pdu,event from events where [eventtime] + ip + pdu NOT IN (Select TOP "+(int.Parse(count)*(int.Parse(page)-1)).ToString()+" [eventtime] + ip + pdu from events  ORDER BY [eventtime],ip,pdu ) ORDER BY [eventtime],ip,pdu";
 		}
-        System.Data.OleDb.OleDbConnection conn = new System.Data.OleDb.OleDbConnection(constr);
-        System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(sql, conn);
-        conn.Open();
-        cmd.CommandType = CommandType.Text;
-        System.Data.OleDb.OleDbDataAdapter adp = new System.Data.OleDb.OleDbDataAdapter(cmd);
-        System.Data.DataTable dt = new System.Data.DataTable();
-        try { adp.Fill(dt); } finally { conn.Close(); }
-        dataGridView5.DataSource = dt;
+        System.Data.OleDb.OleDbConnection accessConnection = new System.Data.OleDb.OleDbConnection(connectionString);
+        System.Data.OleDb.OleDbCommand accessCommand = new System.Data.OleDb.OleDbCommand(sql, accessConnection);
+        accessConnection.Open();
+        accessCommand.CommandType = CommandType.Text;
+        System.Data.OleDb.OleDbDataAdapter adp = new System.Data.OleDb.OleDbDataAdapter(accessCommand);
+        System.Data.DataTable logTable = new System.Data.DataTable();
+        try { adp.Fill(logTable); } finally { accessConnection.Close(); }
+        dataGridView5.DataSource = logTable;
 
         dataGridView5.Columns[0].HeaderText  = "Time";
         dataGridView5.Columns[1].HeaderText  = "IP";
@@ -580,7 +580,7 @@ namespace WindowsFormsApplication2
 		dataGridView5.Columns[1].Width = 160;
 		dataGridView5.Columns[2].Width = 100;
 		dataGridView5.Columns[3].Width = 430;
-		conn.Close();
+		accessConnection.Close();
 	   }
 		
 
@@ -593,21 +593,21 @@ namespace WindowsFormsApplication2
 		if(comboBox3.SelectedItem != null)
 		{
 		label38.Text = "Hotname:         " + deviceid;
-            var OleDbConnection = new System.Data.OleDb.OleDbConnection();
-            OleDbConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
+            var settingsConnection = new System.Data.OleDb.OleDbConnection();
+            settingsConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;"
                + "Data Source=C:\\pdu.mdb";
       
             try
              {      
-                OleDbConnection.Open();
+                settingsConnection.Open();
                 System.Data.OleDb.OleDbCommand cmdSelect = new System.Data.OleDb.OleDbCommand();
                 cmdSelect.CommandType = System.Data.CommandType.Text;
-                cmdSelect.Connection = OleDbConnection;
+                cmdSelect.Connection = settingsConnection;
                 cmdSelect.CommandText = "Select * from databaseinfo ";
                 System.Data.OleDb.OleDbDataReader myReader = cmdSelect.ExecuteReader();
                 System.Data.DataTable newTable = new System.Data.DataTable();
-                int i = myReader.FieldCount;
-                for (int k = 0; k < i; k++)
+                int fieldCount = myReader.FieldCount;
+                for (int k = 0; k < fieldCount; k++)
                 {
                    String sName = myReader.GetName(k);
                    newTable.Columns.Add(sName);
@@ -622,7 +622,7 @@ namespace WindowsFormsApplication2
               
             // Page 1 has nothing before it, so the handler does nothing there.
             if(int.Parse(page2.Text)>1){
-            string stringmssql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT "+comboBox3.SelectedItem.ToString();
+            string sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT "+comboBox3.SelectedItem.ToString();
             // Unlike next page, the counter is decremented before the query runs, so a failed
             // query still leaves it one lower.
             page2.Text = (int.Parse(page2.Text)-1).ToString();
@@ -631,20 +631,20 @@ namespace WindowsFormsApplication2
 			}else{			
             // The page is decremented before this offset is built. Going back from page 3 with
             // size 20, page2 becomes 2 and the offset is 20*(2-1) = 20.
-            stringmssql = "Select  eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT "+(int.Parse(comboBox3.SelectedItem.ToString())*(int.Parse(page2.Text)-1)).ToString()+","+comboBox3.SelectedItem.ToString();
+            sql = "Select  eventtime,ip,pdu,event from events ORDER BY eventtime LIMIT "+(int.Parse(comboBox3.SelectedItem.ToString())*(int.Parse(page2.Text)-1)).ToString()+","+comboBox3.SelectedItem.ToString();
             }
-			MySqlConnection conn1 = null;
+			MySqlConnection serverConnection = null;
 			try
             {	
-            string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
-            conn1 = new MySqlConnection(cs);
-            MySqlCommand cmd1 = conn1.CreateCommand();
-            conn1.Open();
+            string serverConnectionString = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
+            serverConnection = new MySqlConnection(serverConnectionString);
+            MySqlCommand serverCommand = serverConnection.CreateCommand();
+            serverConnection.Open();
 
-            MySqlDataAdapter adp = new MySqlDataAdapter(stringmssql,conn1);
-            DataTable dt = new DataTable("log");
-			adp.Fill(dt);
-			dataGridView5.DataSource = dt;
+            MySqlDataAdapter adp = new MySqlDataAdapter(sql,serverConnection);
+            DataTable logTable = new DataTable("log");
+			adp.Fill(logTable);
+			dataGridView5.DataSource = logTable;
 
 			dataGridView5.Columns[0].HeaderText  = "Time";
 			dataGridView5.Columns[1].HeaderText  = "IP";
@@ -657,50 +657,50 @@ namespace WindowsFormsApplication2
  	    }
         catch (Exception ex)
         {
-     	DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-        if (dr == DialogResult.Yes) 
+     	DialogResult result = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+        if (result == DialogResult.Yes) 
 		{
 		databassetting settingsForm = new databassetting();
 		settingsForm.TopLevel = true;
 		settingsForm.Show(); 
 		
 		}
-		if (dr == DialogResult.No) 
+		if (result == DialogResult.No) 
 		{
 		MessageBox.Show("Good bye");
 		this.Close();
 		}
         }
-        finally { if (conn1 != null) conn1.Close(); }
+        finally { if (serverConnection != null) serverConnection.Close(); }
 		}
 		}
 		else if(myReader[0].ToString() == "mssql")
 		{
 		if(int.Parse(page2.Text)>1){
-               string stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events ORDER BY [eventtime]";
+               string sql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events ORDER BY [eventtime]";
                page2.Text = (int.Parse(page2.Text)-1).ToString();
                if(page2.Text == "1"){
 			       }else
 			      {
 			         // Same skip-by-eventtime form as the next-page query, with size*(page-1) as the
 			         // skip count. Back from page 3 with size 20, this gives TOP 20.
-			         stringmssql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events  where [eventtime]NOT IN (Select TOP "+(int.Parse(comboBox3.SelectedItem.ToString())*(int.Parse(page2.Text)-1)).ToString()+" [eventtime] from events  ORDER BY [eventtime] ) ORDER BY [eventtime]";
+			         sql = "Select TOP "+ comboBox3.SelectedItem.ToString() +" eventtime,ip,pdu,event from events  where [eventtime]NOT IN (Select TOP "+(int.Parse(comboBox3.SelectedItem.ToString())*(int.Parse(page2.Text)-1)).ToString()+" [eventtime] from events  ORDER BY [eventtime] ) ORDER BY [eventtime]";
 			      }
-			SqlConnection conn1 = null;
+			SqlConnection serverConnection = null;
 			try
 			{		
-            string cs = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
+            string serverConnectionString = @"server="+ myReader[1].ToString() + ";uid="+myReader[3].ToString()+";pwd="+myReader[4].ToString()+";database="+myReader[2].ToString();
 			//连接
-            conn1 = new SqlConnection(cs);
+            serverConnection = new SqlConnection(serverConnectionString);
 
 
-			SqlCommand cmd1 = conn1.CreateCommand();
-            conn1.Open();
+			SqlCommand serverCommand = serverConnection.CreateCommand();
+            serverConnection.Open();
 
-            SqlDataAdapter adp = new SqlDataAdapter(stringmssql,conn1);
-            DataTable dt = new DataTable("log");
-			adp.Fill(dt);
-			dataGridView5.DataSource = dt;
+            SqlDataAdapter adp = new SqlDataAdapter(sql,serverConnection);
+            DataTable logTable = new DataTable("log");
+			adp.Fill(logTable);
+			dataGridView5.DataSource = logTable;
 
 			dataGridView5.Columns[0].HeaderText  = "Time";
 			dataGridView5.Columns[1].HeaderText  = "IP";
@@ -715,21 +715,21 @@ namespace WindowsFormsApplication2
  	    }
         catch (Exception ex)
         {
-     DialogResult dr = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-        if (dr == DialogResult.Yes) 
+     DialogResult result = MessageBox.Show(ex.ToString()+"Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+        if (result == DialogResult.Yes) 
 		{
 		databassetting settingsForm = new databassetting();
 		settingsForm.TopLevel = true;
 		settingsForm.Show(); 
 		
 		}
-		if (dr == DialogResult.No) 
+		if (result == DialogResult.No) 
 		{
 		MessageBox.Show("Good bye");
 		this.Close();
 		}
         }
-        finally { if (conn1 != null) conn1.Close(); }
+        finally { if (serverConnection != null) serverConnection.Close(); }
 		}
 		}
 		}
@@ -749,7 +749,7 @@ namespace WindowsFormsApplication2
       {
       MessageBox.Show(ex.Message);
       }
-      finally { OleDbConnection.Close(); }
+      finally { settingsConnection.Close(); }
            }
         }
 
