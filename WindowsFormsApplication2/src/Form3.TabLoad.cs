@@ -55,11 +55,11 @@ namespace WindowsFormsApplication2
                             command.CommandText = "SELECT * FROM databaseinfo  ";
                             OleDbDataReader reader = command.ExecuteReader();
                             DataTable table = new DataTable();
-                            int fCount = reader.FieldCount;
-                            for (int i = 0; i < fCount; i++)
+                            int fieldCount = reader.FieldCount;
+                            for (int i = 0; i < fieldCount; i++)
                             {
-                                string fName = reader.GetName(i);
-                                table.Columns.Add(fName);
+                                string columnName = reader.GetName(i);
+                                table.Columns.Add(columnName);
                             }
                             // Each databaseinfo row is handled in turn, and each one rebinds
                             // dataGridView4. With several rows, the last one read decides what
@@ -73,38 +73,38 @@ namespace WindowsFormsApplication2
                                     // nothing.
                                     if (reader[0].ToString() == "mysql")
                                     {
-                                        MySqlConnection myConnection = null;
+                                        MySqlConnection serverConnection = null;
                                         try
                                         {
                                             // The connection keys are filled from databaseinfo
                                             // columns 1, 3, 4 and 2, in that order.
-                                            String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                            myConnection = new MySqlConnection(connStr);
-                                            MySqlCommand myCommand = myConnection.CreateCommand();
-                                            myConnection.Open();
-                                            string selectStr = "";
+                                            String serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
+                                            serverConnection = new MySqlConnection(serverConnectionString);
+                                            MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                            serverConnection.Open();
+                                            string sql = "";
                                             // "All Device" drops both the filter and the ORDER BY,
                                             // so rows for every group come back in whatever order
                                             // the server returns them.
                                             if (groupname == "All Device")
                                             {
-                                                selectStr = "Select * from groupinfo";
+                                                sql = "Select * from groupinfo";
                                             }
                                             else
                                             {
-                                                selectStr = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime DESC";
+                                                sql = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime DESC";
                                             }
-                                            MySqlDataAdapter myda = new MySqlDataAdapter(selectStr, myConnection);
+                                            MySqlDataAdapter myda = new MySqlDataAdapter(sql, serverConnection);
                                             // This test must stay in step with the one that built
-                                            // selectStr, so the parameter exists only when the
+                                            // sql, so the parameter exists only when the
                                             // query contains @groupname.
                                             if (groupname != "All Device")
                                             {
                                                 myda.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
                                             }
-                                            DataTable data = new DataTable("log");
-                                            myda.Fill(data);
-                                            dataGridView4.DataSource = data;
+                                            DataTable logTable = new DataTable("log");
+                                            myda.Fill(logTable);
+                                            dataGridView4.DataSource = logTable;
                                             // The query uses "*", so these indexes follow the
                                             // column order of groupinfo. The table needs at least
                                             // three columns, or the Columns indexer throws.
@@ -145,8 +145,8 @@ namespace WindowsFormsApplication2
                                             // server land here. Yes opens the settings form and
                                             // the loop goes on to the next databaseinfo row. No
                                             // shows a farewell box and closes this form.
-                                            DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                            if (dr == DialogResult.Yes)
+                                            DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                            if (result == DialogResult.Yes)
                                             {
                                                 // The settings form is shown with Show, not
                                                 // ShowDialog, so this handler does not wait for new
@@ -157,7 +157,7 @@ namespace WindowsFormsApplication2
                                                 settingsForm.Show();
 
                                             }
-                                            if (dr == DialogResult.No)
+                                            if (result == DialogResult.No)
                                             {
 
                                                 MessageBox.Show("Good bye");
@@ -169,7 +169,7 @@ namespace WindowsFormsApplication2
                                         }
                                         finally
                                         {
-                                            if (myConnection != null) myConnection.Close();
+                                            if (serverConnection != null) serverConnection.Close();
                                         }
 
                                     }
@@ -178,32 +178,32 @@ namespace WindowsFormsApplication2
                                         // This follows the same flow as the MySQL branch, using
                                         // SqlClient. SqlConnection accepts uid and pwd as synonyms
                                         // for the user and password keys.
-                                        System.Data.SqlClient.SqlConnection myConnection = null;
+                                        System.Data.SqlClient.SqlConnection serverConnection = null;
                                         try
                                         {
-                                            String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                            myConnection = new System.Data.SqlClient.SqlConnection(connStr);
-                                            System.Data.SqlClient.SqlCommand myCommand = myConnection.CreateCommand();
-                                            myConnection.Open();
-                                            string selectStr = "";
+                                            String serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
+                                            serverConnection = new System.Data.SqlClient.SqlConnection(serverConnectionString);
+                                            System.Data.SqlClient.SqlCommand serverCommand = serverConnection.CreateCommand();
+                                            serverConnection.Open();
+                                            string sql = "";
                                             if (groupname == "All Device")
                                             {
-                                                selectStr = "Select * from groupinfo";
+                                                sql = "Select * from groupinfo";
                                             }
                                             else
                                             {
-                                                selectStr = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime DESC";
+                                                sql = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime DESC";
                                             }
-                                            System.Data.SqlClient.SqlDataAdapter myda = new System.Data.SqlClient.SqlDataAdapter(selectStr, myConnection);
+                                            System.Data.SqlClient.SqlDataAdapter myda = new System.Data.SqlClient.SqlDataAdapter(sql, serverConnection);
                                             if (groupname != "All Device")
                                             {
                                                 // SqlClient, like MySql.Data, binds this value by
                                                 // the name @groupname.
                                                 myda.SelectCommand.Parameters.AddWithValue("@groupname", groupname);
                                             }
-                                            DataTable data = new DataTable("log");
-                                            myda.Fill(data);
-                                            dataGridView4.DataSource = data;
+                                            DataTable logTable = new DataTable("log");
+                                            myda.Fill(logTable);
+                                            dataGridView4.DataSource = logTable;
                                             dataGridView4.Columns[0].HeaderText = "Group Name";
                                             dataGridView4.Columns[1].HeaderText = "Time";
                                             dataGridView4.Columns[2].HeaderText = "Current";
@@ -227,15 +227,15 @@ namespace WindowsFormsApplication2
                                         }
                                         catch (Exception ex)
                                         {
-                                            DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                            if (dr == DialogResult.Yes)
+                                            DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                            if (result == DialogResult.Yes)
                                             {
                                                 databassetting settingsForm = new databassetting();
                                                 settingsForm.TopLevel = true;
                                                 settingsForm.Show();
 
                                             }
-                                            if (dr == DialogResult.No)
+                                            if (result == DialogResult.No)
                                             {
 
                                                 MessageBox.Show("Good bye");
@@ -245,7 +245,7 @@ namespace WindowsFormsApplication2
                                         }
                                         finally
                                         {
-                                            if (myConnection != null) myConnection.Close();
+                                            if (serverConnection != null) serverConnection.Close();
                                         }
 
                                     }
@@ -255,35 +255,35 @@ namespace WindowsFormsApplication2
                                 {
                                     // A flag other than "1" reads the same groupinfo table from
                                     // the local file.
-                                    string selectStr = "";
-                                    string connStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                                    string sql = "";
+                                    string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                     if (groupname == "All Device")
                                     {
-                                        selectStr = "Select * from groupinfo";
+                                        sql = "Select * from groupinfo";
                                     }
                                     else
                                     {
                                         // Jet binds "?" placeholders by position. The name passed
                                         // to AddWithValue is ignored, and only the order of adding
                                         // counts.
-                                        selectStr = "Select * from groupinfo where groupname= ? ORDER BY grouptime DESC";
+                                        sql = "Select * from groupinfo where groupname= ? ORDER BY grouptime DESC";
                                     }
 
-                                    OleDbConnection objConn = new OleDbConnection(connStr);
-                                    OleDbCommand objCmd = new OleDbCommand(selectStr, objConn);
+                                    OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                    OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
                                     if (groupname != "All Device")
                                     {
-                                        objCmd.Parameters.AddWithValue("@groupname", groupname);
+                                        accessCommand.Parameters.AddWithValue("@groupname", groupname);
                                     }
-                                    objConn.Open();
-                                    objCmd.CommandType = CommandType.Text;
+                                    accessConnection.Open();
+                                    accessCommand.CommandType = CommandType.Text;
 
-                                    OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
-                                    DataTable data = new DataTable();
-                                    try { myda.Fill(data); } finally { objConn.Close(); }
+                                    OleDbDataAdapter myda = new OleDbDataAdapter(accessCommand);
+                                    DataTable logTable = new DataTable();
+                                    try { myda.Fill(logTable); } finally { accessConnection.Close(); }
                                     // The local branch uses the same headers and widths as the
                                     // server branches, so every source renders alike.
-                                    dataGridView4.DataSource = data;
+                                    dataGridView4.DataSource = logTable;
                                     dataGridView4.Columns[0].HeaderText = "Group Name";
                                     dataGridView4.Columns[1].HeaderText = "Time";
                                     dataGridView4.Columns[2].HeaderText = "Current";
@@ -348,11 +348,11 @@ namespace WindowsFormsApplication2
                             command.CommandText = "SELECT * FROM databaseinfo ";
                             OleDbDataReader reader = command.ExecuteReader();
                             DataTable table = new DataTable();
-                            int fCount = reader.FieldCount;
-                            for (int i = 0; i < fCount; i++)
+                            int fieldCount = reader.FieldCount;
+                            for (int i = 0; i < fieldCount; i++)
                             {
-                                string fName = reader.GetName(i);
-                                table.Columns.Add(fName);
+                                string columnName = reader.GetName(i);
+                                table.Columns.Add(columnName);
                             }
                             while (reader.Read())
                             {
@@ -362,29 +362,29 @@ namespace WindowsFormsApplication2
                                 {
                                     if (reader[0].ToString() == "mysql")
                                     {
-                                        MySqlConnection myConnection = null;
+                                        MySqlConnection serverConnection = null;
                                         try
                                         {
 
 
-                                            String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                            myConnection = new MySqlConnection(connStr);
-                                            MySqlCommand myCommand = myConnection.CreateCommand();
-                                            myConnection.Open();
+                                            String serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
+                                            serverConnection = new MySqlConnection(serverConnectionString);
+                                            MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                            serverConnection.Open();
              
                                                 // An explicit column list fixes the order that the
                                                 // header indexes rely on: date, current, voltage,
                                                 // frequency, PF, temperature and humidity. The
                                                 // newest rows come first.
-                                                String selectStr =  "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip ORDER BY pdudate DESC";
+                                                String sql =  "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip ORDER BY pdudate DESC";
                                              
-                                            MySqlDataAdapter myda = new MySqlDataAdapter(selectStr, myConnection);
+                                            MySqlDataAdapter myda = new MySqlDataAdapter(sql, serverConnection);
                                             // deviceid must hold the value stored in the ip column
                                             // for the filter to match.
                                             myda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
-                                            DataTable data = new DataTable("log");
-                                            myda.Fill(data);
-                                            dataGridView4.DataSource = data;
+                                            DataTable logTable = new DataTable("log");
+                                            myda.Fill(logTable);
+                                            dataGridView4.DataSource = logTable;
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
                                             dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -433,15 +433,15 @@ namespace WindowsFormsApplication2
                                             // As in the group view, Yes opens the settings form
                                             // and No closes this form, and neither choice ends the
                                             // reader loop.
-                                            DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                            if (dr == DialogResult.Yes)
+                                            DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                            if (result == DialogResult.Yes)
                                             {
                                                 databassetting settingsForm = new databassetting();
                                                 settingsForm.TopLevel = true;
                                                 settingsForm.Show();
 
                                             }
-                                            if (dr == DialogResult.No)
+                                            if (result == DialogResult.No)
                                             {
 
                                                 MessageBox.Show("Good bye");
@@ -451,7 +451,7 @@ namespace WindowsFormsApplication2
                                         }
                                         finally
                                         {
-                                            if (myConnection != null) myConnection.Close();
+                                            if (serverConnection != null) serverConnection.Close();
                                         }
 
                                     }
@@ -459,22 +459,22 @@ namespace WindowsFormsApplication2
                                     {
                                         // This is the same device query through SqlClient, with
                                         // @ip bound by name.
-                                        System.Data.SqlClient.SqlConnection myConnection = null;
+                                        System.Data.SqlClient.SqlConnection serverConnection = null;
                                         try
                                         {
-                                            String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                            myConnection = new System.Data.SqlClient.SqlConnection(connStr);
-                                            System.Data.SqlClient.SqlCommand myCommand = myConnection.CreateCommand();
-                                            myConnection.Open();
+                                            String serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
+                                            serverConnection = new System.Data.SqlClient.SqlConnection(serverConnectionString);
+                                            System.Data.SqlClient.SqlCommand serverCommand = serverConnection.CreateCommand();
+                                            serverConnection.Open();
                                                 // The column order must match the MySQL branch,
                                                 // because the header indexes below are shared.
-                                                String selectStr = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip ORDER BY pdudate DESC";
+                                                String sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip ORDER BY pdudate DESC";
                                            
-                                            System.Data.SqlClient.SqlDataAdapter myda = new System.Data.SqlClient.SqlDataAdapter(selectStr, myConnection);
+                                            System.Data.SqlClient.SqlDataAdapter myda = new System.Data.SqlClient.SqlDataAdapter(sql, serverConnection);
                                             myda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
-                                            DataTable data = new DataTable("log");
-                                            myda.Fill(data);
-                                            dataGridView4.DataSource = data;
+                                            DataTable logTable = new DataTable("log");
+                                            myda.Fill(logTable);
+                                            dataGridView4.DataSource = logTable;
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
                                             dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -516,15 +516,15 @@ namespace WindowsFormsApplication2
                                         {
                                             // The failure handling is the same as in the MySQL
                                             // branch above.
-                                            DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                            if (dr == DialogResult.Yes)
+                                            DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                            if (result == DialogResult.Yes)
                                             {
                                                 databassetting settingsForm = new databassetting();
                                                 settingsForm.TopLevel = true;
                                                 settingsForm.Show();
 
                                             }
-                                            if (dr == DialogResult.No)
+                                            if (result == DialogResult.No)
                                             {
 
                                                 MessageBox.Show("Good bye");
@@ -534,7 +534,7 @@ namespace WindowsFormsApplication2
                                         }
                                         finally
                                         {
-                                            if (myConnection != null) myConnection.Close();
+                                            if (serverConnection != null) serverConnection.Close();
                                         }
 
                                     }
@@ -545,25 +545,25 @@ namespace WindowsFormsApplication2
                                 {
 
                                     // A flag other than "1" reads pduinfo from the local file.
-                                    string connStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                                    string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                         // The single "?" is bound by position to the first
                                         // parameter added, which is deviceid.
-                                        String selectStr = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? ORDER BY pdudate DESC";
+                                        String sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? ORDER BY pdudate DESC";
                                   
-                                    OleDbConnection objConn = new OleDbConnection(connStr);
-                                    OleDbCommand objCmd = new OleDbCommand(selectStr, objConn);
-                                    objCmd.Parameters.AddWithValue("@ip", deviceid);
+                                    OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                    OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
+                                    accessCommand.Parameters.AddWithValue("@ip", deviceid);
                                     // The connection is opened before Fill, and an adapter leaves
                                     // an already open connection open.
-                                    objConn.Open();
-                                    objCmd.CommandType = CommandType.Text;
+                                    accessConnection.Open();
+                                    accessCommand.CommandType = CommandType.Text;
 
-                                    OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
-                                    DataTable data = new DataTable();
-                                    try { myda.Fill(data); } finally { objConn.Close(); }
+                                    OleDbDataAdapter myda = new OleDbDataAdapter(accessCommand);
+                                    DataTable logTable = new DataTable();
+                                    try { myda.Fill(logTable); } finally { accessConnection.Close(); }
                                     // The headers and widths match the server branches, so the
                                     // view looks the same whichever source is used.
-                                    dataGridView4.DataSource = data;
+                                    dataGridView4.DataSource = logTable;
                                     dataGridView4.Columns[0].HeaderText = "Date";
                                     dataGridView4.Columns[1].HeaderText = "Current";
                                     dataGridView4.Columns[2].HeaderText = "Voltage";
@@ -641,11 +641,11 @@ namespace WindowsFormsApplication2
                             command.CommandText = "SELECT * FROM databaseinfo ";
                             OleDbDataReader reader = command.ExecuteReader();
                             DataTable table = new DataTable();
-                            int fCount = reader.FieldCount;
-                            for (int i = 0; i < fCount; i++)
+                            int fieldCount = reader.FieldCount;
+                            for (int i = 0; i < fieldCount; i++)
                             {
-                                string fName = reader.GetName(i);
-                                table.Columns.Add(fName);
+                                string columnName = reader.GetName(i);
+                                table.Columns.Add(columnName);
                             }
                             while (reader.Read())
                             {
@@ -655,13 +655,13 @@ namespace WindowsFormsApplication2
                                 {
                                     if (reader[0].ToString() == "mysql")
                                     {
-                                        MySqlConnection myConnection = null;
+                                        MySqlConnection serverConnection = null;
                                         try
                                         {
-                                            String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                            myConnection = new MySqlConnection(connStr);
-                                            MySqlCommand myCommand = myConnection.CreateCommand();
-                                            myConnection.Open();
+                                            String serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
+                                            serverConnection = new MySqlConnection(serverConnectionString);
+                                            MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                            serverConnection.Open();
                                             // The result of pduadd for this OID and deviceid picks
                                             // the layout. Any value other than "N/A" reads the
                                             // seven power columns; "N/A" reads only name, time and
@@ -670,17 +670,17 @@ namespace WindowsFormsApplication2
                                             {
                                                 // The column order name, time, kW, kWh, V, A, PF
                                                 // matches header indexes 0 to 6.
-                                                String selectStr = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
+                                                String sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
 
-                                                MySqlDataAdapter myda = new MySqlDataAdapter(selectStr, myConnection);
+                                                MySqlDataAdapter myda = new MySqlDataAdapter(sql, serverConnection);
                                                 myda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                                 // Both filters must match. A device with no row for
                                                 // lv3name gives an empty grid that still has its
                                                 // headers.
                                                 myda.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
-                                                DataTable data = new DataTable("log");
-                                                myda.Fill(data);
-                                                dataGridView4.DataSource = data;
+                                                DataTable logTable = new DataTable("log");
+                                                myda.Fill(logTable);
+                                                dataGridView4.DataSource = logTable;
                                                 
                                                 dataGridView4.Columns[0].HeaderText = "Name";
                                                 dataGridView4.Columns[1].HeaderText = "Time";
@@ -727,14 +727,14 @@ namespace WindowsFormsApplication2
                                                 // curent is the column name as queried. The
                                                 // three-column layout reuses the group view's widths
                                                 // of 293 + 293 + 294 = 880.
-                                                String selectStr = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
+                                                String sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
 
-                                                MySqlDataAdapter myda = new MySqlDataAdapter(selectStr, myConnection);
+                                                MySqlDataAdapter myda = new MySqlDataAdapter(sql, serverConnection);
                                                 myda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                                 myda.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
-                                                DataTable data = new DataTable("log");
-                                                myda.Fill(data);
-                                                dataGridView4.DataSource = data;
+                                                DataTable logTable = new DataTable("log");
+                                                myda.Fill(logTable);
+                                                dataGridView4.DataSource = logTable;
                                              
                                                 dataGridView4.Columns[0].HeaderText = "Name";
                                                 dataGridView4.Columns[1].HeaderText = "Time";
@@ -766,15 +766,15 @@ namespace WindowsFormsApplication2
                                         {
                                             // Yes opens the settings form without waiting, and No
                                             // closes this form. Either way the loop continues.
-                                            DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                            if (dr == DialogResult.Yes)
+                                            DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                            if (result == DialogResult.Yes)
                                             {
                                                 databassetting settingsForm = new databassetting();
                                                 settingsForm.TopLevel = true;
                                                 settingsForm.Show();
 
                                             }
-                                            if (dr == DialogResult.No)
+                                            if (result == DialogResult.No)
                                             {
 
                                                 MessageBox.Show("Good bye");
@@ -784,19 +784,19 @@ namespace WindowsFormsApplication2
                                         }
                                         finally
                                         {
-                                            if (myConnection != null) myConnection.Close();
+                                            if (serverConnection != null) serverConnection.Close();
                                         }
 
                                     }
                                     else if (reader[0].ToString() == "mssql")
                                     {
-                                        System.Data.SqlClient.SqlConnection myConnection = null;
+                                        System.Data.SqlClient.SqlConnection serverConnection = null;
                                         try
                                         {
-                                            String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                            myConnection = new System.Data.SqlClient.SqlConnection(connStr);
-                                            System.Data.SqlClient.SqlCommand myCommand = myConnection.CreateCommand();
-                                            myConnection.Open();
+                                            String serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
+                                            serverConnection = new System.Data.SqlClient.SqlConnection(serverConnectionString);
+                                            System.Data.SqlClient.SqlCommand serverCommand = serverConnection.CreateCommand();
+                                            serverConnection.Open();
                                             // The same pduadd test as in the MySQL branch chooses
                                             // between the seven-column and three-column queries.
                                             if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1", deviceid) != "N/A")
@@ -804,14 +804,14 @@ namespace WindowsFormsApplication2
 
                                                 // Named parameters mean the two AddWithValue calls
                                                 // below can come in either order.
-                                                String selectStr = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
+                                                String sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
 
-                                                System.Data.SqlClient.SqlDataAdapter myda = new System.Data.SqlClient.SqlDataAdapter(selectStr, myConnection);
+                                                System.Data.SqlClient.SqlDataAdapter myda = new System.Data.SqlClient.SqlDataAdapter(sql, serverConnection);
                                                 myda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                                 myda.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
-                                                DataTable data = new DataTable("log");
-                                                myda.Fill(data);
-                                                dataGridView4.DataSource = data;
+                                                DataTable logTable = new DataTable("log");
+                                                myda.Fill(logTable);
+                                                dataGridView4.DataSource = logTable;
                                            
                                                 dataGridView4.Columns[0].HeaderText = "Name";
                                                 dataGridView4.Columns[1].HeaderText = "Time";
@@ -855,14 +855,14 @@ namespace WindowsFormsApplication2
 
                                                 // The three-column query is used whenever pduadd
                                                 // returns "N/A".
-                                                String selectStr = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
+                                                String sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
 
-                                                System.Data.SqlClient.SqlDataAdapter myda = new System.Data.SqlClient.SqlDataAdapter(selectStr, myConnection);
+                                                System.Data.SqlClient.SqlDataAdapter myda = new System.Data.SqlClient.SqlDataAdapter(sql, serverConnection);
                                                 myda.SelectCommand.Parameters.AddWithValue("@ip", deviceid);
                                                 myda.SelectCommand.Parameters.AddWithValue("@pduname", lv3name);
-                                                DataTable data = new DataTable("log");
-                                                myda.Fill(data);
-                                                dataGridView4.DataSource = data;
+                                                DataTable logTable = new DataTable("log");
+                                                myda.Fill(logTable);
+                                                dataGridView4.DataSource = logTable;
                                               
                                                 dataGridView4.Columns[0].HeaderText = "Name";
                                                 dataGridView4.Columns[1].HeaderText = "Time";
@@ -891,15 +891,15 @@ namespace WindowsFormsApplication2
                                         {
                                             // The failure handling is the same as in the MySQL
                                             // branch above.
-                                            DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                            if (dr == DialogResult.Yes)
+                                            DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                            if (result == DialogResult.Yes)
                                             {
                                                 databassetting settingsForm = new databassetting();
                                                 settingsForm.TopLevel = true;
                                                 settingsForm.Show();
 
                                             }
-                                            if (dr == DialogResult.No)
+                                            if (result == DialogResult.No)
                                             {
 
                                                 MessageBox.Show("Good bye");
@@ -909,7 +909,7 @@ namespace WindowsFormsApplication2
                                         }
                                         finally
                                         {
-                                            if (myConnection != null) myConnection.Close();
+                                            if (serverConnection != null) serverConnection.Close();
                                         }
 
                                     }
@@ -920,25 +920,25 @@ namespace WindowsFormsApplication2
 
                                     // A flag other than "1" reads pduinfo2 from the local file,
                                     // and the same pduadd test picks the layout.
-                                    string connStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                                    string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                                     if (pduadd(".1.3.6.1.4.1.17420.2.2.9.1",deviceid) != "N/A")
                                     {
                                             // The two placeholders are bound in the order added,
                                             // deviceid first and then lv3name. Swapping the
                                             // AddWithValue lines would swap the values.
-                                            String selectStr = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ? AND pduname= ? ORDER BY pdutime DESC";
+                                            String sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ? AND pduname= ? ORDER BY pdutime DESC";
 
-                                        OleDbConnection objConn = new OleDbConnection(connStr);
-                                        OleDbCommand objCmd = new OleDbCommand(selectStr, objConn);
-                                        objCmd.Parameters.AddWithValue("@ip", deviceid);
-                                        objCmd.Parameters.AddWithValue("@pduname", lv3name);
-                                        objConn.Open();
-                                        objCmd.CommandType = CommandType.Text;
+                                        OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                        OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
+                                        accessCommand.Parameters.AddWithValue("@ip", deviceid);
+                                        accessCommand.Parameters.AddWithValue("@pduname", lv3name);
+                                        accessConnection.Open();
+                                        accessCommand.CommandType = CommandType.Text;
 
-                                        OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
-                                        DataTable data = new DataTable();
-                                        try { myda.Fill(data); } finally { objConn.Close(); }
-                                        dataGridView4.DataSource = data;
+                                        OleDbDataAdapter myda = new OleDbDataAdapter(accessCommand);
+                                        DataTable logTable = new DataTable();
+                                        try { myda.Fill(logTable); } finally { accessConnection.Close(); }
+                                        dataGridView4.DataSource = logTable;
                                         dataGridView4.Columns[0].HeaderText = "Name";
                                         dataGridView4.Columns[1].HeaderText = "Time";
                                         dataGridView4.Columns[2].HeaderText = "Kw";
@@ -980,19 +980,19 @@ namespace WindowsFormsApplication2
                                     {
                                         // The positional binding is the same: ip first, then
                                         // pduname.
-                                        String selectStr = "Select pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? ORDER BY pdutime DESC";
+                                        String sql = "Select pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? ORDER BY pdutime DESC";
 
-                                        OleDbConnection objConn = new OleDbConnection(connStr);
-                                        OleDbCommand objCmd = new OleDbCommand(selectStr, objConn);
-                                        objCmd.Parameters.AddWithValue("@ip", deviceid);
-                                        objCmd.Parameters.AddWithValue("@pduname", lv3name);
-                                        objConn.Open();
-                                        objCmd.CommandType = CommandType.Text;
+                                        OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                        OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
+                                        accessCommand.Parameters.AddWithValue("@ip", deviceid);
+                                        accessCommand.Parameters.AddWithValue("@pduname", lv3name);
+                                        accessConnection.Open();
+                                        accessCommand.CommandType = CommandType.Text;
 
-                                        OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
-                                        DataTable data = new DataTable();
-                                        try { myda.Fill(data); } finally { objConn.Close(); }
-                                        dataGridView4.DataSource = data;
+                                        OleDbDataAdapter myda = new OleDbDataAdapter(accessCommand);
+                                        DataTable logTable = new DataTable();
+                                        try { myda.Fill(logTable); } finally { accessConnection.Close(); }
+                                        dataGridView4.DataSource = logTable;
                                         dataGridView4.Columns[0].HeaderText = "Name";
                                         dataGridView4.Columns[1].HeaderText = "Time";
                                         dataGridView4.Columns[2].HeaderText = "Current";
@@ -1044,7 +1044,7 @@ namespace WindowsFormsApplication2
             // level and selection are.
             if (tabControl1.SelectedIndex.ToString() == "3")
             {
-                string selectStr = "";
+                string sql = "";
 
                 OleDbConnection conn = new OleDbConnection();
                 conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
@@ -1059,11 +1059,11 @@ namespace WindowsFormsApplication2
                     command.CommandText = "Select * from databaseinfo ";
                     OleDbDataReader reader = command.ExecuteReader();
                     DataTable table = new DataTable();
-                    int fCount = reader.FieldCount;
-                    for (int i = 0; i < fCount; i++)
+                    int fieldCount = reader.FieldCount;
+                    for (int i = 0; i < fieldCount; i++)
                     {
-                        string fName = reader.GetName(i);
-                        table.Columns.Add(fName);
+                        string columnName = reader.GetName(i);
+                        table.Columns.Add(columnName);
                     }
                     while (reader.Read())
                     {
@@ -1073,22 +1073,22 @@ namespace WindowsFormsApplication2
                         {
                             if (reader[0].ToString() == "mysql")
                             {
-                                MySqlConnection myConnection = null;
+                                MySqlConnection serverConnection = null;
                                 try
                                 {
                                     // There is no filter, so the whole events table is loaded on
                                     // every switch to this tab. The newest events come first.
-                                    selectStr = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
+                                    sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
 
 
-                                    String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                    myConnection = new MySqlConnection(connStr);
-                                    MySqlCommand myCommand = myConnection.CreateCommand();
-                                    myConnection.Open();
-                                    MySqlDataAdapter myda = new MySqlDataAdapter(selectStr, myConnection);
-                                    DataTable data = new DataTable("log");
-                                    myda.Fill(data);
-                                    dataGridView5.DataSource = data;
+                                    String serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
+                                    serverConnection = new MySqlConnection(serverConnectionString);
+                                    MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                    serverConnection.Open();
+                                    MySqlDataAdapter myda = new MySqlDataAdapter(sql, serverConnection);
+                                    DataTable logTable = new DataTable("log");
+                                    myda.Fill(logTable);
+                                    dataGridView5.DataSource = logTable;
                                     dataGridView5.Columns[0].HeaderText = "Time";
                                     dataGridView5.Columns[1].HeaderText = "IP";
                                     dataGridView5.Columns[2].HeaderText = "PDU";
@@ -1121,15 +1121,15 @@ namespace WindowsFormsApplication2
                                 {
                                     // Yes opens the settings form without waiting, and No closes
                                     // this form. Both are handled inside the reader loop.
-                                    DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                    if (dr == DialogResult.Yes)
+                                    DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                    if (result == DialogResult.Yes)
                                     {
                                         databassetting settingsForm = new databassetting();
                                         settingsForm.TopLevel = true;
                                         settingsForm.Show();
 
                                     }
-                                    if (dr == DialogResult.No)
+                                    if (result == DialogResult.No)
                                     {
 
                                         MessageBox.Show("Good bye");
@@ -1139,30 +1139,30 @@ namespace WindowsFormsApplication2
                                 }
                                 finally
                                 {
-                                    if (myConnection != null) myConnection.Close();
+                                    if (serverConnection != null) serverConnection.Close();
                                 }
 
                             }
                             else if (reader[0].ToString() == "mssql")
                             {
-                                System.Data.SqlClient.SqlConnection myConnection = null;
+                                System.Data.SqlClient.SqlConnection serverConnection = null;
                                 try
                                 {
                                     // This is the same query text as the MySQL branch, so the
                                     // column order, and the header indexes that depend on it,
                                     // match across sources.
-                                    selectStr = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
+                                    sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
 
 
-                                    String connStr = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
-                                    myConnection = new System.Data.SqlClient.SqlConnection(connStr);
-                                    System.Data.SqlClient.SqlCommand myCommand = myConnection.CreateCommand();
+                                    String serverConnectionString = "server=" + reader[1].ToString() + ";uid=" + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
+                                    serverConnection = new System.Data.SqlClient.SqlConnection(serverConnectionString);
+                                    System.Data.SqlClient.SqlCommand serverCommand = serverConnection.CreateCommand();
 
-                                    myConnection.Open();
-                                    System.Data.SqlClient.SqlDataAdapter myda = new System.Data.SqlClient.SqlDataAdapter(selectStr, myConnection);
-                                    DataTable data = new DataTable("log");
-                                    myda.Fill(data);
-                                    dataGridView5.DataSource = data;
+                                    serverConnection.Open();
+                                    System.Data.SqlClient.SqlDataAdapter myda = new System.Data.SqlClient.SqlDataAdapter(sql, serverConnection);
+                                    DataTable logTable = new DataTable("log");
+                                    myda.Fill(logTable);
+                                    dataGridView5.DataSource = logTable;
                                     dataGridView5.Columns[0].HeaderText = "Time";
                                     dataGridView5.Columns[1].HeaderText = "IP";
                                     dataGridView5.Columns[2].HeaderText = "PDU";
@@ -1191,15 +1191,15 @@ namespace WindowsFormsApplication2
                                 {
                                     // The failure handling is the same as in the MySQL branch
                                     // above.
-                                    DialogResult dr = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                    if (dr == DialogResult.Yes)
+                                    DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                    if (result == DialogResult.Yes)
                                     {
                                         databassetting settingsForm = new databassetting();
                                         settingsForm.TopLevel = true;
                                         settingsForm.Show();
 
                                     }
-                                    if (dr == DialogResult.No)
+                                    if (result == DialogResult.No)
                                     {
 
                                         MessageBox.Show("Good bye");
@@ -1209,7 +1209,7 @@ namespace WindowsFormsApplication2
                                 }
                                 finally
                                 {
-                                    if (myConnection != null) myConnection.Close();
+                                    if (serverConnection != null) serverConnection.Close();
                                 }
 
                             }
@@ -1217,21 +1217,21 @@ namespace WindowsFormsApplication2
                         }
                         else
                         {
-                            string connStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
+                            string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
                             // The local fallback reads the same events table, with no parameters
                             // to bind.
-                            selectStr = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
+                            sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
 
-                            OleDbConnection objConn = new OleDbConnection(connStr);
-                            OleDbCommand objCmd = new OleDbCommand(selectStr, objConn);
-                            objConn.Open();
-                            objCmd.CommandType = CommandType.Text;
+                            OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                            OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
+                            accessConnection.Open();
+                            accessCommand.CommandType = CommandType.Text;
 
 
-                            OleDbDataAdapter myda = new OleDbDataAdapter(objCmd);
-                            DataTable data = new DataTable();
-                            try { myda.Fill(data); } finally { objConn.Close(); }
-                            dataGridView5.DataSource = data;
+                            OleDbDataAdapter myda = new OleDbDataAdapter(accessCommand);
+                            DataTable logTable = new DataTable();
+                            try { myda.Fill(logTable); } finally { accessConnection.Close(); }
+                            dataGridView5.DataSource = logTable;
                             dataGridView5.Columns[0].HeaderText = "Time";
                             dataGridView5.Columns[1].HeaderText = "IP";
                             dataGridView5.Columns[2].HeaderText = "PDU";
