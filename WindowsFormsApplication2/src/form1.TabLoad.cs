@@ -1,4 +1,3 @@
-#region Using directives
 
 using SnmpSharpNet;
 using System;
@@ -16,7 +15,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 using System.Management;
 
 
-#endregion
 
 namespace WindowsFormsApplication2
 {
@@ -55,67 +53,67 @@ namespace WindowsFormsApplication2
                         // even when the query below fails.
                         label32.Text = "Hotname:         " + groupname;
 
-                        OleDbConnection conn3 = new OleDbConnection();
-                        conn3.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
+                        OleDbConnection conn = new OleDbConnection();
+                        conn.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
                         // The Open call sits in the try, so a failure to open the Access file is
                         // shown by the catch below.
 
                         try
                         {
-                            conn3.Open();
-                            OleDbCommand cmd3 = new OleDbCommand();
-                            cmd3.CommandType = CommandType.Text;
-                            cmd3.Connection = conn3;
+                            conn.Open();
+                            OleDbCommand command = new OleDbCommand();
+                            command.CommandType = CommandType.Text;
+                            command.Connection = conn;
 
                             // Each row of databaseinfo describes one data source. The fields are
                             // read by position below: [0] server type, [1] server, [2] database,
                             // [3] user id, [4] password, [5] remote flag. Reordering the table's
                             // columns changes their meaning here.
-                            cmd3.CommandText = "SELECT * FROM databaseinfo  ";
+                            command.CommandText = "SELECT * FROM databaseinfo  ";
 
-                            OleDbDataReader objDataReader3 = cmd3.ExecuteReader();
-                            DataTable objDataTable3 = new DataTable();
+                            OleDbDataReader reader = command.ExecuteReader();
+                            DataTable table = new DataTable();
 
-                            int x = objDataReader3.FieldCount;
+                            int fieldCount = reader.FieldCount;
                             int i = 0;
-                            for (i = 0; i < x; i++)
+                            for (i = 0; i < fieldCount; i++)
                             {
-                                string name = objDataReader3.GetName(i);
-                                objDataTable3.Columns.Add(name);
+                                string columnName = reader.GetName(i);
+                                table.Columns.Add(columnName);
                             }
                            
                             // Every row of databaseinfo is handled in turn, and each one refills
                             // dataGridView4. With several rows, the grid ends up showing the
                             // result of the last row processed. With no rows, nothing is loaded
                             // and the grid keeps its previous contents.
-                            while (objDataReader3.Read())
+                            while (reader.Read())
                             {
                                 // A [5] value of "1" means this row's remote server is used. Any
                                 // other value falls back to the local Access file, so a table
                                 // whose rows are all non-"1" reads only from Access.
-                                if (objDataReader3[5].ToString() == "1")
+                                if (reader[5].ToString() == "1")
                                 { 
                                 // The type is compared with ==, which is exact and case-sensitive.
                                 // Only "mysql" and "mssql" are recognised. A "1" row with any
                                 // other type text loads nothing and raises no message.
-                                if (objDataReader3[0].ToString() == "mysql")
+                                if (reader[0].ToString() == "mysql")
                                 {
-                                    MySqlConnection sqlcon = null;
+                                    MySqlConnection serverConnection = null;
                                     try
                                     {
                                         // The stored values are concatenated verbatim into
                                         // key=value pairs. Whatever text is in the row becomes
                                         // part of the connection string as-is.
-                                        string connectionstring2 = "server=" + objDataReader3[1].ToString() + ";uid="
-                                        + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
-                                        + objDataReader3[2].ToString();
+                                        string serverConnectionString = "server=" + reader[1].ToString() + ";uid="
+                                        + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="
+                                        + reader[2].ToString();
 
-                                        sqlcon = new MySqlConnection(connectionstring2);
-                                        MySqlCommand sqlcmd = sqlcon.CreateCommand();
+                                        serverConnection = new MySqlConnection(serverConnectionString);
+                                        MySqlCommand serverCommand = serverConnection.CreateCommand();
 
-                                        sqlcon.Open();
+                                        serverConnection.Open();
 
-                                        string query = "";
+                                        string sql = "";
                                         // "All Device" is a sentinel group name, not a real group.
                                         // It returns every groupinfo row with no filter and no
                                         // ORDER BY, so row order is whatever the server returns.
@@ -123,33 +121,33 @@ namespace WindowsFormsApplication2
                                         // first.
                                         if (groupname == "All Device")
                                         {
-                                            query = "Select * from groupinfo";
+                                            sql = "Select * from groupinfo";
                                         }
                                         else
                                         {
 
                                             // The group name is passed as a named parameter value
                                             // and is never spliced into the SQL text.
-                                            query = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime DESC";
+                                            sql = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime DESC";
                                         }
 
-                                        MySqlDataAdapter da = new MySqlDataAdapter(query, sqlcon);
+                                        MySqlDataAdapter da = new MySqlDataAdapter(sql, serverConnection);
                                         // For "All Device" the query has no @groupname, so this
                                         // parameter is bound but never referenced. Parameters here
                                         // are matched by name, so the unused one does not shift
                                         // any other value.
                                         da.SelectCommand.Parameters.AddWithValue("@groupname", groupname ?? "");
-                                        DataTable dt2 = new DataTable("log");
+                                        DataTable logTable = new DataTable("log");
                                         // Fill loads every matching row in one call, so the whole
-                                        // history of the group is held in dt2 and bound at once.
-                                        da.Fill(dt2);
+                                        // history of the group is held in logTable and bound at once.
+                                        da.Fill(logTable);
                                         // The column indexes below refer to columns the grid
-                                        // generates from dt2 once DataSource is assigned. Headers
+                                        // generates from logTable once DataSource is assigned. Headers
                                         // and widths must therefore come after this line. Because
                                         // the query is "Select *", the indexes follow the column
                                         // order of the groupinfo table itself. The code expects at
                                         // least three columns, with name, time and current first.
-                                        dataGridView4.DataSource = dt2;
+                                        dataGridView4.DataSource = logTable;
 
 
                                         // English headers are always set first. A culture not
@@ -228,51 +226,51 @@ namespace WindowsFormsApplication2
                                         }
 
                                     }
-                                    finally { if (sqlcon != null) sqlcon.Close(); }
+                                    finally { if (serverConnection != null) serverConnection.Close(); }
                                 }
 
-                                else if (objDataReader3[0].ToString() == "mssql")
+                                else if (reader[0].ToString() == "mssql")
                                 {
-                                    SqlConnection sqlcon = null;
+                                    SqlConnection serverConnection = null;
                                     try
                                     {
                                         // This uses the same field positions as the MySQL branch.
                                         // SqlConnection accepts the server, uid, pwd and database
                                         // keywords, so the same string shape serves both
                                         // providers.
-                                        string connectionstring2 = "server=" + objDataReader3[1].ToString() + ";uid="
-                                        + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
-                                        + objDataReader3[2].ToString();
+                                        string serverConnectionString = "server=" + reader[1].ToString() + ";uid="
+                                        + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="
+                                        + reader[2].ToString();
 
-                                        sqlcon = new SqlConnection(connectionstring2);
-                                        SqlCommand sqlcmd = sqlcon.CreateCommand();
+                                        serverConnection = new SqlConnection(serverConnectionString);
+                                        SqlCommand serverCommand = serverConnection.CreateCommand();
 
-                                        sqlcon.Open();
+                                        serverConnection.Open();
 
-                                        string query = "";
+                                        string sql = "";
                                         // Same sentinel rule as the MySQL branch: "All Device"
                                         // loads every group unordered, and any other name loads
                                         // one group newest first.
                                         if (groupname == "All Device")
                                         {
-                                            query = "Select * from groupinfo";
+                                            sql = "Select * from groupinfo";
                                         }
                                         else
                                         {
 
-                                            query = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime DESC";
+                                            sql = "Select * from groupinfo where groupname= @groupname ORDER BY grouptime DESC";
                                         }
 
-                                        SqlDataAdapter da = new SqlDataAdapter(query, sqlcon);
+                                        SqlDataAdapter da = new SqlDataAdapter(sql, serverConnection);
                                         // SqlClient matches parameters by name, so the @groupname
                                         // value added for the "All Device" query, which has no
                                         // placeholder, stays unused.
                                         da.SelectCommand.Parameters.AddWithValue("@groupname", groupname ?? "");
-                                        DataTable dt2 = new DataTable("log");
-                                        da.Fill(dt2);
+                                        DataTable logTable = new DataTable("log");
+                                        da.Fill(logTable);
                                         // The header and width indexes below depend on the column
                                         // order of groupinfo, as in the MySQL branch.
-                                        dataGridView4.DataSource = dt2;
+                                        dataGridView4.DataSource = logTable;
 
 
                                         dataGridView4.Columns[0].HeaderText = "Group Name";
@@ -333,7 +331,7 @@ namespace WindowsFormsApplication2
                                         }
 
                                     }
-                                    finally { if (sqlcon != null) sqlcon.Close(); }
+                                    finally { if (serverConnection != null) serverConnection.Close(); }
                                 }
 
                             } 
@@ -341,44 +339,44 @@ namespace WindowsFormsApplication2
                                     {//連資料庫
                                        
                                         // Local Access fallback. This connection is separate from
-                                        // conn3 and opens the same file while objDataReader3 is
+                                        // conn and opens the same file while reader is
                                         // still reading databaseinfo from it.
-                                        string query = "";
-                                        string connectionstring2 = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
+                                        string sql = "";
+                                        string connectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
                                         if (groupname == "All Device")
                                         {
-                                            query = "Select * from groupinfo";
+                                            sql = "Select * from groupinfo";
                                         }
                                         else
                                         {
 
                                             // OleDb uses positional '?' markers. The name given to
                                             // the parameter below has no effect on binding.
-                                            query = "Select * from groupinfo where groupname= ? ORDER BY grouptime DESC";
+                                            sql = "Select * from groupinfo where groupname= ? ORDER BY grouptime DESC";
 
                                         }
 
-                                        OleDbConnection sqlCon = new OleDbConnection(connectionstring2);
-                                        OleDbCommand sqlCmd = new
-                                        OleDbCommand(query, sqlCon);
+                                        OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                        OleDbCommand accessCommand = new
+                                        OleDbCommand(sql, accessConnection);
                                         // OleDb binds parameters by position, not by name. The
                                         // value is added only when the query holds its '?' marker,
                                         // so the "All Device" query runs with no parameters at
                                         // all.
                                         if (groupname != "All Device")
                                         {
-                                            sqlCmd.Parameters.AddWithValue("?", groupname ?? "");
+                                            accessCommand.Parameters.AddWithValue("?", groupname ?? "");
                                         }
-                                        sqlCon.Open();
-                                        sqlCmd.CommandType =
+                                        accessConnection.Open();
+                                        accessCommand.CommandType =
                                         CommandType.Text;
                                         OleDbDataAdapter adapter = new
-                                        OleDbDataAdapter(sqlCmd);
-                                        DataTable dt = new DataTable();
-                                        try { adapter.Fill(dt); } finally { sqlCon.Close(); }
+                                        OleDbDataAdapter(accessCommand);
+                                        DataTable logTable = new DataTable();
+                                        try { adapter.Fill(logTable); } finally { accessConnection.Close(); }
                                         // Same three-column layout as the remote branches, 880
                                         // pixels in total.
-                                        dataGridView4.DataSource = dt;
+                                        dataGridView4.DataSource = logTable;
 
                                         dataGridView4.Columns[0].HeaderText = "Group Name";
                                         dataGridView4.Columns[1].HeaderText = "Time";
@@ -420,7 +418,7 @@ namespace WindowsFormsApplication2
                                         // This is reached only after the headers are set. If the
                                         // fill or header indexing throws, control goes to the
                                         // outer catch instead.
-                                        sqlCon.Close();
+                                        accessConnection.Close();
                                     }
                                 }
                             }
@@ -431,11 +429,11 @@ namespace WindowsFormsApplication2
 
                         finally
                         {
-                            // conn3 is closed on every path out of the try, even while
-                            // objDataReader3 is still open. Exceptions that escape the inner
+                            // conn is closed on every path out of the try, even while
+                            // reader is still open. Exceptions that escape the inner
                             // branches, including every failure in the Access branch, are caught
                             // above and their message is shown.
-                            conn3.Close();
+                            conn.Close();
                         }
                     }
                 }
@@ -453,67 +451,67 @@ namespace WindowsFormsApplication2
                         comboBox1.Items.Clear();
                         comboBox1.Items.AddRange(new object[] { "Current", "Voltage", "Freq", "PF", "Temperature", "Humidity" });
 
-                        OleDbConnection conn3 = new OleDbConnection();
-                        conn3.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
+                        OleDbConnection conn = new OleDbConnection();
+                        conn.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
                         // As at level 0, the open happens in the try, so a failure to open the
                         // Access file is shown by this block.
 
                         try
                         {
-                            conn3.Open();
-                            OleDbCommand cmd3 = new OleDbCommand();
-                            cmd3.CommandType = CommandType.Text;
-                            cmd3.Connection = conn3;
+                            conn.Open();
+                            OleDbCommand command = new OleDbCommand();
+                            command.CommandType = CommandType.Text;
+                            command.Connection = conn;
 
-                            cmd3.CommandText = "SELECT * FROM databaseinfo ";
+                            command.CommandText = "SELECT * FROM databaseinfo ";
 
-                            OleDbDataReader objDataReader3 = cmd3.ExecuteReader();
-                            DataTable objDataTable3 = new DataTable();
+                            OleDbDataReader reader = command.ExecuteReader();
+                            DataTable table = new DataTable();
 
-                            int x = objDataReader3.FieldCount;
+                            int fieldCount = reader.FieldCount;
                             int i = 0;
-                            for (i = 0; i < x; i++)
+                            for (i = 0; i < fieldCount; i++)
                             {
-                                string name = objDataReader3.GetName(i);
-                                objDataTable3.Columns.Add(name);
+                                string columnName = reader.GetName(i);
+                                table.Columns.Add(columnName);
                             }
 
                             // Same databaseinfo rule as level 0. Field [5] picks remote or local,
                             // field [0] picks the server type, and each row reloads the grid.
-                            while (objDataReader3.Read())
+                            while (reader.Read())
                             {
 
-                                if (objDataReader3[5].ToString() == "1")
+                                if (reader[5].ToString() == "1")
                                 {
-                                    if (objDataReader3[0].ToString() == "mysql")
+                                    if (reader[0].ToString() == "mysql")
                                     {
-                                        MySqlConnection sqlcon = null;
+                                        MySqlConnection serverConnection = null;
                                         try
                                         {
-                                            string connectionstring2 = "server=" + objDataReader3[1].ToString() + ";uid="
-                                            + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
-                                            + objDataReader3[2].ToString();
+                                            string serverConnectionString = "server=" + reader[1].ToString() + ";uid="
+                                            + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="
+                                            + reader[2].ToString();
 
-                                            sqlcon = new MySqlConnection(connectionstring2);
-                                            MySqlCommand sqlcmd = sqlcon.CreateCommand();
+                                            serverConnection = new MySqlConnection(serverConnectionString);
+                                            MySqlCommand serverCommand = serverConnection.CreateCommand();
 
-                                            sqlcon.Open();
+                                            serverConnection.Open();
 
                                             // Naming the columns fixes their order. Columns[0..6]
                                             // map to pdudate, pducurrent, pduv, pdufreq, pdupf,
                                             // pdutemp and pduhumidity, whatever the table's own
                                             // layout. Rows are newest reading first.
-                                            string query = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip ORDER BY pdudate DESC";
+                                            string sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip ORDER BY pdudate DESC";
 
-                                            MySqlDataAdapter da = new MySqlDataAdapter(query, sqlcon);
+                                            MySqlDataAdapter da = new MySqlDataAdapter(sql, serverConnection);
                                             // Only one named parameter, bound to deviceid; a null
                                             // deviceid is passed as "".
                                             da.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
-                                            DataTable dt2 = new DataTable("log");
-                                            da.Fill(dt2);
+                                            DataTable logTable = new DataTable("log");
+                                            da.Fill(logTable);
                                             // All seven header and width indexes below rely on the
                                             // seven columns named in the query.
-                                            dataGridView4.DataSource = dt2;
+                                            dataGridView4.DataSource = logTable;
 
 
                                             dataGridView4.Columns[0].HeaderText = "Date";
@@ -600,33 +598,33 @@ namespace WindowsFormsApplication2
                                             }
 
                                         }
-                                        finally { if (sqlcon != null) sqlcon.Close(); }
+                                        finally { if (serverConnection != null) serverConnection.Close(); }
                                     }
 
-                                    else if (objDataReader3[0].ToString() == "mssql")
+                                    else if (reader[0].ToString() == "mssql")
                                     {
-                                        SqlConnection sqlcon = null;
+                                        SqlConnection serverConnection = null;
                                         try
                                         {
-                                            string connectionstring2 = "server=" + objDataReader3[1].ToString() + ";uid="
-                                            + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
-                                            + objDataReader3[2].ToString();
+                                            string serverConnectionString = "server=" + reader[1].ToString() + ";uid="
+                                            + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="
+                                            + reader[2].ToString();
 
-                                            sqlcon = new SqlConnection(connectionstring2);
-                                            SqlCommand sqlcmd = sqlcon.CreateCommand();
+                                            serverConnection = new SqlConnection(serverConnectionString);
+                                            SqlCommand serverCommand = serverConnection.CreateCommand();
 
-                                            sqlcon.Open();
+                                            serverConnection.Open();
 
                                             // Same query and column order as the MySQL branch. The
                                             // seven header and width indexes depend on it.
-                                            string query = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip ORDER BY pdudate DESC";
+                                            string sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= @ip ORDER BY pdudate DESC";
 
-                                            SqlDataAdapter da = new SqlDataAdapter(query, sqlcon);
+                                            SqlDataAdapter da = new SqlDataAdapter(sql, serverConnection);
                                             // SqlClient binds @ip by name.
                                             da.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
-                                            DataTable dt2 = new DataTable("log");
-                                            da.Fill(dt2);
-                                            dataGridView4.DataSource = dt2;
+                                            DataTable logTable = new DataTable("log");
+                                            da.Fill(logTable);
+                                            dataGridView4.DataSource = logTable;
 
                                             dataGridView4.Columns[0].HeaderText = "Date";
                                             dataGridView4.Columns[1].HeaderText = "Current";
@@ -707,32 +705,32 @@ namespace WindowsFormsApplication2
                                             }
 
                                         }
-                                        finally { if (sqlcon != null) sqlcon.Close(); }
+                                        finally { if (serverConnection != null) serverConnection.Close(); }
                                     }
 
                                 }
                                 else//連資料庫
                                 {
-                                    string connectionstring2 = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
+                                    string connectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
 
                                     // The single '?' is bound to deviceid by position.
-                                    string query = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? ORDER BY pdudate DESC";
+                                    string sql = "Select pdudate,pducurrent, pduv,pdufreq,pdupf,pdutemp,pduhumidity from pduinfo where ip= ? ORDER BY pdudate DESC";
 
-                                    OleDbConnection sqlCon = new OleDbConnection(connectionstring2);
-                                    OleDbCommand sqlCmd = new
-                                    OleDbCommand(query, sqlCon);
-                                    sqlCmd.Parameters.AddWithValue("?", deviceid ?? "");
-                                    sqlCon.Open();
-                                    sqlCmd.CommandType =
+                                    OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                    OleDbCommand accessCommand = new
+                                    OleDbCommand(sql, accessConnection);
+                                    accessCommand.Parameters.AddWithValue("?", deviceid ?? "");
+                                    accessConnection.Open();
+                                    accessCommand.CommandType =
                                     CommandType.Text;
                                     OleDbDataAdapter adapter = new
-                                    OleDbDataAdapter(sqlCmd);
-                                    DataTable dt = new DataTable();
-                                    try { adapter.Fill(dt); } finally { sqlCon.Close(); }
+                                    OleDbDataAdapter(accessCommand);
+                                    DataTable logTable = new DataTable();
+                                    try { adapter.Fill(logTable); } finally { accessConnection.Close(); }
                                     // Same seven-column layout as the remote branches. The query
                                     // names its columns, so the indexes do not depend on the
                                     // Access table's layout.
-                                    dataGridView4.DataSource = dt;
+                                    dataGridView4.DataSource = logTable;
 
 
                                     dataGridView4.Columns[0].HeaderText = "Date";
@@ -792,7 +790,7 @@ namespace WindowsFormsApplication2
                                         dataGridView4.Columns[5].HeaderText = "気温";
                                         dataGridView4.Columns[6].HeaderText = "湿度";
                                     }
-                                    sqlCon.Close();
+                                    accessConnection.Close();
                                 }
                             }
                         }
@@ -804,7 +802,7 @@ namespace WindowsFormsApplication2
 
                         finally
                         {
-                            conn3.Close();
+                            conn.Close();
                         }
 
                     }
@@ -822,54 +820,54 @@ namespace WindowsFormsApplication2
                         // bound as "" and then matches only rows whose pduname is empty.
                         label32.Text = "Hotname:         " + deviceid;
 
-                        OleDbConnection conn3 = new OleDbConnection();
-                        conn3.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
+                        OleDbConnection conn = new OleDbConnection();
+                        conn.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
 
                         // The open is again in the try, as at levels 0 and 1.
 
                         try
                         {
-                            conn3.Open();
-                            OleDbCommand cmd3 = new OleDbCommand();
-                            cmd3.CommandType = CommandType.Text;
-                            cmd3.Connection = conn3;
+                            conn.Open();
+                            OleDbCommand command = new OleDbCommand();
+                            command.CommandType = CommandType.Text;
+                            command.Connection = conn;
 
-                            cmd3.CommandText = "SELECT * FROM databaseinfo ";
+                            command.CommandText = "SELECT * FROM databaseinfo ";
 
-                            OleDbDataReader objDataReader3 = cmd3.ExecuteReader();
-                            DataTable objDataTable3 = new DataTable();
+                            OleDbDataReader reader = command.ExecuteReader();
+                            DataTable table = new DataTable();
 
-                            int x = objDataReader3.FieldCount;
+                            int fieldCount = reader.FieldCount;
                             int i = 0;
-                            for (i = 0; i < x; i++)
+                            for (i = 0; i < fieldCount; i++)
                             {
-                                string name = objDataReader3.GetName(i);
-                                objDataTable3.Columns.Add(name);
+                                string columnName = reader.GetName(i);
+                                table.Columns.Add(columnName);
                             }
 
-                            while (objDataReader3.Read())
+                            while (reader.Read())
                             {
 
                                 // Same databaseinfo rule: field [5] picks remote or local, and
                                 // each row reloads the grid.
-                                if (objDataReader3[5].ToString() == "1")
+                                if (reader[5].ToString() == "1")
                                 {
-                                    if (objDataReader3[0].ToString() == "mysql")
+                                    if (reader[0].ToString() == "mysql")
                                     {
 
-                                        MySqlConnection sqlcon = null;
+                                        MySqlConnection serverConnection = null;
                                         try
                                         {
-                                            string connectionstring2 = "server=" + objDataReader3[1].ToString() + ";uid="
-                                            + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
-                                            + objDataReader3[2].ToString();
+                                            string serverConnectionString = "server=" + reader[1].ToString() + ";uid="
+                                            + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="
+                                            + reader[2].ToString();
 
-                                            sqlcon = new MySqlConnection(connectionstring2);
-                                            MySqlCommand sqlcmd = sqlcon.CreateCommand();
+                                            serverConnection = new MySqlConnection(serverConnectionString);
+                                            MySqlCommand serverCommand = serverConnection.CreateCommand();
 
-                                            sqlcon.Open();
+                                            serverConnection.Open();
 
-                                            string query = "";
+                                            string sql = "";
 
                                             // The column layout is chosen from what pduadd returns
                                             // for deviceid. A result of "3" for this OID, or any
@@ -886,14 +884,14 @@ namespace WindowsFormsApplication2
                                                 // Both parameters are named, so the order of the
                                                 // AddWithValue calls does not matter here, unlike in
                                                 // the Access branch.
-                                                query = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
+                                                sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
 
-                                                MySqlDataAdapter da = new MySqlDataAdapter(query, sqlcon);
+                                                MySqlDataAdapter da = new MySqlDataAdapter(sql, serverConnection);
                                                 da.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
                                                 da.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
-                                                DataTable dt2 = new DataTable("log");
-                                                da.Fill(dt2);
-                                                dataGridView4.DataSource = dt2;
+                                                DataTable logTable = new DataTable("log");
+                                                da.Fill(logTable);
+                                                dataGridView4.DataSource = logTable;
 
                                                 dataGridView4.Columns[0].HeaderText = "Name";
                                                 dataGridView4.Columns[1].HeaderText = "Time";
@@ -961,14 +959,14 @@ namespace WindowsFormsApplication2
                                                     // This query and layout are identical to the "3"
                                                     // branch. Either condition leads to the same seven
                                                     // columns.
-                                                    query = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
+                                                    sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
 
-                                                    MySqlDataAdapter da = new MySqlDataAdapter(query, sqlcon);
+                                                    MySqlDataAdapter da = new MySqlDataAdapter(sql, serverConnection);
                                                     da.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
                                                     da.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
-                                                    DataTable dt2 = new DataTable("log");
-                                                    da.Fill(dt2);
-                                                    dataGridView4.DataSource = dt2;
+                                                    DataTable logTable = new DataTable("log");
+                                                    da.Fill(logTable);
+                                                    dataGridView4.DataSource = logTable;
 
                                                     dataGridView4.Columns[0].HeaderText = "Name";
                                                     dataGridView4.Columns[1].HeaderText = "Time";
@@ -1034,16 +1032,16 @@ namespace WindowsFormsApplication2
                                                     // name, time and curent only, laid out with the
                                                     // three-column widths that total 880. curent is the
                                                     // column name used in every pduinfo2 query here.
-                                                    query = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
+                                                    sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
 
-                                                    MySqlDataAdapter da = new MySqlDataAdapter(query, sqlcon);
+                                                    MySqlDataAdapter da = new MySqlDataAdapter(sql, serverConnection);
                                                     // Same two named parameters as the other level-2
                                                     // queries, ip and then pduname.
                                                     da.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
                                                     da.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
-                                                    DataTable dt2 = new DataTable("log");
-                                                    da.Fill(dt2);
-                                                    dataGridView4.DataSource = dt2;
+                                                    DataTable logTable = new DataTable("log");
+                                                    da.Fill(logTable);
+                                                    dataGridView4.DataSource = logTable;
 
                                                     dataGridView4.Columns[0].HeaderText = "Name";
                                                     dataGridView4.Columns[1].HeaderText = "Time";
@@ -1104,22 +1102,22 @@ namespace WindowsFormsApplication2
                                                 }
 
                                             }
-                                            finally { if (sqlcon != null) sqlcon.Close(); }
+                                            finally { if (serverConnection != null) serverConnection.Close(); }
                                         }
 
-                                        else if (objDataReader3[0].ToString() == "mssql")
+                                        else if (reader[0].ToString() == "mssql")
                                         {
-                                            SqlConnection sqlcon = null;
+                                            SqlConnection serverConnection = null;
                                             try
                                             {
-                                                string connectionstring2 = "server=" + objDataReader3[1].ToString() + ";uid="
-                                                + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
-                                                + objDataReader3[2].ToString();
+                                                string serverConnectionString = "server=" + reader[1].ToString() + ";uid="
+                                                + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="
+                                                + reader[2].ToString();
 
-                                                sqlcon = new SqlConnection(connectionstring2);
-                                                SqlCommand sqlcmd = sqlcon.CreateCommand();
+                                                serverConnection = new SqlConnection(serverConnectionString);
+                                                SqlCommand serverCommand = serverConnection.CreateCommand();
 
-                                                sqlcon.Open();
+                                                serverConnection.Open();
 
                                                 // The SQL Server branch checks only this second OID.
                                                 // A result of "3" for the first OID plays no part in
@@ -1130,13 +1128,13 @@ namespace WindowsFormsApplication2
                                                     // Same seven named columns as the MySQL branch, so
                                                     // indexes 0 to 6 below line up with pduname through
                                                     // pdupf.
-                                                    string query = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
-                                                    SqlDataAdapter da = new SqlDataAdapter(query, sqlcon);
+                                                    string sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
+                                                    SqlDataAdapter da = new SqlDataAdapter(sql, serverConnection);
                                                     da.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
                                                     da.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
-                                                    DataTable dt2 = new DataTable("log");
-                                                    da.Fill(dt2);
-                                                    dataGridView4.DataSource = dt2;
+                                                    DataTable logTable = new DataTable("log");
+                                                    da.Fill(logTable);
+                                                    dataGridView4.DataSource = logTable;
                                                     dataGridView4.Columns[0].HeaderText = "Name";
                                                     dataGridView4.Columns[1].HeaderText = "Time";
                                                     dataGridView4.Columns[2].HeaderText = "Kw";
@@ -1201,13 +1199,13 @@ namespace WindowsFormsApplication2
                                                 {
                                                     // Three-column fallback, the same as in the MySQL
                                                     // branch.
-                                                    string query = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
-                                                    SqlDataAdapter da = new SqlDataAdapter(query, sqlcon);
+                                                    string sql = "Select pduname,pdutime,curent from pduinfo2 where ip= @ip AND pduname= @pduname ORDER BY pdutime DESC";
+                                                    SqlDataAdapter da = new SqlDataAdapter(sql, serverConnection);
                                                     da.SelectCommand.Parameters.AddWithValue("@ip", deviceid ?? "");
                                                     da.SelectCommand.Parameters.AddWithValue("@pduname", lv3name ?? "");
-                                                    DataTable dt2 = new DataTable("log");
-                                                    da.Fill(dt2);
-                                                    dataGridView4.DataSource = dt2;
+                                                    DataTable logTable = new DataTable("log");
+                                                    da.Fill(logTable);
+                                                    dataGridView4.DataSource = logTable;
 
                                                     dataGridView4.Columns[0].HeaderText = "Name";
                                                     dataGridView4.Columns[1].HeaderText = "Time";
@@ -1268,7 +1266,7 @@ namespace WindowsFormsApplication2
                                                 }
 
                                             }
-                                            finally { if (sqlcon != null) sqlcon.Close(); }
+                                            finally { if (serverConnection != null) serverConnection.Close(); }
                                         }
                                     }
 
@@ -1276,10 +1274,10 @@ namespace WindowsFormsApplication2
                                     else//連資料庫
                                     {
                                         // In the Access branch each layout opens its own
-                                        // connection, sqlCon2, and closes it only after the
+                                        // connection, accessConnection, and closes it only after the
                                         // headers are set.
-                                        string connectionstring2 = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
-                                        string query = "";
+                                        string connectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
+                                        string sql = "";
                                           // Here a result of "3" also rebuilds comboBox1's item
                                           // list, and the query adds curent as an eighth column
                                           // shown under "VA". In the other two layouts the combo
@@ -1298,29 +1296,29 @@ namespace WindowsFormsApplication2
                                                 // Eight columns: pduname, pdutime, curent, pdukw,
                                                 // pdukwh, pduv, pdua, pdupf. The header indexes 0 to
                                                 // 7 below follow this order, so "VA" labels curent.
-                                                query = "Select pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ? AND pduname= ? ORDER BY pdutime DESC";
+                                                sql = "Select pduname,pdutime,curent,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ? AND pduname= ? ORDER BY pdutime DESC";
 
-                                                OleDbConnection sqlCon2 = new OleDbConnection(connectionstring2);
-                                                OleDbCommand sqlCmd2 = new
-                                                OleDbCommand(query, sqlCon2);
+                                                OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                                OleDbCommand accessCommand = new
+                                                OleDbCommand(sql, accessConnection);
                                                 // The two '?' values are bound in the order they are
                                                 // added: deviceid first for ip, then lv3name for
                                                 // pduname, matching the order of the markers in the
                                                 // WHERE clause. Swapping these two lines would
                                                 // compare ip against the outlet name.
-                                                sqlCmd2.Parameters.AddWithValue("?", deviceid ?? "");
-                                                sqlCmd2.Parameters.AddWithValue("?", lv3name ?? "");
-                                                sqlCon2.Open();
-                                                sqlCmd2.CommandType =
+                                                accessCommand.Parameters.AddWithValue("?", deviceid ?? "");
+                                                accessCommand.Parameters.AddWithValue("?", lv3name ?? "");
+                                                accessConnection.Open();
+                                                accessCommand.CommandType =
                                                 CommandType.Text;
-                                                OleDbDataAdapter adapter2 = new
-                                                OleDbDataAdapter(sqlCmd2);
-                                                DataTable dt2 = new DataTable();
-                                                try { adapter2.Fill(dt2); } finally { sqlCon2.Close(); }
-                                                // The grid generates its columns from dt2 when
+                                                OleDbDataAdapter adapter = new
+                                                OleDbDataAdapter(accessCommand);
+                                                DataTable logTable = new DataTable();
+                                                try { adapter.Fill(logTable); } finally { accessConnection.Close(); }
+                                                // The grid generates its columns from logTable when
                                                 // DataSource is set, so header indexing must follow
                                                 // this assignment.
-                                                dataGridView4.DataSource = dt2;
+                                                dataGridView4.DataSource = logTable;
 
                                                 dataGridView4.Columns[0].HeaderText = "Name";
                                                 dataGridView4.Columns[1].HeaderText = "Time";
@@ -1388,7 +1386,7 @@ namespace WindowsFormsApplication2
                                                     dataGridView4.Columns[7].HeaderText = "PF";
                                                 }
 
-                                                sqlCon2.Close();
+                                                accessConnection.Close();
                                             }
 
 
@@ -1397,20 +1395,20 @@ namespace WindowsFormsApplication2
                                                 // The same two positional markers apply: deviceid
                                                 // binds to ip, then lv3name to pduname, in that
                                                 // order.
-                                                query = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ? AND pduname= ? ORDER BY pdutime DESC";
-                                                OleDbConnection sqlCon2 = new OleDbConnection(connectionstring2);
-                                                OleDbCommand sqlCmd2 = new
-                                                OleDbCommand(query, sqlCon2);
-                                                sqlCmd2.Parameters.AddWithValue("?", deviceid ?? "");
-                                                sqlCmd2.Parameters.AddWithValue("?", lv3name ?? "");
-                                                sqlCon2.Open();
-                                                sqlCmd2.CommandType =
+                                                sql = "Select pduname,pdutime,pdukw,pdukwh,pduv,pdua,pdupf from pduinfo2 where ip= ? AND pduname= ? ORDER BY pdutime DESC";
+                                                OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                                OleDbCommand accessCommand = new
+                                                OleDbCommand(sql, accessConnection);
+                                                accessCommand.Parameters.AddWithValue("?", deviceid ?? "");
+                                                accessCommand.Parameters.AddWithValue("?", lv3name ?? "");
+                                                accessConnection.Open();
+                                                accessCommand.CommandType =
                                                 CommandType.Text;
-                                                OleDbDataAdapter adapter2 = new
-                                                OleDbDataAdapter(sqlCmd2);
-                                                DataTable dt2 = new DataTable();
-                                                try { adapter2.Fill(dt2); } finally { sqlCon2.Close(); }
-                                                dataGridView4.DataSource = dt2;
+                                                OleDbDataAdapter adapter = new
+                                                OleDbDataAdapter(accessCommand);
+                                                DataTable logTable = new DataTable();
+                                                try { adapter.Fill(logTable); } finally { accessConnection.Close(); }
+                                                dataGridView4.DataSource = logTable;
 
                                                 dataGridView4.Columns[0].HeaderText = "Name";
                                                 dataGridView4.Columns[1].HeaderText = "Time";
@@ -1466,27 +1464,27 @@ namespace WindowsFormsApplication2
                                                     dataGridView4.Columns[4].HeaderText = "電圧";
                                                     dataGridView4.Columns[5].HeaderText = "電流";
                                                 }
-                                                sqlCon2.Close();
+                                                accessConnection.Close();
                                             }
                                             else
                                             {
                                                 // Three-column fallback for the Access file, with
                                                 // the same positional binding order as above.
-                                                query = "Select pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? ORDER BY pdutime DESC";
+                                                sql = "Select pduname,pdutime,curent from pduinfo2 where ip= ? AND pduname= ? ORDER BY pdutime DESC";
 
-                                                OleDbConnection sqlCon2 = new OleDbConnection(connectionstring2);
-                                                OleDbCommand sqlCmd2 = new
-                                                OleDbCommand(query, sqlCon2);
-                                                sqlCmd2.Parameters.AddWithValue("?", deviceid ?? "");
-                                                sqlCmd2.Parameters.AddWithValue("?", lv3name ?? "");
-                                                sqlCon2.Open();
-                                                sqlCmd2.CommandType =
+                                                OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                                OleDbCommand accessCommand = new
+                                                OleDbCommand(sql, accessConnection);
+                                                accessCommand.Parameters.AddWithValue("?", deviceid ?? "");
+                                                accessCommand.Parameters.AddWithValue("?", lv3name ?? "");
+                                                accessConnection.Open();
+                                                accessCommand.CommandType =
                                                 CommandType.Text;
-                                                OleDbDataAdapter adapter2 = new
-                                                OleDbDataAdapter(sqlCmd2);
-                                                DataTable dt2 = new DataTable();
-                                                try { adapter2.Fill(dt2); } finally { sqlCon2.Close(); }
-                                                dataGridView4.DataSource = dt2;
+                                                OleDbDataAdapter adapter = new
+                                                OleDbDataAdapter(accessCommand);
+                                                DataTable logTable = new DataTable();
+                                                try { adapter.Fill(logTable); } finally { accessConnection.Close(); }
+                                                dataGridView4.DataSource = logTable;
 
                                                 dataGridView4.Columns[0].HeaderText = "Name";
                                                 dataGridView4.Columns[1].HeaderText = "Time";
@@ -1528,7 +1526,7 @@ namespace WindowsFormsApplication2
 
                                                 }
 
-                                                sqlCon2.Close();
+                                                accessConnection.Close();
                                             }
                                         }
                                 }
@@ -1540,7 +1538,7 @@ namespace WindowsFormsApplication2
 
                         finally
                         {
-                            conn3.Close();
+                            conn.Close();
                         }
 
                     }
@@ -1551,59 +1549,59 @@ namespace WindowsFormsApplication2
             // events table, newest first, into dataGridView5, and leaves label32 unchanged.
             if (tabControl1.SelectedIndex.ToString() == "3")
             {
-                OleDbConnection conn3 = new OleDbConnection();
-                conn3.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
+                OleDbConnection conn = new OleDbConnection();
+                conn.ConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
 
                 // Same arrangement as the log tab. databaseinfo is read from the local file first,
                 // each row decides the source, and the open sits in the try.
 
                 try
                 {
-                    conn3.Open();
-                    OleDbCommand cmd3 = new OleDbCommand();
-                    cmd3.CommandType = CommandType.Text;
-                    cmd3.Connection = conn3;
+                    conn.Open();
+                    OleDbCommand command = new OleDbCommand();
+                    command.CommandType = CommandType.Text;
+                    command.Connection = conn;
 
-                    cmd3.CommandText = "Select * from databaseinfo ";
+                    command.CommandText = "Select * from databaseinfo ";
 
-                    OleDbDataReader objDataReader3 = cmd3.ExecuteReader();
-                    DataTable objDataTable3 = new DataTable();
+                    OleDbDataReader reader = command.ExecuteReader();
+                    DataTable table = new DataTable();
 
-                    int x = objDataReader3.FieldCount;
+                    int fieldCount = reader.FieldCount;
                     int i = 0;
-                    for (i = 0; i < x; i++)
+                    for (i = 0; i < fieldCount; i++)
                     {
-                        string name = objDataReader3.GetName(i);
-                        objDataTable3.Columns.Add(name);
+                        string columnName = reader.GetName(i);
+                        table.Columns.Add(columnName);
                     }
-                    while (objDataReader3.Read())
+                    while (reader.Read())
                     {
                         // Field [5] of each databaseinfo row again picks remote or local. With
                         // several rows, dataGridView5 shows the last one processed.
-                        if (objDataReader3[5].ToString() == "1")
+                        if (reader[5].ToString() == "1")
                         {
-                            if (objDataReader3[0].ToString() == "mysql")
+                            if (reader[0].ToString() == "mysql")
                             {
-                                MySqlConnection sqlcon = null;
+                                MySqlConnection serverConnection = null;
                                 try
                                 {
-                                    string connectionstring2 = "server=" + objDataReader3[1].ToString() + ";uid="
-                                    + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
-                                    + objDataReader3[2].ToString();
+                                    string serverConnectionString = "server=" + reader[1].ToString() + ";uid="
+                                    + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="
+                                    + reader[2].ToString();
 
-                                    sqlcon = new MySqlConnection(connectionstring2);
-                                    MySqlCommand sqlcmd = sqlcon.CreateCommand();
+                                    serverConnection = new MySqlConnection(serverConnectionString);
+                                    MySqlCommand serverCommand = serverConnection.CreateCommand();
 
-                                    sqlcon.Open();
+                                    serverConnection.Open();
 
                                     // No filter and no parameters, so every event row is loaded in
                                     // a single fill.
-                                    string query = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
+                                    string sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
 
-                                    MySqlDataAdapter da = new MySqlDataAdapter(query, sqlcon);
-                                    DataTable dt2 = new DataTable("log");
-                                    da.Fill(dt2);
-                                    dataGridView5.DataSource = dt2;
+                                    MySqlDataAdapter da = new MySqlDataAdapter(sql, serverConnection);
+                                    DataTable logTable = new DataTable("log");
+                                    da.Fill(logTable);
+                                    dataGridView5.DataSource = logTable;
 
                                     // Column indexes follow the four named columns: eventtime, ip,
                                     // pdu, event.
@@ -1671,31 +1669,31 @@ namespace WindowsFormsApplication2
                                     }
 
                                 }
-                                finally { if (sqlcon != null) sqlcon.Close(); }
+                                finally { if (serverConnection != null) serverConnection.Close(); }
                             }
 
-                            else if (objDataReader3[0].ToString() == "mssql")
+                            else if (reader[0].ToString() == "mssql")
                             {
-                                SqlConnection sqlcon = null;
+                                SqlConnection serverConnection = null;
                                 try
                                 {
-                                    string connectionstring2 = "server=" + objDataReader3[1].ToString() + ";uid="
-                                    + objDataReader3[3].ToString() + ";pwd=" + objDataReader3[4].ToString() + ";database="
-                                    + objDataReader3[2].ToString();
+                                    string serverConnectionString = "server=" + reader[1].ToString() + ";uid="
+                                    + reader[3].ToString() + ";pwd=" + reader[4].ToString() + ";database="
+                                    + reader[2].ToString();
 
-                                    sqlcon = new SqlConnection(connectionstring2);
-                                    SqlCommand sqlcmd = sqlcon.CreateCommand();
+                                    serverConnection = new SqlConnection(serverConnectionString);
+                                    SqlCommand serverCommand = serverConnection.CreateCommand();
 
-                                    sqlcon.Open();
+                                    serverConnection.Open();
 
                                     // The same query text is sent to every source, so each source
                                     // must have an events table with these four columns.
-                                    string query = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
+                                    string sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
 
-                                    SqlDataAdapter da = new SqlDataAdapter(query, sqlcon);
-                                    DataTable dt2 = new DataTable("log");
-                                    da.Fill(dt2);
-                                    dataGridView5.DataSource = dt2;
+                                    SqlDataAdapter da = new SqlDataAdapter(sql, serverConnection);
+                                    DataTable logTable = new DataTable("log");
+                                    da.Fill(logTable);
+                                    dataGridView5.DataSource = logTable;
 
                                     dataGridView5.Columns[0].HeaderText = "Time";
                                     dataGridView5.Columns[1].HeaderText = "IP";
@@ -1757,28 +1755,28 @@ namespace WindowsFormsApplication2
                                     }
 
                                 }
-                                finally { if (sqlcon != null) sqlcon.Close(); }
+                                finally { if (serverConnection != null) serverConnection.Close(); }
                             }
                         }
                         else
                             //連資料庫
                         {
-                            string connectionstring2 = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
+                            string connectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\pdu.mdb";
 
                             // The Access branch runs the same query as the servers. Failures here
                             // go to the outer catch, which shows their message.
-                            string query = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
-                            OleDbConnection sqlCon = new OleDbConnection(connectionstring2);
-                            OleDbCommand sqlCmd = new
-                            OleDbCommand(query, sqlCon);
-                            sqlCon.Open();
-                            sqlCmd.CommandType =
+                            string sql = "Select eventtime,ip,pdu,event from events ORDER BY eventtime DESC";
+                            OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                            OleDbCommand accessCommand = new
+                            OleDbCommand(sql, accessConnection);
+                            accessConnection.Open();
+                            accessCommand.CommandType =
                             CommandType.Text;
                             OleDbDataAdapter adapter = new
-                            OleDbDataAdapter(sqlCmd);
-                            DataTable dt = new DataTable();
-                            try { adapter.Fill(dt); } finally { sqlCon.Close(); }
-                            dataGridView5.DataSource = dt;
+                            OleDbDataAdapter(accessCommand);
+                            DataTable logTable = new DataTable();
+                            try { adapter.Fill(logTable); } finally { accessConnection.Close(); }
+                            dataGridView5.DataSource = logTable;
 
                             dataGridView5.Columns[0].HeaderText = "Time";
                             dataGridView5.Columns[1].HeaderText = "IP";
@@ -1820,7 +1818,7 @@ namespace WindowsFormsApplication2
                                 dataGridView5.Columns[3].HeaderText = "イベント記録";
 
                             }
-                            sqlCon.Close();
+                            accessConnection.Close();
 
                         }
                     }
@@ -1832,9 +1830,9 @@ namespace WindowsFormsApplication2
                 }
                 finally
                 {
-                    // conn3 is closed on every path out of the try. Exceptions not handled by the
+                    // conn is closed on every path out of the try. Exceptions not handled by the
                     // inner catches are caught above and their message is shown.
-                    conn3.Close();
+                    conn.Close();
 
                 }
             }
