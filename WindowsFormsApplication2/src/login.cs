@@ -40,8 +40,8 @@ namespace WindowsFormsApplication2
             string value = Application.ExecutablePath + " -S";
             try
             {
-                RegistryKey rsg = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run", true);
-                if (rsg.GetValue(name) == null)
+                RegistryKey runKey = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run", true);
+                if (runKey.GetValue(name) == null)
                 {
                 }
                 else
@@ -97,103 +97,103 @@ namespace WindowsFormsApplication2
             catch (Exception exp)
             {
             }
-            ADODB.Connection c = new ADODB.Connection();
-            c.Open(connectionString, null, null, -1);
-            cat.ActiveConnection = c;
+            ADODB.Connection adoConnection = new ADODB.Connection();
+            adoConnection.Open(connectionString, null, null, -1);
+            cat.ActiveConnection = adoConnection;
 
-            ADOX.Table tbl = new ADOX.Table();
-            ADOX.Table tbl2 = new ADOX.Table();
-            ADOX.Table tbl3 = new ADOX.Table();
-            ADOX.Table tbl4 = new ADOX.Table();
-            ADOX.Table tbl5 = new ADOX.Table();
-            ADOX.Table tbl6 = new ADOX.Table();
-            ADOX.Table tbl7 = new ADOX.Table();
-            ADOX.Table tbl8 = new ADOX.Table();
+            ADOX.Table pduinfoTable = new ADOX.Table();
+            ADOX.Table userinfoTable = new ADOX.Table();
+            ADOX.Table databaseinfoTable = new ADOX.Table();
+            ADOX.Table stmpTable = new ADOX.Table();
+            ADOX.Table eventsTable = new ADOX.Table();
+            ADOX.Table groupinfoTable = new ADOX.Table();
+            ADOX.Table pduinfo2Table = new ADOX.Table();
+            ADOX.Table communitytypeTable = new ADOX.Table();
 
-            tbl.Name = "pduinfo";
-            tbl2.Name = "userinfo";
-            tbl3.Name = "databaseinfo";
-            tbl4.Name = "stmp";
-            tbl5.Name = "events";
-            tbl6.Name = "groupinfo";
-            tbl7.Name = "pduinfo2";
-            tbl8.Name = "communitytype";
+            pduinfoTable.Name = "pduinfo";
+            userinfoTable.Name = "userinfo";
+            databaseinfoTable.Name = "databaseinfo";
+            stmpTable.Name = "stmp";
+            eventsTable.Name = "events";
+            groupinfoTable.Name = "groupinfo";
+            pduinfo2Table.Name = "pduinfo2";
+            communitytypeTable.Name = "communitytype";
 
             ADOX.Column pk = new ADOX.Column();
-            tbl.Columns.Append("ip", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("pduname", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("pdu", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("mac", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("description", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("groupname", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("allcurrent", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("pdudate", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("pducurrent", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("pdukwh", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("pduv", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("pduva", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("pdupf", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("pdufreq", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("pdutemp", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl.Columns.Append("pduhumidity", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl2.Columns.Append("id", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl2.Columns.Append("userid", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl2.Columns.Append("psw", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl2.Columns.Append("groupname", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl2.Columns.Append("devicename", ADOX.DataTypeEnum.adLongVarWChar, 203);
-            tbl2.Columns.Append("statu", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl2.Columns.Append("permission", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl3.Columns.Append("servername", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl3.Columns.Append("server", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl3.Columns.Append("databasename", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl3.Columns.Append("userid", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl3.Columns.Append("psw", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl3.Columns.Append("statu", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl4.Columns.Append("server", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl4.Columns.Append("userid", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl4.Columns.Append("psw", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl4.Columns.Append("sender", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl4.Columns.Append("email1", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl4.Columns.Append("email2", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl4.Columns.Append("email3", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl4.Columns.Append("period", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl4.Columns.Append("temperature", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl4.Columns.Append("languages", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl4.Columns.Append("ssl", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl5.Columns.Append("hostnanme", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl5.Columns.Append("eventtime", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl5.Columns.Append("ip", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl5.Columns.Append("pdu", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl5.Columns.Append("event", ADOX.DataTypeEnum.adLongVarWChar, 203);
-            tbl5.Columns.Append("curent", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("ip", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("pduname", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("pdu", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("mac", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("description", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("groupname", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("allcurrent", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("pdudate", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("pducurrent", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("pdukwh", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("pduv", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("pduva", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("pdupf", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("pdufreq", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("pdutemp", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfoTable.Columns.Append("pduhumidity", ADOX.DataTypeEnum.adVarWChar, 50);
+            userinfoTable.Columns.Append("id", ADOX.DataTypeEnum.adVarWChar, 50);
+            userinfoTable.Columns.Append("userid", ADOX.DataTypeEnum.adVarWChar, 50);
+            userinfoTable.Columns.Append("psw", ADOX.DataTypeEnum.adVarWChar, 50);
+            userinfoTable.Columns.Append("groupname", ADOX.DataTypeEnum.adVarWChar, 50);
+            userinfoTable.Columns.Append("devicename", ADOX.DataTypeEnum.adLongVarWChar, 203);
+            userinfoTable.Columns.Append("statu", ADOX.DataTypeEnum.adVarWChar, 50);
+            userinfoTable.Columns.Append("permission", ADOX.DataTypeEnum.adVarWChar, 50);
+            databaseinfoTable.Columns.Append("servername", ADOX.DataTypeEnum.adVarWChar, 50);
+            databaseinfoTable.Columns.Append("server", ADOX.DataTypeEnum.adVarWChar, 50);
+            databaseinfoTable.Columns.Append("databasename", ADOX.DataTypeEnum.adVarWChar, 50);
+            databaseinfoTable.Columns.Append("userid", ADOX.DataTypeEnum.adVarWChar, 50);
+            databaseinfoTable.Columns.Append("psw", ADOX.DataTypeEnum.adVarWChar, 50);
+            databaseinfoTable.Columns.Append("statu", ADOX.DataTypeEnum.adVarWChar, 50);
+            stmpTable.Columns.Append("server", ADOX.DataTypeEnum.adVarWChar, 50);
+            stmpTable.Columns.Append("userid", ADOX.DataTypeEnum.adVarWChar, 50);
+            stmpTable.Columns.Append("psw", ADOX.DataTypeEnum.adVarWChar, 50);
+            stmpTable.Columns.Append("sender", ADOX.DataTypeEnum.adVarWChar, 50);
+            stmpTable.Columns.Append("email1", ADOX.DataTypeEnum.adVarWChar, 50);
+            stmpTable.Columns.Append("email2", ADOX.DataTypeEnum.adVarWChar, 50);
+            stmpTable.Columns.Append("email3", ADOX.DataTypeEnum.adVarWChar, 50);
+            stmpTable.Columns.Append("period", ADOX.DataTypeEnum.adVarWChar, 50);
+            stmpTable.Columns.Append("temperature", ADOX.DataTypeEnum.adVarWChar, 50);
+            stmpTable.Columns.Append("languages", ADOX.DataTypeEnum.adVarWChar, 50);
+            stmpTable.Columns.Append("ssl", ADOX.DataTypeEnum.adVarWChar, 50);
+            eventsTable.Columns.Append("hostnanme", ADOX.DataTypeEnum.adVarWChar, 50);
+            eventsTable.Columns.Append("eventtime", ADOX.DataTypeEnum.adVarWChar, 50);
+            eventsTable.Columns.Append("ip", ADOX.DataTypeEnum.adVarWChar, 50);
+            eventsTable.Columns.Append("pdu", ADOX.DataTypeEnum.adVarWChar, 50);
+            eventsTable.Columns.Append("event", ADOX.DataTypeEnum.adLongVarWChar, 203);
+            eventsTable.Columns.Append("curent", ADOX.DataTypeEnum.adVarWChar, 50);
 
-            tbl6.Columns.Append("groupname", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl6.Columns.Append("grouptime", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl6.Columns.Append("curent", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl7.Columns.Append("ip", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl7.Columns.Append("pduname", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl7.Columns.Append("pdutime", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl7.Columns.Append("curent", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl7.Columns.Append("pdukw", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl7.Columns.Append("pdukwh", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl7.Columns.Append("pduv", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl7.Columns.Append("pdua", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl7.Columns.Append("pdupf", ADOX.DataTypeEnum.adVarWChar, 50);
+            groupinfoTable.Columns.Append("groupname", ADOX.DataTypeEnum.adVarWChar, 50);
+            groupinfoTable.Columns.Append("grouptime", ADOX.DataTypeEnum.adVarWChar, 50);
+            groupinfoTable.Columns.Append("curent", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfo2Table.Columns.Append("ip", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfo2Table.Columns.Append("pduname", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfo2Table.Columns.Append("pdutime", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfo2Table.Columns.Append("curent", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfo2Table.Columns.Append("pdukw", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfo2Table.Columns.Append("pdukwh", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfo2Table.Columns.Append("pduv", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfo2Table.Columns.Append("pdua", ADOX.DataTypeEnum.adVarWChar, 50);
+            pduinfo2Table.Columns.Append("pdupf", ADOX.DataTypeEnum.adVarWChar, 50);
 
 
-            tbl8.Columns.Append("ip", ADOX.DataTypeEnum.adVarWChar, 50);
-            tbl8.Columns.Append("communityname", ADOX.DataTypeEnum.adVarWChar, 50);
+            communitytypeTable.Columns.Append("ip", ADOX.DataTypeEnum.adVarWChar, 50);
+            communitytypeTable.Columns.Append("communityname", ADOX.DataTypeEnum.adVarWChar, 50);
 
             try
             {
-                cat.Tables.Append(tbl);
-                cat.Tables.Append(tbl2);
-                cat.Tables.Append(tbl3);
-                cat.Tables.Append(tbl4);
-                cat.Tables.Append(tbl5);
-                cat.Tables.Append(tbl6);
-                cat.Tables.Append(tbl7);
-                cat.Tables.Append(tbl8);
+                cat.Tables.Append(pduinfoTable);
+                cat.Tables.Append(userinfoTable);
+                cat.Tables.Append(databaseinfoTable);
+                cat.Tables.Append(stmpTable);
+                cat.Tables.Append(eventsTable);
+                cat.Tables.Append(groupinfoTable);
+                cat.Tables.Append(pduinfo2Table);
+                cat.Tables.Append(communitytypeTable);
                 OleDbConnection con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
                 String sql = "insert into userinfo(id,userid,psw,groupname,devicename,statu,permission) values ('1','admin','1234','','','0','')";
                 try
@@ -259,55 +259,55 @@ namespace WindowsFormsApplication2
             {
             }
 
-            tbl = null;
-            tbl2 = null;
-            tbl3 = null;
-            tbl4 = null;
+            pduinfoTable = null;
+            userinfoTable = null;
+            databaseinfoTable = null;
+            stmpTable = null;
             cat = null;
             System.Windows.Forms.Application.DoEvents();
-            c.Close();
+            adoConnection.Close();
             OleDbConnection conn = new OleDbConnection();
             conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
             conn.Open();
             try
             {
-                OleDbCommand d = new OleDbCommand();
-                d.CommandType = CommandType.Text;
-                d.Connection = conn;
-                d.CommandText = "SELECT* FROM databaseinfo ";
-                OleDbDataReader r = d.ExecuteReader();
-                DataTable Table = new DataTable();
-                int count = r.FieldCount;
+                OleDbCommand command = new OleDbCommand();
+                command.CommandType = CommandType.Text;
+                command.Connection = conn;
+                command.CommandText = "SELECT* FROM databaseinfo ";
+                OleDbDataReader reader = command.ExecuteReader();
+                DataTable table = new DataTable();
+                int count = reader.FieldCount;
                 for (int i = 0; i < count; i++)
                 {
-                    String columnName = r.GetName(i);
-                    Table.Columns.Add(columnName);
+                    String columnName = reader.GetName(i);
+                    table.Columns.Add(columnName);
                 }
-                while (r.Read())
+                while (reader.Read())
                 {
-                    if (r[5].ToString() == "1")
+                    if (reader[5].ToString() == "1")
                     {
-                        if (r[0].ToString() == "mysql")
+                        if (reader[0].ToString() == "mysql")
                         {
                             try
                             {
-                                string mysqlConnectionString = "server=" + r[1] + ";uid=" + r[3] + ";pwd=" + r[4] + ";database=" + r[2];
-                                MySqlConnection mysqlCon = new MySqlConnection(mysqlConnectionString);
-                                MySqlCommand sqlCommd = mysqlCon.CreateCommand();
-                                mysqlCon.Open();
+                                string serverConnectionString = "server=" + reader[1] + ";uid=" + reader[3] + ";pwd=" + reader[4] + ";database=" + reader[2];
+                                MySqlConnection serverConnection = new MySqlConnection(serverConnectionString);
+                                MySqlCommand serverCommand = serverConnection.CreateCommand();
+                                serverConnection.Open();
 
                             }
                             catch (Exception exp)
                             {
-                                DialogResult result12;
-                                result12 = MessageBox.Show(exp.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                if (result12 == DialogResult.Yes)
+                                DialogResult result;
+                                result = MessageBox.Show(exp.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                if (result == DialogResult.Yes)
                                 {
                                     databassetting settingsForm = new databassetting();
                                     settingsForm.TopLevel = true;
                                     settingsForm.Show();
                                 }
-                                if (result12 == DialogResult.No)
+                                if (result == DialogResult.No)
                                 {
                                     MessageBox.Show("Good bye");
                                     Close();
@@ -315,26 +315,26 @@ namespace WindowsFormsApplication2
                             }
                         }
 
-                        if (r[0].ToString() == "mssql")
+                        if (reader[0].ToString() == "mssql")
                         {
                             try
                             {
-                                String MSServer = "server=" + r[1] + ";uid=" + r[3] + ";pwd=" + r[4] + ";database=" + r[2];
-                                SqlConnection MSsql = new SqlConnection(MSServer);
-                                SqlCommand MScommand = MSsql.CreateCommand();
-                                MSsql.Open();
+                                String serverConnectionString = "server=" + reader[1] + ";uid=" + reader[3] + ";pwd=" + reader[4] + ";database=" + reader[2];
+                                SqlConnection serverConnection = new SqlConnection(serverConnectionString);
+                                SqlCommand serverCommand = serverConnection.CreateCommand();
+                                serverConnection.Open();
                             }
                             catch (Exception exp)
                             {
-                                DialogResult result12;
-                                result12 = MessageBox.Show(exp.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                if (result12 == DialogResult.Yes)
+                                DialogResult result;
+                                result = MessageBox.Show(exp.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                if (result == DialogResult.Yes)
                                 {
                                     databassetting settingsForm = new databassetting();
                                     settingsForm.TopLevel = true;
                                     settingsForm.Show();
                                 }
-                                if (result12 == DialogResult.No)
+                                if (result == DialogResult.No)
                                 {
                                     MessageBox.Show("Good bye");
                                     Close();
@@ -353,50 +353,50 @@ namespace WindowsFormsApplication2
             conn.Open();
             try
             {
-                OleDbCommand d = new OleDbCommand();
-                d.CommandType = CommandType.Text;
-                d.Connection = conn;
-                d.CommandText = "SELECT languages FROM stmp";
-                OleDbDataReader r = d.ExecuteReader();
-                DataTable Table = new DataTable();
-                int count = r.FieldCount;
+                OleDbCommand command = new OleDbCommand();
+                command.CommandType = CommandType.Text;
+                command.Connection = conn;
+                command.CommandText = "SELECT languages FROM stmp";
+                OleDbDataReader reader = command.ExecuteReader();
+                DataTable table = new DataTable();
+                int count = reader.FieldCount;
                 for (int i = 0; i < count; i++)
                 {
-                    String columnName = r.GetName(i);
-                    Table.Columns.Add(columnName);
+                    String columnName = reader.GetName(i);
+                    table.Columns.Add(columnName);
                 }
-                while (r.Read())
+                while (reader.Read())
                 {
                     string[] values = new string[count];
-                    if (r[0].ToString() == "en")
+                    if (reader[0].ToString() == "en")
                     {
                         System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en");
                         System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en");
                         this.Controls.Clear();
                         this.InitializeComponent();
                     }
-                    else if (r[0].ToString() == "zh")
+                    else if (reader[0].ToString() == "zh")
                     {
                         System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-TW");
                         System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("zh-TW");
                         this.Controls.Clear();
                         this.InitializeComponent();
                     }
-                    else if (r[0].ToString() == "ru")
+                    else if (reader[0].ToString() == "ru")
                     {
                         System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("ru");
                         System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ru");
                         this.Controls.Clear();
                         this.InitializeComponent();
                     }
-                    else if (r[0].ToString() == "zh2")
+                    else if (reader[0].ToString() == "zh2")
                     {
                         System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-Hans");
                         System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("zh-Hans");
                         this.Controls.Clear();
                         this.InitializeComponent();
                     }
-                    else if (r[0].ToString() == "jp")
+                    else if (reader[0].ToString() == "jp")
                     {
                         System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("ja");
                         System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ja");
@@ -404,8 +404,8 @@ namespace WindowsFormsApplication2
                         this.InitializeComponent();
                     }
                 }
-                r.Close();
-                d.Dispose();
+                reader.Close();
+                command.Dispose();
                 conn.Close();
             }
             catch (Exception exp)
@@ -413,12 +413,12 @@ namespace WindowsFormsApplication2
                 MessageBox.Show(exp.Message);
             }
 
-            OleDbConnection con9 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
-            String sql9 = "update userinfo set statu='0'";
+            OleDbConnection statusConnection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
+            String statusSql = "update userinfo set statu='0'";
             try
             {
-                con9.Open();
-                OleDbCommand cmd = new OleDbCommand(sql9, con9);
+                statusConnection.Open();
+                OleDbCommand cmd = new OleDbCommand(statusSql, statusConnection);
                 cmd.ExecuteNonQuery();
             }
             catch (Exception exp)
@@ -427,7 +427,7 @@ namespace WindowsFormsApplication2
             }
             finally
             {
-                con9.Close();
+                statusConnection.Close();
             }
 
         }
@@ -438,28 +438,28 @@ namespace WindowsFormsApplication2
             conn.Open();
             try
             {
-                OleDbCommand d = new OleDbCommand();
-                d.CommandType = CommandType.Text;
-                d.Connection = conn;
-                d.CommandText = "SELECT userid,psw,permission FROM userinfo where userid= ?";
-                d.Parameters.AddWithValue("@userid", textBox1.Text);
-                OleDbDataReader r = d.ExecuteReader();
-                DataTable Table = new DataTable();
-                int count = r.FieldCount;
+                OleDbCommand command = new OleDbCommand();
+                command.CommandType = CommandType.Text;
+                command.Connection = conn;
+                command.CommandText = "SELECT userid,psw,permission FROM userinfo where userid= ?";
+                command.Parameters.AddWithValue("@userid", textBox1.Text);
+                OleDbDataReader reader = command.ExecuteReader();
+                DataTable table = new DataTable();
+                int count = reader.FieldCount;
                 for (int i = 0; i < count; i++)
                 {
-                    String columnName = r.GetName(i);
-                    Table.Columns.Add(columnName);
+                    String columnName = reader.GetName(i);
+                    table.Columns.Add(columnName);
                 }
-                while (r.Read())
+                while (reader.Read())
                 {
                     string[] values = new string[count];
-                    if (textBox1.Text == r[0].ToString() & textBox1.Text == "admin")
+                    if (textBox1.Text == reader[0].ToString() & textBox1.Text == "admin")
                     {
-                        if (textBox2.Text == r[1].ToString() & r[1].ToString() != "") // group rows hold no password
+                        if (textBox2.Text == reader[1].ToString() & reader[1].ToString() != "") // group rows hold no password
                         {
-                            form1 form11 = new form1();
-                            form11.TextBoxMsg = textBox1.Text;
+                            form1 adminWindow = new form1();
+                            adminWindow.TextBoxMsg = textBox1.Text;
                             OleDbConnection con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
                             String sql = "update userinfo set statu='1' where userid=?";
                             try
@@ -479,8 +479,8 @@ namespace WindowsFormsApplication2
                                 con.Close();
                             }
                             this.Hide();
-                            System.Windows.Forms.DialogResult result2 = form11.ShowDialog();
-                            if (result2 == DialogResult.OK)
+                            System.Windows.Forms.DialogResult result = adminWindow.ShowDialog();
+                            if (result == DialogResult.OK)
                             {
                             }
                             // The main window's Application.Exit has disposed this window too, and under
@@ -492,11 +492,11 @@ namespace WindowsFormsApplication2
                     }
                     else
                     {
-                        if (textBox2.Text == r[1].ToString() & r[1].ToString() != "") // group rows hold no password
+                        if (textBox2.Text == reader[1].ToString() & reader[1].ToString() != "") // group rows hold no password
                         {
-                            Form3 form31 = new Form3();
-                            string hellow = r[2].ToString();
-                            form31.TextBoxMsg = r[2].ToString();
+                            Form3 userWindow = new Form3();
+                            string permission = reader[2].ToString();
+                            userWindow.TextBoxMsg = reader[2].ToString();
                             OleDbConnection con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
                             String sql = "update userinfo set statu='1' where userid=?";
                             try
@@ -516,8 +516,8 @@ namespace WindowsFormsApplication2
                                 con.Close();
                             }
                             this.Hide();
-                            System.Windows.Forms.DialogResult result2 = form31.ShowDialog();
-                            if (result2 == DialogResult.OK)
+                            System.Windows.Forms.DialogResult result = userWindow.ShowDialog();
+                            if (result == DialogResult.OK)
                             {
                             }
                             new Thread(Application.ExitThread).Start();
@@ -527,8 +527,8 @@ namespace WindowsFormsApplication2
                     }
                 }
                 MessageBox.Show("username or password error");
-                r.Close();
-                d.Dispose();
+                reader.Close();
+                command.Dispose();
                 conn.Close();
             }
             catch (Exception exp)
