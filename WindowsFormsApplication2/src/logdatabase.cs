@@ -47,21 +47,21 @@ namespace WindowsFormsApplication2
                                                   + ";pwd=" + reader[4].ToString() + ";database=" + reader[2].ToString();
                         try
                         {
-                            DbConnection cj = null;
+                            DbConnection serverConnection = null;
                             DbDataAdapter adapter = null;
                             if (reader[0].ToString() == "mysql")
                             {
-                                cj = new MySqlConnection(connectionString);
+                                serverConnection = new MySqlConnection(connectionString);
                                 adapter = new MySqlDataAdapter();
                             }
                             else if (reader[0].ToString() == "mssql")
                             {
-                                cj = new SqlConnection(connectionString);
+                                serverConnection = new SqlConnection(connectionString);
                                 adapter = new SqlDataAdapter();
                             }
-                            if (cj != null)
+                            if (serverConnection != null)
                             {
-                                DbCommand cmd = cj.CreateCommand();
+                                DbCommand cmd = serverConnection.CreateCommand();
                                 cmd.CommandText = sql;
                                 foreach (KeyValuePair<string, string> value in values)
                                 {
@@ -72,9 +72,9 @@ namespace WindowsFormsApplication2
                                 }
                                 if (rows == null)
                                 {
-                                    cj.Open();
+                                    serverConnection.Open();
                                     count += cmd.ExecuteNonQuery();
-                                    cj.Close();
+                                    serverConnection.Close();
                                 }
                                 else
                                 {
@@ -90,14 +90,14 @@ namespace WindowsFormsApplication2
                                 throw;
                             }
                             failed = true;
-                            DialogResult dr1 = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                            if (dr1 == DialogResult.Yes)
+                            DialogResult result = MessageBox.Show(ex.ToString() + "Do you want to modify database settings?", "Open database failed", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                            if (result == DialogResult.Yes)
                             {
                                 databassetting settingsForm = new databassetting();
                                 settingsForm.TopLevel = true;
                                 settingsForm.Show();
                             }
-                            if (dr1 == DialogResult.No)
+                            if (result == DialogResult.No)
                             {
                                 MessageBox.Show("Good bye");
                                 dialog.Close();
@@ -106,15 +106,15 @@ namespace WindowsFormsApplication2
                     }
                     else
                     {
-                        OleDbConnection conn2 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
-                        conn2.Open();
-                        OleDbCommand cmd = new OleDbCommand(Regex.Replace(sql, "@\\w+", "?"), conn2);
+                        OleDbConnection accessConnection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb");
+                        accessConnection.Open();
+                        OleDbCommand cmd = new OleDbCommand(Regex.Replace(sql, "@\\w+", "?"), accessConnection);
                         foreach (Match name in Regex.Matches(sql, "@\\w+"))
                         {
                             cmd.Parameters.AddWithValue("?", values[name.Value]);
                         }
                         count += rows == null ? cmd.ExecuteNonQuery() : new OleDbDataAdapter(cmd).Fill(rows);
-                        conn2.Close();
+                        accessConnection.Close();
                     }
                 }
                 reader.Close();
@@ -142,12 +142,12 @@ namespace WindowsFormsApplication2
             {
                 conn.Open();
                 OleDbCommand cmd = new OleDbCommand("SELECT groupname,devicename FROM userinfo", conn);
-                OleDbDataReader r = cmd.ExecuteReader();
-                while (r.Read())
+                OleDbDataReader reader = cmd.ExecuteReader();
+                while (reader.Read())
                 {
-                    if (r[0].ToString() != "")
+                    if (reader[0].ToString() != "")
                     {
-                        foreach (string device in r[1].ToString().Split(','))
+                        foreach (string device in reader[1].ToString().Split(','))
                         {
                             if (device != "" && !box.Items.Contains(device))
                             {
@@ -156,7 +156,7 @@ namespace WindowsFormsApplication2
                         }
                     }
                 }
-                r.Close();
+                reader.Close();
             }
             catch (Exception ex)
             {
@@ -184,15 +184,15 @@ namespace WindowsFormsApplication2
                 box.Items.Add("All Device");
                 conn.Open();
                 OleDbCommand cmd = new OleDbCommand("SELECT groupname FROM userinfo", conn);
-                OleDbDataReader r = cmd.ExecuteReader();
-                while (r.Read())
+                OleDbDataReader reader = cmd.ExecuteReader();
+                while (reader.Read())
                 {
-                    if (r[0].ToString() != "" && !box.Items.Contains(r[0].ToString()))
+                    if (reader[0].ToString() != "" && !box.Items.Contains(reader[0].ToString()))
                     {
-                        box.Items.Add(r[0].ToString());
+                        box.Items.Add(reader[0].ToString());
                     }
                 }
-                r.Close();
+                reader.Close();
             }
             catch (Exception ex)
             {
