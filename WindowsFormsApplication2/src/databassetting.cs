@@ -28,12 +28,12 @@ namespace WindowsFormsApplication2
             {
                 conn.Open();
                 OleDbCommand cmd = new OleDbCommand("SELECT * FROM databaseinfo", conn);
-                OleDbDataReader r = cmd.ExecuteReader();
+                OleDbDataReader reader = cmd.ExecuteReader();
                 // The columns are read by position, as everywhere else: 0 servername, 1 server,
                 // 2 databasename, 3 userid, 4 psw, 5 statu.
-                while (r.Read())
+                while (reader.Read())
                 {
-                    if (r[0].ToString() == "mssql")
+                    if (reader[0].ToString() == "mssql")
                     {
                         enginecomboBox.SelectedIndex = 1;
                     }
@@ -41,13 +41,13 @@ namespace WindowsFormsApplication2
                     {
                         enginecomboBox.SelectedIndex = 0;
                     }
-                    servertextBox.Text = r[1].ToString();
-                    databasetextBox.Text = r[2].ToString();
-                    usertextBox.Text = r[3].ToString();
-                    passwordtextBox.Text = r[4].ToString();
-                    usecheckBox.Checked = r[5].ToString() == "1";
+                    servertextBox.Text = reader[1].ToString();
+                    databasetextBox.Text = reader[2].ToString();
+                    usertextBox.Text = reader[3].ToString();
+                    passwordtextBox.Text = reader[4].ToString();
+                    usecheckBox.Checked = reader[5].ToString() == "1";
                 }
-                r.Close();
+                reader.Close();
                 cmd.Dispose();
             }
             catch (Exception ex)
@@ -69,15 +69,15 @@ namespace WindowsFormsApplication2
             {
                 if (enginecomboBox.Text == "mysql")
                 {
-                    MySqlConnection mysqlCon = new MySqlConnection(connectionString);
-                    mysqlCon.Open();
-                    mysqlCon.Close();
+                    MySqlConnection serverConnection = new MySqlConnection(connectionString);
+                    serverConnection.Open();
+                    serverConnection.Close();
                 }
                 else
                 {
-                    SqlConnection MSsql = new SqlConnection(connectionString);
-                    MSsql.Open();
-                    MSsql.Close();
+                    SqlConnection serverConnection = new SqlConnection(connectionString);
+                    serverConnection.Open();
+                    serverConnection.Close();
                 }
                 MessageBox.Show("Connection succeeded", "Test Connection");
             }

@@ -28,26 +28,26 @@ namespace WindowsFormsApplication2
             {
                 conn.Open();
                 OleDbCommand cmd = new OleDbCommand("SELECT server,userid,psw,sender,email1,email2,email3,period,temperature,ssl FROM stmp", conn);
-                OleDbDataReader r = cmd.ExecuteReader();
-                while (r.Read())
+                OleDbDataReader reader = cmd.ExecuteReader();
+                while (reader.Read())
                 {
-                    servertextBox.Text = r[0].ToString();
-                    usertextBox.Text = r[1].ToString();
-                    passwordtextBox.Text = r[2].ToString();
-                    sendertextBox.Text = r[3].ToString();
-                    email1textBox.Text = r[4].ToString();
-                    email2textBox.Text = r[5].ToString();
-                    email3textBox.Text = r[6].ToString();
+                    servertextBox.Text = reader[0].ToString();
+                    usertextBox.Text = reader[1].ToString();
+                    passwordtextBox.Text = reader[2].ToString();
+                    sendertextBox.Text = reader[3].ToString();
+                    email1textBox.Text = reader[4].ToString();
+                    email2textBox.Text = reader[5].ToString();
+                    email3textBox.Text = reader[6].ToString();
                     int period;
-                    if (int.TryParse(r[7].ToString(), out period) && period >= periodnumericUpDown.Minimum && period <= periodnumericUpDown.Maximum)
+                    if (int.TryParse(reader[7].ToString(), out period) && period >= periodnumericUpDown.Minimum && period <= periodnumericUpDown.Maximum)
                     {
                         periodnumericUpDown.Value = period;
                     }
-                    fahrenheitradioButton.Checked = r[8].ToString() == "f";
-                    celsiusradioButton.Checked = r[8].ToString() != "f";
-                    sslcheckBox.Checked = r[9].ToString() == "Y";
+                    fahrenheitradioButton.Checked = reader[8].ToString() == "f";
+                    celsiusradioButton.Checked = reader[8].ToString() != "f";
+                    sslcheckBox.Checked = reader[9].ToString() == "Y";
                 }
-                r.Close();
+                reader.Close();
                 cmd.Dispose();
             }
             catch (Exception ex)

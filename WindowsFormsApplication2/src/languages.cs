@@ -24,17 +24,17 @@ namespace WindowsFormsApplication2
             {
                 conn.Open();
                 OleDbCommand cmd = new OleDbCommand("SELECT languages FROM stmp", conn);
-                OleDbDataReader r = cmd.ExecuteReader();
-                while (r.Read())
+                OleDbDataReader reader = cmd.ExecuteReader();
+                while (reader.Read())
                 {
-                    string value = r[0].ToString();
+                    string value = reader[0].ToString();
                     englishradioButton.Checked = value == "en";
                     chineseradioButton.Checked = value == "zh";
                     russianradioButton.Checked = value == "ru";
                     chinese2radioButton.Checked = value == "zh2";
                     japaneseradioButton.Checked = value == "jp";
                 }
-                r.Close();
+                reader.Close();
                 cmd.Dispose();
             }
             catch (Exception ex)

@@ -52,10 +52,10 @@ namespace WindowsFormsApplication2
             userslistView.Items.Clear();
             groupcomboBox.Items.Clear();
             Dictionary<string, ListViewItem> items = new Dictionary<string, ListViewItem>();
-            foreach (DataRow r in rows.Rows)
+            foreach (DataRow row in rows.Rows)
             {
-                string userid = r[1].ToString();
-                string groupname = r[3].ToString();
+                string userid = row[1].ToString();
+                string groupname = row[3].ToString();
                 ListViewItem item;
                 if (!items.TryGetValue(userid, out item))
                 {
@@ -69,7 +69,7 @@ namespace WindowsFormsApplication2
                 }
                 else if (groupname == "")
                 {
-                    item.SubItems[1].Text = r[6].ToString() == "1" ? "Edit devices" : "View only";
+                    item.SubItems[1].Text = row[6].ToString() == "1" ? "Edit devices" : "View only";
                 }
                 else
                 {
@@ -98,11 +98,11 @@ namespace WindowsFormsApplication2
         // regard to case), or null when there is no such user.
         private string StoredUser()
         {
-            foreach (DataRow r in rows.Rows)
+            foreach (DataRow row in rows.Rows)
             {
-                if (string.Equals(r[1].ToString(), usertextBox.Text.Trim(), StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(row[1].ToString(), usertextBox.Text.Trim(), StringComparison.OrdinalIgnoreCase))
                 {
-                    return r[1].ToString();
+                    return row[1].ToString();
                 }
             }
             return null;
@@ -110,11 +110,11 @@ namespace WindowsFormsApplication2
 
         private DataRow LoginRow(string userid)
         {
-            foreach (DataRow r in rows.Rows)
+            foreach (DataRow row in rows.Rows)
             {
-                if (r[1].ToString() == userid && r[3].ToString() == "")
+                if (row[1].ToString() == userid && row[3].ToString() == "")
                 {
-                    return r;
+                    return row;
                 }
             }
             return null;
@@ -123,10 +123,10 @@ namespace WindowsFormsApplication2
         private string NextId()
         {
             int last = 0;
-            foreach (DataRow r in rows.Rows)
+            foreach (DataRow row in rows.Rows)
             {
                 int id;
-                if (int.TryParse(r[0].ToString(), out id) && id > last)
+                if (int.TryParse(row[0].ToString(), out id) && id > last)
                 {
                     last = id;
                 }
@@ -250,18 +250,18 @@ namespace WindowsFormsApplication2
             }
             string groupname = groupcomboBox.Text;
             string devicename = null;
-            foreach (DataRow r in rows.Rows)
+            foreach (DataRow row in rows.Rows)
             {
-                if (r[3].ToString() == groupname)
+                if (row[3].ToString() == groupname)
                 {
-                    if (r[1].ToString() == userid)
+                    if (row[1].ToString() == userid)
                     {
                         MessageBox.Show(userid + " is already in the group " + groupname + ".");
                         return;
                     }
                     if (devicename == null)
                     {
-                        devicename = r[4].ToString();
+                        devicename = row[4].ToString();
                     }
                 }
             }
