@@ -336,9 +336,9 @@ namespace WindowsFormsApplication2
                             }
 
                         }
-                        catch (Exception m)
+                        catch (Exception ex)
                         {
-                            MessageBox.Show(m.Message);
+                            MessageBox.Show(ex.Message);
                         }
                         finally
                         {
@@ -704,11 +704,11 @@ namespace WindowsFormsApplication2
                             }
 
                         }
-                        catch (Exception m)
+                        catch (Exception ex)
                         {
                             // Shows only the message text. The inner catches show the full
                             // exception and offer the database settings.
-                            MessageBox.Show(m.Message);
+                            MessageBox.Show(ex.Message);
                         }
                         finally
                         {
@@ -937,9 +937,9 @@ namespace WindowsFormsApplication2
                             }
 
                         }
-                        catch (Exception m)
+                        catch (Exception ex)
                         {
-                            MessageBox.Show(m.Message);
+                            MessageBox.Show(ex.Message);
                         }
                         finally
                         {
@@ -1164,11 +1164,11 @@ namespace WindowsFormsApplication2
                             }
 
                         }
-                        catch (Exception m)
+                        catch (Exception ex)
                         {
                             // Shows only the message text of any exception not handled by the
                             // inner catches.
-                            MessageBox.Show(m.Message);
+                            MessageBox.Show(ex.Message);
                         }
                         finally
                         {
@@ -1506,10 +1506,10 @@ namespace WindowsFormsApplication2
                             }
 
                         }
-                        catch (Exception m)
+                        catch (Exception ex)
                         {
                             // Same as the level "1" handler: only the message text is shown.
-                            MessageBox.Show(m.Message);
+                            MessageBox.Show(ex.Message);
                         }
                         finally
                         {
