@@ -329,23 +329,23 @@ namespace WindowsFormsApplication2
 
                                 }
 
-                                OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                OleDbCommand cmd = new OleDbCommand(sql, conn2);
+                                OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
                                 // OleDb binds by position, so each parameter is added only when the
                                 // query text has its '?': the group's unless "All Device", then the
                                 // year's in month mode.
                                 if (groupname != "All Device")
-                                    cmd.Parameters.AddWithValue("?", groupname ?? "");
+                                    accessCommand.Parameters.AddWithValue("?", groupname ?? "");
                                 if (radioButton5.Checked)
-                                    cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
+                                    accessCommand.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
                                 // Fill leaves open a connection that was already open before it
-                                // ran. That is why conn2 is opened here and closed explicitly once
-                                // the fill ends, whether it succeeds or fails.
-                                conn2.Open();
-                                cmd.CommandType = CommandType.Text;
-                                OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
+                                // ran. That is why accessConnection is opened here and closed
+                                // explicitly once the fill ends, whether it succeeds or fails.
+                                accessConnection.Open();
+                                accessCommand.CommandType = CommandType.Text;
+                                OleDbDataAdapter ad = new OleDbDataAdapter(accessCommand);
                                 DataTable logTable = new DataTable();
-                                try { ad.Fill(logTable); } finally { conn2.Close(); }
+                                try { ad.Fill(logTable); } finally { accessConnection.Close(); }
                                 // For levels 0 and 1 no headers are set, so the grid shows the
                                 // database column names as they come back.
                                 dataGridView4.DataSource = logTable;
@@ -548,17 +548,17 @@ namespace WindowsFormsApplication2
 
                                 }
 
-                                OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                OleDbCommand cmd = new OleDbCommand(sql, conn2);
+                                OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
                                 // The ip fills the first '?', and in month mode the year the last.
-                                cmd.Parameters.AddWithValue("?", deviceid ?? "");
+                                accessCommand.Parameters.AddWithValue("?", deviceid ?? "");
                                 if (radioButton5.Checked)
-                                    cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
-                                conn2.Open();
-                                cmd.CommandType = CommandType.Text;
-                                OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
+                                    accessCommand.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
+                                accessConnection.Open();
+                                accessCommand.CommandType = CommandType.Text;
+                                OleDbDataAdapter ad = new OleDbDataAdapter(accessCommand);
                                 DataTable logTable = new DataTable();
-                                try { ad.Fill(logTable); } finally { conn2.Close(); }
+                                try { ad.Fill(logTable); } finally { accessConnection.Close(); }
                                 dataGridView4.DataSource = logTable;
                                 #endregion
                             }
@@ -917,29 +917,29 @@ namespace WindowsFormsApplication2
                                    
 
 
-                                    OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                    OleDbCommand cmd = new OleDbCommand(sql, conn2);
+                                    OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                    OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
                                     // OleDb fills '?' placeholders in the order the parameters are
                                     // added, and the name passed is ignored. The ip must be added
                                     // before the name to match "ip= ? AND pduname=?". Swapping
                                     // these two lines binds each value to the wrong column.
-                                    cmd.Parameters.AddWithValue("?", deviceid ?? "");
-                                    cmd.Parameters.AddWithValue("?", lv3name ?? "");
+                                    accessCommand.Parameters.AddWithValue("?", deviceid ?? "");
+                                    accessCommand.Parameters.AddWithValue("?", lv3name ?? "");
                                     if (radioButton5.Checked)
                                     {
-                                        cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Month);
-                                        cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
+                                        accessCommand.Parameters.AddWithValue("?", dateTimePicker7.Value.Month);
+                                        accessCommand.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
                                     }
                                     else
                                     {
-                                        cmd.Parameters.AddWithValue("?", dateTimePicker5.Value.ToString("yyyy/MM/dd"));
-                                        cmd.Parameters.AddWithValue("?", dateTimePicker6.Value.AddDays(1d).ToString("yyyy/MM/dd"));
+                                        accessCommand.Parameters.AddWithValue("?", dateTimePicker5.Value.ToString("yyyy/MM/dd"));
+                                        accessCommand.Parameters.AddWithValue("?", dateTimePicker6.Value.AddDays(1d).ToString("yyyy/MM/dd"));
                                     }
-                                    conn2.Open();
-                                    cmd.CommandType = CommandType.Text;
-                                    OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
+                                    accessConnection.Open();
+                                    accessCommand.CommandType = CommandType.Text;
+                                    OleDbDataAdapter ad = new OleDbDataAdapter(accessCommand);
                                     DataTable logTable = new DataTable();
-                                    try { ad.Fill(logTable); } finally { conn2.Close(); }
+                                    try { ad.Fill(logTable); } finally { accessConnection.Close(); }
                                     dataGridView4.DataSource = logTable;
 
                                     dataGridView4.Columns[0].HeaderText = "Name";
@@ -1047,17 +1047,17 @@ namespace WindowsFormsApplication2
                                     }
 
 
-                                    OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                    OleDbCommand cmd = new OleDbCommand(sql, conn2);
-                                    cmd.Parameters.AddWithValue("?", deviceid ?? "");
-                                    cmd.Parameters.AddWithValue("?", lv3name ?? "");
+                                    OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                    OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
+                                    accessCommand.Parameters.AddWithValue("?", deviceid ?? "");
+                                    accessCommand.Parameters.AddWithValue("?", lv3name ?? "");
                                     if (radioButton5.Checked)
-                                        cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
-                                    conn2.Open();
-                                    cmd.CommandType = CommandType.Text;
-                                    OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
+                                        accessCommand.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
+                                    accessConnection.Open();
+                                    accessCommand.CommandType = CommandType.Text;
+                                    OleDbDataAdapter ad = new OleDbDataAdapter(accessCommand);
                                     DataTable logTable = new DataTable();
-                                    try { ad.Fill(logTable); } finally { conn2.Close(); }
+                                    try { ad.Fill(logTable); } finally { accessConnection.Close(); }
                                     dataGridView4.DataSource = logTable;
                                     dataGridView4.Columns[0].HeaderText = "Name";
                                     dataGridView4.Columns[1].HeaderText = "Time";
@@ -1100,19 +1100,19 @@ namespace WindowsFormsApplication2
                                          " AND pdutime BETWEEN '" + fromupdateday + "' AND '" + toupdatday + "' ORDER BY pdutime DESC";
                                     }
 
-                                    OleDbConnection conn2 = new OleDbConnection(connectionString);
-                                    OleDbCommand cmd = new OleDbCommand(sql, conn2);
+                                    OleDbConnection accessConnection = new OleDbConnection(connectionString);
+                                    OleDbCommand accessCommand = new OleDbCommand(sql, accessConnection);
                                     // Added in placeholder order: the ip first, then the name, then
                                     // in month mode the year.
-                                    cmd.Parameters.AddWithValue("?", deviceid ?? "");
-                                    cmd.Parameters.AddWithValue("?", lv3name ?? "");
+                                    accessCommand.Parameters.AddWithValue("?", deviceid ?? "");
+                                    accessCommand.Parameters.AddWithValue("?", lv3name ?? "");
                                     if (radioButton5.Checked)
-                                        cmd.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
-                                    conn2.Open();
-                                    cmd.CommandType = CommandType.Text;
-                                    OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
+                                        accessCommand.Parameters.AddWithValue("?", dateTimePicker7.Value.Year);
+                                    accessConnection.Open();
+                                    accessCommand.CommandType = CommandType.Text;
+                                    OleDbDataAdapter ad = new OleDbDataAdapter(accessCommand);
                                     DataTable logTable = new DataTable();
-                                    try { ad.Fill(logTable); } finally { conn2.Close(); }
+                                    try { ad.Fill(logTable); } finally { accessConnection.Close(); }
                                     dataGridView4.DataSource = logTable;
                                     dataGridView4.Columns[0].HeaderText = "Name";
                                     dataGridView4.Columns[1].HeaderText = "Time";
