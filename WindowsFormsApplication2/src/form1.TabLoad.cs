@@ -1,4 +1,3 @@
-
 using SnmpSharpNet;
 using System;
 using System.Net.Sockets;
