@@ -1923,10 +1923,10 @@ namespace WindowsFormsApplication2
             this.Name = "Form3";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "PDU Monitor";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.form1_FormClosing);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.form1_FormClosed);
-            this.Load += new System.EventHandler(this.form1_Load);
-            this.Resize += new System.EventHandler(this.form1_Resize);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form3_FormClosing);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form3_FormClosed);
+            this.Load += new System.EventHandler(this.Form3_Load);
+            this.Resize += new System.EventHandler(this.Form3_Resize);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.contextMenuStrip2.ResumeLayout(false);

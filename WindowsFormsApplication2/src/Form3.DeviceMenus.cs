@@ -104,7 +104,7 @@ namespace WindowsFormsApplication2
                         {
                             // Without the list nothing is written: the group keeps its devices.
                             MessageBox.Show(expression.Message);
-                            form1_Load(sender, e);
+                            Form3_Load(sender, e);
                             return;
                         }
                         OleDbConnection sqlconnection
@@ -131,7 +131,7 @@ namespace WindowsFormsApplication2
                             sqlconnection.Close();
                             // Runs whether or not the update succeeded, so the tree is always
                             // rebuilt from the database.
-                            form1_Load(sender, e);
+                            Form3_Load(sender, e);
                         }
 
                     }
@@ -160,7 +160,7 @@ namespace WindowsFormsApplication2
                 if (level.Equals("2"))
                 {
                     // Both timers are stopped before the modal dialog opens. Closing it reruns
-                    // form1_Load, which rebuilds the tree and turns them on again.
+                    // Form3_Load, which rebuilds the tree and turns them on again.
                     timer1.Enabled = false;
                     timer2.Enabled = false;
                     deviceeditpdu po = new deviceeditpdu();
@@ -169,7 +169,7 @@ namespace WindowsFormsApplication2
                     // child under its parent is sent as "3".
                     po.TextBoxMsg2 = (treeView1.SelectedNode.Index + 1).ToString();
 
-                    po.FormClosed += new FormClosedEventHandler(form1_Load);
+                    po.FormClosed += new FormClosedEventHandler(Form3_Load);
                     if (po.ShowDialog() == DialogResult.OK)
                     {
                     } 
@@ -232,12 +232,12 @@ namespace WindowsFormsApplication2
 
         private void updateDeviceInformationToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            form1_Load(sender, e);
+            Form3_Load(sender, e);
         }
 
         private void updateDeviceIanformationToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            form1_Load(sender, e);
+            Form3_Load(sender, e);
         }
 
         private void addDeviceToolStripMenuItem1_Click(object sender, EventArgs e)

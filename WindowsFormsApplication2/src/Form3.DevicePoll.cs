@@ -387,15 +387,15 @@ namespace WindowsFormsApplication2
           if (((double) float.Parse(statusReadings[11].ToString()) < (int.Parse(temp1Low) != 0 ? (double) int.Parse(temp1Low) : 0.0)) | (double) float.Parse(statusReadings[11].ToString()) > (int.Parse(temp1High) != 0 ? (double) int.Parse(temp1High) : 0.0))
           {
             this.temp1pic.BackColor = Color.Yellow;
-            // num3 counts yellow indications and num4 counts red ones. Neither is reset in this
+            // warningCount counts yellow indications and criticalCount counts red ones. Neither is reset in this
             // method, so counts carry over between polls.
-            ++this.num3;
+            ++this.warningCount;
           }
           this.Humidity1.Height = 90 - 90 * (int) float.Parse(statusReadings[12].ToString()) / int.Parse(humidity1High);
           if (((double) float.Parse(statusReadings[12].ToString()) < (int.Parse(humidity1Low) != 0 ? (double) int.Parse(humidity1Low) : 0.0)) | (double) float.Parse(statusReadings[12].ToString()) > (int.Parse(humidity1High) != 0 ? (double) int.Parse(humidity1High) : 0.0))
           {
             this.humiditi1pic.BackColor = Color.Yellow;
-            ++this.num3;
+            ++this.warningCount;
           }
         });
         string deviceTempUnit = this.pduadd(".1.3.6.1.4.1.17420.1.4.30.0", this.deviceid);
@@ -451,14 +451,14 @@ namespace WindowsFormsApplication2
           if (((double) float.Parse(statusReadings[6].ToString()) < (int.Parse(temp2Low) != 0 ? (double) int.Parse(temp2Low) : 0.0)) | (double) float.Parse(statusReadings[6].ToString()) > (int.Parse(temp2High) != 0 ? (double) int.Parse(temp2High) : 0.0))
           {
             this.temp2pic.BackColor = Color.Yellow;
-            ++this.num3;
+            ++this.warningCount;
           }
           this.Humidity2.Height = 85 - 85 * (int) float.Parse(statusReadings[7].ToString()) / int.Parse(humidity2High);
           // An unreadable low limit leaves the humidity unchecked.
           if (humidity2Low != "N/A" && (((double) float.Parse(statusReadings[7].ToString()) < (int.Parse(humidity2Low) != 0 ? (double) int.Parse(humidity2Low) : 0.0)) | (double) float.Parse(statusReadings[7].ToString()) > (int.Parse(humidity2High) != 0 ? (double) int.Parse(humidity2High) : 0.0)))
           {
             this.humiditi2pic.BackColor = Color.Yellow;
-            ++this.num3;
+            ++this.warningCount;
           }
         });
         string deviceTempUnit = this.pduadd(".1.3.6.1.4.1.17420.1.4.30.0", this.deviceid);
@@ -500,13 +500,13 @@ namespace WindowsFormsApplication2
           if (((double) float.Parse(sensor2Temp) < (int.Parse(temp2Low) != 0 ? (double) int.Parse(temp2Low) : 0.0)) | (double) float.Parse(sensor2Temp) > (int.Parse(temp2High) != 0 ? (double) int.Parse(temp2High) : 0.0))
           {
             this.temp2pic.BackColor = Color.Yellow;
-            ++this.num3;
+            ++this.warningCount;
           }
           this.Humidity2.Height = 85 - 85 * (int) float.Parse(sensor2Humidity) / int.Parse(humidity2High);
           if (humidity2Low != "N/A" && (((double) float.Parse(sensor2Humidity) < (int.Parse(humidity2Low) != 0 ? (double) int.Parse(humidity2Low) : 0.0)) | (double) float.Parse(sensor2Humidity) > (int.Parse(humidity2High) != 0 ? (double) int.Parse(humidity2High) : 0.0)))
           {
             this.humiditi2pic.BackColor = Color.Yellow;
-            ++this.num3;
+            ++this.warningCount;
           }
         });
         string deviceTempUnit = this.pduadd(".1.3.6.1.4.1.17420.1.4.30.0", this.deviceid);
@@ -560,11 +560,11 @@ namespace WindowsFormsApplication2
           if ((double) float.Parse(statusReadings[8].ToString()) > int.Parse(phaseLimits[0]) * 100)
           {
             this.pictureBox10.BackColor = Color.Yellow;
-            ++this.num3;
+            ++this.warningCount;
             if ((double) float.Parse(statusReadings[8].ToString()) > int.Parse(phaseLimits[1]) * 100)
             {
               this.pictureBox10.BackColor = Color.Red;
-              ++this.num4;
+              ++this.criticalCount;
             }
           }
         });
@@ -592,11 +592,11 @@ namespace WindowsFormsApplication2
             if ((double) int.Parse(statusReadings[8].ToString()) > int.Parse(deviceWarningLimit) * 10)
             {
               this.pictureBox10.BackColor = Color.Yellow;
-              ++this.num3;
+              ++this.warningCount;
               if ((double) int.Parse(statusReadings[8].ToString()) > int.Parse(deviceAlarmLimit) * 10)
               {
                 this.pictureBox10.BackColor = Color.Red;
-                ++this.num4;
+                ++this.criticalCount;
               }
             }
           });
@@ -619,11 +619,11 @@ namespace WindowsFormsApplication2
             if (outletCurrentTotal * 10f > int.Parse(outlet1WarningLimit))
             {
               this.pictureBox10.BackColor = Color.Yellow;
-              ++this.num3;
+              ++this.warningCount;
               if (outletCurrentTotal * 10f > int.Parse(outlet1AlarmLimit))
               {
                 this.pictureBox10.BackColor = Color.Red;
-                ++this.num4;
+                ++this.criticalCount;
               }
             }
           });
@@ -645,10 +645,10 @@ namespace WindowsFormsApplication2
         if (outletCurrentTotal * 10f > int.Parse(outlet1WarningLimit))
         {
           this.pictureBox10.BackColor = Color.Yellow;
-          ++this.num3;
+          ++this.warningCount;
           if (outletCurrentTotal * 10f > int.Parse(outlet1AlarmLimit))
           {
-            ++this.num4;
+            ++this.criticalCount;
             this.pictureBox10.BackColor = Color.Red;
           }
         }
@@ -666,11 +666,11 @@ namespace WindowsFormsApplication2
           if ((double) float.Parse(statusReadings[9].ToString()) > int.Parse(phaseLimits[2]) * 100)
           {
             this.pictureBox11.BackColor = Color.Yellow;
-            ++this.num3;
+            ++this.warningCount;
             if ((double) float.Parse(statusReadings[9].ToString()) > int.Parse(phaseLimits[3]) * 100)
             {
               this.pictureBox11.BackColor = Color.Red;
-              ++this.num4;
+              ++this.criticalCount;
             }
           }
         }
@@ -687,11 +687,11 @@ namespace WindowsFormsApplication2
           if ((double) float.Parse(statusReadings[10].ToString()) > int.Parse(phaseLimits[4]) * 100)
           {
             this.pictureBox12.BackColor = Color.Yellow;
-            ++this.num3;
+            ++this.warningCount;
             if ((double) float.Parse(statusReadings[10].ToString()) > int.Parse(phaseLimits[5]) * 100)
             {
               this.pictureBox12.BackColor = Color.Red;
-              ++this.num4;
+              ++this.criticalCount;
             }
           }
         }

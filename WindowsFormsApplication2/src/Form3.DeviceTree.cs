@@ -21,7 +21,7 @@ namespace WindowsFormsApplication2
 {
     public partial class Form3 : Form
     {
-        private void form1_Resize(object sender, EventArgs e)
+        private void Form3_Resize(object sender, EventArgs e)
         {
             // When either side is at or below these limits the form scrolls instead of scaling.
             // Controls keep the size from the last scale.
@@ -624,7 +624,7 @@ namespace WindowsFormsApplication2
         private void updateDeviceInformationToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Rebuilds the view the same way as on startup.
-            form1_Load(sender, e);
+            Form3_Load(sender, e);
         }
 
         private void editDeviceToolStripMenuItem_Click(object sender, EventArgs e)
@@ -634,7 +634,7 @@ namespace WindowsFormsApplication2
                 if (level == "1")
                 {
                     // Polling stops while the editor is open. Closing the editor reruns
-                    // form1_Load.
+                    // Form3_Load.
                     timer1.Enabled = false;
                     timer2.Enabled = false;
                     deviceeditdevice editor = new deviceeditdevice();
@@ -645,7 +645,7 @@ namespace WindowsFormsApplication2
                     editor.Show();
                     // The handler is attached after Show, but both run on the UI thread, so the
                     // editor cannot close before this line.
-                    editor.FormClosed += new FormClosedEventHandler(form1_Load);
+                    editor.FormClosed += new FormClosedEventHandler(Form3_Load);
                 }
                 else{
                     MessageBox.Show("Selection is not a Device");

@@ -259,7 +259,7 @@ namespace WindowsFormsApplication2
         #region events arouse from the form closed
 
         //form1 closed He will close all the forms
-        private void form1_FormClosed(object sender, FormClosedEventArgs e)
+        private void Form3_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Closing this form ends the application, closing every other open form.
             Application.Exit();
@@ -284,8 +284,8 @@ namespace WindowsFormsApplication2
             warninglable.Text = "0";
             normal.Text = "0";
             alljj = 0;
-            num1 = 0;
-            num2 = 0;
+            normalCount = 0;
+            unreachableCount = 0;
             unreachable.Text = "0";
             OleDbConnection conn = new OleDbConnection();
             conn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
@@ -330,8 +330,8 @@ namespace WindowsFormsApplication2
                             foreach (String device in devicelist)
                             {
                                 
-                                num3 = 0;
-                                num4 = 0;
+                                warningCount = 0;
+                                criticalCount = 0;
 
                                 ip = device;
                                 try
@@ -391,7 +391,7 @@ namespace WindowsFormsApplication2
                                 //add event to the interface
                                 if (pduadd2("1.3.6.1.2.1.1.1.0", ip) == "iperror" & eventtemp[ip] == "normal" & eventtemp2[ip] == "normal" & eventhumidity[ip] == "normal" & eventcurrent[ip] == "normal") //judge device whether is reach
                                 {
-                                    num2 = num2 + 1;
+                                    unreachableCount = unreachableCount + 1;
                                 }
                                 else
                                 {
@@ -438,8 +438,8 @@ namespace WindowsFormsApplication2
                     }
                 }
 
-                // Set only after every group is read; during the loop the count lives in num2.
-                unreachable.Text = num2.ToString();
+                // Set only after every group is read; during the loop the count lives in unreachableCount.
+                unreachable.Text = unreachableCount.ToString();
                 datareader.Close();
                 cmd.Dispose();
                 conn.Close();
@@ -469,7 +469,7 @@ namespace WindowsFormsApplication2
         }
 
 
-        private void form1_FormClosing(object sender, FormClosingEventArgs e)
+        private void Form3_FormClosing(object sender, FormClosingEventArgs e)
         {
         }
         //exit the main form 
@@ -501,11 +501,11 @@ namespace WindowsFormsApplication2
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en");
             // Clearing and re-running InitializeComponent rebuilds every control under the new
             // culture so the localized resources are loaded again; the old timers go with their
-            // container first, so only the new ones poll. form1_Load then fills them again.
+            // container first, so only the new ones poll. Form3_Load then fills them again.
             this.components.Dispose();
             this.Controls.Clear();
             this.InitializeComponent();
-            form1_Load(sender, e);
+            Form3_Load(sender, e);
         }
 
         private void 中文ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -515,7 +515,7 @@ namespace WindowsFormsApplication2
             this.components.Dispose();
             this.Controls.Clear();
             this.InitializeComponent();
-            form1_Load(sender, e);
+            Form3_Load(sender, e);
         }
 
         private void rUSSIANToolStripMenuItem_Click(object sender, EventArgs e)
@@ -525,7 +525,7 @@ namespace WindowsFormsApplication2
             this.components.Dispose();
             this.Controls.Clear();
             this.InitializeComponent();
-            form1_Load(sender, e);
+            Form3_Load(sender, e);
 
         }
 
@@ -536,7 +536,7 @@ namespace WindowsFormsApplication2
             languageForm.Show();
             // The main form reloads whenever the language window closes. Each click opens a new
             // window with its own handler.
-            languageForm.FormClosed += form1_Load;
+            languageForm.FormClosed += Form3_Load;
         }
 
         protected override void Dispose(bool disposing)

@@ -43,10 +43,10 @@ namespace WindowsFormsApplication2
         private int indexjj;
         private int alljj;
         // Reachable and unreachable devices, then yellow and red indications.
-        private int num1;
-        private int num2;
-        private int num3;
-        private int num4;
+        private int normalCount;
+        private int unreachableCount;
+        private int warningCount;
+        private int criticalCount;
         private int sumstatu;
         // 1 when the last SNMP probe answered, 2 when it failed.
         private int sccess;
@@ -54,7 +54,7 @@ namespace WindowsFormsApplication2
         private string pduname;
         private bool _form_load;
 
-        private void form1_Load(object sender, EventArgs e)
+        private void Form3_Load(object sender, EventArgs e)
         {
             // While this flag is set, timer1_Tick returns at once, so a tick cannot start polling
             // threads while the tree is being rebuilt. The flag is cleared again after the outer
@@ -223,7 +223,7 @@ namespace WindowsFormsApplication2
                     //用来记录窗口原来的大小
                     dataGridView3.Rows.Clear();
 
-                    num1 = 0; num2 = 0;
+                    normalCount = 0; unreachableCount = 0;
                     level = "";
 
                     warninglable.Text = "0";
@@ -370,13 +370,13 @@ namespace WindowsFormsApplication2
                                             treeView1.Nodes[indexnum].Nodes.Add(pduname);
                                             treeView1.Nodes[0].Nodes.Add(pduname);
                                             pduload(ip, indexnum, indexjj, alljj);
-                                            num1 = num1 + 1;
+                                            normalCount = normalCount + 1;
                                         }
                                         catch
                                         {
                                             treeView1.Nodes[indexnum].Nodes.Add(ip);
                                             treeView1.Nodes[0].Nodes.Add(ip);
-                                            num2 = num2 + 1;
+                                            unreachableCount = unreachableCount + 1;
                                             // Image index 1 marks a failed device. The group node
                                             // and the root are marked too, so the failure shows
                                             // when the tree is collapsed.
@@ -428,12 +428,12 @@ namespace WindowsFormsApplication2
 
                                             SnmpV1Packet result = (SnmpV1Packet)target.Request(pdu, param);
                                             pduload(ip, indexnum, indexjj, alljj);
-                                            num1 = num1 + 1;
+                                            normalCount = normalCount + 1;
                                         }
                                         catch
                                         {
 
-                                            num2 = num2 + 1;
+                                            unreachableCount = unreachableCount + 1;
                                             treeView1.Nodes[indexnum].Nodes[indexjj].ImageIndex = 1;
                                             treeView1.Nodes[0].Nodes[alljj].ImageIndex = 1;
 
@@ -462,8 +462,8 @@ namespace WindowsFormsApplication2
 
                     }
                     // The counters are written once, after every group has been processed.
-                    normal.Text = num1.ToString();
-                    unreachable.Text = num2.ToString();
+                    normal.Text = normalCount.ToString();
+                    unreachable.Text = unreachableCount.ToString();
 
                     reader31.Close();
 
@@ -617,7 +617,7 @@ namespace WindowsFormsApplication2
                 {
                     threadpduinfo.Abort();
                 }
-                // Polling stops while the child window is open. When the child closes, form1_Load
+                // Polling stops while the child window is open. When the child closes, Form3_Load
                 // runs again, which rebuilds the tree and reapplies the language and interval. A
                 // fresh child form is created each time, so the handler is attached only once per
                 // window.
@@ -626,7 +626,7 @@ namespace WindowsFormsApplication2
                 deviceadddevice Form2 = new deviceadddevice();
                 Form2.TopLevel = true;
                 Form2.Show();
-                Form2.FormClosed += form1_Load;
+                Form2.FormClosed += Form3_Load;
             }
             else
             {

@@ -1280,7 +1280,7 @@ namespace WindowsFormsApplication2
                 MessageBox.Show(ex.Message);
             }
             // Runs even when the database read failed.
-            form1_Load(sender, e);
+            Form3_Load(sender, e);
         }
 
         private void changeDeviceNameToolStripMenuItem1_Click(object sender, EventArgs e)
@@ -1498,7 +1498,7 @@ namespace WindowsFormsApplication2
 
         private void toolStripMenuItem5_Click(object sender, EventArgs e)
         {
-            form1_Load(sender, e);
+            Form3_Load(sender, e);
         }
 
         private void toolStripMenuItem6_Click(object sender, EventArgs e)

@@ -51,8 +51,8 @@ namespace WindowsFormsApplication2
 
             frmservicecontrol.TopLevel = true;
             frmservicecontrol.Show();
-            // Closing this window calls form1_Load, which reloads the main view.
-            frmservicecontrol.FormClosed += new FormClosedEventHandler(form1_Load);
+            // Closing this window calls Form3_Load, which reloads the main view.
+            frmservicecontrol.FormClosed += new FormClosedEventHandler(Form3_Load);
         }
 
         private void databaseSettingToolStripMenuItem_Click(object sender, EventArgs e)
@@ -76,7 +76,7 @@ namespace WindowsFormsApplication2
             frmscansubnet.Show();
             // Adding the handler after Show still works, because FormClosed cannot fire before
             // this method returns on the UI thread.
-            frmscansubnet.FormClosed += new FormClosedEventHandler(form1_Load);
+            frmscansubnet.FormClosed += new FormClosedEventHandler(Form3_Load);
         }
 
         private void generalSettingToolStripMenuItem_Click(object sender, EventArgs e)
@@ -85,7 +85,7 @@ namespace WindowsFormsApplication2
 
             frmgeneralsetting.TopLevel = true;
             frmgeneralsetting.Show();
-            frmgeneralsetting.FormClosed += new FormClosedEventHandler(form1_Load);
+            frmgeneralsetting.FormClosed += new FormClosedEventHandler(Form3_Load);
         }
 
 

@@ -32,10 +32,10 @@ namespace WindowsFormsApplication2
         private string staracc;
         private string mac;
         private string puttext;
-        private int num1;
-        private int num2;
-        private int num3;
-        private int num4;
+        private int normalCount;
+        private int unreachableCount;
+        private int warningCount;
+        private int criticalCount;
         private int indexnum;
         private int indexjj;
         private int alljj;

@@ -750,19 +750,19 @@ namespace WindowsFormsApplication2
                                 // Reading 25 with temp1High = 50 gives 90 - 2250 / 50 = 45.
                                 temp1.Height = 90 - (90 * ((int)float.Parse(statusReadings[11].ToString())) / (int.Parse(temp1High))); //temp
                                 // A reading below the low limit temp1Low or above the high limit
-                                // temp1High is a warning: the box turns yellow and num3 grows. num3 and
-                                // num4 are only ever incremented in this method, never reset.
+                                // temp1High is a warning: the box turns yellow and warningCount grows. warningCount and
+                                // criticalCount are only ever incremented in this method, never reset.
                                 if ((float.Parse(statusReadings[11].ToString()) < int.Parse(temp1Low) || (float.Parse(statusReadings[11].ToString()) > int.Parse(temp1High))))
                                 {
                                     temp1pic.BackColor = Color.Yellow;
-                                    num3 = num3 + 1;
+                                    warningCount = warningCount + 1;
                                 }
 
                                 Humidity1.Height = 90 - (90 * ((int)float.Parse(statusReadings[12].ToString())) / (int.Parse(humidity1High))); //humidity
                                 if ((float.Parse(statusReadings[12].ToString()) < int.Parse(humidity1Low) || (float.Parse(statusReadings[12].ToString()) > int.Parse(humidity1High))))
                                 {
                                     humiditi1pic.BackColor = Color.Yellow;
-                                    num3 = num3 + 1;
+                                    warningCount = warningCount + 1;
                                 }
                             });
                             string deviceTempUnit = pduadd(".1.3.6.1.4.1.17420.1.4.30.0", deviceid);
@@ -877,7 +877,7 @@ namespace WindowsFormsApplication2
                                 if ((float.Parse(statusReadings[6].ToString()) < int.Parse(temp2Low) || (float.Parse(statusReadings[6].ToString()) > int.Parse(temp2High))))
                                 {
                                     temp2pic.BackColor = Color.Yellow;
-                                    num3 = num3 + 1;
+                                    warningCount = warningCount + 1;
                                 }
 
                                 Humidity2.Height = 90 - (90 * ((int)float.Parse(statusReadings[7].ToString())) / (int.Parse(humidity2High))); //humidity current
@@ -885,7 +885,7 @@ namespace WindowsFormsApplication2
                                 if (humidity2Low != "N/A" && (float.Parse(statusReadings[7].ToString()) < int.Parse(humidity2Low) || (float.Parse(statusReadings[7].ToString()) > int.Parse(humidity2High))))
                                 {
                                     humiditi2pic.BackColor = Color.Yellow;
-                                    num3 = num3 + 1;
+                                    warningCount = warningCount + 1;
                                 }
                             });
                           
@@ -948,14 +948,14 @@ namespace WindowsFormsApplication2
                                 if ((float.Parse(sensor2Temp.ToString()) < int.Parse(temp2Low) || (float.Parse(sensor2Temp.ToString()) > int.Parse(temp2High))))
                                 {
                                     temp2pic.BackColor = Color.Yellow;
-                                    num3 = num3 + 1;
+                                    warningCount = warningCount + 1;
                                 }
 
                                 Humidity2.Height = 90 - (90 * ((int)float.Parse(sensor2Humidity.ToString())) / (int.Parse(humidity2High))); //humidity current
                                 if (humidity2Low != "N/A" && (float.Parse(sensor2Humidity.ToString()) < int.Parse(humidity2Low) || (float.Parse(sensor2Humidity) > int.Parse(humidity2High))))
                                 {
                                     humiditi2pic.BackColor = Color.Yellow;
-                                    num3 = num3 + 1;
+                                    warningCount = warningCount + 1;
                                 }
                             });
                             string deviceTempUnit = pduadd(".1.3.6.1.4.1.17420.1.4.30.0", deviceid);
@@ -1046,16 +1046,16 @@ namespace WindowsFormsApplication2
                                         // phaseLimits[0] is the warning limit and phaseLimits[1] the
                                         // alarm limit, both in whole amps, so they are scaled by 100 to
                                         // match the raw reading. With limits 16/20, raw 1700 turns
-                                        // yellow and raw 2100 turns red. Yellow always adds to num3.
-                                        // Red also adds to num4, so an alarm counts once in each.
+                                        // yellow and raw 2100 turns red. Yellow always adds to warningCount.
+                                        // Red also adds to criticalCount, so an alarm counts once in each.
                                         if (float.Parse(statusReadings[8].ToString()) > (int.Parse(phaseLimits[0])) * 100)
                                         {
                                             pictureBox10.BackColor = Color.Yellow;
-                                            num3 = num3 + 1;
+                                            warningCount = warningCount + 1;
                                             if (float.Parse(statusReadings[8].ToString()) > (int.Parse(phaseLimits[1])) * 100)
                                             {
                                                 pictureBox10.BackColor = Color.Red;
-                                                num4 = num4 + 1;
+                                                criticalCount = criticalCount + 1;
                                             }
                                         }
                                     });
@@ -1087,11 +1087,11 @@ namespace WindowsFormsApplication2
                                             if ((int.Parse(statusReadings[8].ToString()) > (int.Parse(deviceWarningLimit)) * 10))
                                             {
                                                 pictureBox10.BackColor = Color.Yellow;
-                                                num3 = num3 + 1;
+                                                warningCount = warningCount + 1;
                                                 if (int.Parse(statusReadings[8].ToString()) > (int.Parse(deviceAlarmLimit)) * 10)
                                                 {
                                                     pictureBox10.BackColor = Color.Red;
-                                                    num4 = num4 + 1;
+                                                    criticalCount = criticalCount + 1;
                                                 }
                                             }
 
@@ -1117,11 +1117,11 @@ namespace WindowsFormsApplication2
                                             if (outletCurrentTotal * 10 > (int.Parse(outlet1WarningLimit)))
                                             {
                                                 pictureBox10.BackColor = Color.Yellow;
-                                                num3 = num3 + 1;
+                                                warningCount = warningCount + 1;
                                                 if (outletCurrentTotal * 10 > (int.Parse(outlet1AlarmLimit)))
                                                 {
                                                     pictureBox10.BackColor = Color.Red;
-                                                    num4 = num4 + 1;
+                                                    criticalCount = criticalCount + 1;
                                                 }
                                             }
                                         }
@@ -1151,11 +1151,11 @@ namespace WindowsFormsApplication2
                                         if (outletCurrentTotal * 10 > (int.Parse(outlet1WarningLimit)))
                                         {
                                             pictureBox10.BackColor = Color.Yellow;
-                                            num3 = num3 + 1;
+                                            warningCount = warningCount + 1;
 
                                             if (outletCurrentTotal * 10 > (int.Parse(outlet1AlarmLimit)))
                                             {
-                                                num4 = num4 + 1;
+                                                criticalCount = criticalCount + 1;
                                                 pictureBox10.BackColor = Color.Red;
                                             }
                                         }
@@ -1189,11 +1189,11 @@ namespace WindowsFormsApplication2
                                         if (float.Parse(statusReadings[9].ToString()) > (int.Parse(phaseLimits[2])) * 100)
                                         {
                                             pictureBox11.BackColor = Color.Yellow;
-                                            num3 = num3 + 1;
+                                            warningCount = warningCount + 1;
                                             if (float.Parse(statusReadings[9].ToString()) > (int.Parse(phaseLimits[3])) * 100)
                                             {
                                                 pictureBox11.BackColor = Color.Red;
-                                                num4 = num4 + 1;
+                                                criticalCount = criticalCount + 1;
                                             }
                                         }
                                     }
@@ -1221,11 +1221,11 @@ namespace WindowsFormsApplication2
                                         if (float.Parse(statusReadings[10].ToString()) > (int.Parse(phaseLimits[4])) * 100)
                                         {
                                             pictureBox12.BackColor = Color.Yellow;
-                                            num3 = num3 + 1;
+                                            warningCount = warningCount + 1;
                                             if (float.Parse(statusReadings[10].ToString()) > (int.Parse(phaseLimits[5])) * 100)
                                             {
                                                 pictureBox12.BackColor = Color.Red;
-                                                num4 = num4 + 1;
+                                                criticalCount = criticalCount + 1;
                                             }
 
                                         }
@@ -1421,11 +1421,11 @@ namespace WindowsFormsApplication2
                                         if (float.Parse((phase1_curreunt * 10).ToString()) > (int.Parse(phaseLimits[0])) * 100)
                                         {
                                             pictureBox10.BackColor = Color.Yellow;
-                                            num3 = num3 + 1;
+                                            warningCount = warningCount + 1;
                                             if (float.Parse((phase1_curreunt * 10).ToString()) > (int.Parse(phaseLimits[1])) * 100)
                                             {
                                                 pictureBox10.BackColor = Color.Red;
-                                                num4 = num4 + 1;
+                                                criticalCount = criticalCount + 1;
                                             }
                                         }
                                     }

@@ -15,7 +15,7 @@ namespace WindowsFormsApplication2
     {
         /// <summary>
         /// Below 745 x 1210 the form only scrolls. Above it, every resize also clears
-        /// dataGridView3, resets num1, num2 and level, re-enables both timers, and scales the
+        /// dataGridView3, resets normalCount, unreachableCount and level, re-enables both timers, and scales the
         /// controls from the sizes recorded in their Tags.
         /// </summary>
         private void form1_Resize(object sender, EventArgs e)
@@ -30,8 +30,8 @@ namespace WindowsFormsApplication2
                 dataGridView3.Rows.Clear();
                 timer1.Enabled = true;
                 timer2.Enabled = true;
-                num1 = 0;
-                num2 = 0;
+                normalCount = 0;
+                unreachableCount = 0;
                 level = "";
                 // The form and tab-page Tags hold "Height|Width", and control Tags hold
                 // "Top|Left|Height|Width". The loops below read them by these indexes, so the

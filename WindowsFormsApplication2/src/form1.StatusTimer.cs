@@ -45,10 +45,10 @@ namespace WindowsFormsApplication2
                 warninglable.Text = "0";
                 normal.Text = "0";
                 alljj = 0;
-                num1 = 0;
-                num2 = 0;
-                num3 = 0;
-                num4 = 0;
+                normalCount = 0;
+                unreachableCount = 0;
+                warningCount = 0;
+                criticalCount = 0;
           
 
            
@@ -184,7 +184,7 @@ namespace WindowsFormsApplication2
                                         if (image < 1) image = 1;
 
 
-                                        num2++;
+                                        unreachableCount++;
                                     }
                                     else
                                     {
@@ -256,7 +256,7 @@ namespace WindowsFormsApplication2
 
                     // Unreachable is set once after the loop, while the other tallies update per
                     // unit.
-                    unreachable.Text = num2.ToString();     
+                    unreachable.Text = unreachableCount.ToString();     
 
                     dr.Close();
                     cmd.Dispose();

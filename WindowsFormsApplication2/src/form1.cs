@@ -194,7 +194,7 @@ namespace WindowsFormsApplication2
                     //用来记录窗口原来的大小
                     dataGridView3.Rows.Clear();
 
-                    num1 = 0; num2 = 0;
+                    normalCount = 0; unreachableCount = 0;
                     level = "";
 
                     warninglable.Text = "0";
@@ -341,13 +341,13 @@ namespace WindowsFormsApplication2
                                             treeView1.Nodes[indexnum].Nodes.Add(pduname);
                                             treeView1.Nodes[0].Nodes.Add(pduname);
                                             pduload(ip, indexnum, indexjj, alljj);
-                                            num1 = num1 + 1;
+                                            normalCount = normalCount + 1;
                                         }
                                         catch
                                         {
                                             treeView1.Nodes[indexnum].Nodes.Add(ip);
                                             treeView1.Nodes[0].Nodes.Add(ip);
-                                            num2 = num2 + 1;
+                                            unreachableCount = unreachableCount + 1;
                                             // Image index 1 marks a failed device. The group node
                                             // and the root are marked too, so the failure shows
                                             // when the tree is collapsed.
@@ -399,12 +399,12 @@ namespace WindowsFormsApplication2
 
                                             SnmpV1Packet result = (SnmpV1Packet)target.Request(pdu, param);
                                             pduload(ip, indexnum, indexjj, alljj);
-                                            num1 = num1 + 1;
+                                            normalCount = normalCount + 1;
                                         }
                                         catch
                                         {
 
-                                            num2 = num2 + 1;
+                                            unreachableCount = unreachableCount + 1;
                                             treeView1.Nodes[indexnum].Nodes[indexjj].ImageIndex = 1;
                                             treeView1.Nodes[0].Nodes[alljj].ImageIndex = 1;
 
@@ -433,8 +433,8 @@ namespace WindowsFormsApplication2
 
                     }
                     // The counters are written once, after every group has been processed.
-                    normal.Text = num1.ToString();
-                    unreachable.Text = num2.ToString();
+                    normal.Text = normalCount.ToString();
+                    unreachable.Text = unreachableCount.ToString();
 
                     reader31.Close();
 
