@@ -308,7 +308,8 @@ namespace PDU.Tests
                 int before = Env.OpenConnections();
                 // timer1 runs this on a thread of its own.
                 app.Do(() => Env.Call(w, "savegroupdata"));
-                Assert.Equal(before, Env.OpenConnections());
+                // The window's start-up threads may still hold the local file when before is read.
+                Assert.InRange(Env.OpenConnections(), 0, before);
                 DataTable stored = source == "MySql" ? Env.MySql("select groupname, curent from groupinfo") : (DataTable)Env.Call(typeof(DataDialogTests), "SqlServer", "select groupname, curent from groupinfo", new string[0]);
                 Assert.Equal("group", stored.Rows.Cast<DataRow>().Single()[0]);
                 Assert.Equal((double)(Total(Env.Device1) + Total(Env.Device2)), double.Parse(stored.Rows[0][1].ToString()), 3);
