@@ -119,8 +119,8 @@ namespace WindowsFormsApplication2
                 string outlet1AlarmLimit = pduadd(".1.3.6.1.4.1.17420.1.2.9.1.16.0", deviceipaddress);
 
                 // Index layout: 0 to 5 are the warning and overload thresholds of phases A, B and
-                // C, in that order. 6 and 7 are sensor one's temperature and humidity, 8 to 10 the
-                // phase currents, and 11 and 12 sensor two's temperature and humidity.
+                // C, in that order. 6 and 7 are a temperature and humidity, 8 to 10 the phase
+                // currents, and 11 and 12 the temperature and humidity of the first gauges.
                 string[] statusReadings = new string[13];
                 statusReadings[0] = pduadd(".1.3.6.1.4.1.17420.1.2.12.1.7.0", deviceipaddress);
                 statusReadings[1] = pduadd(".1.3.6.1.4.1.17420.1.2.12.2.7.0", deviceipaddress);
@@ -242,7 +242,7 @@ namespace WindowsFormsApplication2
                         eventhumidity.Add(deviceipaddress, "normal");
                     }
                 }
-                // Sensor one's temperature is tested against temp2Low and temp2High, and
+                // The second sensor's temperature is tested against temp2Low and temp2High, and
                 // its humidity against humidity2Low and humidity2High. Results go to
                 // eventtemp2, eventhumidity2 and the second pair of gauges.
                 if (sensor2Humidity != "N/A" & sensor2Humidity != "0" & sensor2Humidity != "iperror" & sensor2Temp != "N/A" & sensor2Temp != "iperror" & temp2Low != "N/A" & temp2Low != "iperror" & temp2High != "N/A" & temp2High != "iperror" & humidity2Low != "N/A" & humidity2Low != "iperror" & humidity2High != "N/A" & humidity2High != "iperror")
