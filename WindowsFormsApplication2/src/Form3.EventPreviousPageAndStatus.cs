@@ -501,7 +501,9 @@ namespace WindowsFormsApplication2
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en");
             // Clearing and re-running InitializeComponent rebuilds every control under the new
             // culture so the localized resources are loaded again; the old timers go with their
-            // container first, so only the new ones poll. Form3_Load then fills them again.
+            // container first, so only the new ones poll. Form3_Load then fills them again. As in
+            // the load's rebuild, deviceid is cleared: the rebuilt outlet grid is empty.
+            deviceid = "";
             this.components.Dispose();
             this.Controls.Clear();
             this.InitializeComponent();
@@ -512,6 +514,7 @@ namespace WindowsFormsApplication2
         {
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-TW");
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("zh-TW");
+            deviceid = "";
             this.components.Dispose();
             this.Controls.Clear();
             this.InitializeComponent();
@@ -522,6 +525,7 @@ namespace WindowsFormsApplication2
         {
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("ru");
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ru");
+            deviceid = "";
             this.components.Dispose();
             this.Controls.Clear();
             this.InitializeComponent();

@@ -365,6 +365,8 @@ namespace WindowsFormsApplication2
           // An empty name is the invariant culture, so the default resources load.
           System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("");
           System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("");
+          // As in the load's rebuild, deviceid is cleared: the rebuilt outlet grid is empty.
+          deviceid = "";
           // The old timers (and menus) go with their container, so only the new ones poll.
           this.components.Dispose();
           this.Controls.Clear();
@@ -385,6 +387,7 @@ namespace WindowsFormsApplication2
           // localized resources under CurrentUICulture.
           System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("zh-TW");
           System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("zh-TW");
+          deviceid = "";
           this.components.Dispose();
           this.Controls.Clear();
           this.InitializeComponent();
@@ -402,6 +405,7 @@ namespace WindowsFormsApplication2
           
           System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("ja");
           System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ja");
+          deviceid = "";
           this.components.Dispose();
           this.Controls.Clear();
           this.InitializeComponent();
@@ -420,6 +424,7 @@ namespace WindowsFormsApplication2
         
           System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("ru");
           System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ru");
+          deviceid = "";
           this.components.Dispose();
           this.Controls.Clear();
           this.InitializeComponent();

@@ -179,8 +179,15 @@ namespace PDU.Tests
         [Fact]
         public void the_language_menu_relabels_the_admin_window_in_Japanese_and_back_in_English()
         {
+            Env.NewDatabase(Env.Device2);
             using (AppRun app = new AppRun(() => new form1()))
             {
+                // With the over-limit device on screen and its states recorded by a status pass: the
+                // status pass of that device runs on the rebuilt window.
+                app.Do(() => AppRun.Field<TreeView>(app.Main, "treeView1").SelectedNode = AppRun.Field<TreeView>(app.Main, "treeView1").Nodes[1].Nodes[0]);
+                Env.WaitFor(() => app.Get(() => AppRun.Field<Thread>(app.Main, "threadpduinfo")?.IsAlive != true), 30, "the device poll");
+                app.Do(() => Env.Call(app.Main, "timer2_Tick", null, EventArgs.Empty));
+                Env.WaitFor(() => app.Get(() => AppRun.Field<Thread>(app.Main, "starsendemail")?.IsAlive != true), 30, "the status pass");
                 foreach (var choice in new[] { ("日本語ToolStripMenuItem", "デバイス"), ("languageToolStripMenuItem", "Device") })
                 {
                     // The reload creates new controls, so each menu item is read from its field again.
@@ -188,6 +195,7 @@ namespace PDU.Tests
                     FromMessageLoop(app, () => AppRun.Field<ToolStripMenuItem>(app.Main, choice.Item1).PerformClick());
                     Assert.Equal(choice.Item2, app.Get(() => AppRun.Field<ToolStripMenuItem>(app.Main, "deviceToolStripMenuItem").Text));
                     Assert.Equal("False False True True", app.Get(() => string.Join(" ", timers.Concat(Timers(app)).Select(t => t.Enabled))));
+                    Env.Call(app.Main, "sendemail", Env.Device2 + ",1,0,0");
                 }
             }
         }

@@ -839,6 +839,10 @@ namespace PDU.Tests
             using (AppRun app = new AppRun(() => new login()))
             {
                 Form3 w = LogIn(app);
+                // With the over-limit device on screen and its states recorded by a status pass: the
+                // status pass of that device runs on the rebuilt window.
+                Select(app, w, t => Group(t).Nodes[1]);
+                Status(app, w);
                 // The Language menu's items, then the language settings, which store the choice.
                 foreach (var choice in new[] { ("rUSSIANToolStripMenuItem", "Устройство"), ("englishToolStripMenuItem", "Device"), ("languagesToolStripMenuItem", "Устройство") })
                 {
@@ -855,6 +859,7 @@ namespace PDU.Tests
                     Env.WaitFor(() => app.Get(() => F<ToolStripMenuItem>(w, "deviceToolStripMenuItem").Text) == choice.Item2, 60, "the window in " + choice.Item2);
                     Assert.Equal("False False True True", Running(app, timers.Concat(Timers(app, w)).ToArray()));
                     StopTimers(app, w);
+                    Env.Call(w, "sendemail", Env.Device2 + ",1,1,1");
                 }
                 Assert.Empty(app.Messages);
             }
