@@ -274,7 +274,6 @@ namespace WindowsFormsApplication2
             try
             {
                 int i;
-                indexnum = 1;
                 OleDbCommand command = new OleDbCommand();
                 command.CommandType = CommandType.Text;
                 command.Connection = conn;
@@ -297,7 +296,6 @@ namespace WindowsFormsApplication2
                             // The device list is split on commas with no trimming. Rows with an
                             // empty group name or an empty list are skipped.
                             string[] devicelist = MyDataReader[1].ToString().Split(',');
-                            indexjj = 0;
 
                             foreach (string device in devicelist)
                             {
@@ -339,7 +337,6 @@ namespace WindowsFormsApplication2
             try
             {
                 int i;
-                indexnum = 1;
                 OleDbCommand command = new OleDbCommand();
                 command.CommandType = CommandType.Text;
                 command.Connection = conn;

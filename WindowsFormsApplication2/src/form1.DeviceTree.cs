@@ -316,7 +316,6 @@ namespace WindowsFormsApplication2
             oleDbConnection1.Open();
             try
             {
-                indexnum = 1;
                 OleDbCommand oleDbCommand = new OleDbCommand();
                 oleDbCommand.CommandType = CommandType.Text;
                 oleDbCommand.Connection = oleDbConnection1;
@@ -340,8 +339,6 @@ namespace WindowsFormsApplication2
                             // probed with pduadd, and only devices that do not return "iperror"
                             // get a loadapp thread, which receives the address as its argument.
                             string[] devicelist = oleDbDataReader[1].ToString().Split(',');
-                            // Reset for each group row before its device threads start.
-                            indexjj = 0;
                             foreach (string device in devicelist)
                             {
                                 if (pduadd(".1.3.6.1.2.1.1.5.0", device) != "iperror")
@@ -385,7 +382,6 @@ namespace WindowsFormsApplication2
             oleDbConnection1.Open();
             try
             {
-                indexnum = 1;
                 OleDbCommand oleDbCommand = new OleDbCommand();
                 oleDbCommand.CommandType = CommandType.Text;
                 oleDbCommand.Connection = oleDbConnection1;
