@@ -113,9 +113,9 @@ namespace PDUService
                 // Every database access in this class opens its own connection to this same Jet
                 // file; each timer tick and each worker thread opens and closes its own.
                 cn.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\pdu.mdb";
-                cn.Open();
                 try
                 {
+                    cn.Open();
                     OleDbCommand cmd = new OleDbCommand();
                     cmd.CommandType = System.Data.CommandType.Text;
                     cmd.Connection = cn;
@@ -132,8 +132,8 @@ namespace PDUService
                     {
                         // The stored period is in minutes, converted here to timer milliseconds,
                         // e.g. 5 becomes 5 * 1000 * 60 = 300000. When stmp has several rows, the
-                        // last one wins. If the table is empty or the read throws, period keeps its
-                        // initial 15 minutes.
+                        // last one wins. If the table is empty, or the file is missing or the read
+                        // throws, period keeps its initial 15 minutes.
                         period = int.Parse(dr[0].ToString()) * 1000 * 60;
                     }
                 }

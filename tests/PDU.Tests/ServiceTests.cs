@@ -173,21 +173,31 @@ namespace PDU.Tests
         }
 
         [Fact]
-        public void without_a_stored_period_the_group_totals_wait_for_the_default_of_15_minutes()
+        public void without_a_stored_period_or_its_file_the_group_totals_wait_for_the_default_of_15_minutes()
         {
             Env.Sql("delete from stmp");
-            using (Process service = StartService())
+            // Then a service started before the file exists, as the monitor's first start starts it.
+            foreach (bool fileLater in new[] { false, true })
             {
-                try
+                if (fileLater) File.Move(Env.DbFile, Env.DbFile + ".later");
+                using (Process service = StartService())
                 {
-                    Env.WaitFor(() => File.Exists(LockFile), 30, "the service");
-                    Thread.Sleep(5000);
-                    Assert.Equal(0, Env.Sql("select * from groupinfo").Rows.Count);
-                }
-                finally
-                {
-                    service.Kill();
-                    service.WaitForExit();
+                    try
+                    {
+                        Env.WaitFor(() => File.Exists(LockFile), 30, "the service");
+                        Thread.Sleep(5000);
+                        if (fileLater)
+                        {
+                            File.Move(Env.DbFile + ".later", Env.DbFile);
+                            Env.WaitFor(() => Env.Sql("select * from events where ip=?", Env.Device2).Rows.Count > 0, 50, "the events of the 30 s timer");
+                        }
+                        Assert.Equal(0, Env.Sql("select * from groupinfo").Rows.Count);
+                    }
+                    finally
+                    {
+                        service.Kill();
+                        service.WaitForExit();
+                    }
                 }
             }
         }
