@@ -51,7 +51,7 @@ namespace PDU.Tests
         }
 
         /// <summary>Selects a node as a click does, and waits for the device poll it starts.</summary>
-        static void Select(AppRun app, Func<TreeView, TreeNode> node)
+        internal static void Select(AppRun app, Func<TreeView, TreeNode> node)
         {
             app.Do(() =>
             {
@@ -73,7 +73,7 @@ namespace PDU.Tests
         }
 
         /// <summary>One timer2 tick and the status threads it starts.</summary>
-        static void Tick2(AppRun app)
+        internal static void Tick2(AppRun app)
         {
             app.Do(() => Env.Call(app.Main, "timer2_Tick", null, EventArgs.Empty));
             WaitForStatus(app);

@@ -184,10 +184,8 @@ namespace PDU.Tests
             {
                 // With the over-limit device on screen and its states recorded by a status pass: the
                 // status pass of that device runs on the rebuilt window.
-                app.Do(() => AppRun.Field<TreeView>(app.Main, "treeView1").SelectedNode = AppRun.Field<TreeView>(app.Main, "treeView1").Nodes[1].Nodes[0]);
-                Env.WaitFor(() => app.Get(() => AppRun.Field<Thread>(app.Main, "threadpduinfo")?.IsAlive != true), 30, "the device poll");
-                app.Do(() => Env.Call(app.Main, "timer2_Tick", null, EventArgs.Empty));
-                Env.WaitFor(() => app.Get(() => AppRun.Field<Thread>(app.Main, "starsendemail")?.IsAlive != true), 30, "the status pass");
+                MonitorTests.Select(app, t => t.Nodes[1].Nodes[0]);
+                MonitorTests.Tick2(app);
                 foreach (var choice in new[] { ("日本語ToolStripMenuItem", "デバイス"), ("languageToolStripMenuItem", "Device") })
                 {
                     // The reload creates new controls, so each menu item is read from its field again.
